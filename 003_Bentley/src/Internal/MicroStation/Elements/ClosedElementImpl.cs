@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.InteropServices;
+using Bentley.MicroStation;
+using Bentley.MicroStation.Support;
+using Bentley.MicroStation.Elements;
+using Bentley.MicroStation.Elements.AccuDraw;
+using Bentley.MicroStation.Elements.Text;
+using Bentley.MicroStation.Primitives;
+using Bentley.GeometryNET;
+using Bentley.GeometryNET.Convert.Parasolid;
+using Bentley.Building.Api.Internal;
+using Bentley.STM;
+using Bentley.MicroStation.Elements.Curves;
+using Bentley.MicroStation.Elements.ClosedElements;
+using Bentley.MicroStation.Elements.ForeignFormat;
+using Bentley.MicroStation.Elements.MicroStationLineStyles;
+using Bentley.Ustn;
+
+namespace Bentley.Internal.MicroStation.Elements
+{
+    /// <summary>
+    /// Support routines for closed elements such as shapes and ellipses.
+    /// </summary>
+    public class ClosedElementImpl
+    {
+        internal static double TOLERANCE = .0001;
+
+
+        #region private methods
+        private ClosedElementImpl () {}
+
+        [return:MarshalAs(UnmanagedType.U1)]
+        internal static unsafe Boolean IsClosedElement(msElementDescr *descr)
+        {
+            return (RefUtil.mdlElmdscr_isClosed(descr) != 0);
+        }
+
+        #endregion // private methods
+    }
+}

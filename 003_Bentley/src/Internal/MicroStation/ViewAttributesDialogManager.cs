@@ -1,0 +1,10 @@
+namespace Bentley.Internal.MicroStation
+{
+	public class ViewAttributesDialogManager
+	{		
+		private static IViewAttributesDialog s_provider;
+        public static void RegisterProvider(IViewAttributesDialog provider) {s_provider = provider;}
+		public static void UnregisterProvider() {s_provider = null;}
+		private ViewAttributesDialogManager() {}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Bentley.Internal.MstnPlatformNET
+    {
+    using Bentley.DgnPlatformNET;
+    
+    
+    public class Thumbnail
+        {
+        }
+    }

@@ -1,0 +1,34 @@
+namespace Bentley.Internal.MstnPlatformNET
+{
+    /// <summary>
+    ///  Holds the provider of the View Attributes dialog
+    /// </summary>
+    public class ViewAttributesDialogManager
+    {
+        static IViewAttributesDialog s_provider = null;
+
+        /// <summary>
+        ///  Private constructor
+        /// </summary>
+        private ViewAttributesDialogManager()
+        {
+        }
+
+        /// <summary>
+        ///  Register the View Attributes dialog interface
+        /// </summary>
+        /// <param name="provider">Dialog provider</param>
+        public static void RegisterProvider(IViewAttributesDialog provider)
+        {
+            s_provider = provider;
+        }
+
+        /// <summary>
+        ///  UnRegister the dialog provider interface
+        /// </summary>
+        public static void UnregisterProvider()
+        {
+            s_provider = null;
+        }
+    }
+}

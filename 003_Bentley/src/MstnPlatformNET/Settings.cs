@@ -1,0 +1,579 @@
+namespace Bentley.MstnPlatformNET
+{
+using System;
+using System.Runtime.InteropServices;
+using Bentley.Interop.MicroStationDGN;
+using MdlActiveInt32      = global::ActiveInt32Params;
+using MdlActiveUInt32     = global::ActiveUInt32Params;
+using MdlActiveDouble     = global::ActiveDoubleParams;
+using MdlActiveBool       = global::ActiveBoolParams;
+using Bentley.DgnPlatformNET;
+using Bentley.DgnPlatformNET.Internal;
+
+/// <summary>
+///   Settings are an important part of a MicroStation application.  A few locate settings are also valid for drop related settings.
+/// </summary>
+public partial class Settings
+{
+    private const int    LockIsoPlane              = 519;
+    private const int    LockAnnotationScale       = 520;
+    private const UInt32 PcsSynchFilterSet         = 0;
+    private const int    PcsTransparencyDialogId   = -313;
+    private const int    PcsPriorityDialogId       = -314;
+    private const int    PriorityOverrideLimit     = 7864288;
+
+    private Settings ()
+        {
+        }
+
+    private static double ConvertToUors (double @in)
+        {
+        return @in / global::Module1.mdlModelRef_getUorPerMaster (global::Module1.mdlModelRef_getActive ());
+        }
+
+    private static double ConvertFromUors (double @in)
+        {
+        return global::Module1.mdlModelRef_getUorPerMaster (global::Module1.mdlModelRef_getActive ()) * @in;
+        }
+
+    /// <summary>
+    /// Sets active line style
+    /// </summary>
+    public static int LineStyle
+        {
+        set 
+            {
+            global::Module1.mossSettings_setInt32 (value, MdlActiveInt32.ACTIVE_STYLE);
+            }
+        }
+
+    /// <summary>
+    /// Sets active line weight.
+    /// </summary>
+    public static int LineWeight
+        {
+        set 
+            {
+            global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_WEIGHT);
+            }
+        }
+
+    /// <summary>
+    ///<para>
+    /// These methods behave in the same way as the MDLAPI function mdlLevel_getIdFromName or
+    ///</para>
+    ///<para>
+    /// mdlLevel_getIdFromNameEx. They do not execute any MDL commands.
+    ///</para>
+    /// </summary> 
+    public static UInt32 GetLevelIdFromName (String val)
+        {
+        return GetLevelIdFromName (val, global::Module1.mdlModelRef_getActive (), true);
+        }
+
+    /// <summary>
+    ///<para>
+    /// These methods behave in the same way as the MDLAPI function mdlLevel_getIdFromName or
+    ///</para>
+    ///<para>
+    /// mdlLevel_getIdFromNameEx. They do not execute any MDL commands.
+    ///</para>
+    /// </summary>    
+    public static UInt32 GetLevelIdFromName (String val, [MarshalAs (UnmanagedType.U1)] bool setUndoMark)
+        {
+        return GetLevelIdFromName (val, global::Module1.mdlModelRef_getActive (), setUndoMark);
+        }
+
+    /// <summary>
+    ///<para>
+    /// Set the active level
+    ///</para>
+    ///<para>
+    /// This is simply implemented by calling mdlLevel_setActive
+    ///</para>
+    /// </summary>       
+    public static LevelId ActiveLevelId
+        {
+        set {global::Module1.mdlLevel_setActive ((UInt32)value);}
+        }
+
+    /// <summary>
+    ///<para>
+    /// Set the active level by name
+    ///</para>
+    ///<para>
+    /// The name is resolved to a level id which is then made active with mdlLevel_setActive.
+    ///</para>
+    /// </summary>     
+    public static String Level
+        {
+        set {global::Module1.mdlLevel_setActive (GetLevelIdFromName (value, global::Module1.mdlModelRef_getActive (), true));}
+        }
+
+    /// <summary>
+    /// Sets active angle.  The angle set is in degrees, the API does the conversion.
+    /// </summary>
+    public static double Angle
+        {
+        set {value = Bentley.Internal.Math.FC_180OVERPI * value; global::Module1.euu (value, MdlActiveDouble.ACTIVE_ANGLE); }
+        }
+
+    /// <summary>
+    /// Sets grid units.
+    /// </summary>
+    public static double GridUnits
+        { 
+        set {global::Module1.mossSettings_setDouble(value, MdlActiveDouble.GRIDUNITS); }
+        }
+
+    /// <summary>
+    /// Sets Grid Reference.  View numbers(1-8) gets the grid reference from the view.
+    /// </summary>
+    public static int GridReference
+        {
+        set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.GRIDREF);}
+        }
+
+    /// <summary>
+    /// Sets tag increment.
+    /// </summary>
+    public static int TagIncrement
+        {
+        set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_TAGINCR);}
+        }
+
+    /// <summary>
+    /// Sets tab marks.
+    /// </summary>
+    public static int Tab
+        {
+        set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_TAB);}
+        }
+
+    /// <summary>
+    /// Sets hatch/fill/gradient geometry scaling factor. 
+    /// </summary>
+    public static double PatternScale
+        {
+        set
+            {
+            if (value > 0.0)
+                global::Module1.mossSettings_setDouble(value, MdlActiveDouble.SCALE);
+            }
+        }
+
+    /// <summary>
+    /// Sets the area mode to feature or hole for area patterning.
+    /// </summary>     
+    public static bool AreaModeHole
+        {
+        set {global::Module1.mossSettings_setBool(value, MdlActiveBool.AREAHOLE);}
+        }
+
+    /// <summary>
+    /// Sets the element class .
+    /// </summary>
+    public static DgnElementClass ElementClass
+        {
+        set
+            {
+            Int32 classIntEx = (int) value;
+            global::Module1.mossSettings_setUInt32 ((UInt32)classIntEx, MdlActiveUInt32.CLASS);
+            }
+        }
+
+    /// <summary>
+    /// Sets the cap mode for cap patterns.
+    /// </summary>
+    public static SurfaceCapModeType CapMode
+        {
+        set
+            {
+            Boolean capEnabled = (SurfaceCapModeType.Capped == value);
+            global::Module1.mossSettings_setBool(capEnabled, MdlActiveBool.DO_CAPS);
+            }
+        }
+
+    /// <summary>
+    /// Sets the cell fill mode. 
+    /// </summary>
+    public static FillModeType FillMode
+        {
+        set{global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.FILL_MODE);}
+        }
+
+    /// <summary>
+    /// Sets the fill color. 
+    /// </summary>
+    public static int FillColor
+        {
+        set{global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.FILLCOLOR);}
+        }
+
+    /// <summary>
+    /// Sets terminator scaling factor.
+    /// </summary>
+    public static double TerminatorScale
+        {
+        set
+            {
+            if (value > 0.0)
+                global::Module1.mossSettings_setDouble (value, MdlActiveDouble.TERMSCALE);
+            }
+        }
+
+    /// <summary>
+    /// Sets Line Axis in which to mirror about.
+    /// </summary>
+    public static double AxisAngle
+        {
+        set 
+            {
+            value = Bentley.Internal.Math.FC_180OVERPI * value;
+            global::Module1.euu (value, MdlActiveDouble.MIRTOL_ZANGLE); 
+            }
+        }
+
+    /// <summary>
+    /// Sets how far to translate line axis along its perpendicular towards a mirrored element to obtain its new position.
+    /// </summary>
+    public static double AxisOrigin
+        {
+        set 
+            {
+            value = Bentley.Internal.Math.FC_180OVERPI * value;
+            global::Module1.euu (value, MdlActiveDouble.AXIS_ORIGIN); 
+            }
+        }
+
+    /// <summary>
+    /// Select element by graphic group. 
+    /// </summary>
+    public static int CurrentGraphicGroup
+        {
+        set 
+            {
+            global::Module1.mossSettings_setCGGroup (value);
+            }
+        }
+
+    /// <summary>
+    /// Sets locate tolerance. 
+    /// </summary>
+    public static int LocateTolerance
+        {
+        get { return global::Module1.mossSettings_getLocateTolerance (); }
+        set {global::Module1.mossSettings_setLocateTolerance (value);}
+        }
+
+    /// <summary>
+    /// Gets the linear format style.
+    /// </summary>
+    public static unsafe DgnUnitFormat LinearFormat
+        {
+        get { return (DgnUnitFormat)global::Module1.exv (global::Module1.exy (global::Module1.erg ())); }
+        }
+
+    /// <summary>
+    /// Gets the precision to display linear values.
+    /// </summary>
+    public static unsafe PrecisionFormat LinearPrecision
+        {
+        get { return (PrecisionFormat) global::Module1.ext (global::Module1.exy (global::Module1.erg ())); }
+        }
+
+    /// <summary>
+    /// Gets the angle mode.
+    /// </summary>
+    public static unsafe AngleMode AngleMode
+        {
+        get { return (AngleMode) global::Module1.exr (global::Module1.exy (global::Module1.erg ())); }
+        }
+
+    /// <summary>
+    /// Gets the precision to dipslay angle values.
+    /// </summary>
+    public static unsafe AnglePrecision AnglePrecision
+        {
+        get { return (AnglePrecision) global::Module1.exf (global::Module1.exy (global::Module1.erg ())); }
+        }
+
+    /// <summary>
+    /// Gets the name of the active material.
+    /// </summary>
+    public static String MaterialName
+        {
+        get
+            {
+            return String.Empty;
+            }
+        set
+            {
+            }
+        }
+
+    /// <summary>
+    /// Gets the name of the active palette.
+    /// </summary>
+    public static String Palette
+        {
+        get
+            {
+            return String.Empty;
+            }
+        set
+            {
+            }
+        }
+
+    /// <summary>
+    /// Sets snap keypoint divisor.
+    /// </summary>
+    public static int KeyPointDivisor
+        {
+        set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.SNAPDIVISOR);}
+        }
+
+    /// <summary>
+    /// Sets the snap mode override in the active model.
+    /// </summary>
+    public static SnapMode SnapOverride
+        {
+        set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.OVERRIDE_SNAPMODE);}
+        }
+
+    /// <summary>
+    /// Sets the snap mode in the active model.
+    /// </summary>
+    public static SnapMode SnapMode
+        {
+        set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.SNAPMODE);}
+        }
+    
+
+    /// <summary>
+    /// Sets rounding setting for units display. 
+    /// </summary>
+    public static double UnitRoundOff
+        {
+        set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.UNITROUNDOFF);}
+        }
+
+    /// <summary>
+    /// Sets the distance used to generate a stream of data points while the stream is still in progress.
+    /// </summary>
+    public static double StreamDelta
+        {
+        set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMDELTA);}
+        }
+
+    /// <summary>
+    /// Sets the tangency angle for streams.  Smaller angle settings will generate more data points than larger angle settings.
+    /// </summary>
+    public static double StreamTolerance
+        {
+        set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMTOL);}
+        }
+
+    /// <summary>
+    /// Sets minimim area threshold if you only want to stream areas.
+    /// </summary>
+    public static double StreamArea
+        {
+        set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMAREA);}
+        }
+
+    /// <summary>
+    /// Sets placement option for computing the angle of the pattern line in the pattern and pattern cell 
+    /// element dialogs.  Calculate the angle based on the X axis of the pattern coordinate system or 
+    /// calculate the angle based on the segment direction.
+    /// </summary>
+    public static double PatternTolerance
+        {
+        set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.PATTERN_ANGLE_TOL);}
+        }
+
+    /// <summary>
+    /// Sets snap to grid rectangularly rounding.
+    /// </summary>
+    public static double UnitRoundRatio
+        {
+        set {global::Module1.mossSettings_setDouble(value, MdlActiveDouble.GRIDRATIO_DENOM);}
+        }
+    
+    /// <summary>
+    /// Sets angle for stream mode. 
+    /// </summary>
+    public static double StreamAngle
+        {
+        set {global::Module1.euu (value, MdlActiveDouble.STREAM_ANGLE);}
+        }
+
+    /// <summary>
+    /// Sets the grid angle.
+    /// </summary>
+    public static double GridAngle
+        {
+        set { global::Module1.euu(value, MdlActiveDouble.GRIDANGLE); }
+        }
+
+    /// <summary>
+    /// Sets the grid ratio.  Values outside the range (0, 100000] are ignored.
+    /// </summary>
+    public static double GridRatio
+        {
+        set 
+            { 
+            if (value > 0.0 && value <= 100000.0)
+                {
+                global::Module1.euu (value, MdlActiveDouble.GRIDRATIO); 
+                }
+            }
+        }
+
+    /// <summary>
+    /// Sets grid orientation for the view.
+    /// </summary>
+    public static GridOrientationType GridOrientation
+        {
+        set { global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.GRID_ORIENTATION); }
+        }
+
+
+    /// <summary>
+    /// Sets Determines if dimension element class will be set on appear in the edit dimension settings dialogs.
+    /// </summary>
+    public static bool DimensionsIGDSCompatible
+        {
+        set { global::Module1.euu (value, MdlActiveBool.CLASSOFF_DIM_WHENDIM); }
+        }
+
+    /// <summary>
+    /// Sets appear settings dialog
+    /// </summary>
+    public static bool MultilinesIGDSCompatible
+        {
+        set {global::Module1.euu (value, MdlActiveBool.CLASSOFF_MULTILINEWHENML);}
+        }
+
+    /// <summary>
+    ///<para>
+    /// Sets active iso plane.
+    /// </para>
+    /// </summary>
+    public static IsoPlaneValue IsoPlaneMode
+        {
+        get { return (IsoPlaneValue) (1 + global::Module1.mdlParams_getLock (LockIsoPlane)); }
+        set {global::Module1.mdlParams_setLock ((Int32)value - 1, LockIsoPlane);}
+        }
+
+    /// <summary>
+    ///Whether annotation scaling is currently enabled.
+    /// </summary>
+    public static bool UseAnnotationScale
+        {
+        set 
+            {
+            Int32 isOn = value ? 1 : 0;
+            global::Module1.mdlParams_setLock (isOn, LockAnnotationScale);
+            }
+        get { return 0 != global::Module1.mdlParams_getLock (LockAnnotationScale); }
+        }
+
+    /// <summary>
+    /// Sets text justification.  
+    /// </summary>
+    public static TextElementJustification TextJustification
+        {
+        set
+            {
+            Int32 jf = (Int32) value;
+            global::Module1.mossSettings_setUInt32 ((UInt32)jf, MdlActiveUInt32.TEXT_JUST);
+            }
+        }
+
+    /// <summary>
+    /// Sets element note node justifcation.  Works with active_node_set_cmd.
+    /// </summary>
+    public static TextElementJustification NodeJustification
+        {
+        set
+            {
+            Int32 jf = (Int32) value;
+            global::Module1.mossSettings_setUInt32 ((UInt32)jf, MdlActiveUInt32.NODE_TEXT_JUST);
+            }
+        }
+
+    /// <summary>
+    /// Sets line length. 
+    /// </summary>
+    public static int LineLength
+        {
+        set { global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_LINELENGTH); }
+        }
+
+    /// <summary>
+    /// Sets line line spacing.
+    /// </summary>
+    public static double LineSpacing
+        {
+        set { global::Module1.euu(value, MdlActiveDouble.ACTIVE_LINESPACE); }
+        }
+
+    /// <summary>
+    /// Transparency property for PCS settings
+    /// </summary>
+    public static unsafe double Transparency
+        {
+        set
+            {
+            if ((value >=0) && (value <=100))
+                {
+                global::Module1.ewo (global::Module1.ewn (global::Module1.ewm ()), value);
+                global::Module1.mdlDialog_synonymsSynch (PcsSynchFilterSet, PcsTransparencyDialogId, 0L);
+                }
+            }
+        get
+            {
+            return global::Module1.ewl (global::Module1.ewn (global::Module1.ewm ()));
+            }
+        }
+
+
+    /// <summary>
+    /// Priority property for PCS settings
+    /// </summary>
+    public static unsafe int Priority
+        {
+        set
+            {
+            // Valid values lie between -PriorityOverrideLimit and PriorityOverrideLimit; 0 disables the override
+            if ((value >= -PriorityOverrideLimit) && (value <= PriorityOverrideLimit))
+                {
+                global::Module1.ewk (global::Module1.ewj (global::Module1.ewm ()), value);
+                global::Module1.mdlDialog_synonymsSynch (PcsSynchFilterSet, PcsPriorityDialogId, 0L);
+                }
+            }
+        get { return global::Module1.ewi (global::Module1.ewj (global::Module1.ewm ())); }
+        }
+
+    /// <summary>
+    /// Sets the active color to the specified ElementColor.
+    /// </summary>
+    public static unsafe void SetActiveColor (ElementColor color)
+        {
+        DgnModel targetDgnModel = DgnModelRef.GetModelRef ((IntPtr)(void*)global::Module1.erg()).GetDgnModel ();
+        Color = color.GetRawColorIndex (targetDgnModel);
+        }
+}
+/// <summary>
+/// Tags .Net assemblies that need to be supplied an instance of the class at Load time.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class, Inherited = false, AllowMultiple = false)]
+public class InstanceOnLoadAttribute : Attribute
+    {   /// <summary>
+        /// Constructor.
+        /// </summary>
+    public InstanceOnLoadAttribute () { }
+    }
+}
