@@ -477,7 +477,7 @@ namespace CALTALOR
                 {
                     case 1:
                         _components = 1;
-                        format = PixelFormat.Format16bppGrayScale;
+                        format = PixelFormat.Format24bppRgb;
                         break;
                     case 3:
                         _components = 3;
@@ -520,9 +520,9 @@ namespace CALTALOR
                 {
                     for (int j = 0; j < _bitmapWidth; j++)
                     {
-                        *row = *curr;
+                        *row = *(row + 1) = *(row + 2) = *curr;
 
-                        row++;
+                        row += 3;
                         curr++;
                     }
                 }
@@ -772,7 +772,7 @@ namespace CALTALOR
                 {
                     case  PrilaZoImage.BLimageformat.BL_GRAYSCALE:
                         _components = 1;
-                        format = PixelFormat.Format16bppGrayScale;
+                        format = PixelFormat.Format24bppRgb;
                         break;
                     case PrilaZoImage.BLimageformat.BL_RGB:
                         _components = 3;
@@ -804,6 +804,33 @@ namespace CALTALOR
             public override SWIGTYPE_p_unsigned_char GetWritableLine(int lineNumber)
             {
                 return linePtr;
+            }
+
+            public override unsafe void ScanLine(int lineNumber)
+            {
+                byte* row = (byte*)_bitmapData.Scan0.ToPointer() + (_bitmapHeight - 1 - lineNumber) * _bitmapData.Stride;
+
+                for (int j = 0, k = 0; j < _bitmapWidth; j++, k += _components)
+                {
+                    if (_components == 1)
+                    {
+                        *row = *(row + 1) = *(row + 2) = line[k];
+                        row += 3;
+                        continue;
+                    }
+                    *row = line[k + 2];
+                    *(row + 1) = line[k + 1];
+                    *(row + 2) = line[k];
+                    if (_components == 4)
+                        *(row + 3) = line[k + 3];
+                    row += _components;
+                }
+
+                if (--_linesLeft == 0)
+                {
+                    _bitmap.UnlockBits(_bitmapData);
+                    _bitmapData = null;
+                }
             }
         }
 
