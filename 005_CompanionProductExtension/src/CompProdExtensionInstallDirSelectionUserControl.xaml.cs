@@ -64,9 +64,9 @@ namespace CompanionProductExtension
         {
             new ApplicationViewModel
             {
-                Name = Resources.CompProdExtensionInstallDirSelection_LumenRT_Title,
-                Action = Resources.CompProdExtensionInstallDirSelection_DownloadLumenRT,
-                ToolTip = Resources.CompProdExtensionInstallDirSelection_LumenRT_ToolTip
+                Name = Properties.Resources.CompProdExtensionInstallDirSelection_LumenRT_Title,
+                Action = Properties.Resources.CompProdExtensionInstallDirSelection_DownloadLumenRT,
+                ToolTip = Properties.Resources.CompProdExtensionInstallDirSelection_LumenRT_ToolTip
             }
         };
         public CompProdExtensionInstallDirSelectionUserControl()
@@ -154,7 +154,7 @@ namespace CompanionProductExtension
                 if (parent != null)
                 {
                     text.Inlines.Clear();
-                    parent.SetTextBlockWithRichContent(text, Resources.CompProdExtensionInstallDirSelection_DownloadLumenRT);
+                    parent.SetTextBlockWithRichContent(text, Properties.Resources.CompProdExtensionInstallDirSelection_DownloadLumenRT);
                     text.Loaded -= InstructionalText_Loaded;
                 }
             }

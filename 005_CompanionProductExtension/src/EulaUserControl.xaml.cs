@@ -31,7 +31,7 @@ namespace CompanionProductExtension
             if (IsCustomImportantNotedDisplayEnabled)
                 SetTextBlockWithRichContent(ImportantNoteInstructionalText, CustomImportantNote);
             else
-                SetTextBlockWithRichContent(ImportantNoteInstructionalText, Resources.Eula_ImportantNote);
+                SetTextBlockWithRichContent(ImportantNoteInstructionalText, Properties.Resources.Eula_ImportantNote);
         }
 
         private void EulaPage_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using WixInstallBA;
+using WixInstallBAControls;
 using System.Drawing;
 using SetupPagesLib;
 using WixToolset.BootstrapperApplicationApi;

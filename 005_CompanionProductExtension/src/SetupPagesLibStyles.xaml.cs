@@ -9,6 +9,7 @@ namespace CompanionProductExtension
     {
         public SetupPagesLibStyles()
         {
+            InitializeComponent();
         }
 
         public void Button_ClickConfigureSelectedProduct(object sender, RoutedEventArgs e)
