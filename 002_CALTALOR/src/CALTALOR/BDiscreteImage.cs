@@ -428,7 +428,7 @@ namespace CALTALOR
 
                 while (i < points.Length)
                 {
-                    int num2process = Math.Min(100, points.Length - i);
+                    int num2process = Math.Min(direction == BLtransformationDirection.BL_TO_DISCRETE_IMAGE_3D ? 99 : 100, points.Length - i);
                     string points2send = "";
 
                     for (int j = 0; j < num2process; j++)
