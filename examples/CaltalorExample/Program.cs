@@ -1,11 +1,12 @@
 // Example of the CALTALOR library: initialises it, opens the sample data source (made by stubs/NatQUAVENIA/build.sh)
-// and runs the jobs on start-up, data sources, catalogue, ortho imagery, discrete (oblique) images, transforms and
-// measurements, printing their results.
+// and runs the jobs on start-up, licences, proxy and events, data sources, catalogue, ortho imagery, discrete (oblique)
+// images, transforms, measurements, terrain, LiDAR, 3D models and geocoding, printing their results.
 // Usage: mono CaltalorExample.exe [SOURCE_FOLDER]   (default: stubs/NatQUAVENIA/bin/sample under the current folder)
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using CALTALOR;
 
 namespace CaltalorExample
@@ -22,6 +23,67 @@ namespace CaltalorExample
             public override void SetAttribute(string varname, string[] value) { Print(varname, string.Join(";", value)); }
         }
 
+        class ProxyPrinter : BProxySettings
+        {
+            public override string GetProxyServer() { Console.WriteLine("  proxy server asked"); return "proxy.example.com:3128"; }
+            public override string GetProxyAuthorization(BLAuthenticationScheme scheme, string realm) { Console.WriteLine("  proxy authorization asked: " + scheme + ", realm " + realm); return "Basic ZXhhbXBsZTpleGFtcGxl"; }
+        }
+
+        class Grid : BDTMGrid
+        {
+            public int Resolution, Covering, Rows;
+            public int[] Row;
+            public override void Initialize(int resolution, int dtmCovering) { Resolution = resolution; Covering = dtmCovering; Row = new int[resolution]; }
+            public override int[] GetWritableDTMRow() { return Row; }
+            public override void ProcessDTMRow() { Rows++; }
+        }
+
+        class PointList : BLiDAR
+        {
+            public List<BLiDARPoint> Points = new List<BLiDARPoint>();
+            public override void AddLiDARPoint(BLiDARPoint point) { Points.Add(point); }
+        }
+
+        class Shape : BShape
+        {
+            public int Indices;
+            public override void Initialize(PrilaZoShape.BLshapetype shapeType, int vertexCount, byte[] colorComponents) { Indices = vertexCount; }
+            public override void SetAttribute(PrilaZoShape.BLshapeattr attributeName, bool[] value) { }
+            public override void SetAttribute(PrilaZoShape.BLshapeattr attributeName, byte[] value) { }
+            public override void SetAttribute(PrilaZoShape.BLshapeattr attributeName, int[] value) { }
+            public override void SetAttribute(PrilaZoShape.BLshapeattr attributeName, double[] value) { }
+            public override void SetAttribute(PrilaZoShape.BLshapeattr attributeName, string[] value) { }
+            public override int[] GetWritableVertexesIndexes() { return new int[Indices]; }
+        }
+
+        class Mesh : BMesh
+        {
+            public BTextureLoader Texture;
+            public int Shapes;
+            public override void Initialize(int shapesCount, BTextureLoader textureLoader) { Shapes = shapesCount; Texture = textureLoader; }
+            public override BShape GetWritableShape() { return new Shape(); }
+            public override void ProcessShape() { }
+        }
+
+        class Model : BModel
+        {
+            public int Meshes, Vertices;
+            public string Buildings;
+            public List<Mesh> MeshList = new List<Mesh>();
+            public override void Initialize(int meshesCount, int vertexCount, double[] vertexOffset) { Meshes = meshesCount; Vertices = vertexCount; }
+            public override void SetAttribute(PrilaZoModel.BLmodelattr attributeName, bool[] value) { }
+            public override void SetAttribute(PrilaZoModel.BLmodelattr attributeName, byte[] value) { }
+            public override void SetAttribute(PrilaZoModel.BLmodelattr attributeName, int[] value) { }
+            public override void SetAttribute(PrilaZoModel.BLmodelattr attributeName, double[] value) { }
+            public override void SetAttribute(PrilaZoModel.BLmodelattr attributeName, string[] value) { Buildings = string.Join(", ", value); }
+            public override int[] GetWritableVertexArray() { return new int[3 * Vertices]; }
+            public override void ProcessVertexArray() { }
+            public override int[] GetWritableTexCoordsArray() { return new int[2 * Vertices]; }
+            public override void ProcessTexCoordsArray() { }
+            public override BMesh GetWritableMesh() { MeshList.Add(new Mesh()); return MeshList.Last(); }
+            public override void ProcessMesh() { }
+        }
+
         static string Size(Bitmap bitmap)
         {
             return bitmap == null ? "none" : bitmap.Width + "x" + bitmap.Height;
@@ -34,6 +96,11 @@ namespace CaltalorExample
             Console.WriteLine("Version: " + QUAVENIA.GetCurrentVersion());
             Console.WriteLine("Initialize: " + QUAVENIA.Initialize(10240, 102400, Path.Combine(Path.GetTempPath(), "caltalor-cache")));
             Console.WriteLine("Machine ID: " + QUAVENIA.GetMachineID() + ", domain: '" + QUAVENIA.GetDomainName() + "'");
+            Console.WriteLine("AddLicenseFile(sample.lic):");
+            Console.WriteLine("  -> " + QUAVENIA.AddLicenseFile(Path.Combine(source, "sample.lic"), new AttributePrinter()));
+            Console.WriteLine("GetLicense(0): " + (QUAVENIA.GetLicense(0) ?? "none") + ", ClearAllLicenses: " + QUAVENIA.ClearAllLicenses());
+            BEventViewer.NotifyEvent = (type, code, message) => Console.WriteLine("  event " + type + " " + code + ": " + message.Split('\n')[0]);
+            Console.WriteLine("SetProxySettings: " + QUAVENIA.SetProxySettings(new ProxyPrinter()));
 
             using (BDataLoader loader = QUAVENIA.CreateNewDataLoader())
             {
@@ -46,6 +113,9 @@ namespace CaltalorExample
                 loader.GetDataSources(out sources);
                 Console.WriteLine("Data sources: " + string.Join(", ", sources));
                 Console.WriteLine("Default position: lat " + loader.DefaultLatitude + ", lon " + loader.DefaultLongitude);
+                Console.WriteLine("AddDataSource(http://imagery.example.com/town):");
+                Console.WriteLine("  -> " + loader.AddDataSource(1, "http://imagery.example.com/town"));
+                BEventViewer.NotifyEvent = null;
 
                 AvailableData[] layers;
                 Console.WriteLine("GetAvailableData: " + loader.GetAvailableData(out layers, BLdatatype.BL_DATA_ANY));
@@ -109,6 +179,42 @@ namespace CaltalorExample
                     err = image.CalculateGroundLength(out value, out profile, 100, 300, 400, 300);
                     Console.WriteLine("CalculateGroundLength: " + err + ", " + value.ToString("F2") + " m over " + profile.Length / 2 + " points");
                 }
+
+                Grid grid = new Grid();
+                err = loader.LoadDTM(grid, "", "terrain");
+                Console.WriteLine("LoadDTM(terrain): " + err + ", " + grid.Rows + " rows of " + grid.Resolution + " heights over " + grid.Covering + " m");
+                double elevation, groundLength;
+                double[] groundProfile;
+                err = loader.CalculateElevation(out elevation, 430224, 4581288);
+                Console.WriteLine("CalculateElevation (430224 4581288): " + err + ", " + elevation.ToString("F2") + " m");
+                err = loader.CalculateGroundLength(out groundLength, out groundProfile, 430184, 4581288, 430264, 4581288);
+                Console.WriteLine("CalculateGroundLength over the park (80 m apart): " + err + ", " + groundLength.ToString("F2") + " m");
+
+                PointList lidar = new PointList();
+                err = loader.LoadLiDAR(lidar, "", "scan");
+                Console.WriteLine("LoadLiDAR(scan): " + err + ", " + lidar.Points.Count + " points");
+                lidar = new PointList();
+                err = loader.LoadLiDARArea(lidar, 430288, 4581288, 10, "scan");
+                Console.WriteLine("LoadLiDARArea (430288 4581288, 10 m): " + err + ", " + lidar.Points.Count + " point(s)" + string.Concat(lidar.Points.Select(p => ", z " + p.z + " " + p.classification)));
+
+                Model model = new Model();
+                err = loader.LoadModel(model, "", "buildings");
+                Console.WriteLine("LoadModel(buildings): " + err + ", buildings " + model.Buildings + ", " + model.Meshes + " meshes, " + model.Vertices + " vertices");
+                foreach (Mesh mesh in model.MeshList)
+                {
+                    string texture = "no texture";
+                    if (mesh.Texture != null)
+                    {
+                        err = mesh.Texture.LoadTexture(out bitmap, 0);
+                        texture = "texture " + err + " " + Size(bitmap) + ", hash " + mesh.Texture.HashCode() + ", multiresolution " + mesh.Texture.Multiresolution();
+                    }
+                    Console.WriteLine("  mesh: " + mesh.Shapes + " shape(s), " + texture);
+                }
+
+                Console.WriteLine("PerformGeocoding(park street):");
+                Console.WriteLine("  -> " + loader.PerformGeocoding(new AttributePrinter(), "park street"));
+                Console.WriteLine("PerformReverseGeocoding (430290 4581290, level 3):");
+                Console.WriteLine("  -> " + loader.PerformReverseGeocoding(new AttributePrinter(), 430290, 4581290, 3));
                 loader.RemoveDataSource(source);
             }
             Console.WriteLine("Release: " + QUAVENIA.Release());

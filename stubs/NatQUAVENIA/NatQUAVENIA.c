@@ -7,7 +7,13 @@
      <source>/ortho/<layer>/mosaic.ppm       mosaic over the extent (P6 RGB); ortho_overlay: mosaic.pam (P7 RGBA)
      <source>/discrete/<layer>/<ID>.ini+.ppm one oblique image: metadata named as the BDiscreteImage getters, and pixels
      <source>/discrete_overlay/<name>/<ID>.pam  overlay of a discrete image
-   make_sample.py writes a small sample set in this layout. A source named by URL reports a connection failure.
+     <source>/dtm/<layer>/dtm.asc            terrain heights, ESRI ASCII grid (rows north to south, values at cell centres)
+     <source>/lidar/<layer>/points.txt       LiDAR points: a header line naming the PrilaZoLiDARPoint fields, one point a line
+     <source>/model/<layer>/model.txt        3D model: "building ID x y z" (base point), "v x y z u v", "mesh TEXTURE.ppm|-",
+                                             "shape PART r g b" (PART = building part letter), "t i j k" (vertex indices)
+     <source>/gazetteer.txt                  places: name;level;x;y (source crs; level 0 town .. 3 address)
+   make_sample.py writes a small sample set in this layout. A source named by URL reports a connection failure (after
+   asking the proxy settings, when set, for the server and a basic authorisation).
    Conventions follow the wrappers: loaders and discrete images are int ids (Create gives an id with no reference,
    Clone adds one, Dispose drops one); returned strings are malloc'd (the marshaller frees them); bool is a 4-byte
    int; directors hand over function pointers (NULL = base behaviour); image lines are numbered from the bottom
@@ -15,7 +21,11 @@
    layer extent (key digits 0 top-left, 1 top-right, 2 bottom-left, 3 bottom-right). Discrete images: zoom 0 is the
    level where the whole image fits one 256 tile, each level doubles, the last is full resolution. Image <-> ground:
    the projective map given by the footprint corners (UL, UR, LR, LL) on the plane z = Elevation, and the camera
-   at (CameraLat, CameraLon, Alt) for heights. */
+   at (CameraLat, CameraLon, Alt) for heights. DTM tiles, model vertices and texture coordinates are BLfixed32 ints
+   (value * 2^20; model vertices relative to the vertex offset); a DTM tile is as many rows (north to south) of as many
+   samples as the grid has columns, its covering the tile's width in metres. Licences: a licence file (key=value lines)
+   has its attributes reported and is refused, as expired when its "expires" date (YYYY-MM-DD) is past, else as not
+   licensed; none is ever held. */
 #define _GNU_SOURCE
 #include <stdio.h>
 #include <stdlib.h>
@@ -25,11 +35,15 @@
 #include <unistd.h>
 #include <pthread.h>
 #include <locale.h>
+#include <limits.h>
+#include <strings.h>
+#include <time.h>
 
 #define API __attribute__((visibility("default")))
 #define D2R (M_PI / 180)
 typedef unsigned char u8;
-enum { OK = 0, E_NOTFOUND = -3, E_BADINPUT = -4, E_NOSOURCE = -5, E_NOTINIT = -8, E_CORRUPT = -9, E_NOTACCURATE = -12 };
+enum { OK = 0, E_NOTFOUND = -3, E_BADINPUT = -4, E_NOSOURCE = -5, E_NOTINIT = -8, E_CORRUPT = -9, E_NOTLICENSED = -11, E_NOTACCURATE = -12,
+       E_EXPIRED = -13 };
 enum { T_INT32 = 2, T_FLOAT64 = 4, T_STRING = 5 };
 static const char *KIND[] = { "", "discrete", "discrete_overlay", "ortho", "ortho_overlay", "model", "dtm", "dsm", "lidar" };
 
@@ -48,7 +62,8 @@ typedef void (*NotifyFn)(int, int, const char *);
 #define DIRECTOR(N) API Dir *CSharp_new_##N(void) { return calloc(1, sizeof(Dir)); } \
 	API void CSharp_delete_##N(Dir *d) { if (d) free(d->line); free(d); }
 DIRECTOR(PrilaZoAbstractExecutor) DIRECTOR(PrilaZoEventViewer) DIRECTOR(NatStringReceiver) DIRECTOR(NatAttributesReceiver)
-DIRECTOR(NatBitmapSerializer) DIRECTOR(PrilaZoImage) DIRECTOR(PrilaZoDiscreteImageListW)
+DIRECTOR(NatBitmapSerializer) DIRECTOR(PrilaZoImage) DIRECTOR(PrilaZoDiscreteImageListW) DIRECTOR(PrilaZoProxySettings)
+DIRECTOR(NatBDTMGrid) DIRECTOR(PrilaZoLiDAR) DIRECTOR(NatModelReceiver) DIRECTOR(NatMeshReceiver) DIRECTOR(NatShapeReceiver)
 API void CSharp_PrilaZoAbstractExecutor_director_connect(Dir *d, void *a, void *b) { d->cb[0] = a; d->cb[1] = b; }
 API void CSharp_PrilaZoEventViewer_director_connect(Dir *d, void *a, void *b) { d->cb[0] = a; d->cb[1] = b; }
 API void CSharp_NatStringReceiver_director_connect(Dir *d, void *a) { d->cb[0] = a; }
@@ -56,6 +71,13 @@ API void CSharp_NatAttributesReceiver_director_connect(Dir *d, void *a) { d->cb[
 API void CSharp_NatBitmapSerializer_director_connect(Dir *d, void *a, void *b) { d->cb[0] = a; d->cb[1] = b; }
 API void CSharp_PrilaZoImage_director_connect(Dir *d, void *a, void *b, void *c) { d->cb[0] = a; d->cb[1] = b; d->cb[2] = c; }
 API void CSharp_PrilaZoDiscreteImageListW_director_connect(Dir *d, void *a) { d->cb[0] = a; }
+API void CSharp_PrilaZoProxySettings_director_connect(Dir *d, void *a, void *b) { d->cb[0] = a; d->cb[1] = b; }
+API void CSharp_NatBDTMGrid_director_connect(Dir *d, void *a, void *b, void *c) { d->cb[0] = a; d->cb[1] = b; d->cb[2] = c; }
+API void CSharp_PrilaZoLiDAR_director_connect(Dir *d, void *a) { d->cb[0] = a; }
+API void CSharp_NatModelReceiver_director_connect(Dir *d, void *a, void *b, void *c, void *e, void *f, void *g, void *h, void *i)
+{ void *cb[8] = { a, b, c, e, f, g, h, i }; memcpy(d->cb, cb, sizeof cb); }
+API void CSharp_NatMeshReceiver_director_connect(Dir *d, void *a, void *b, void *c) { d->cb[0] = a; d->cb[1] = b; d->cb[2] = c; }
+API void CSharp_NatShapeReceiver_director_connect(Dir *d, void *a, void *b, void *c) { d->cb[0] = a; d->cb[1] = b; d->cb[2] = c; }
 
 /* ---- state: one recursive lock (callbacks may call back in); numbers always in the C locale ---- */
 static pthread_mutex_t mu = PTHREAD_RECURSIVE_MUTEX_INITIALIZER_NP;
@@ -67,13 +89,13 @@ static void unlock_(int *p) { (void)p; pthread_mutex_unlock(&mu); }
 typedef struct { int n; char **k, **v; } Ini;
 typedef struct { int w, h, c; u8 *px; } Img;
 typedef struct { int ll, zone, south; } Crs;
-typedef struct { int type; char *name, *dir; Ini ini; double ext[4]; Img img; } Layer;
+typedef struct { int type; char *name, *dir; Ini ini; double ext[4]; Img img; double *v, g[3]; int nv, w, h; } Layer;
 typedef struct { int refs; char *path, *srcdir; Crs crs; Ini ini; double H[9], Hi[9], cam[3], elev, selx, sely; Img img; } Disc;
 typedef struct { char *name; int prio; Crs crs; Ini ini; Layer *lay; int nlay; int *imgs, nimgs; } Src;
 typedef struct { int refs; Src **src; int nsrc; char *last; } Loader;
 
 static int inited;
-static Dir *executor, *viewer;
+static Dir *executor, *viewer, *proxy;
 static Loader **loaders; static int nloaders;
 static Disc **discs; static int ndiscs;
 
@@ -308,6 +330,63 @@ static void corners(const Disc *d, double q[8])
 }
 static double terrain_z(const Disc *d, double x, double y) { (void)x; (void)y; return d->elev; }
 
+/* ---- terrain grids and LiDAR point files of a layer ---- */
+/* ESRI ASCII grid: ncols, nrows, xllcorner, yllcorner, cellsize, NODATA_value, then the rows from the north */
+static void dtm_load(Layer *L)
+{
+	char *p = cat(L->dir, "/dtm.asc", ""), k[32];
+	double v, nodata = -9999;
+	FILE *f = fopen(p, "r");
+	free(p);
+	if (!f) return;
+	while (fscanf(f, " %31[A-Za-z_] %lf", k, &v) == 2)
+		if (!strcasecmp(k, "ncols")) L->w = v; else if (!strcasecmp(k, "nrows")) L->h = v;
+		else if (!strcasecmp(k, "xllcorner")) L->g[0] = v; else if (!strcasecmp(k, "yllcorner")) L->g[1] = v;
+		else if (!strcasecmp(k, "cellsize")) L->g[2] = v; else if (!strcasecmp(k, "NODATA_value")) nodata = v;
+	L->v = L->w > 1 && L->h > 1 && L->g[2] > 0 ? malloc(sizeof(double) * L->w * L->h) : NULL;
+	for (L->nv = 0; L->v && L->nv < L->w * L->h && fscanf(f, "%lf", &v) == 1; L->nv++) L->v[L->nv] = v == nodata ? NAN : v;
+	fclose(f);
+	if (L->nv < L->w * L->h) { free(L->v); L->v = NULL; }
+}
+/* bilinear between cell centres; NaN outside the grid */
+static double dtm_at(const Layer *L, double x, double y)
+{
+	double cs = L->g[2], fx = (x - L->g[0]) / cs - 0.5, fy = (L->g[1] + L->h * cs - y) / cs - 0.5;
+	if (!L->v || fx < -0.5 || fy < -0.5 || fx > L->w - 0.5 || fy > L->h - 0.5) return NAN;
+	fx = fmin(fmax(fx, 0), L->w - 1); fy = fmin(fmax(fy, 0), L->h - 1);
+	int i = fx >= L->w - 1 ? L->w - 2 : (int)fx, j = fy >= L->h - 1 ? L->h - 2 : (int)fy;
+	double a = fx - i, b = fy - j;
+	const double *r = L->v + j * L->w + i;
+	return (r[0] * (1 - a) + r[1] * a) * (1 - b) + (r[L->w] * (1 - a) + r[L->w + 1] * a) * b;
+}
+/* a point is the 18 PrilaZoLiDARPoint fields in this order; have_dz / have_RGB follow the columns present */
+static const char *LF[18] = { "x", "y", "z", "have_dz", "dz", "intensity", "currentReturn", "numReturnsOfGivenPulse", "scanDirectionFlag",
+	"isEdgeOfFlightLine", "classification", "synthetic", "keyPoint", "withheld", "have_RGB", "R", "G", "B" };
+static void lidar_load(Layer *L)
+{
+	char *p = cat(L->dir, "/points.txt", ""), line[1024], *tok, *sp;
+	int col[18], nc = 0, hdz = 0, hrgb = 0;
+	FILE *f = fopen(p, "r");
+	free(p);
+	if (!f) return;
+	if (fgets(line, sizeof line, f))
+		for (tok = strtok_r(line, " \t\r\n", &sp); tok && nc < 18; tok = strtok_r(NULL, " \t\r\n", &sp), nc++) {
+			col[nc] = -1;
+			for (int k = 0; k < 18; k++) if (!strcmp(tok, LF[k])) col[nc] = k;
+			hdz |= col[nc] == 4; hrgb |= col[nc] == 15;
+		}
+	while (nc && fgets(line, sizeof line, f)) {
+		double *pt = (L->v = realloc(L->v, (L->nv + 1) * 18 * sizeof(double))) + L->nv * 18;
+		int c = 0;
+		memset(pt, 0, 18 * sizeof(double));
+		pt[3] = hdz; pt[14] = hrgb;
+		for (tok = strtok_r(line, " \t\r\n", &sp); tok && c < nc; tok = strtok_r(NULL, " \t\r\n", &sp), c++)
+			if (col[c] >= 0) pt[col[c]] = atof(tok);
+		if (c == nc) L->nv++;
+	}
+	fclose(f);
+}
+
 /* ---- sources and loaders ---- */
 static int dirs_only(const struct dirent *e) { return e->d_name[0] != '.'; }
 static int ini_files(const struct dirent *e) { size_t n = strlen(e->d_name); return n > 4 && !strcmp(e->d_name + n - 4, ".ini") && strcmp(e->d_name, "layer.ini"); }
@@ -335,6 +414,8 @@ static Src *src_open(const char *name, int prio)
 					img_load(&L.img, m);
 					free(m);
 				}
+				if (t == 6) dtm_load(&L);
+				if (t == 8) lidar_load(&L);
 				if (t == 1) {
 					struct dirent **im;
 					int ni = scandir(L.dir, &im, ini_files, alphasort);
@@ -361,7 +442,7 @@ static Src *src_open(const char *name, int prio)
 }
 static void src_free(Src *s)
 {
-	for (int i = 0; i < s->nlay; i++) { free(s->lay[i].name); free(s->lay[i].dir); ini_free(&s->lay[i].ini); free(s->lay[i].img.px); }
+	for (int i = 0; i < s->nlay; i++) { free(s->lay[i].name); free(s->lay[i].dir); ini_free(&s->lay[i].ini); free(s->lay[i].img.px); free(s->lay[i].v); }
 	for (int i = 0; i < s->nimgs; i++) disc_release(s->imgs[i]);
 	free(s->lay); free(s->imgs); ini_free(&s->ini); free(s->name); free(s);
 }
@@ -653,10 +734,14 @@ API int CSharp_BDataLoader_AddDataSource(int id, int prio, const char *name)
 	Loader *l = ldr(id);
 	if (!l) return E_NOTINIT;
 	if (!name || !*name) return E_BADINPUT;
-	if (strstr(name, "://")) {
-		char *m = cat("Connection to ", name, " failed: no network access from the local stand-in");
-		notify(4, 1, m);
-		free(m);
+	if (strstr(name, "://")) {   /* through the proxy, if one is set (asked for basic authorisation, realm = the proxy) */
+		typedef char *(*ServerFn)(void);
+		typedef char *(*AuthFn)(int, const char *);
+		char *srv = CB(proxy, 0, ServerFn) ? CB(proxy, 0, ServerFn)() : NULL, *m;
+		char *auth = srv && *srv && CB(proxy, 1, AuthFn) ? CB(proxy, 1, AuthFn)(1, srv) : NULL;
+		if (asprintf(&m, "Connection to %s%s%s%s failed: no network access from the local stand-in", name, srv && *srv ? " through proxy " : "",
+		             srv && *srv ? srv : "", auth && *auth ? " (authorised)" : "") >= 0) { notify(4, 1, m); free(m); }
+		free(srv); free(auth);
 		return E_NOSOURCE;
 	}
 	Src *s = src_open(name, prio);
@@ -983,3 +1068,342 @@ API int CSharp_BDiscreteImage_GetOrientation(int id) { LOCKED; const char *v = f
 API char CSharp_BDiscreteImage_GetCamera(int id) { LOCKED; const char *v = field(id, "Camera"); return v ? v[0] : 0; }
 API double CSharp_BDiscreteImage_GetSelectedPixelX(int id) { LOCKED; Disc *d = disc(id); return d ? d->selx : NAN; }
 API double CSharp_BDiscreteImage_GetSelectedPixelY(int id) { LOCKED; Disc *d = disc(id); return d ? d->sely : NAN; }
+
+/* ---- licences: each file is read and its attributes reported, then refused; none is ever held ---- */
+API int CSharp_BDataLoader_AddLicenseFile(const char *path, Dir *r)
+{
+	LOCKED;
+	Ini ini = { 0 };
+	char today[16];
+	time_t now = time(NULL);
+	if (!path || !ini_load(&ini, path)) return E_NOTFOUND;
+	send_ini(r, &ini);
+	strftime(today, sizeof today, "%Y-%m-%d", gmtime(&now));
+	const char *exp = ini_get(&ini, "expires");
+	int e = exp && strcmp(exp, today) < 0 ? E_EXPIRED : E_NOTLICENSED;
+	ini_free(&ini);
+	notify(3, 0, e == E_EXPIRED ? "Licence refused: expired" : "Licence refused: not licensed");
+	return e;
+}
+API int CSharp_RemoveLicenseFile(const char *name) { (void)name; return E_NOTFOUND; }
+API int CSharp_ClearAllLicenses(void) { return OK; }
+API char *CSharp_GetLicense(unsigned i) { (void)i; return NULL; }
+API int CSharp_ConfigureProxy(Dir *p) { LOCKED; proxy = p; return OK; }
+
+/* ---- terrain: DTM tiles of the quadtree over the layer extent, elevation and ground length at world points ---- */
+typedef void (*Init2Fn)(int, int);
+typedef void *(*PtrFn)(void);
+static int load_dtm(int id, Dir *g, const char *key, const char *name, const char *crs)
+{
+	Loader *l = ldr(id);
+	Src *s;
+	Layer *y;
+	Crs c;
+	double b[4];
+	if (!l) return E_NOTINIT;
+	if (!(y = find_layer(l, 6, name, '*', NULL, NULL, &s))) return E_NOTFOUND;
+	if (!req_crs(&s->crs, crs, &c)) return E_BADINPUT;
+	if (!y->v) return E_CORRUPT;
+	conv_box(&s->crs, &c, y->ext, b);
+	if (!qt_box(key, b)) return E_BADINPUT;
+	int n = y->w;   /* samples per row and rows; the tile's ground width in metres as its covering */
+	if (CB(g, 0, Init2Fn)) CB(g, 0, Init2Fn)(n, (int)lround((y->ext[2] - y->ext[0]) / ldexp(1, key ? strlen(key) : 0)));
+	for (int j = 0; j < n; j++) {
+		int *row = CB(g, 1, PtrFn) ? CB(g, 1, PtrFn)() : NULL;
+		for (int i = 0; row && i < n; i++) {
+			double x = b[0] + (i + 0.5) * (b[2] - b[0]) / n, yy = b[3] - (j + 0.5) * (b[3] - b[1]) / n;
+			conv(&c, &s->crs, &x, &yy);
+			double z = dtm_at(y, x, yy);
+			row[i] = isnan(z) ? INT_MIN : (int)lround(z * (1 << 20));
+		}
+		if (CB(g, 2, VoidFn)) CB(g, 2, VoidFn)();
+	}
+	return OK;
+}
+API int CSharp_BDataLoader_LoadDTM__SWIG_1(int id, Dir *g, const char *key, const char *name, const char *crs) { LOCKED; return load_dtm(id, g, key, name, crs); }
+API int CSharp_BDataLoader_LoadDTM__SWIG_2(int id, Dir *g, const char *key, const char *name) { LOCKED; return load_dtm(id, g, key, name, NULL); }
+/* height at (x, y) in crs c from the first terrain layer that covers it */
+static int dtm_z(Loader *l, const Crs *c, double x, double y, double *z)
+{
+	for (int i = 0; i < l->nsrc; i++)
+		for (int j = 0; j < l->src[i]->nlay; j++) {
+			double a = x, b = y;
+			if (l->src[i]->lay[j].type != 6) continue;
+			conv(c, &l->src[i]->crs, &a, &b);
+			if (!isnan(*z = dtm_at(&l->src[i]->lay[j], a, b))) { used(l, l->src[i]->name); return 1; }
+		}
+	return 0;
+}
+static int elevation(int id, double *out, double x, double y, const char *crs)
+{
+	Loader *l = ldr(id);
+	Crs c;
+	if (!l) return E_NOTINIT;
+	if (!l->nsrc) return E_NOTFOUND;
+	if (!req_crs(&l->src[0]->crs, crs, &c)) return E_BADINPUT;
+	return dtm_z(l, &c, x, y, out) ? OK : E_NOTFOUND;
+}
+API int CSharp_BDataLoader_CalculateElevation__SWIG_0(int id, double *out, double x, double y, const char *crs) { LOCKED; return elevation(id, out, x, y, crs); }
+API int CSharp_BDataLoader_CalculateElevation__SWIG_1(int id, double *out, double x, double y) { LOCKED; return elevation(id, out, x, y, NULL); }
+/* 3D length over the terrain along the straight line (100 steps, metres of the first source), 11 profile points */
+static int ground_length(int id, double *len, int *np, double *pts, double x0, double y0, double x1, double y1, const char *crs)
+{
+	Loader *l = ldr(id);
+	Crs c;
+	double prev[3] = { 0 };
+	if (!l) return E_NOTINIT;
+	if (!l->nsrc) return E_NOTFOUND;
+	if (!req_crs(&l->src[0]->crs, crs, &c)) return E_BADINPUT;
+	*len = 0;
+	for (int i = 0; i <= 100; i++) {
+		double p[3] = { x0 + (x1 - x0) * i / 100, y0 + (y1 - y0) * i / 100 };
+		if (!dtm_z(l, &c, p[0], p[1], &p[2])) return E_NOTFOUND;
+		if (i % 10 == 0) { pts[i / 5] = p[0]; pts[i / 5 + 1] = p[1]; }
+		conv(&c, &l->src[0]->crs, &p[0], &p[1]);
+		if (i) *len += sqrt((p[0] - prev[0]) * (p[0] - prev[0]) + (p[1] - prev[1]) * (p[1] - prev[1]) + (p[2] - prev[2]) * (p[2] - prev[2]));
+		memcpy(prev, p, sizeof p);
+	}
+	*np = 11;
+	return OK;
+}
+API int CSharp_BDataLoader_CalculateGroundLength__SWIG_0(int id, double *len, int *np, double *pts, double x0, double y0, double x1, double y1, const char *crs)
+{ LOCKED; return ground_length(id, len, np, pts, x0, y0, x1, y1, crs); }
+API int CSharp_BDataLoader_CalculateGroundLength__SWIG_1(int id, double *len, int *np, double *pts, double x0, double y0, double x1, double y1)
+{ LOCKED; return ground_length(id, len, np, pts, x0, y0, x1, y1, NULL); }
+
+/* ---- LiDAR: the points of a quadtree tile, a circle (radius in metres of the source) or a polygon, x and y in the crs asked ---- */
+#define LGET(N, T, I) API T CSharp_PrilaZoLiDARPoint_##N##_get(const double *p) { return (T)p[I]; }
+LGET(x, double, 0) LGET(y, double, 1) LGET(z, double, 2) LGET(have_dz, int, 3) LGET(dz, double, 4) LGET(intensity, int, 5)
+LGET(currentReturn, u8, 6) LGET(numReturnsOfGivenPulse, u8, 7) LGET(scanDirectionFlag, int, 8) LGET(isEdgeOfFlightLine, int, 9)
+LGET(classification, int, 10) LGET(synthetic, int, 11) LGET(keyPoint, int, 12) LGET(withheld, int, 13) LGET(have_RGB, int, 14)
+LGET(R, u8, 15) LGET(G, u8, 16) LGET(B, u8, 17)
+typedef void (*PointFn)(double *);
+static int lidar(int id, Dir *r, const char *key, const double *v, int n, const char *name, const char *crs, const char *date)
+{
+	Loader *l = ldr(id);
+	Src *s;
+	Layer *y;
+	Crs c;
+	double b[4], *poly = NULL;
+	int found = 0;
+	if (!l) return E_NOTINIT;
+	if (!(y = find_layer(l, 8, name, '*', date, NULL, &s))) return E_NOTFOUND;
+	if (!req_crs(&s->crs, crs, &c) || (!key && (!v || n == 2 || n < 0))) return E_BADINPUT;
+	if (key) { conv_box(&s->crs, &c, y->ext, b); if (!qt_box(key, b)) return E_BADINPUT; }
+	poly = malloc(sizeof(double) * 2 * (n > 0 ? n : 1));
+	for (int i = 0; i < (n > 0 ? n : 1) && v; i++) { poly[2 * i] = v[2 * i]; poly[2 * i + 1] = v[2 * i + 1]; conv(&c, &s->crs, &poly[2 * i], &poly[2 * i + 1]); }
+	for (int i = 0; i < y->nv; i++) {
+		double q[18];
+		memcpy(q, y->v + 18 * i, sizeof q);
+		if (n > 0 ? !in_poly(poly, n, q[0], q[1]) : !key && hypot(q[0] - poly[0], q[1] - poly[1]) > v[2]) continue;
+		conv(&s->crs, &c, &q[0], &q[1]);
+		if (key && !(q[0] >= b[0] && q[0] <= b[2] && q[1] >= b[1] && q[1] <= b[3])) continue;
+		found++;
+		if (CB(r, 0, PointFn)) CB(r, 0, PointFn)(q);
+	}
+	free(poly);
+	return found ? OK : E_NOTFOUND;
+}
+#define TILE_L int id, Dir *r, const char *key, const char *name
+API int CSharp_BDataLoader_LoadLiDAR__SWIG_0(TILE_L, const char *crs, const char *date) { LOCKED; return lidar(id, r, key ? key : "", NULL, 0, name, crs, date); }
+API int CSharp_BDataLoader_LoadLiDAR__SWIG_1(TILE_L, const char *crs) { LOCKED; return lidar(id, r, key ? key : "", NULL, 0, name, crs, NULL); }
+API int CSharp_BDataLoader_LoadLiDAR__SWIG_2(TILE_L) { LOCKED; return lidar(id, r, key ? key : "", NULL, 0, name, NULL, NULL); }
+#define CIRCLE_L int id, Dir *r, double x, double y, double rad, const char *name
+#define CIRCLE (double[]){ x, y, rad }
+API int CSharp_BDataLoader_LoadLiDARArea__SWIG_4(CIRCLE_L, const char *crs, const char *date) { LOCKED; return lidar(id, r, NULL, CIRCLE, 0, name, crs, date); }
+API int CSharp_BDataLoader_LoadLiDARArea__SWIG_5(CIRCLE_L, const char *crs) { LOCKED; return lidar(id, r, NULL, CIRCLE, 0, name, crs, NULL); }
+API int CSharp_BDataLoader_LoadLiDARArea__SWIG_6(CIRCLE_L) { LOCKED; return lidar(id, r, NULL, CIRCLE, 0, name, NULL, NULL); }
+/* a polygon of fewer than 3 points is bad input */
+#define POLY_L int id, Dir *r, int n, const double *v, const char *name
+API int CSharp_BDataLoader_LoadLiDARArea__SWIG_0(POLY_L, const char *crs, const char *date) { LOCKED; return lidar(id, r, NULL, v, n < 3 ? 2 : n, name, crs, date); }
+API int CSharp_BDataLoader_LoadLiDARArea__SWIG_1(POLY_L, const char *crs) { LOCKED; return lidar(id, r, NULL, v, n < 3 ? 2 : n, name, crs, NULL); }
+API int CSharp_BDataLoader_LoadLiDARArea__SWIG_2(POLY_L) { LOCKED; return lidar(id, r, NULL, v, n < 3 ? 2 : n, name, NULL, NULL); }
+
+/* ---- 3D models: a texture loader is a counted reference to a texture file (one resolution: quality is not used);
+   counted without the lock, as the finalizer thread drops references ---- */
+typedef struct { int refs; char *path; } Tex;
+API Tex *CSharp_NatTextureLoaderReceiver_Clone(Tex *t) { if (t) __atomic_add_fetch(&t->refs, 1, __ATOMIC_SEQ_CST); return t; }
+API void CSharp_delete_NatTextureLoaderReceiver(Tex *t) { if (t && __atomic_sub_fetch(&t->refs, 1, __ATOMIC_SEQ_CST) == 0) { free(t->path); free(t); } }
+API int CSharp_NatTextureLoaderReceiver_LoadTexture__SWIG_0(Tex *t, Dir *img, int quality)
+{
+	LOCKED;
+	Img m = { 0 };
+	(void)quality;
+	if (!t || !img_load(&m, t->path)) return E_NOTFOUND;
+	return emit_img(img, m.c, m.w, m.h, m.px);
+}
+/* FNV-1a of the texture file: equal textures share a hash */
+API char *CSharp_NatTextureLoaderReceiver_HashCode(Tex *t)
+{
+	LOCKED;
+	unsigned long long h = 14695981039346656037ULL;
+	char buf[17];
+	int ch;
+	FILE *f = t ? fopen(t->path, "rb") : NULL;
+	if (!f) return NULL;
+	while ((ch = fgetc(f)) != EOF) h = (h ^ (u8)ch) * 1099511628211ULL;
+	fclose(f);
+	snprintf(buf, sizeof buf, "%016llx", h);
+	return strdup(buf);
+}
+API int CSharp_NatTextureLoaderReceiver_Multiresolution(Tex *t) { (void)t; return 0; }
+
+/* the model of a layer, when the quadtree tile holds its first building's base point; coordinates in the crs asked */
+typedef void (*MInitFn)(int, int, const char *);
+typedef void (*MAttrFn)(int, int, const char *);
+typedef void (*MeshInitFn)(int, Tex *);
+typedef struct { char *tex; int s0, ns; } Mesh;
+typedef struct { int part, nc, rgb[4], t0, nt; } Shape;
+static int fixed32(double v) { return (int)lround(v * (1 << 20)); }
+static int load_model(int id, Dir *r, const char *key, const char *name, const char *crs)
+{
+	Loader *l = ldr(id);
+	Src *s;
+	Layer *y;
+	Crs c;
+	double b[4], *v = NULL, base[3] = { NAN, NAN, NAN };
+	int nv = 0, nt = 0, nm = 0, ns = 0, *t = NULL, ok = 1;
+	Mesh *m = NULL;
+	Shape *sh = NULL;
+	char line[512], w[256], *ids = NULL, *bases = NULL;
+	size_t len;
+	if (!l) return E_NOTINIT;
+	if (!(y = find_layer(l, 5, name, '*', NULL, NULL, &s))) return E_NOTFOUND;
+	if (!req_crs(&s->crs, crs, &c)) return E_BADINPUT;
+	conv_box(&s->crs, &c, y->ext, b);
+	if (!qt_box(key, b)) return E_BADINPUT;
+	char *p = cat(y->dir, "/model.txt", "");
+	FILE *f = fopen(p, "r"), *fi = open_memstream(&ids, &len), *fb = open_memstream(&bases, &len);
+	free(p);
+	while (f && fgets(line, sizeof line, f)) {
+		double a[5];
+		int k[5] = { 0, 0, 0, 0, 255 }, n;
+		if (sscanf(line, "v %lf %lf %lf %lf %lf", &a[0], &a[1], &a[2], &a[3], &a[4]) == 5) {
+			conv(&s->crs, &c, &a[0], &a[1]);
+			v = realloc(v, (nv + 1) * sizeof a); memcpy(v + 5 * nv++, a, sizeof a);
+		} else if (sscanf(line, "t %d %d %d", &k[0], &k[1], &k[2]) == 3 && ns) {
+			ok &= k[0] >= 0 && k[1] >= 0 && k[2] >= 0;
+			t = realloc(t, (nt + 1) * 3 * sizeof *t); memcpy(t + 3 * nt++, k, 3 * sizeof *t); sh[ns - 1].nt++;
+		} else if ((n = sscanf(line, "shape %255s %d %d %d %d", w, &k[0], &k[1], &k[2], &k[4])) >= 4 && nm) {
+			sh = realloc(sh, (ns + 1) * sizeof *sh);
+			sh[ns++] = (Shape){ w[0], n - 1, { k[0], k[1], k[2], k[4] }, nt, 0 }; m[nm - 1].ns++;
+		} else if (sscanf(line, "mesh %255s", w) == 1) {
+			m = realloc(m, (nm + 1) * sizeof *m);
+			m[nm++] = (Mesh){ strcmp(w, "-") ? cat(y->dir, "/", w) : NULL, ns, 0 };
+		} else if (sscanf(line, "building %255s %lf %lf %lf", w, &a[0], &a[1], &a[2]) == 4) {
+			conv(&s->crs, &c, &a[0], &a[1]);
+			if (isnan(base[0])) memcpy(base, a, sizeof base);
+			fprintf(fi, "%s%s", ftell(fi) ? ";" : "", w);
+			fprintf(fb, "%s%.17g;%.17g;%.17g", ftell(fb) ? ";" : "", a[0], a[1], a[2]);
+		}
+	}
+	fclose(fi); fclose(fb);
+	for (int i = 0; i < 3 * nt; i++) ok &= t[i] < nv;
+	int e = !f || !ok || isnan(base[0]) ? E_CORRUPT : base[0] >= b[0] && base[0] <= b[2] && base[1] >= b[1] && base[1] <= b[3] ? OK : E_NOTFOUND;
+	if (f) fclose(f);
+	if (e == OK) {
+		char off[80], col[64], part[8];
+		snprintf(off, sizeof off, "%.17g;%.17g;%.17g", base[0], base[1], base[2]);
+		if (CB(r, 0, MInitFn)) CB(r, 0, MInitFn)(nm, nv, off);
+		if (CB(r, 1, MAttrFn)) { CB(r, 1, MAttrFn)(0, T_STRING, ids); CB(r, 1, MAttrFn)(1, T_FLOAT64, bases); }
+		int *a = CB(r, 2, PtrFn) ? CB(r, 2, PtrFn)() : NULL;
+		for (int i = 0; a && i < 3 * nv; i++) a[i] = fixed32(v[5 * (i / 3) + i % 3] - base[i % 3]);
+		if (CB(r, 3, VoidFn)) CB(r, 3, VoidFn)();
+		a = CB(r, 4, PtrFn) ? CB(r, 4, PtrFn)() : NULL;
+		for (int i = 0; a && i < 2 * nv; i++) a[i] = fixed32(v[5 * (i / 2) + 3 + i % 2]);
+		if (CB(r, 5, VoidFn)) CB(r, 5, VoidFn)();
+		for (int i = 0; i < nm; i++) {
+			Dir *md = CB(r, 6, PtrFn) ? CB(r, 6, PtrFn)() : NULL;
+			Tex *tx = NULL;
+			if (m[i].tex) { tx = calloc(1, sizeof *tx); tx->refs = 1; tx->path = strdup(m[i].tex); }
+			if (CB(md, 0, MeshInitFn)) CB(md, 0, MeshInitFn)(m[i].ns, tx);
+			for (int j = m[i].s0; j < m[i].s0 + m[i].ns; j++) {
+				Shape *q = &sh[j];
+				Dir *sd = CB(md, 1, PtrFn) ? CB(md, 1, PtrFn)() : NULL;
+				snprintf(col, sizeof col, q->nc > 3 ? "%d;%d;%d;%d" : "%d;%d;%d", q->rgb[0], q->rgb[1], q->rgb[2], q->rgb[3]);
+				snprintf(part, sizeof part, "%d", q->part);
+				if (CB(sd, 0, MInitFn)) CB(sd, 0, MInitFn)(0, 3 * q->nt, col);
+				if (CB(sd, 1, MAttrFn)) CB(sd, 1, MAttrFn)(1, 0, part);   /* building part type, uint8 */
+				int *ix = CB(sd, 2, PtrFn) ? CB(sd, 2, PtrFn)() : NULL;
+				if (ix) memcpy(ix, t + 3 * q->t0, 3 * q->nt * sizeof *t);
+				if (CB(md, 2, VoidFn)) CB(md, 2, VoidFn)();
+			}
+			CSharp_delete_NatTextureLoaderReceiver(tx);
+			if (CB(r, 7, VoidFn)) CB(r, 7, VoidFn)();
+		}
+	}
+	for (int i = 0; i < nm; i++) free(m[i].tex);
+	free(v); free(t); free(m); free(sh); free(ids); free(bases);
+	return e;
+}
+API int CSharp_BDataLoader_LoadModel__SWIG_1(int id, Dir *r, const char *key, const char *name, const char *crs) { LOCKED; return load_model(id, r, key, name, crs); }
+API int CSharp_BDataLoader_LoadModel__SWIG_2(int id, Dir *r, const char *key, const char *name) { LOCKED; return load_model(id, r, key, name, NULL); }
+API int CSharp_BDataLoader_LoadModel__SWIG_3(int id, Dir *r, const char *key) { LOCKED; return load_model(id, r, key, NULL, NULL); }
+
+/* ---- geocoding from the gazetteer of each source: places whose name holds the text, or the nearest place of a level ---- */
+typedef struct { char name[128]; int level; double x, y; const Src *s; } Place;
+static int places(const Loader *l, Place **out)
+{
+	int n = 0;
+	*out = NULL;
+	for (int i = 0; i < l->nsrc; i++) {
+		char *p = cat(l->src[i]->name, "/gazetteer.txt", ""), line[512];
+		FILE *f = fopen(p, "r");
+		free(p);
+		while (f && fgets(line, sizeof line, f)) {
+			Place q = { .s = l->src[i] };
+			if (sscanf(line, "%127[^;\n];%d;%lf;%lf", q.name, &q.level, &q.x, &q.y) != 4) continue;
+			*out = realloc(*out, (n + 1) * sizeof q); (*out)[n++] = q;
+		}
+		if (f) fclose(f);
+	}
+	return n;
+}
+/* attributes name, level, x, y (source crs), lat, lon: one value per place */
+static void send_places(Dir *r, const Place *p, int n)
+{
+	static const char *K[] = { "name", "level", "x", "y", "lat", "lon" };
+	for (int k = 0; k < 6; k++) {
+		char *buf;
+		size_t len;
+		FILE *ms = open_memstream(&buf, &len);
+		for (int i = 0; i < n; i++) {
+			double ll[2];
+			to_ll(&p[i].s->crs, p[i].x, p[i].y, &ll[0], &ll[1]);
+			if (i) fputc(';', ms);
+			if (k == 0) fputs(p[i].name, ms); else if (k == 1) fprintf(ms, "%d", p[i].level);
+			else fprintf(ms, "%.10g", k == 2 ? p[i].x : k == 3 ? p[i].y : ll[k - 4]);
+		}
+		fclose(ms);
+		str_attr(r, K[k], k == 0 ? T_STRING : k == 1 ? T_INT32 : T_FLOAT64, buf);
+		free(buf);
+	}
+}
+API int CSharp_BDataLoader_PerformGeoCoding__SWIG_1(int id, Dir *r, const char *text)
+{
+	LOCKED;
+	Loader *l = ldr(id);
+	Place *p;
+	int n, k = 0;
+	if (!l) return E_NOTINIT;
+	if (!text || !*text) return E_BADINPUT;
+	n = places(l, &p);
+	for (int i = 0; i < n; i++) if (strcasestr(p[i].name, text)) p[k++] = p[i];
+	if (k) { used(l, p[0].s->name); send_places(r, p, k); }
+	free(p);
+	return k ? OK : E_NOTFOUND;
+}
+API int CSharp_BDataLoader_PerformReverseGeocoding__SWIG_1(int id, Dir *r, double x, double y, int level)
+{
+	LOCKED;
+	Loader *l = ldr(id);
+	Place *p;
+	int n, best = -1;
+	if (!l) return E_NOTINIT;
+	n = places(l, &p);
+	for (int i = 0; i < n; i++)
+		if (p[i].level == level && (best < 0 || hypot(p[i].x - x, p[i].y - y) < hypot(p[best].x - x, p[best].y - y))) best = i;
+	if (best >= 0) { used(l, p[best].s->name); send_places(r, p + best, 1); }
+	free(p);
+	return best >= 0 ? OK : E_NOTFOUND;
+}

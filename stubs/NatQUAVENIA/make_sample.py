@@ -1,7 +1,8 @@
 # Makes the small sample data source read by the NatQUAVENIA stand-in (see the layout at the top of NatQUAVENIA.c):
 # a 512 m x 512 m synthetic town in UTM zone 31N with an ortho mosaic, a street overlay and four oblique images
 # (north, east, south, west) taken by a frame camera at 450 m over ground at 50 m, their footprints and metadata
-# computed from that camera. Usage: python3 make_sample.py OUTDIR
+# computed from that camera; a terrain grid (flat at 50 m with an 8 m mound in the park), a few LiDAR points, one
+# textured building model, a gazetteer of four places and a licence file (refused). Usage: python3 make_sample.py OUTDIR
 import math, os, sys
 
 X0, Y0, SIZE, GROUND, ALT, TILT, FOCAL, W, H = 430000.0, 4581000.0, 512, 50.0, 450.0, 45.0, 900.0, 512, 384
@@ -118,3 +119,49 @@ for shot, (orient, bearing) in enumerate((("n", 0.0), ("e", 90.0), ("s", 180.0),
              ("ShootId", shot), ("Camera", orient.upper())]
     ini(os.path.join(out, "discrete/oblique", ident + ".ini"), meta)
 ini(os.path.join(out, "discrete/oblique/layer.ini"), [("extent", "%.1f;%.1f;%.1f;%.1f" % tuple(bbox)), ("orientation", "nesw"), ("date", "2024-05-02"), ("images", 4)])
+
+for d in ("dtm/terrain", "lidar/scan", "model/buildings"):
+    os.makedirs(os.path.join(out, d), exist_ok=True)
+
+
+def ground_z(x, y):
+    d = math.hypot(x - 224, y - 288)
+    return GROUND + (4 * (1 + math.cos(math.pi * d / 40)) if d < 40 else 0)
+
+
+with open(os.path.join(out, "dtm/terrain/dtm.asc"), "w") as f:
+    f.write("ncols 32\nnrows 32\nxllcorner %.1f\nyllcorner %.1f\ncellsize 16\nNODATA_value -9999\n" % (X0, Y0))
+    f.writelines(" ".join("%.2f" % ground_z(8 + 16 * i, SIZE - 8 - 16 * j) for i in range(32)) + "\n" for j in range(32))
+ini(os.path.join(out, "dtm/terrain/layer.ini"), [("extent", extent), ("orientation", "v"), ("date", "2024-05-01"), ("resolution", "16.0")])
+
+pts = [(32 + 128 * i, 32 + 128 * j, 6) for i in range(4) for j in range(4)] + [(224, 288, 5)] + [(4, 100, 2), (260, 100, 2), (100, 260, 2), (260, 260, 2)]
+with open(os.path.join(out, "lidar/scan/points.txt"), "w") as f:
+    f.write("x y z intensity currentReturn numReturnsOfGivenPulse classification R G B\n")
+    for x, y, cls in pts:
+        z = GROUND + (15 if (x, y) == (288, 288) else 8 + (x * 7 + y * 3) % 10) if cls == 6 else ground_z(x, y) + (6 if cls == 5 else 0)
+        f.write("%.2f %.2f %.2f %d 1 1 %d %d %d %d\n" % ((X0 + x, Y0 + y, z, 40 + cls * 20, cls) + town(x, y)))
+ini(os.path.join(out, "lidar/scan/layer.ini"), [("extent", extent), ("orientation", "v"), ("date", "2024-05-03"), ("points", len(pts))])
+
+# one building of block (4, 4): 32 m x 32 m, 15 m high; textured facades, a plain roof
+tex = bytearray()
+for v in range(32):
+    for u in range(64):
+        tex += bytes((40, 60, 90) if u % 16 in range(4, 12) and v % 16 in range(4, 12) else (180, 90, 60))
+write(os.path.join(out, "model/buildings/facade.ppm"), tex, 64, 32)
+x0, y0, x1, y1, top = X0 + 276, Y0 + 276, X0 + 308, Y0 + 308, GROUND + 15
+ring = [(x0, y0), (x1, y0), (x1, y1), (x0, y1)]
+lines = ["building B44 %.1f %.1f %.1f" % ((x0 + x1) / 2, (y0 + y1) / 2, GROUND)]
+for i in range(4):
+    (ax, ay), (bx, by) = ring[i], ring[(i + 1) % 4]
+    lines += ["v %.1f %.1f %.1f %g %g" % c for c in ((ax, ay, GROUND, 0, 0), (bx, by, GROUND, 1, 0), (bx, by, top, 1, 1), (ax, ay, top, 0, 1))]
+lines += ["v %.1f %.1f %.1f 0 0" % (x, y, top) for x, y in ring]
+lines += ["mesh facade.ppm", "shape F 255 255 255"] + ["t %d %d %d\nt %d %d %d" % (4 * i, 4 * i + 1, 4 * i + 2, 4 * i, 4 * i + 2, 4 * i + 3) for i in range(4)]
+lines += ["mesh -", "shape R 230 230 220", "t 16 17 18\nt 16 18 19"]
+with open(os.path.join(out, "model/buildings/model.txt"), "w") as f:
+    f.write("\n".join(lines) + "\n")
+ini(os.path.join(out, "model/buildings/layer.ini"), [("extent", extent), ("orientation", "v"), ("date", "2024-05-01"), ("buildings", 1)])
+
+with open(os.path.join(out, "gazetteer.txt"), "w") as f:
+    f.writelines("%s;%d;%.1f;%.1f\n" % (n, lv, X0 + x, Y0 + y) for n, lv, x, y in
+                 (("Sample town", 0, 256, 256), ("Park quarter", 1, 224, 288), ("Park street", 2, 260, 288), ("Tower building", 3, 292, 292)))
+ini(os.path.join(out, "sample.lic"), [("owner", "Sample user"), ("product", "imagery"), ("expires", "2030-12-31")])

@@ -1,6 +1,6 @@
 namespace CALTALOR
 {
-    internal abstract class BMesh
+    public abstract class BMesh
     {
         public abstract void Initialize(int shapesCount, BTextureLoader textureLoader);
         public abstract BShape GetWritableShape();

@@ -24,7 +24,7 @@ namespace CALTALOR
         public abstract int[] GetWritableTexCoordsArray();
         public abstract void ProcessTexCoordsArray();
 
-        internal abstract BMesh GetWritableMesh();
+        public abstract BMesh GetWritableMesh();
         public abstract void ProcessMesh();
     }
 }

@@ -1,6 +1,6 @@
 namespace CALTALOR
 {
-    internal abstract class BShape
+    public abstract class BShape
     {
 
         public enum BLshapetype

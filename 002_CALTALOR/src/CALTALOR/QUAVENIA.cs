@@ -929,6 +929,7 @@ namespace CALTALOR
 		internal class PrivateMeshReceiver : NatMeshReceiver
 		{
 			private BMesh meshReceiver;
+			private PrivateShapeReceiver shapeReceiver; // referenced while native code uses it
 			
 			public PrivateMeshReceiver(BMesh mesh)
 			{
@@ -944,7 +945,7 @@ namespace CALTALOR
 			{
 				BShape shape = meshReceiver.GetWritableShape();
 
-				return new PrivateShapeReceiver(shape);
+				return shapeReceiver = new PrivateShapeReceiver(shape);
 			}
 
 			public override void Initialize(int shapesCount, NatTextureLoaderReceiver textture)
@@ -959,6 +960,7 @@ namespace CALTALOR
 		internal class PrivateModelReceiver : NatModelReceiver
 		{
 			private BModel model;
+			private PrivateMeshReceiver meshReceiverWrapper; // referenced while native code uses it
 			
 			public PrivateModelReceiver(BModel model)
 			{
@@ -1007,7 +1009,7 @@ namespace CALTALOR
 			public override NatMeshReceiver GetWritableMesh()
 			{
 				BMesh meshReceiver = model.GetWritableMesh();
-				PrivateMeshReceiver meshReceiverWrapper = new PrivateMeshReceiver(meshReceiver);
+				meshReceiverWrapper = new PrivateMeshReceiver(meshReceiver);
 
 				return meshReceiverWrapper;
 			}
