@@ -498,8 +498,8 @@ internal partial class Module1 {
     internal static Bentley.MicroStation.AddIn FindAddInByTaskId(string taskId) {
         return Bentley.Internal.MicroStation.DotNetShim.AppManager.FindAddInByTaskId(taskId);
     }
-    internal static unsafe mdlDesc* addInManager_loadAddInViaMA(int* statusCodeP, sbyte* addInMaName, sbyte* taskIdP, sbyte* appDomainName, int iForkFunc, int iForkParams) {
-        return Bentley.Internal.MicroStation.DotNetShim.AppManager.LoadAddInViaMALocalDomain(statusCodeP, new string(addInMaName), new string(taskIdP), new string(appDomainName), iForkFunc, iForkParams, AppDomain.CurrentDomain);
+    internal static unsafe mdlDesc* addInManager_loadAddInViaMA(int* statusCodeP, sbyte* addInMaName, sbyte* taskIdP, sbyte* appDomainName, IntPtr iForkFunc, IntPtr iForkParams) {
+        return Bentley.Internal.MicroStation.DotNetShim.AppManager.LoadAddInViaMALocalDomain(statusCodeP, new string(addInMaName), new string(taskIdP), new string(appDomainName), (delegate*<Bentley.Internal.MstnPlatformNET.DotNetShim.ForkParams, mdlDesc*>)iForkFunc, (Bentley.Internal.MstnPlatformNET.DotNetShim.ForkParams*)iForkParams, AppDomain.CurrentDomain);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool addInManager_unloadAddInByTaskId(sbyte* taskIdP, int keepStub) {

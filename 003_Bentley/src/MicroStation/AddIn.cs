@@ -4,10 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
 
-using Bentley.Geometry;
-
 using Bentley.MicroStation;
-using Bentley.MicroStation.XmlObjectModels;
 
 using Bentley.ResourceManagement;
 
@@ -17,6 +14,9 @@ using Element = Bentley.Internal.MicroStation.Elements.Element;
 using ModelReference = Bentley.Internal.MicroStation.ModelReference;
 using Bentley.Ustn;
 using Bentley.Ustn.Element;
+using static Module1;
+using EventHandlerSet = Bentley.Internal.MstnPlatformNET.EventHandlerSet;
+using MessageCenter = Bentley.MstnPlatformNET.MessageCenter;
 
 
 namespace Bentley.MicroStation
@@ -157,7 +157,7 @@ namespace Bentley.MicroStation
             {
                 if (null == m_MessageCenter)
                 {
-                    m_MessageCenter = new MessageCenter();
+                    m_MessageCenter = MessageCenter.Instance;
                 }
                 return m_MessageCenter;
             }
@@ -513,6 +513,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnReloadGeneratorDelegate)
                 {
                     m_OnReloadGeneratorDelegate = new MdlReloadProgramDelegate(generateReloadEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_RELOAD_PROGRAM, m_OnReloadGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnReloadGeneratorDelegate, value);
             }
@@ -682,6 +683,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnUnloadAnyAppGeneratorDelegate)
                 {
                     m_OnUnloadAnyAppGeneratorDelegate = new MdlUnloadAnyProgramDelegate(generateUnloadAnyAppEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_UNLOAD_ANY_PROGRAM, m_OnUnloadAnyAppGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnUnloadAnyAppGeneratorDelegate, value);
             }
@@ -889,6 +891,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnNewDesignFileGeneratorDelegate)
                 {
                     m_OnNewDesignFileGeneratorDelegate = new MdlNewDesignFileDelegate(generateNewDesignFileEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_NEW_DESIGN_FILE, m_OnNewDesignFileGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnNewDesignFileGeneratorDelegate, value);
             }
@@ -1658,7 +1661,7 @@ namespace Bentley.MicroStation
 
             public UnloadingEventArgs(AddIn.UnloadReasons reasonCode) : base(reasonCode)
             {
-                ResponseCode = Response.UnloadAbort;
+                ResponseCode = Response.UnloadProceed;
             }
 
             public enum Response

@@ -6,11 +6,9 @@
  * one-argument assembly load that forwards to its two-argument overload.
  */
 using System;
-using Bentley.Exceptions;
 using System.Reflection;
 using Bentley.Bstdcxx;
 using Bentley.General.Process;
-using Bentley.DgnFileProtection;
 using System.Runtime.ExceptionServices;
 
 namespace Bentley.MstnPlatformNET

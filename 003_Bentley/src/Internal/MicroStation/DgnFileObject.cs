@@ -2,11 +2,8 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.MicroStation.XmlObjectModels.Interfaces;
 
-using Bentley.Internal.MicroStation.Handles.DataStructures;
 using Bentley.Ustn;
-using Bentley.Ustn.StandardTypes;
 using Bentley.MicroStation.Exceptions;
 
 namespace Bentley.Internal.MicroStation

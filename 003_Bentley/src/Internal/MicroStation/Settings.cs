@@ -1,12 +1,9 @@
 using System;
 
-using Bentley.DGNet.Symbology;
 using Bentley.Ustn;
 using Bentley.Ustn.Text;
 using Bentley.Geometry;
-using Bentley.Geometry.Convert.Parasolid;
 using Bentley.MicroStation;
-using Bentley.MicroStation.Elements;
 
 namespace Bentley.Internal.MicroStation
 {

@@ -2,17 +2,11 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Bentley.ECObjects.Instance;
+using static Module1;
 using Bentley.MicroStation;
-using Bentley.ECObjects.Persistence.Query;
-using Bentley.ECObjects.Schema;
-using Bentley.ECObjects.XML;
-using Bentley.ECObjects;
-using Bentley.EC.Persistence.DataSource;
 using Bentley.Geometry;
 using Bentley;
 using Bentley.Windowing;
-using Bentley.DgnPlatformWin;
 
 namespace Bentley.Internal.MicroStation
 {

@@ -109,6 +109,32 @@ namespace Bentley.Internal.MstnPlatformNET
                 }
             }
 
+        ///<summary>Fires an event handler by handler, stopping after the first one for which cut returns true.</summary>
+        ///<param name="eventKey">The identifier key of the event message to fire.</param>
+        ///<param name="sender">The source of the event.</param>
+        ///<param name="e">The event message.</param>
+        ///<param name="cut">Tells, after each handler, whether the rest are skipped.</param>
+        public virtual void Fire (object eventKey, object sender, EventArgs e, CutPredicate cut)
+            {
+            Delegate dlgt = (Delegate)this.m_EventMap[eventKey];
+            if (null == dlgt)
+                return;
+            object[] dispatcherArgs = { sender, e };
+            foreach (Delegate handler in dlgt.GetInvocationList ())
+                {
+                try
+                    {
+                    handler.DynamicInvoke (dispatcherArgs);
+                    }
+                catch
+                    {
+                    GC.KeepAlive (this);
+                    }
+                if (cut (sender, e))
+                    break;
+                }
+            }
+
         ///<summary>Called by our public Dispose method.</summary>
         ///<param name="disposing">true if is deterministically disposing or false if finalizing so that only unmanaged resources
         /// are used</param>

@@ -1,4 +1,5 @@
 using System;
+using ForkParams = Bentley.Internal.MstnPlatformNET.DotNetShim.ForkParams;
 
 namespace Bentley.Internal.MicroStation.DotNetShim
 {
@@ -87,9 +88,9 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 				InitializeComponent ();			
 				this.AttachAsTopLevelForm(Bentley.MicroStation.SystemAddIn.Instance, false);
 				this.domains = domains;
+				DomainsListBox.SelectedValueChanged += new EventHandler (this.DomainsListBox_SelectedValueChanged);
 				DomainsListBox.DataSource = domains;
 				DomainsListBox.DisplayMember = "DisplayMember";
-				DomainsListBox.SelectedValueChanged += new EventHandler (this.DomainsListBox_SelectedValueChanged);
 				isSuccess = true;
 			}
 			finally
@@ -160,6 +161,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 			this.DetailsButton.Size = new System.Drawing.Size(80, 32);
 			this.DetailsButton.TabIndex = 1;
 			this.DetailsButton.Text = "Details";
+			this.DetailsButton.Click += new System.EventHandler(this.DetailsButton_Click);
 			// 
 			// DomainsListBox
 			// 
@@ -192,6 +194,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 			this.AppKeyInsButton.Size = new System.Drawing.Size(80, 32);
 			this.AppKeyInsButton.TabIndex = 3;
 			this.AppKeyInsButton.Text = "Key-ins";
+			this.AppKeyInsButton.Click += new System.EventHandler(this.AppKeyInsButton_Click);
 			// 
 			// AppUnloadButton
 			// 
@@ -211,6 +214,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 			this.AppDetailButton.Size = new System.Drawing.Size(80, 32);
 			this.AppDetailButton.TabIndex = 1;
 			this.AppDetailButton.Text = "Details";
+			this.AppDetailButton.Click += new System.EventHandler(this.AppDetailButton_Click);
 			// 
 			// AppsListBox
 			// 
@@ -279,7 +283,11 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 		}
 
 		private void UnloadDomain_Click(object sender, System.EventArgs e)
-		{}
+		{
+			Domain domain = DomainsListBox.SelectedItem as Domain;
+			if (null != domain)
+				AppManager.Instance.UnloadAppDomainCmd (domain.DisplayMember);
+		}
 
 		protected override void Dispose(bool disposing)
 		{
@@ -513,7 +521,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
         }
 
 
-        private unsafe void UnloadAppDomainCmd(string unparsed)
+        internal unsafe void UnloadAppDomainCmd(string unparsed)
         {
             Domain domain = Domains.FindByName (unparsed);
             if (null != domain)
@@ -530,7 +538,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 
         private void OpenDialogCmd(string unparsed)
         {
-            if (null == mainForm)
+            if (null == mainForm || mainForm.IsDisposed)
             {
                 MainForm form = new MainForm (domains);
 			    mainForm = form;

@@ -4,6 +4,8 @@ using System.Runtime.Remoting.Lifetime;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Bentley.General.Process;
+using ForkParams = Bentley.Internal.MstnPlatformNET.DotNetShim.ForkParams;
 
 namespace Bentley.Internal.MicroStation.DotNetShim
 {
@@ -271,7 +273,7 @@ AppDomain appDomain
             // The hashtable and AddInPath may not be set if this is a background thread (names de-initialized since we saved away the values).
             SaveAwayAddInSearchPathsIfOnMainThread();
 
-            if (parsedRequiredAssemblyName.IsMatch(Bentley.MicroStation.DigitalRights.PendingDynamicLoad))
+            if (parsedRequiredAssemblyName.IsMatch(Bentley.MstnPlatformNET.DigitalRights.PendingDynamicLoad))
                 {
                 return LoadAssemblyFromSearchPaths(parsedRequiredAssemblyName, AddInPath);
                 }
@@ -337,7 +339,7 @@ AppDomain appDomain
             Assembly assembly = null;
             try
                 {
-                assembly = Bentley.MicroStation.DigitalRights.LoadAssemblyByTextName (assemblyRootName);
+                assembly = Bentley.MstnPlatformNET.DigitalRights.LoadAssemblyByTextName (assemblyRootName);
                 }
             catch (ArgumentException)
                 {
@@ -351,8 +353,8 @@ AppDomain appDomain
                 }
             catch (System.IO.FileLoadException e)
                 {
-                if (e is Bentley.MicroStation.Exceptions.AuthorizedAssemblyInGacException ||
-                    e is Bentley.MicroStation.Exceptions.AuthorizedAssemblyInVerificationSkipListException)
+                if (e is Bentley.MstnPlatformNET.Exceptions.AuthorizedAssemblyInGacException ||
+                    e is Bentley.MstnPlatformNET.Exceptions.AuthorizedAssemblyInVerificationSkipListException)
                     {
                     *statusCodeP = StatusAssemblyNotVerifiable;
                     }
@@ -540,7 +542,7 @@ Purpose:
 ---
     A component of this class is an instance of the launcher in a secondary AppDomain.
 ****************************************************************************/
-    public class MdlApp
+    public partial class MdlApp
         {
         Launcher launcher = null;
         string name;

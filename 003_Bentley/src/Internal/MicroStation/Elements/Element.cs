@@ -1,22 +1,14 @@
 using System;
 using System.Security.Permissions;
 using System.Collections;
-using Bentley.GeometryNET;
-using Bentley.UI.RuntimeErrorHandling;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Bentley.Ustn;
 using Bentley.Ustn.Element;
 using Bentley;
 using Bentley.Ustn.Text;
-using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.Schema;
-using Bentley.ECObjects.XML;
-using Bentley.Interop.MicroStationDgn;
-using Bentley.MicroStation.Internal.DgnFileManagement;
-using Bentley.MicroStation.Internal.Drawing;
-using Bentley.MicroStation.Internal.Elements;
 using Bentley.MicroStation.Exceptions;
+using static Module1;
 
 namespace Bentley.Internal.MicroStation.Elements
 {
@@ -297,7 +289,7 @@ namespace Bentley.Internal.MicroStation.Elements
             }
         }
 
-        public Bentley.MicroStation.Elements.PatternParams AreaPatternParams
+        public Bentley.Internal.MicroStation.PatternParams AreaPatternParams
         {
             get
             {
@@ -497,7 +489,7 @@ namespace Bentley.Internal.MicroStation.Elements
             if ( null == pDgnModelRef )
                 return null;
 
-            return new Bentley.MicroStation.Elements.ModelReference( pDgnModelRef );
+            return new Bentley.Internal.MicroStation.ModelReference( pDgnModelRef );
         }
         #endregion
 

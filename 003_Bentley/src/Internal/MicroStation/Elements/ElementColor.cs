@@ -1,23 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
 using Bentley.MicroStation;
-using Bentley.MicroStation.Support;
-using Bentley.MicroStation.Elements;
-using Bentley.MicroStation.Elements.AccuDraw;
-using Bentley.MicroStation.Elements.Text;
-using Bentley.MicroStation.Primitives;
-using Bentley.GeometryNET;
-using Bentley.GeometryNET.Convert.Parasolid;
-using Bentley.Building.Api.Internal;
-using Bentley.STM;
-using Bentley.MicroStation.Elements.Curves;
 using System.Drawing;
-using Bentley.MstnPlatformNET.InteropServices;
-using Bentley.GeometrySerialization.Internal;
 using Bentley.Ustn;
 
 namespace Bentley.Internal.MicroStation.Elements
 {
+    using Color = System.Drawing.Color;
 	/// <summary>
 	/// This represents an element's color.
 	/// </summary>

@@ -396,6 +396,9 @@ namespace Bentley.MicroStation.Text
         VERTICAL_JUSTIFICATION_TOP = 0
     }
 }
+// The element classes below stand twice (also in Elements/ComplexElement.cs, ComplexString.cs, ComplexShape.cs,
+// BSplineSurface.cs, BSplineCurve.cs); they come into the build with those files.
+#if ELEMENT_CLASSES_IN_STUBS
 namespace Bentley.Internal.MicroStation.Elements
 {
     public class ComplexElement : Element
@@ -774,3 +777,4 @@ namespace Bentley.Internal.MicroStation.Elements
         }
 	}
 }
+#endif

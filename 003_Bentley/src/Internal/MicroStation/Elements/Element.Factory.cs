@@ -1,0 +1,112 @@
+using System;
+using Bentley.Ustn;
+using Bentley.Ustn.Element;
+using static Module1;
+
+namespace Bentley.Internal.MicroStation.Elements
+{
+    /// <summary>An element that can carry an area pattern.</summary>
+    public interface IAreaPatternHost
+    {
+        bool ElementContainsAssociativePattern();
+        Bentley.Internal.MicroStation.PatternParams GetPatternParamsFromElement();
+        void ApplyPatternParams(Bentley.Internal.MicroStation.PatternParams patternParams);
+    }
+
+    /// <summary>
+    /// Making the managed wrapper of a native element, and the element members the wrappers share.
+    /// The wrapper classes by element type come in with the element files; until then every element
+    /// is wrapped by this base class.
+    /// </summary>
+    public partial class Element
+    {
+        public static unsafe Element ElementFactory(IElementRef* elemRef, DgnModelRef* modelRef)
+        {
+            if (null == elemRef)
+                return null;
+            ElemHandle elemHandle;
+            elemHandle.ElementRef = elemRef;
+            elemHandle.ModelRef = modelRef;
+            return new Element(&elemHandle, null);
+        }
+
+        /// <summary>The element ref as a cache element, or null when it is not cache based.</summary>
+        internal static unsafe CacheElem* AsCacheElem(IElementRef* elemRef)
+        {
+            if (null == elemRef || ElementRefType.cacheBased != elementRef_getElementRefType(elemRef))
+                return null;
+            return (CacheElem*)elemRef;
+        }
+
+        public virtual unsafe void SetMaterial(String materialName, String palette, ulong flags)
+        {
+            MdlInteropStatus(mdlMaterial_setElementMaterial(m_elemRef, m_modelRef, materialName, palette, flags));
+        }
+
+        static void MdlInteropStatus(int status)
+        {
+            Bentley.MicroStation.Exceptions.MdlInteropException.HandleStatus(status);
+        }
+
+        /// <summary>The element's raw color.</summary>
+        public unsafe uint Color
+        {
+            get { return elementRef_getColor(m_elemRef); }
+        }
+    }
+
+    public partial class ElementColor
+    {
+        const int RgbFlag = 0x1000000;
+
+        /// <summary>Sets this color from a raw color value: an index below 256, else a 24-bit RGB value flagged with 0x1000000.</summary>
+        internal unsafe void SetFromRawColor(int rawColor, DgnModelRef* modelRef, bool isFill)
+        {
+            if (0 != (rawColor & RgbFlag))
+            {
+                m_colorType = ColorType.ColorTypeRGB;
+                m_rgb = System.Drawing.Color.FromArgb((rawColor >> 16) & 255, (rawColor >> 8) & 255, rawColor & 255);
+            }
+            else
+            {
+                m_colorType = ColorType.ColorTypeIndexed;
+                m_colorIndex = rawColor & 255;
+            }
+        }
+
+        internal unsafe void SetColorBookInfo(int rawColor, DgnModelRef* modelRef)
+        {
+            m_colorBook = null;
+            m_colorName = null;
+        }
+
+        internal unsafe int GetRawColorIndex(DgnModelRef* modelRef)
+        {
+            switch (m_colorType)
+            {
+                case ColorType.ColorTypeRGB:
+                case ColorType.ColorTypeColorBook:
+                    return RgbFlag | (m_rgb.R << 16) | (m_rgb.G << 8) | m_rgb.B;
+                case ColorType.ColorTypeGrayscale:
+                    return m_grayscaleIndex;
+                default:
+                    return m_colorIndex;
+            }
+        }
+
+        public string Format()
+        {
+            switch (m_colorType)
+            {
+                case ColorType.ColorTypeRGB:
+                    return string.Format("{0},{1},{2}", m_rgb.R, m_rgb.G, m_rgb.B);
+                case ColorType.ColorTypeColorBook:
+                    return string.Format("{0}:{1}", m_colorBook, m_colorName);
+                case ColorType.ColorTypeGrayscale:
+                    return m_grayscaleIndex.ToString();
+                default:
+                    return m_colorIndex.ToString();
+            }
+        }
+    }
+}

@@ -1,0 +1,229 @@
+// Stand-in for the CAD host program: plays the host's native core. It starts the managed layer (003) the
+// way the native core does, keeps the loaded tasks and the active design file (in Module1's native half),
+// and runs key-ins: its own commands, the add-in manager's commands, then the key-in tables of the loaded
+// add-ins.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+
+using Bentley.Internal.MicroStation;
+using Bentley.Internal.MicroStation.DotNetShim;
+
+namespace CadHost
+{
+    public static unsafe class Host
+    {
+        static bool s_started;
+
+        /// <summary>Key-in handlers added by whoever joins the host (asked before the add-ins' key-in tables).</summary>
+        public static readonly List<Func<string, bool>> KeyinHandlers = new List<Func<string, bool>>();
+
+        /// <summary>Raised when the host is asked to end (key-in exit).</summary>
+        public static event EventHandler Exiting;
+
+        /// <summary>Every message the host or an add-in wrote, newest last.</summary>
+        public static IList<string> Messages { get { return Module1.Messages; } }
+
+        /// <summary>
+        /// Starts the managed layer as the native core does: the managed runtime and the primordial app
+        /// domain (with the add-in manager), then the system add-in. Add-ins are looked for in the host's
+        /// folder and its mdlapps folder (MS_ADDINPATH, when set, adds its folders first).
+        /// </summary>
+        public static void Start()
+        {
+            if (s_started)
+                return;
+            s_started = true;
+            string hostDir = Path.GetDirectoryName(typeof(Host).Assembly.Location);
+            string addInPath = Environment.GetEnvironmentVariable("MS_ADDINPATH");
+            addInPath = (string.IsNullOrEmpty(addInPath) ? "" : addInPath + ";") + hostDir + ";" + Path.Combine(hostDir, "mdlapps");
+            Environment.SetEnvironmentVariable("MS_ADDINPATH", addInPath);
+            Environment.SetEnvironmentVariable("MS_ADDIN_DEPENDENCYPATH", addInPath);
+
+            // managed runtime and primordial app domain
+            Launcher.InitializePrimordialAppDomain();
+            AppManager appManager = AppManager.Instance;
+            // system add-in
+            Bentley.MicroStation.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
+        }
+
+        /// <summary>Runs one key-in; false when nothing knows it (the host says so in its messages).</summary>
+        public static bool Keyin(string keyin)
+        {
+            string text = keyin.Trim();
+            if (0 == text.Length)
+                return true;
+            bool known = Run(text);
+            if (!known)
+                Module1.WriteMessage("Unknown command: " + text);
+            // key-ins the add-ins queued meanwhile
+            while (true)
+            {
+                string queued;
+                lock (Module1.KeyinQueue)
+                {
+                    if (0 == Module1.KeyinQueue.Count)
+                        break;
+                    queued = Module1.KeyinQueue.Dequeue();
+                }
+                Keyin(queued);
+            }
+            return known;
+        }
+
+        static bool Run(string text)
+        {
+            string[] words = text.Split(new char[] { ' ', '\t' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string first = words[0].ToLowerInvariant();
+            string second = words.Length > 1 ? words[1].ToLowerInvariant() : "";
+            string rest = words.Length > 2 ? words[2] : "";
+
+            if ("exit" == first)
+            {
+                Exit();
+                return true;
+            }
+            if ("mdl" == first && ("load" == second || "unload" == second || "reload" == second) && words.Length > 2)
+            {
+                string[] nameAndArgs = rest.Split(new char[] { ' ' }, 2);
+                if ("load" == second)
+                    Module1.mdlSystem_loadMdlProgram(nameAndArgs[0], null, nameAndArgs.Length > 1 ? nameAndArgs[1] : null);
+                else if ("unload" == second)
+                    Unload(nameAndArgs[0]);
+                else
+                    Reload(nameAndArgs[0], nameAndArgs.Length > 1 ? nameAndArgs[1] : "");
+                return true;
+            }
+            if ("newfile" == first && words.Length > 1)
+            {
+                NewDesignFile(text.Substring(text.IndexOf(' ') + 1).Trim());
+                return true;
+            }
+            if ("dotnet" == first && RunAddInManagerCommand(second, words.Length > 2 ? words[2] : ""))
+                return true;
+
+            foreach (Func<string, bool> handler in KeyinHandlers.ToArray())
+                if (handler(text))
+                    return true;
+            return CommandTables.Dispatch(text);
+        }
+
+        /// <summary>
+        /// The add-in manager's key-ins (command class and number as the native command table gives them):
+        /// dotnet load NAME[,TASK[,DOMAIN]] [args] | loadlist FILE | unload NAME | unloaddomain DOMAIN |
+        /// dialog | gc collect [GEN] | gc totalmemory [FORCE].
+        /// </summary>
+        static bool RunAddInManagerCommand(string verb, string unparsed)
+        {
+            command cmd;
+            string argument = unparsed;
+            switch (verb)
+            {
+                case "load": cmd.cmdClass = 1; cmd.cmdNumber = 1; break;
+                case "loadlist": cmd.cmdClass = 1; cmd.cmdNumber = 2; break;
+                case "unload": cmd.cmdClass = 2; cmd.cmdNumber = 1; break;
+                case "unloaddomain": cmd.cmdClass = 2; cmd.cmdNumber = 2; break;
+                case "dialog": cmd.cmdClass = 3; cmd.cmdNumber = 1; break;
+                case "gc":
+                    string[] gc = unparsed.Split(new char[] { ' ' }, 2);
+                    cmd.cmdClass = 4;
+                    cmd.cmdNumber = "collect" == gc[0].ToLowerInvariant() ? 1 : "totalmemory" == gc[0].ToLowerInvariant() ? 2 : 0;
+                    argument = gc.Length > 1 ? gc[1] : "";
+                    if (0 == cmd.cmdNumber)
+                        return false;
+                    break;
+                default:
+                    return false;
+            }
+            AppManager.HandleCommand(&cmd, argument, 0);
+            return true;
+        }
+
+        /// <summary>Unloads a loaded application by its task id or name (the add-in may refuse).</summary>
+        public static void Unload(string taskId)
+        {
+            mdlDesc* desc = FindTask(taskId);
+            if (null == desc || Module1.mdlSystem_getUstnMdlDesc() == desc)
+            {
+                Module1.WriteMessage(string.Format("Application {0} is not loaded", taskId));
+                return;
+            }
+            if (0 != Module1.ustnmdl_remove(desc, 1))
+                Module1.WriteMessage(string.Format("Application {0} refused to unload", taskId));
+        }
+
+        /// <summary>A loaded application by its task id, or else by its name (as the add-in manager finds it).</summary>
+        static mdlDesc* FindTask(string taskIdOrName)
+        {
+            mdlDesc* desc = Module1.FindTask(taskIdOrName);
+            if (null == desc)
+            {
+                MdlApp app = AppManager.Instance.Domains.FindMdlAppByNameFuzzy(taskIdOrName);
+                if (null != app && null != app.MdlTaskId)
+                    desc = Module1.FindTask(app.MdlTaskId);
+            }
+            return desc;
+        }
+
+        /// <summary>Tells a loaded application that it is reloaded, with the given command line.</summary>
+        public static void Reload(string taskId, string arguments)
+        {
+            mdlDesc* desc = FindTask(taskId);
+            if (null == desc)
+            {
+                Module1.WriteMessage(string.Format("Application {0} is not loaded", taskId));
+                return;
+            }
+            var reload = (MdlReloadProgramDelegate)Module1.GetFunction(desc, Module1.SYSTEM_RELOAD_PROGRAM);
+            if (null == reload)
+                return;
+            string[] args = (taskId + " " + arguments).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            IntPtr[] argv = new IntPtr[args.Length];
+            for (int i = 0; i < args.Length; i++)
+                argv[i] = Marshal.StringToHGlobalAnsi(args[i]);
+            fixed (IntPtr* p = argv)
+                reload(args.Length, (sbyte**)p);
+            foreach (IntPtr a in argv)
+                Marshal.FreeHGlobal(a);
+        }
+
+        /// <summary>Closes the active design file (if any) and opens a new one, telling every loaded application.</summary>
+        public static void NewDesignFile(string name)
+        {
+            string old = null;
+            sbyte* oldName = null;
+            if (null != Module1.mdlDesign_getActiveFile())
+            {
+                old = new string((char*)Module1.mdlDesign_getActiveFile());
+                oldName = (sbyte*)Marshal.StringToHGlobalAnsi(old);
+                RaiseNewDesignFile(oldName, 0);     // before the design file closes
+                Marshal.FreeHGlobal((IntPtr)oldName);
+            }
+            Module1.SetActiveDesignFile(name);
+            sbyte* newName = (sbyte*)Marshal.StringToHGlobalAnsi(name);
+            RaiseNewDesignFile(newName, 1);         // after the design file opens
+            Marshal.FreeHGlobal((IntPtr)newName);
+            Module1.WriteMessage("Design file: " + name);
+        }
+
+        static void RaiseNewDesignFile(sbyte* name, int when)
+        {
+            foreach (IntPtr task in Module1.Tasks)
+            {
+                var handler = (MdlNewDesignFileDelegate)Module1.GetFunction((void*)task, Module1.SYSTEM_NEW_DESIGN_FILE);
+                if (null != handler)
+                    handler(name, when);
+            }
+        }
+
+        /// <summary>Ends the session: every application is unloaded (shutdown is not refused), then the host exits.</summary>
+        public static void Exit()
+        {
+            foreach (IntPtr task in Module1.Tasks)
+                if ((mdlDesc*)task != Module1.mdlSystem_getUstnMdlDesc())
+                    Module1.ustnmdl_remove((void*)task, -2);
+            Exiting?.Invoke(null, EventArgs.Empty);
+        }
+    }
+}

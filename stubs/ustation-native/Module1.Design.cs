@@ -1,0 +1,274 @@
+// Stand-in for the CAD host's native core: the design-file, model, element, level and session functions
+// that the managed element, model, level and session wrappers call. The host stand-in keeps one design
+// file with one (2D, read-write, active) model and no elements; state is kept where a wrapper reads back
+// what it set (capabilities, level settings, display sets).
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+internal unsafe partial class Module1
+{
+    internal const int TRUE = 1;
+    internal const int FALSE = 0;
+
+    static Bentley.Ustn.DgnModelRef* s_activeModel = (Bentley.Ustn.DgnModelRef*)Marshal.AllocHGlobal(16);
+    static Bentley.DgnCache* s_activeCache = (Bentley.DgnCache*)Marshal.AllocHGlobal(16);
+    static Bentley.DgnFile* s_activeDgnFile = (Bentley.DgnFile*)Marshal.AllocHGlobal(16);
+    static TerminalControlBlock* s_tcb = NewTcb();
+    static TerminalControlBlock* NewTcb()
+    {
+        TerminalControlBlock* t = (TerminalControlBlock*)Marshal.AllocHGlobal(sizeof(TerminalControlBlock));
+        *t = new TerminalControlBlock();
+        t->dimension = 2;
+        return t;
+    }
+    internal static TerminalControlBlock* tcb { get { return s_tcb; } }
+
+    static readonly HashSet<uint> s_disabledCapabilities = new HashSet<uint>();
+
+    // ---- session
+    internal static void* blf() { return s_activeDgnFile; }
+    internal static int mdlSystem_compressDgnFile() { return 0; }
+    internal static int mdlSystem_closeDesignFile() { SetActiveDesignFile(null); return 0; }
+    static char* s_commandName = (char*)Marshal.StringToHGlobalUni("");
+    internal static char* mdlState_getCurrentCommandName() { return s_commandName; }
+    internal static int mdlState_restartCurrentCommand() { return 0; }
+    internal static int mdlUndo_mark() { return 0; }
+    internal static int mdlUndo_startGroup() { return 0; }
+    internal static int mdlUndo_endGroup() { return 0; }
+    internal static int mdlDependency_processAffected() { return 0; }
+    internal static int mdlActiveModel_isReadonly() { return 0; }
+    internal static int mdlSelect_isActive() { return 0; }
+    internal static int mdlCapability_isEnabled(uint capability) { return s_disabledCapabilities.Contains(capability) ? 0 : 1; }
+    internal static int mdlCapability_set(uint capability, int enabled)
+    {
+        if (0 != enabled) s_disabledCapabilities.Remove(capability); else s_disabledCapabilities.Add(capability);
+        return 0;
+    }
+    internal static int mdlVersion_getProductID() { return 0; }
+    internal static int mdlDialog_getTaskNavigationIconSize() { return 24; }
+    internal static int mdlWindow_getDPIAdjustedIconSize(int size) { return size; }
+    internal static int mdlDialog_getShowMainInTaskNavigation() { return 1; }
+    internal static int mdlDialog_getShowNavToolsInTaskNavigation() { return 1; }
+    internal static int ustationDLL_initialize() { return 0; }
+    internal static int ustationDLL_terminate() { return 0; }
+
+    // ---- design file and model
+    internal static Bentley.DgnFile* dgnFileObj_getActive() { return s_activeDgnFile; }
+    internal static char* dgnFileObj_wGetName(void* file) { return null == s_activeFile ? s_commandName : (char*)s_activeFileName; }
+    internal static Bentley.Ustn.DgnModelRef* msDgnFile_getFirstModelRef(void* file) { return s_activeModel; }
+    static char* s_fileExt = (char*)Marshal.StringToHGlobalUni("dgn");
+    internal static char* msDgnFile_getFileExt(void* file) { return s_fileExt; }
+    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getActive() { return s_activeModel; }
+    internal static Bentley.DgnCache* mdlModelRef_getCache(void* modelRef) { return s_activeCache; }
+    internal static Bentley.DgnFile* mdlModelRef_getDgnFile(void* modelRef) { return s_activeDgnFile; }
+    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getParent(void* modelRef) { return null; }
+    internal static int mdlModelRef_isReference(void* modelRef) { return 0; }
+    internal static int mdlModelRef_isReadOnly(void* modelRef) { return 0; }
+    internal static int mdlModelRef_isActiveModel(void* modelRef) { return modelRef == s_activeModel ? 1 : 0; }
+    internal static int mdlModelRef_is3D(void* modelRef) { return 0; }
+    internal static int mdlModelRef_treatAs3D(void* modelRef) { return 0; }
+    internal static int mdlModelRef_inMasterFile(void* modelRef) { return 1; }
+    internal static double mdlModelRef_getUorPerStorage(void* modelRef) { return 1.0; }
+    internal static double mdlModelRef_getUorPerMeter(void* modelRef) { return 10000.0; }
+    internal static double mdlModelRef_getUorPerMaster(void* modelRef) { return 10000.0; }
+    static int s_modelType, s_modelFlags;
+    internal static int mdlModelRef_getModelType(void* modelRef) { return s_modelType; }
+    internal static int mdlModelRef_setModelType(void* modelRef, int type) { s_modelType = type; return 0; }
+    internal static int mdlModelRef_getExtendedModelType(void* modelRef) { return s_modelType; }
+    internal static int mdlModelRef_getModelID(void* modelRef) { return 0; }
+    internal static int mdlModelRef_getModelFlag(void* modelRef, int flag) { return (s_modelFlags >> flag) & 1; }
+    internal static int mdlModelRef_setModelFlag(void* modelRef, int flag, int value)
+    {
+        s_modelFlags = 0 != value ? s_modelFlags | (1 << flag) : s_modelFlags & ~(1 << flag);
+        return 0;
+    }
+    internal static int mdlModelRef_setIsDrawing(void* modelRef, int isDrawing) { return mdlModelRef_setModelFlag(modelRef, 8, isDrawing); }
+    internal static int mdlModelRef_checkAllRights(void* modelRef, uint rightsMask, MessageDestination destination) { return 0; }
+    internal static int mdlRefFile_isSelfAttachment(void* modelRef) { return 0; }
+    internal static referenceFile* mdlRefFile_getInfo(void* modelRef) { return null; }
+    internal static int dgnCache_isNonModel(void* cache) { return 0; }
+    internal static int dgnCache_isDrawing(void* cache) { return (s_modelFlags >> 8) & 1; }
+
+    // ---- elements (the design file holds none)
+    internal static Bentley.IElementRef* dgnCache_findElemByFilePos(void* cache, uint filePos, int flag) { return null; }
+    internal static Bentley.IElementRef* dgnCache_findElemByID(void* cache, ulong elementId) { return null; }
+    internal static int elementRef_isElementDeleted(void* elemRef) { return 1; }
+    internal static uint elementRef_getFilePos(void* elemRef) { return 0; }
+    internal static ElementRefType elementRef_getElementRefType(void* elemRef) { return ElementRefType.cacheBased; }
+    internal static ulong elementRef_getElementId(void* elemRef) { return 0; }
+    internal static ulong elementRef_getElemID(void* elemRef) { return 0; }
+    internal static Bentley.DgnFile* elementRef_getDgnFileObj(void* elemRef) { return s_activeDgnFile; }
+    internal static Bentley.DgnCache* elementRef_getCache(void* elemRef) { return s_activeCache; }
+    internal static void elementRef_setInDisplaySet(void* elemRef, void* modelRef, int inSet) { }
+
+    // ---- levels: per level id, the settings written through the level wrappers
+    class LevelState { public uint Code; public uint Color; public uint Weight; public ushort Access; public int Display = 1, Frozen, Plot = 1; }
+    static readonly Dictionary<uint, LevelState> s_levels = new Dictionary<uint, LevelState>();
+    static LevelState Level(uint id)
+    {
+        LevelState l;
+        if (!s_levels.TryGetValue(id, out l))
+            s_levels[id] = l = new LevelState();
+        return l;
+    }
+    internal static int mdlLevel_setCode(void* modelRef, uint id, uint code) { Level(id).Code = code; return 0; }
+    internal static int mdlLevel_setElementColor(void* modelRef, uint id, uint color) { Level(id).Color = color; return 0; }
+    internal static int mdlLevel_setColorBookFromMaster(void* modelRef, uint id, int fromMaster) { return 0; }
+    internal static int mdlLevel_setElementWeight(void* modelRef, uint id, uint weight) { Level(id).Weight = weight; return 0; }
+    internal static int mdlLevel_isElementLocked(void* modelRef, uint id) { return 0 != Level(id).Access ? 1 : 0; }
+    internal static int mdlLevel_setElementAccess(void* modelRef, uint id, ushort access) { Level(id).Access = access; return 0; }
+    internal static int mdlLevel_setDisplay(void* modelRef, uint id, int on) { Level(id).Display = on; return 0; }
+    internal static int mdlLevel_setFrozen(void* modelRef, uint id, int kind, int on) { Level(id).Frozen = on; return 0; }
+    internal static int mdlLevel_setDisplayOn(int a, int b, int c, void* modelRef, uint id) { Level(id).Display = 1; return 0; }
+    internal static int mdlLevel_setPlot(void* modelRef, uint id, int on) { Level(id).Plot = on; return 0; }
+    internal static int mdlLevelTable_rewrite(void* modelRef) { return 0; }
+    static readonly Dictionary<string, uint> s_levelNames = new Dictionary<string, uint>(StringComparer.OrdinalIgnoreCase) { { "Default", 64 } };
+    /// <summary>The id of a named level of the model (0 when it has none of that name).</summary>
+    internal static uint mdlLevel_getIdFromName(void* modelRef, string name)
+    {
+        uint id;
+        return null != name && s_levelNames.TryGetValue(name, out id) ? id : 0;
+    }
+    internal static LevelIterator* mdlLevelIterator_create(void* modelRef) { return (LevelIterator*)Marshal.AllocHGlobal(8); }
+    internal static uint mdlLevelIterator_getFirst(void* iterator) { return 0; }
+    internal static uint mdlLevelIterator_getNext(void* iterator) { return 0; }
+    internal static void mdlLevelIterator_free(void* iterator) { Marshal.FreeHGlobal((IntPtr)iterator); }
+
+    // ---- model index items
+    internal static int mdlModelItem_getModelID(void* item) { return 0; }
+    internal static int mdlModelItem_getExtendedModelType(void* item) { return 0; }
+    internal static int mdlModelItem_getCellType(void* item) { return 0; }
+
+    // ---- design history (none recorded)
+    internal static bool bnq(void* dgnFile) { return false; }
+    internal static RevisionInfoVector* bnp(void* memory, void* dgnFile) { return (RevisionInfoVector*)memory; }
+    internal static char* bnl(void* vector, int index) { return s_commandName; }
+    internal static char* bnk(void* vector, int index) { return s_commandName; }
+    internal static double bnj(void* vector, int index) { return 0; }
+    internal static int bno(void* vector) { return 0; }
+
+    // ---- element colors and materials written through the element wrappers
+    static readonly Dictionary<IntPtr, string> s_materials = new Dictionary<IntPtr, string>();
+    internal static uint elementRef_getColor(void* elemRef) { return 0; }
+    internal static int mdlMaterial_setElementMaterial(void* elemRef, void* modelRef, string material, string palette, ulong flags)
+    {
+        if (null == elemRef)
+            return 32768;
+        s_materials[(IntPtr)elemRef] = palette + ";" + material;
+        return 0;
+    }
+
+    // ---- input queue: key-ins queued by the managed side, read by the host's command loop
+    internal static readonly Queue<string> KeyinQueue = new Queue<string>();
+    internal static int mdlInput_sendKeyin(char* keyin, int literal, int position, char* taskId)
+    {
+        lock (KeyinQueue)
+            KeyinQueue.Enqueue(new string(keyin));
+        return 0;
+    }
+}
+
+/// <summary>The host's settings block (fields the settings wrappers read and write).</summary>
+public struct TerminalControlBlock
+{
+    public int dimension;
+    public Units units;
+    public PointData ptdata;
+    public int azimuthFmt;
+    public struct Units { public short coord; public sbyte accuracy; public short angle; public short angleacc; }
+    public struct PointData { public int type; }
+}
+public enum MessageDestination { NONE = 0 }
+public enum MstnDrawMode { NORMALDRAW = 0 }
+public enum HiddenLineCachingOption { }
+public enum RightsStatus { RIGHTS_STATUS_NO_FILE_SET = 0x10000 }
+
+internal static unsafe class LowLevelMdlModelRef
+{
+    internal static int isReference(void* modelRef) { return Module1.mdlModelRef_isReference(modelRef); }
+    internal static Bentley.Ustn.DgnModelRef* getParent(void* modelRef) { return Module1.mdlModelRef_getParent(modelRef); }
+    internal static int isReadOnly(void* modelRef) { return Module1.mdlModelRef_isReadOnly(modelRef); }
+}
+
+internal static unsafe class LowLevelMdlRefFile
+{
+    internal static int setParameters<T>(T value, int param, void* modelRef) { return 0; }
+    internal static int writeAttachmentExtended(void* modelRef, int a, int b, bool write) { return 0; }
+    internal static referenceFile* getInfo(void* modelRef) { return null; }
+    internal static int getHiddenLineCachingOption(void* info) { return 0; }
+    internal static int setHiddenLineCachingOption(void* info, HiddenLineCachingOption option, int flag) { return 0; }
+    internal static bool isVisibleEdgeDisplaySupported(void* modelRef) { return false; }
+    internal static int updateReference(void* modelRef, MstnDrawMode mode) { return 0; }
+}
+
+namespace Bentley
+{
+    internal static unsafe class DgnDeprecated
+    {
+        internal static int mdlModelRef_isReference(void* modelRef) { return global::Module1.mdlModelRef_isReference(modelRef); }
+        internal static Bentley.DgnFile* dgnCache_getDgnFile(void* cache) { return (Bentley.DgnFile*)global::Module1.dgnFileObj_getActive(); }
+        internal static int dgnCache_getModelID(void* cache) { return 0; }
+        internal static int dgnCache_is3D(void* cache) { return 0; }
+        internal static int dgnCache_getModelFlag(void* cache, int flag) { return global::Module1.mdlModelRef_getModelFlag(null, flag); }
+        internal static int dgnCache_getModelType(void* cache) { return global::Module1.mdlModelRef_getModelType(null); }
+        internal static double dgnCache_getUorPerMaster(void* cache) { return 10000.0; }
+    }
+}
+
+/// <summary>The host's settings functions reached through Settings (values are kept so getters read them back).</summary>
+internal static unsafe class Utilities
+{
+    static readonly Dictionary<int, int> s_ints = new Dictionary<int, int>();
+    static readonly Dictionary<int, double> s_doubles = new Dictionary<int, double>();
+    static readonly Dictionary<int, int> s_locks = new Dictionary<int, int>();
+    static int s_locateTolerance = 10;
+    internal static void mossSettings_setInt(int value, int id) { s_ints[id] = value; }
+    internal static int mossSettings_getInt(int id) { int v; return s_ints.TryGetValue(id, out v) ? v : 0; }
+    internal static void mossSettings_setDouble(double value, int id) { s_doubles[id] = value; }
+    internal static void mossSettings_setCGGroup(int value) { s_ints[-1] = value; }
+    internal static int mossSettings_getLocateTolerance() { return s_locateTolerance; }
+    internal static void mossSettings_setLocateTolerance(int value) { s_locateTolerance = value; }
+    internal static int mdlParams_getLock(int id) { int v; return s_locks.TryGetValue(id, out v) ? v : 0; }
+    internal static void mdlParams_setLock(int value, int id) { s_locks[id] = value; }
+    internal static double mdlText_getSpacingToUors(TextStyleProperty property) { return 0; }
+    internal static bool mdlText_isActiveTermProperty(TextStyleProperty property) { return false; }
+}
+
+/// <summary>The host's functions and globals reached through RefUtil.</summary>
+internal static unsafe class RefUtil
+{
+    internal const int NULL = 0;
+    internal static TerminalControlBlock* tcb { get { return Module1.tcb; } }
+    internal static ActiveSettings* g_currSettings = (ActiveSettings*)Marshal.AllocHGlobal(16);
+    static double s_transparency;
+    static int s_priority;
+    static uint s_activeLevel;
+    static char* s_mlineStyle = (char*)Marshal.StringToHGlobalUni("");
+    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getActive() { return Module1.mdlModelRef_getActive(); }
+    internal static double mdlModelRef_getUorPerMaster(void* modelRef) { return Module1.mdlModelRef_getUorPerMaster(modelRef); }
+    internal static int mdlCapability_isEnabled(uint capability) { return Module1.mdlCapability_isEnabled(capability); }
+    internal static int mdlLevel_setActive(uint levelId) { s_activeLevel = levelId; return 0; }
+    internal static int mdlParams_setActive(int value, int id) { Utilities.mossSettings_setInt(value, id); return 0; }
+    internal static void mdlDialog_synonymsSynch(uint a, int id, uint b) { }
+    internal static char* mdlMlineStyle_getName() { return s_mlineStyle; }
+    internal static void dirFormat_setMode(int* format, int mode) { *format = mode; }
+    internal static int dirFormat_getMode(int* format) { return *format; }
+    internal static void* getElementTransparencyCache(void* settings) { return settings; }
+    internal static void* getElementPriorityCache(void* settings) { return settings; }
+    internal static void mdlPScanCacheP_setActiveElemTransparency(void* cache, double value) { s_transparency = value; }
+    internal static double mdlPScanCacheP_getActiveElemTransparency(void* cache) { return s_transparency; }
+    internal static void mdlPScanCacheP_setActiveElemPriority(void* cache, int value) { s_priority = value; }
+    internal static int mdlPScanCacheP_getActiveElemPriority(void* cache) { return s_priority; }
+}
+
+internal unsafe partial class Module1
+{
+    // ---- authorized assembly lists (the stand-in host authorizes none)
+    internal static uint fdj(Bentley.Bstdcxx.NativeRecord86* list) { return 0; }
+    internal static void* fdj(Bentley.Bstdcxx.NativeRecord86* list, uint index) { return null; }
+    internal static bool fdp(void* entry) { return false; }
+    internal static bool fds(void* entry) { return false; }
+    internal static byte* fdo(void* entry) { return null; }
+    internal static sbyte* fdt(void* entry) { return null; }
+}
