@@ -17,8 +17,9 @@ internal unsafe partial class Module1
     static TerminalControlBlock* s_tcb = NewTcb();
     static TerminalControlBlock* NewTcb()
     {
-        TerminalControlBlock* t = (TerminalControlBlock*)Marshal.AllocHGlobal(sizeof(TerminalControlBlock));
-        *t = new TerminalControlBlock();
+        // the whole block: callers also read and write it at raw offsets (locks, snap modes)
+        TerminalControlBlock* t = (TerminalControlBlock*)Marshal.AllocHGlobal(0x4000);
+        for (int i = 0; i < 0x4000; i++) ((byte*)t)[i] = 0;
         t->dimension = 2;
         return t;
     }
@@ -175,6 +176,7 @@ public struct TerminalControlBlock
     public int dimension;
     public Units units;
     public PointData ptdata;
+    public int lockFlags;
     public int azimuthFmt;
     public struct Units { public short coord; public sbyte accuracy; public short angle; public short angleacc; }
     public struct PointData { public int type; }
