@@ -10,7 +10,7 @@ public enum DgnIndexTable { Level, Textstyle, Linestyle, Dimstyle }
 
 namespace Bentley.Internal.MicroStation
 {
-    internal static unsafe class NativeMethods
+    internal static unsafe partial class NativeMethods
     {
         static readonly Dictionary<string, string> s_documentProperties = new Dictionary<string, string>();
 

@@ -1,6 +1,6 @@
 namespace Bentley.Internal.MicroStation
 {
-    public class ColorBook
+    public partial class ColorBook
     {
         private string m_bookName;
 

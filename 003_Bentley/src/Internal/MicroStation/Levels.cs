@@ -58,7 +58,7 @@ namespace Bentley.Internal.MicroStation
         }
 
     /// <summary>Provides information about a level in a model. </summary>
-    public class Level
+    public partial class Level
         {
         public enum ViewDisplayType { Normal = 1, Effective = 2 };
 

@@ -6,7 +6,7 @@ using System.Security.Permissions;
 using Bentley.Ustn;
 using Bentley.Ustn.Element;
 using Bentley.MicroStation.Exceptions;
-using Bentley.MicroStation.Utility.Exceptions;
+using static Module1;
 
 namespace Bentley.Internal.MicroStation
 {

@@ -5,6 +5,7 @@ using Bentley.Ustn;
 using Bentley.Ustn.Element;
 using Bentley.Ustn.Text;
 using System.Runtime.InteropServices;
+using static Module1;
 
 namespace Bentley.Internal.MicroStation
 {

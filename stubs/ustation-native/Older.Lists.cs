@@ -1,0 +1,169 @@
+// Stand-in for the CAD host's native core: list models (the host's tabular list data) and the colour books,
+// line styles, fonts and scales that the older generation's enumerators list from them.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+public struct listModel { }
+public struct listRow { }
+public struct ColorBookList { }
+public struct ColorBook { }
+public struct scaleiterator { }
+namespace Bentley.Ustn.Text { public struct Font { } }
+namespace std { public struct wstring { } }
+
+internal unsafe partial class Module1
+{
+    /// <summary>A list model: its rows, each a native handle to its cells (strings or numbers).</summary>
+    internal sealed class ListData { public readonly List<IntPtr> Rows = new List<IntPtr>(); }
+    static readonly Dictionary<IntPtr, ListData> s_lists = new Dictionary<IntPtr, ListData>();
+    static readonly Dictionary<IntPtr, object[]> s_rows = new Dictionary<IntPtr, object[]>();
+
+    internal static listModel* NewListModel(IEnumerable<object[]> rows)
+    {
+        IntPtr handle = Marshal.AllocHGlobal(8);
+        ListData list = new ListData();
+        foreach (object[] cells in rows)
+        {
+            IntPtr row = Marshal.AllocHGlobal(8);
+            s_rows[row] = cells;
+            list.Rows.Add(row);
+        }
+        s_lists[handle] = list;
+        return (listModel*)handle;
+    }
+    internal static object ListCell(void* row, int index) { return s_rows[(IntPtr)row][index]; }
+
+    internal static listRow* mdlListModel_getNextRow(listModel* model, listRow* row)
+    {
+        List<IntPtr> rows = s_lists[(IntPtr)model].Rows;
+        int next = null == row ? 0 : rows.IndexOf((IntPtr)row) + 1;
+        return next < rows.Count ? (listRow*)rows[next] : null;
+    }
+    internal static int mdlListModel_getRowIndex(listModel* model, listRow* row) { return s_lists[(IntPtr)model].Rows.IndexOf((IntPtr)row); }
+    internal static int mdlListModel_getRowCount(listModel* model) { return s_lists[(IntPtr)model].Rows.Count; }
+    internal static void mdlListModel_destroy(listModel* model, int freeRows)
+    {
+        foreach (IntPtr row in s_lists[(IntPtr)model].Rows)
+        {
+            s_rows.Remove(row);
+            Marshal.FreeHGlobal(row);
+        }
+        s_lists.Remove((IntPtr)model);
+        Marshal.FreeHGlobal((IntPtr)model);
+    }
+
+    // ---- colour books: name, then (name, r, g, b) per entry
+    internal static readonly Dictionary<string, object[][]> ColorBooks = new Dictionary<string, object[][]>
+    {
+        { "Basic", new[] { new object[] { "Red", 255, 0, 0 }, new object[] { "Green", 0, 255, 0 }, new object[] { "Blue", 0, 0, 255 } } },
+        { "Greys", new[] { new object[] { "Black", 0, 0, 0 }, new object[] { "White", 255, 255, 255 } } },
+    };
+    static readonly Dictionary<IntPtr, IntPtr> s_colorBookLists = new Dictionary<IntPtr, IntPtr>();
+    static readonly Dictionary<IntPtr, object[][]> s_openBooks = new Dictionary<IntPtr, object[][]>();
+    internal static ColorBookList* bmf(ColorBookList* list)
+    {
+        List<object[]> rows = new List<object[]>();
+        foreach (string name in ColorBooks.Keys)
+            rows.Add(new object[] { name });
+        s_colorBookLists[(IntPtr)list] = (IntPtr)NewListModel(rows);
+        return list;
+    }
+    internal static listModel* bme(ColorBookList* list) { return (listModel*)s_colorBookLists[(IntPtr)list]; }
+    internal static void bly(ColorBookList* list, int free)
+    {
+        mdlListModel_destroy(bme(list), 1);
+        s_colorBookLists.Remove((IntPtr)list);
+        if (0 != free)
+            delete(list);
+    }
+    internal static object[] ColorBook_entry(ColorBook* book, int index) { return s_openBooks[(IntPtr)book][index]; }
+    internal static int bma(ColorBook* book) { return null == book ? 0 : s_openBooks[(IntPtr)book].Length; }
+    /// <summary>Checks an entry index of a book (0 when it names an entry).</summary>
+    internal static int bmb(ColorBook* book, int a, int b, int index) { return index >= 0 && index < bma(book) ? 0 : 1; }
+    internal static void blz(ColorBook* book, int free)
+    {
+        s_openBooks.Remove((IntPtr)book);
+        if (0 != free)
+            Marshal.FreeHGlobal((IntPtr)book);
+    }
+
+    // ---- line styles: the eight line codes, then the named styles (name, number)
+    internal static readonly List<object[]> LineStyles = new List<object[]>
+    {
+        new object[] { "0", 0 }, new object[] { "1", 1 }, new object[] { "2", 2 }, new object[] { "3", 3 },
+        new object[] { "4", 4 }, new object[] { "5", 5 }, new object[] { "6", 6 }, new object[] { "7", 7 },
+        new object[] { "Dash Dot", 100 }, new object[] { "Border", 101 },
+    };
+    internal static listModel* mdlLineStyle_getStyleListModel(void* modelRef, int allowCustom)
+    {
+        return NewListModel(LineStyles.FindAll(s => 0 != allowCustom || (int)s[1] < 8));
+    }
+
+    /// <summary>The level's line style: levels of the host's design file keep the solid style (0).</summary>
+    internal static int mdlLevel_getElementStyle(void* modelRef, uint levelId) { return 0; }
+
+    // ---- fonts: (name, type, number, present, hidden); type as MstnFontType
+    internal static readonly List<object[]> Fonts = new List<object[]>
+    {
+        new object[] { "STANDARD", 0, 0, true, false }, new object[] { "Arial", 1, 1, true, false },
+        new object[] { "bigfont", 2, 2, false, false }, new object[] { "Hidden", 1, 3, true, true },
+    };
+    static readonly List<IntPtr> s_fonts = new List<IntPtr>();
+    internal static Bentley.Ustn.Text.Font* Font(int index)
+    {
+        while (s_fonts.Count < Fonts.Count)
+            s_fonts.Add(Marshal.AllocHGlobal(8));
+        return index >= 0 && index < Fonts.Count ? (Bentley.Ustn.Text.Font*)s_fonts[index] : null;
+    }
+    static object[] FontData(void* font) { return Fonts[s_fonts.IndexOf((IntPtr)font)]; }
+    internal static std.wstring* font_getNameP(Bentley.Ustn.Text.Font* font) { return (std.wstring*)Marshal.StringToHGlobalUni((string)FontData(font)[0]); }
+    internal static char* wstring_c_str(std.wstring* text) { return (char*)text; }
+    internal static bool font_isFacePresent(Bentley.Ustn.Text.Font* font) { return (bool)FontData(font)[3]; }
+    internal static int font_getFontType(Bentley.Ustn.Text.Font* font) { return (int)FontData(font)[1]; }
+    internal static bool font_isHidden(Bentley.Ustn.Text.Font* font) { return (bool)FontData(font)[4]; }
+    internal static Bentley.Ustn.Text.Font* font_getFromNumber(ushort number, MSDgnFile* file) { return Font(Fonts.FindIndex(f => (int)f[2] == number)); }
+    internal static Bentley.Ustn.Text.Font* font_resolveAbstractFontNumber(ushort number, MSDgnFile* file)
+    {
+        Bentley.Ustn.Text.Font* font = font_getFromNumber(number, file);
+        return null != font ? font : Font(0);
+    }
+    /// <summary>The fonts whose type bit (1 &lt;&lt; type) is in the filter, in number order.</summary>
+    internal static int font_getFontList(List<IntPtr> fonts, MSDgnFile* file, uint typeFilter)
+    {
+        for (int i = 0; i < Fonts.Count; i++)
+            if (0 != (typeFilter & (1u << (int)Fonts[i][1])))
+                fonts.Add((IntPtr)Font(i));
+        return 0;
+    }
+}
+
+namespace Bentley.Internal.MicroStation
+{
+    internal static unsafe partial class NativeMethods
+    {
+        // ---- scales: the named scales of the host's scale list
+        internal static readonly string[] ScaleNames = { "Full Size 1 = 1", "Half Size 1 = 2", "1:100" };
+        internal static readonly double[] ScaleValues = { 1.0, 0.5, 0.01 };
+        static readonly Dictionary<IntPtr, int> s_scaleIterators = new Dictionary<IntPtr, int>();
+        internal static scaleiterator* mdlScaleIterator_create()
+        {
+            IntPtr iterator = Marshal.AllocHGlobal(8);
+            s_scaleIterators[iterator] = -1;
+            return (scaleiterator*)iterator;
+        }
+        internal static void mdlScaleIterator_reset(scaleiterator* iterator) { s_scaleIterators[(IntPtr)iterator] = -1; }
+        /// <summary>Moves to the next scale: its index, or -1 past the end.</summary>
+        internal static int mdlScaleIterator_getNext(scaleiterator* iterator)
+        {
+            int index = s_scaleIterators[(IntPtr)iterator] + 1;
+            s_scaleIterators[(IntPtr)iterator] = index;
+            return index < ScaleNames.Length ? index : -1;
+        }
+        internal static void mdlScaleIterator_free(scaleiterator* iterator)
+        {
+            s_scaleIterators.Remove((IntPtr)iterator);
+            Marshal.FreeHGlobal((IntPtr)iterator);
+        }
+    }
+}
