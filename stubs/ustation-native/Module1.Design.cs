@@ -76,7 +76,7 @@ internal unsafe partial class Module1
     static int s_modelType, s_modelFlags;
     internal static int mdlModelRef_getModelType(void* modelRef) { return s_modelType; }
     internal static int mdlModelRef_setModelType(void* modelRef, int type) { s_modelType = type; return 0; }
-    internal static int mdlModelRef_getExtendedModelType(void* modelRef) { return s_modelType; }
+    internal static int mdlModelRef_getExtendedModelType(void* modelRef) { return 0 != dgnCache_isDrawing(null) ? 3 : s_modelType; }
     internal static int mdlModelRef_getModelID(void* modelRef) { return 0; }
     internal static int mdlModelRef_getModelFlag(void* modelRef, int flag) { return (s_modelFlags >> flag) & 1; }
     internal static int mdlModelRef_setModelFlag(void* modelRef, int flag, int value)

@@ -167,3 +167,16 @@ namespace Bentley.Internal.MicroStation
         }
     }
 }
+
+public struct modelRefIterator { }
+
+namespace Bentley.Internal.MicroStation
+{
+    internal static unsafe partial class NativeMethods
+    {
+        // ---- reference iterators: the design file's model holds no reference attachments
+        internal static Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getNext(modelRefIterator* iterator) { return null; }
+        internal static Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getCurrent(modelRefIterator* iterator) { return null; }
+        internal static void mdlModelRefIterator_free(modelRefIterator** iterator) { Marshal.FreeHGlobal((IntPtr)(*iterator)); *iterator = null; }
+    }
+}

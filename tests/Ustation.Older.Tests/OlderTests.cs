@@ -64,4 +64,21 @@ public class OlderTests
                 scales.Add(e.Current.Value);
         Assert.Equal(new[] { 1.0, 0.5, 0.01 }, scales);
     }
+
+    [Fact]
+    public void ModelsAndTheirIteratorsReadBackTheActiveModel()
+    {
+        ModelReference model = ModelReference.Active;
+        model.ExtendedType = (int)ModelReference.ModelTypeExtended.DrawingExtended;
+        Assert.Equal((int)ModelReference.ModelTypeExtended.DrawingExtended, ModelReference.Active.ExtendedType);
+        Assert.Equal(ModelReference.ModelType.Normal, model.Type);
+        model.ExtendedType = 0;
+
+        using (ModelIterator models = DgnFileObject.GetMasterFile().CreateModelIterator())
+        {
+            Assert.Equal(model.ID, models.GetFirst().ModelID);
+            Assert.Null(models.GetNext());
+        }
+        Assert.Throws<InvalidOperationException>(() => new ReferenceAttachment(model.DgnModelRefIntPtr));
+    }
 }
