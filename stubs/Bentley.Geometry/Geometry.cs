@@ -3,7 +3,7 @@ using System;
 
 namespace Bentley.Geometry
 {
-    public struct DPoint3d
+    public partial struct DPoint3d
     {
         public double x, y, z;
 
@@ -21,7 +21,7 @@ namespace Bentley.Geometry
         public double x, y;
     }
 
-    public struct DMatrix3d
+    public partial struct DMatrix3d
     {
         public double XX, XY, XZ, YX, YY, YZ, ZX, ZY, ZZ;
 

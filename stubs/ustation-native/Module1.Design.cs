@@ -1,6 +1,6 @@
 // Stand-in for the CAD host's native core: the design-file, model, element, level and session functions
 // that the managed element, model, level and session wrappers call. The host stand-in keeps one design
-// file with one (2D, read-write, active) model and no elements; state is kept where a wrapper reads back
+// file with one (2D, read-write, active) model; state is kept where a wrapper reads back
 // what it set (capabilities, level settings, display sets).
 using System;
 using System.Collections.Generic;
@@ -91,17 +91,7 @@ internal unsafe partial class Module1
     internal static int dgnCache_isNonModel(void* cache) { return 0; }
     internal static int dgnCache_isDrawing(void* cache) { return (s_modelFlags >> 8) & 1; }
 
-    // ---- elements (the design file holds none)
-    internal static Bentley.IElementRef* dgnCache_findElemByFilePos(void* cache, uint filePos, int flag) { return null; }
-    internal static Bentley.IElementRef* dgnCache_findElemByID(void* cache, ulong elementId) { return null; }
-    internal static int elementRef_isElementDeleted(void* elemRef) { return 1; }
-    internal static uint elementRef_getFilePos(void* elemRef) { return 0; }
-    internal static ElementRefType elementRef_getElementRefType(void* elemRef) { return ElementRefType.cacheBased; }
-    internal static ulong elementRef_getElementId(void* elemRef) { return 0; }
-    internal static ulong elementRef_getElemID(void* elemRef) { return 0; }
-    internal static Bentley.DgnFile* elementRef_getDgnFileObj(void* elemRef) { return s_activeDgnFile; }
-    internal static Bentley.DgnCache* elementRef_getCache(void* elemRef) { return s_activeCache; }
-    internal static void elementRef_setInDisplaySet(void* elemRef, void* modelRef, int inSet) { }
+    // ---- elements: see Older.Elements.cs (the element store)
 
     // ---- levels: per level id, the settings written through the level wrappers
     class LevelState { public uint Code; public uint Color; public uint Weight; public ushort Access; public int Display = 1, Frozen, Plot = 1; }
@@ -151,7 +141,6 @@ internal unsafe partial class Module1
 
     // ---- element colors and materials written through the element wrappers
     static readonly Dictionary<IntPtr, string> s_materials = new Dictionary<IntPtr, string>();
-    internal static uint elementRef_getColor(void* elemRef) { return 0; }
     internal static int mdlMaterial_setElementMaterial(void* elemRef, void* modelRef, string material, string palette, ulong flags)
     {
         if (null == elemRef)

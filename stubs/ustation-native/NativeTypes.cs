@@ -59,21 +59,20 @@ namespace Bentley.Ustn.Element
     public unsafe struct EditElemDescr { public DisplayHandler* DisplayHandlerP; public msElementDescr* HeaderElementDescrP; }
     public unsafe struct EditElemHandle
     {
-        public EditElemDescr* ElementDescrPP;
+        // ElementRef and ModelRef lead, as in ElemHandle: the wrappers read an edit handle as an ElemHandle.
         public Bentley.IElementRef* ElementRef;
         public Bentley.Ustn.DgnModelRef* ModelRef;
-        /// <summary>Adds the edited element to its model; the stand-in design file keeps no elements, so it fails.</summary>
-        public int AddElementToModel() { return -1; }
+        public EditElemDescr* ElementDescrPP;
+        /// <summary>Adds the edited (new) element to its model, which takes over the descriptor.</summary>
+        public int AddElementToModel() { fixed (EditElemHandle* self = &this) return Module1.AddElementToModel(self); }
     }
     public unsafe struct DisplayHandler
     {
         public static void CreateInEditHandle(EditElemHandle* handle, Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef)
         {
-            handle->ElementRef = elemRef;
-            handle->ModelRef = modelRef;
-            handle->ElementDescrPP = null;
+            Module1.CreateInEditHandle(handle, elemRef, modelRef);
         }
-        public int RewriteElementH(EditElemHandle* handle, bool write) { return 0; }
+        public int RewriteElementH(EditElemHandle* handle, bool write) { return Module1.RewriteElement(handle); }
     }
 }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
+using Elements = Bentley.Internal.MicroStation.Elements;
 using CadHost;
 using Xunit;
 
@@ -80,5 +82,32 @@ public class OlderTests
             Assert.Null(models.GetNext());
         }
         Assert.Throws<InvalidOperationException>(() => new ReferenceAttachment(model.DgnModelRefIntPtr));
+    }
+
+    [Fact]
+    public void ElementsAreCreatedReadModifiedAndVisited()
+    {
+        Elements.Line line = new Elements.Line();
+        line.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(3, 4, 0) });
+        Elements.Line read = Assert.IsType<Elements.Line>(Elements.Element.FromElementID((ulong)line.ElementID, IntPtr.Zero));
+        Assert.Equal(5.0, read.Length);
+
+        read.SetPoints(new[] { new DPoint3d(6, 8, 0) }, 0, 1, 1);
+        Assert.Equal(10.0, ((Elements.Line)Elements.Element.ElementFactory(line.ElementRef, line.ModelRef)).Length);
+        Assert.Throws<Bentley.MicroStation.Exceptions.InvalidArgumentException>(() => read.GetLength(1, 1));
+
+        Elements.Shape shape = new Elements.Shape();
+        shape.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(1, 0, 0), new DPoint3d(1, 1, 0), new DPoint3d(0, 0, 0) });
+        Elements.List elements = new Elements.List();
+        elements.Add(read);
+        elements.Add(Elements.Element.FromElementID((ulong)shape.ElementID, IntPtr.Zero));
+        elements.Add(line);
+        List<int> counts = new List<int>();
+        Elements.Visitor.VisitElements(e =>
+        {
+            counts.Add(((Elements.PointStringBase)e).PointCount);
+            return e is Elements.Shape ? Elements.Visitor.VisitAction.Stop : Elements.Visitor.VisitAction.Resume;
+        }, elements);
+        Assert.Equal(new[] { 2, 4 }, counts);
     }
 }

@@ -14,9 +14,8 @@ namespace Bentley.Internal.MicroStation.Elements
     }
 
     /// <summary>
-    /// Making the managed wrapper of a native element, and the element members the wrappers share.
-    /// The wrapper classes by element type come in with the element files; until then every element
-    /// is wrapped by this base class.
+    /// Making the managed wrapper of a native element (the wrapper class of its type, else this base
+    /// class), and the element members the wrappers share.
     /// </summary>
     public partial class Element
     {
@@ -27,7 +26,17 @@ namespace Bentley.Internal.MicroStation.Elements
             ElemHandle elemHandle;
             elemHandle.ElementRef = elemRef;
             elemHandle.ModelRef = modelRef;
-            return new Element(&elemHandle, null);
+            switch ((ElementType)elementRef_getElementType(elemRef))
+            {
+                case ElementType.Line:
+                case ElementType.LineString: return new Line(&elemHandle, null);
+                case ElementType.Shape: return new Shape(&elemHandle, null);
+                case ElementType.Curve: return new Curve(&elemHandle, null);
+                case ElementType.PointString: return new PointString(&elemHandle, null);
+                case ElementType.Arc: return new Arc(&elemHandle, null);
+                case ElementType.Ellipse: return new Ellipse(&elemHandle, null);
+                default: return new Element(&elemHandle, null);
+            }
         }
 
         /// <summary>The element ref as a cache element, or null when it is not cache based.</summary>

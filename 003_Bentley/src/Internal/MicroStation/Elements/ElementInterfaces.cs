@@ -116,7 +116,7 @@ namespace Bentley.Internal.MicroStation.Elements
     /// <summary>
     /// The Internal wrapper class for closed MicroStation Shapes.
     /// </summary>
-    public class Shape : PointStringBase, IAreaPatternHost
+    public partial class Shape : PointStringBase, IAreaPatternHost
     {
         internal unsafe Shape(Ustn.Element.ElemHandle* el, object parent) :
             base(el, parent)

@@ -1,0 +1,262 @@
+/*
+ * Members the element wrappers, element lists and the visitor call that their files do not hold:
+ * the interfaces they name, and element geometry read from and written to the host's element store
+ * (Module1): a stored element is read through its ref; an edit works on a copy that is written back,
+ * or, for a new element, added to the active model.
+ */
+using System;
+using Bentley.Geometry;
+using Bentley.Ustn.Element;
+using static Module1;
+
+namespace Bentley.MicroStation.GraphicsBase
+{
+}
+
+namespace Bentley.MicroStation.Tags
+{
+}
+
+namespace Bentley.Internal.MicroStation.Elements
+{
+    /// <summary>Steps through elements.</summary>
+    public interface IIterator
+    {
+        Element CurrentElement { get; }
+        bool MoveNextElement();
+        bool MovePreviousElement();
+        void ResetIterator();
+    }
+
+    /// <summary>Something whose elements can be stepped through.</summary>
+    public interface IGetIterator
+    {
+        IIterator GetIterator();
+    }
+
+    /// <summary>An element made of indexed points.</summary>
+    public interface IIndexedPoints
+    {
+        DPoint3d[] GetPoints();
+        void SetPoints(DPoint3d[] pointArray);
+        void SetPoints(DPoint3d[] pointArray, int srcNdx, int numPoints);
+    }
+
+    /// <summary>An element with a rotation.</summary>
+    public interface IElementRotation
+    {
+    }
+
+    /// <summary>An element with a normal.</summary>
+    public interface IElementNormal
+    {
+    }
+
+    public partial class Element
+    {
+        public virtual bool IsComplexHeader
+        {
+            get { return false; }
+        }
+
+        /// <summary>Where the element's data is: the working copy while it is edited, else its ref.</summary>
+        internal unsafe void* DataKey
+        {
+            get { return null != m_editElemHandle ? (void*)m_editElemHandle->ElementDescrPP->HeaderElementDescrP : (void*)m_elemRef; }
+        }
+
+        /// <summary>
+        /// Edits the element: the write gets the working copy. A new element (no ref yet) becomes an element
+        /// of the given type, added to the active model when the edit is committed.
+        /// </summary>
+        internal unsafe void Edit(ElementType newType, Action<IntPtr> write)
+        {
+            EditElemHandle elemHandle;
+            EditElemHandle* volunteered = &elemHandle;
+            if (null == m_elemRef && null == m_editElemHandle)
+            {
+                m_modelRef = mdlModelRef_getActive();
+                volunteered = m_editElemHandle = NewElementEditHandle((int)newType);
+            }
+            EditElemHandle* edit = VolunteerEditHandle(volunteered);
+            write((IntPtr)edit->ElementDescrPP->HeaderElementDescrP);
+            FreeVolunteeredEditHandle(volunteered);
+        }
+    }
+
+    public partial class ComplexElement
+    {
+        public override bool IsComplexHeader
+        {
+            get { return true; }
+        }
+
+        /// <summary>The material assignments ("palette;material") of the components that have one.</summary>
+        private unsafe void CreateAssignmentsTable()
+        {
+            m_assignmentsList = new System.Collections.ArrayList();
+            for (int i = 0; i < ChildCount; i++)
+            {
+                string assignment = mdlMaterial_getElementMaterial(m_children[i].m_elemRef);
+                if (null != assignment)
+                    m_assignmentsList.Add(assignment);
+            }
+        }
+    }
+
+    public abstract partial class PointStringBase
+    {
+        public unsafe int PointCount
+        {
+            get { return mdlLinear_getPointCount(DataKey); }
+        }
+
+        public DPoint3d[] GetPoints(int srcNdx, int numPoints)
+        {
+            DPoint3d[] points = new DPoint3d[numPoints];
+            if (0 < numPoints)
+                GetPoints(out points[0], srcNdx, numPoints);
+            return points;
+        }
+
+        /// <summary>Copies numPoints points, from srcNdx on, to the place of firstPoint and the places after it.</summary>
+        public unsafe void GetPoints(out DPoint3d firstPoint, int srcNdx, int numPoints)
+        {
+            firstPoint = new DPoint3d();
+            fixed (DPoint3d* points = &firstPoint)
+                mdlLinear_extract(points, srcNdx, numPoints, DataKey);
+        }
+
+        public virtual unsafe void SetPoints(DPoint3d[] pointArray, int srcNdx, int numPoints, int dstNdx)
+        {
+            ElementType newType = this is Shape ? ElementType.Shape : this is Curve ? ElementType.Curve
+                : this is PointString ? ElementType.PointString : 2 == numPoints ? ElementType.Line : ElementType.LineString;
+            Edit(newType, element =>
+            {
+                fixed (DPoint3d* points = &pointArray[srcNdx])
+                    mdlLinear_setPoints((void*)element, points, numPoints, dstNdx);
+            });
+        }
+    }
+
+    public partial class Shape
+    {
+        public unsafe bool ElementContainsAssociativePattern()
+        {
+            return null != mdlPattern_get(DataKey);
+        }
+
+        public unsafe PatternParams GetPatternParamsFromElement()
+        {
+            return (PatternParams)mdlPattern_get(DataKey);
+        }
+
+        public unsafe void ApplyPatternParams(PatternParams patternParams)
+        {
+            Edit(ElementType.Shape, element => mdlPattern_set((void*)element, patternParams));
+        }
+    }
+
+    public partial class Arc
+    {
+        /// <summary>The primary axis: twice the length of the primary vector.</summary>
+        public unsafe double Primary
+        {
+            get { return mdlArc_getAxis(DataKey, true); }
+        }
+
+        public unsafe double Secondary
+        {
+            get { return mdlArc_getAxis(DataKey, false); }
+        }
+
+        public unsafe void GetCenter(out DPoint3d center)
+        {
+            center = mdlArc_getCenter(DataKey);
+        }
+
+        public unsafe void SetCenter(ref DPoint3d center)
+        {
+            DPoint3d value = center;
+            Edit(ElementType.Arc, element => mdlArc_setCenter((void*)element, value));
+        }
+
+        public unsafe void GetRotation(out DMatrix3d rotation)
+        {
+            rotation = mdlArc_getRotation(DataKey);
+        }
+
+        public unsafe void SetAxisVector(ref DVector3d axisVector, bool isPrimary)
+        {
+            double length = axisVector.Magnitude;
+            DVector3d direction = axisVector;
+            direction.ScaleInPlace(1.0 / length);
+            Edit(ElementType.Arc, element => mdlArc_setAxis((void*)element, isPrimary, direction, 2.0 * length));
+        }
+    }
+
+    public partial class Ellipse
+    {
+        public unsafe double Primary
+        {
+            get { return mdlArc_getAxis(DataKey, true); }
+        }
+
+        public unsafe double Secondary
+        {
+            get { return mdlArc_getAxis(DataKey, false); }
+        }
+
+        public unsafe void GetCenter(out DPoint3d center)
+        {
+            center = mdlArc_getCenter(DataKey);
+        }
+
+        public unsafe void SetCenter(ref DPoint3d center)
+        {
+            DPoint3d value = center;
+            Edit(ElementType.Ellipse, element => mdlArc_setCenter((void*)element, value));
+        }
+
+        public unsafe void GetRotation(out DMatrix3d rotation)
+        {
+            rotation = mdlArc_getRotation(DataKey);
+        }
+
+        public unsafe void SetAxisVector(ref DVector3d axisVector, bool isPrimary)
+        {
+            double length = axisVector.Magnitude;
+            DVector3d direction = axisVector;
+            direction.ScaleInPlace(1.0 / length);
+            Edit(ElementType.Ellipse, element => mdlArc_setAxis((void*)element, isPrimary, direction, length));
+        }
+
+        /// <summary>The point where the ellipse starts and ends: the end of the primary axis.</summary>
+        public void GetStartFinishPoint(ref DPoint3d point)
+        {
+            DMatrix3d rotation;
+            GetRotation(out rotation);
+            DVector3d axis = rotation.GetColumn(0);
+            axis.ScaleInPlace(Primary);
+            GetCenter(out point);
+            point.x += axis.x;
+            point.y += axis.y;
+            point.z += axis.z;
+        }
+
+        public unsafe bool ElementContainsAssociativePattern()
+        {
+            return null != mdlPattern_get(DataKey);
+        }
+
+        public unsafe PatternParams GetPatternParamsFromElement()
+        {
+            return (PatternParams)mdlPattern_get(DataKey);
+        }
+
+        public unsafe void ApplyPatternParams(PatternParams patternParams)
+        {
+            Edit(ElementType.Ellipse, element => mdlPattern_set((void*)element, patternParams));
+        }
+    }
+}

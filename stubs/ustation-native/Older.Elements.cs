@@ -1,0 +1,174 @@
+// Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry and area pattern. Editing copies
+// an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Bentley.Geometry;
+using Bentley.Ustn.Element;
+
+internal unsafe partial class Module1
+{
+    internal sealed class ElementData
+    {
+        public int Type;
+        public ulong Id;
+        public uint FilePos;
+        public bool Deleted;
+        public uint Level;
+        public uint Color;
+        public DPoint3d[] Points = new DPoint3d[0];
+        public DPoint3d Center;
+        public double Primary, Secondary;
+        public DMatrix3d Rotation = DMatrix3d.Identity;
+        public object Pattern;
+
+        public ElementData Copy()
+        {
+            ElementData copy = (ElementData)MemberwiseClone();
+            copy.Points = (DPoint3d[])Points.Clone();
+            return copy;
+        }
+    }
+
+    // element refs (stored elements) and edit descriptors (working copies), by address
+    static readonly Dictionary<IntPtr, ElementData> s_elementData = new Dictionary<IntPtr, ElementData>();
+    static readonly List<IntPtr> s_elementRefs = new List<IntPtr>();
+    static ulong s_nextElementId = 1000;
+    static uint s_nextFilePos = 2048;
+    static readonly DisplayHandler* s_displayHandler = (DisplayHandler*)Marshal.AllocHGlobal(8);
+
+    /// <summary>The element of a ref or an edit descriptor, or null.</summary>
+    internal static ElementData ElementOf(void* key)
+    {
+        ElementData data;
+        return null != key && s_elementData.TryGetValue((IntPtr)key, out data) ? data : null;
+    }
+
+    static Bentley.IElementRef* FindElement(Predicate<ElementData> match)
+    {
+        foreach (IntPtr elemRef in s_elementRefs)
+            if (!s_elementData[elemRef].Deleted && match(s_elementData[elemRef]))
+                return (Bentley.IElementRef*)elemRef;
+        return null;
+    }
+
+    internal static Bentley.IElementRef* dgnCache_findElemByFilePos(void* cache, uint filePos, int flag) { return FindElement(e => e.FilePos == filePos); }
+    internal static Bentley.IElementRef* dgnCache_findElemByID(void* cache, ulong elementId) { return FindElement(e => e.Id == elementId); }
+    internal static int elementRef_isElementDeleted(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e || e.Deleted ? 1 : 0; }
+    internal static uint elementRef_getFilePos(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e ? 0 : e.FilePos; }
+    internal static ElementRefType elementRef_getElementRefType(void* elemRef) { return ElementRefType.cacheBased; }
+    internal static ulong elementRef_getElementId(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Id; }
+    internal static ulong elementRef_getElemID(void* elemRef) { return elementRef_getElementId(elemRef); }
+    internal static int elementRef_getElementType(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Type; }
+    internal static Bentley.DgnFile* elementRef_getDgnFileObj(void* elemRef) { return s_activeDgnFile; }
+    internal static Bentley.DgnCache* elementRef_getCache(void* elemRef) { return s_activeCache; }
+    internal static void elementRef_setInDisplaySet(void* elemRef, void* modelRef, int inSet) { }
+    internal static uint elementRef_getColor(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Color; }
+
+    internal static string mdlMaterial_getElementMaterial(void* elemRef) { string material; return s_materials.TryGetValue((IntPtr)elemRef, out material) ? material : null; }
+
+    // ---- edit handles
+    static EditElemDescr* NewDescriptor(ElementData data)
+    {
+        EditElemDescr* descr = (EditElemDescr*)Marshal.AllocHGlobal(sizeof(EditElemDescr));
+        descr->DisplayHandlerP = s_displayHandler;
+        descr->HeaderElementDescrP = (msElementDescr*)Marshal.AllocHGlobal(sizeof(msElementDescr));
+        *descr->HeaderElementDescrP = new msElementDescr();
+        descr->HeaderElementDescrP->ElementID = (long)data.Id;
+        s_elementData[(IntPtr)descr->HeaderElementDescrP] = data;
+        return descr;
+    }
+
+    static void FreeDescriptor(EditElemDescr* descr)
+    {
+        s_elementData.Remove((IntPtr)descr->HeaderElementDescrP);
+        Marshal.FreeHGlobal((IntPtr)descr->HeaderElementDescrP);
+        descr->HeaderElementDescrP = null;
+    }
+
+    /// <summary>Opens an element for editing: the handle gets a descriptor holding a working copy.</summary>
+    internal static void CreateInEditHandle(EditElemHandle* handle, Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef)
+    {
+        handle->ElementRef = elemRef;
+        handle->ModelRef = modelRef;
+        handle->ElementDescrPP = NewDescriptor(ElementOf(elemRef).Copy());
+    }
+
+    /// <summary>An edit handle for a new element of the type (in no model until it is added).</summary>
+    internal static EditElemHandle* NewElementEditHandle(int type)
+    {
+        EditElemHandle* handle = (EditElemHandle*)Marshal.AllocHGlobal(sizeof(EditElemHandle));
+        handle->ElementRef = null;
+        handle->ModelRef = s_activeModel;
+        handle->ElementDescrPP = NewDescriptor(new ElementData { Type = type });
+        return handle;
+    }
+
+    /// <summary>Writes the working copy of an edited element back over it (a new element waits to be added).</summary>
+    internal static int RewriteElement(EditElemHandle* handle)
+    {
+        if (null == handle->ElementRef)
+            return 0;
+        ElementData stored = ElementOf(handle->ElementRef);
+        if (null == stored)
+            return 32768;
+        ElementData copy = ElementOf(handle->ElementDescrPP->HeaderElementDescrP);
+        copy.Id = stored.Id;
+        copy.FilePos = stored.FilePos;
+        s_elementData[(IntPtr)handle->ElementRef] = copy;
+        FreeDescriptor(handle->ElementDescrPP);
+        return 0;
+    }
+
+    /// <summary>Adds the new element of an edit handle to the model: it gets its ref, id and file position.</summary>
+    internal static int AddElementToModel(EditElemHandle* handle)
+    {
+        ElementData data = ElementOf(handle->ElementDescrPP->HeaderElementDescrP);
+        if (null == data)
+            return 32768;
+        data.Id = s_nextElementId++;
+        data.FilePos = s_nextFilePos;
+        s_nextFilePos += 256;
+        IntPtr elemRef = Marshal.AllocHGlobal(8);
+        s_elementData[elemRef] = data;
+        s_elementRefs.Add(elemRef);
+        FreeDescriptor(handle->ElementDescrPP);
+        handle->ElementRef = (Bentley.IElementRef*)elemRef;
+        return 0;
+    }
+
+    // ---- element geometry, read from a ref or an edit descriptor, written to an edit descriptor
+    internal static int mdlLinear_getPointCount(void* element) { return ElementOf(element).Points.Length; }
+    internal static void mdlLinear_extract(DPoint3d* points, int start, int count, void* element)
+    {
+        DPoint3d[] stored = ElementOf(element).Points;
+        for (int i = 0; i < count; i++)
+            points[i] = stored[start + i];
+    }
+    /// <summary>Writes count points from the source at the destination index, growing the point list as needed.</summary>
+    internal static void mdlLinear_setPoints(void* element, DPoint3d* points, int count, int destination)
+    {
+        ElementData data = ElementOf(element);
+        if (data.Points.Length < destination + count)
+            Array.Resize(ref data.Points, destination + count);
+        for (int i = 0; i < count; i++)
+            data.Points[destination + i] = points[i];
+    }
+    internal static DPoint3d mdlArc_getCenter(void* element) { return ElementOf(element).Center; }
+    internal static void mdlArc_setCenter(void* element, DPoint3d center) { ElementOf(element).Center = center; }
+    internal static DMatrix3d mdlArc_getRotation(void* element) { return ElementOf(element).Rotation; }
+    internal static double mdlArc_getAxis(void* element, bool primary) { ElementData e = ElementOf(element); return primary ? e.Primary : e.Secondary; }
+    /// <summary>Sets an axis: its direction becomes that rotation column, its length the axis value.</summary>
+    internal static void mdlArc_setAxis(void* element, bool primary, DVector3d direction, double length)
+    {
+        ElementData e = ElementOf(element);
+        e.Rotation.SetColumn(primary ? 0 : 1, ref direction);
+        if (primary)
+            e.Primary = length;
+        else
+            e.Secondary = length;
+    }
+    internal static object mdlPattern_get(void* element) { return ElementOf(element).Pattern; }
+    internal static void mdlPattern_set(void* element, object pattern) { ElementOf(element).Pattern = pattern; }
+}
