@@ -4,7 +4,10 @@ using System.Linq;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Elements = Bentley.Internal.MicroStation.Elements;
+using Bentley.MicroStation.Text;
 using CadHost;
+using LangCodePage = Bentley.Ustn.Text.LangCodePage;
+using MSTextError = Bentley.Ustn.Text.MSTextError;
 using Xunit;
 
 // The older generation's API as a loaded add-in calls it, while the host stand-in runs in-process.
@@ -109,5 +112,46 @@ public class OlderTests
             return e is Elements.Shape ? Elements.Visitor.VisitAction.Stop : Elements.Visitor.VisitAction.Resume;
         }, elements);
         Assert.Equal(new[] { 2, 4 }, counts);
+    }
+
+    [Fact]
+    public unsafe void TextBlocksHoldParagraphsRunsAndCaretsAndBecomeElements()
+    {
+        TextBlock block = TextBlock.Create(ModelReference.Active.DgnCache);
+        fixed (char* text = "Hello world")
+            block.AddText(text, 11, null, null, 0);
+        block.AddCarriageReturn(1, null);
+        fixed (char* text = "second")
+            block.AddText(text, 6, null, null, 0);
+        Caret start = block.Beginning(), end = block.End();
+        Assert.Equal(18, block.GetCharCount(start, end));
+        Assert.Equal(2, block.GetLineCount(start, end));
+
+        block.SetJustification(end, end, Justification.JUSTIFICATION_CENTER_CENTER, true);
+        Caret caret = block.Beginning();
+        Assert.Equal(Justification.JUSTIFICATION_LEFT_TOP, caret.GetNextParagraph().GetJustification());
+        Assert.Equal(Justification.JUSTIFICATION_CENTER_CENTER, caret.GetNextParagraph().GetJustification());
+        Assert.Null(caret.GetNextParagraph());
+        Assert.True(caret.IsAtEnd());
+
+        new RunProperties(block.GetRunProperties(0)).bold = true;
+        Assert.True(new RunProperties(block.GetRunProperties(0)).bold);
+
+        Caret from = block.Beginning(), to = block.Beginning();
+        fixed (char* word = "WORLD")
+        {
+            Assert.Equal(MSTextError.Success, block.FindText(null, start, end, word, LangCodePage.Unicode, from, to, false, true, false));
+            Assert.Equal(MSTextError.Error, block.FindText(null, start, end, word, LangCodePage.Unicode, from, to, false, true, true));
+        }
+        block.DeleteText(from, to);
+        Assert.Equal(13, block.GetCharCount(block.Beginning(), block.End()));
+
+        Bentley.Ustn.Element.EditElemHandle element;
+        Assert.Equal(MSTextError.Success, block.ToElement(&element, null, null));
+        Assert.Equal(0, element.AddElementToModel());
+        Bentley.Ustn.Element.ElemHandle stored = new Bentley.Ustn.Element.ElemHandle { ElementRef = element.ElementRef, ModelRef = element.ModelRef };
+        TextBlock read = new TextBlock(&stored);
+        Assert.Equal(13, read.GetCharCount(read.Beginning(), read.End()));
+        Assert.True(read.IsComplexText());
     }
 }
