@@ -182,6 +182,8 @@ internal partial class Module1
             Marshal.FreeHGlobal(s_activeFileName);
         s_activeFile = name;
         s_activeFileName = null == name ? IntPtr.Zero : Marshal.StringToHGlobalUni(name);
+        if (null != name)
+            RecordFileOpened(DesignFileHistory, name);
     }
 
     // ---- output

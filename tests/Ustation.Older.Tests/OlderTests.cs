@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
+using System.Xml;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Elements = Bentley.Internal.MicroStation.Elements;
@@ -153,5 +155,41 @@ public class OlderTests
         TextBlock read = new TextBlock(&stored);
         Assert.Equal(13, read.GetCharCount(read.Beginning(), read.End()));
         Assert.True(read.IsComplexText());
+    }
+
+    [Fact]
+    public void NamedExpressionsAreLoadedFromXmlStoredAndFound()
+    {
+        XmlDocument document = new XmlDocument();
+        document.LoadXml("<Root><NamedExpression><Name>IsBig</Name><Expression>Scale &gt; 2</Expression>"
+            + "<RequiredSymbolSets><SymbolSet>Session</SymbolSet></RequiredSymbolSets></NamedExpression>"
+            + "<NamedExpression><Name>NoExpression</Name></NamedExpression></Root>");
+        Assert.Equal(0, NamedExpressionManager.LoadExpressionFromXML(document, "/Root"));
+        NamedExpression found = NamedExpressionManager.GetExpressionByName("isbig");
+        Assert.Equal("Scale > 2", found.Expression);
+        Assert.Equal(new[] { "Session" }, found.RequiredSymbolSets.Cast<string>());
+        Assert.Null(NamedExpressionManager.GetExpressionByName("NoExpression"));
+        Assert.Equal((int)Bentley.BentleyStatus.ERROR, NamedExpressionManager.LoadExpressionFromXML(document, "/Missing"));
+
+        NamedExpressionManager.SaveToMasterFile(new NamedExpression("IsBig", "replaced", "1 > 0", null));
+        Assert.Equal("1 > 0", NamedExpressionManager.GetExpressionByName("IsBig").Expression);
+
+        StringCollection symbolSets = new StringCollection();
+        Assert.Equal("Active.Level", NamedExpressionManager.GetInlineExpression(" [Session,View]Active.Level", symbolSets));
+        Assert.Equal(new[] { "Session", "View" }, symbolSets.Cast<string>());
+        Assert.Null(NamedExpressionManager.GetInlineExpression("[]Active.Level", symbolSets));
+    }
+
+    [Fact]
+    public void FileHistoryListsTheOpenedDesignFilesNewestFirst()
+    {
+        Host.NewDesignFile("first.dgn");
+        Host.NewDesignFile("second.dgn");
+        Host.NewDesignFile("first.dgn");
+        FileAccessHistory history = new FileAccessHistory();
+        Assert.EndsWith("first.dgn", history.Files[0]);
+        Assert.EndsWith("second.dgn", history.Files[1]);
+        Assert.Equal(1, history.Folders.Count);
+        Assert.Equal(string.Empty, history.Files[history.Files.Count]);
     }
 }

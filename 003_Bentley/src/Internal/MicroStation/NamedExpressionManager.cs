@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Xml;
 using Bentley.Ustn;
+using Element = Bentley.Ustn.Element;
 
 
 namespace Bentley.Internal.MicroStation

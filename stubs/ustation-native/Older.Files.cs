@@ -1,0 +1,120 @@
+// Stand-in for the CAD host's native core: extended attributes (XAttributes) kept per design file, the file
+// format and rights of the design file, and the host's history of opened files (file-open dialog lists).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace Bentley
+{
+    public enum BentleyStatus { SUCCESS = 0, ERROR = 32768 }
+}
+
+namespace Bentley.Ustn.Element
+{
+    public struct XAttributeHandle { }
+}
+
+/// <summary>The recent lists of a file-open dialog.</summary>
+public unsafe struct defaultfileinfo
+{
+    public int numFileEntries;
+    public char** filenames;
+    public int numFolderEntries;
+    public char** folders;
+    public int numLogicalEntries;
+    public char** logicals;
+    public char** filters;
+}
+
+internal static unsafe class DgnFileSupport
+{
+    internal static MSDgnFile* GetMasterDgnFileObj() { return (MSDgnFile*)Module1.dgnFileObj_getActive(); }
+}
+
+internal static unsafe class dgnFileObj
+{
+    /// <summary>The design files of the host carry no rights restrictions.</summary>
+    internal static int MdlDgnFileObj_CheckRights(Bentley.DgnFile* file, uint rights, MessageDestination destination) { return 0; }
+    /// <summary>The format the file is written in: the host writes V8 design files (2).</summary>
+    internal static int DgnFileObj_GetTargetFormat(Bentley.DgnFile* file) { return 2; }
+}
+
+internal unsafe partial class Module1
+{
+    // ---- XAttributes: per file, by major id, in order of writing
+    sealed class XAttribute { public IntPtr File; public ushort MajorId; public string Data; }
+    static readonly List<IntPtr> s_xAttributes = new List<IntPtr>();
+    static readonly Dictionary<IntPtr, XAttribute> s_xAttributeData = new Dictionary<IntPtr, XAttribute>();
+
+    static Bentley.Ustn.Element.XAttributeHandle* NextXAttribute(int from, IntPtr file, ushort majorId)
+    {
+        for (int i = from; i < s_xAttributes.Count; i++)
+        {
+            XAttribute x = s_xAttributeData[s_xAttributes[i]];
+            if (x.File == file && x.MajorId == majorId)
+                return (Bentley.Ustn.Element.XAttributeHandle*)s_xAttributes[i];
+        }
+        return null;
+    }
+    internal static Bentley.Ustn.Element.XAttributeHandle* mdlXAttr_findFirst(Bentley.DgnFile* file, ushort majorId) { return NextXAttribute(0, (IntPtr)file, majorId); }
+    internal static Bentley.Ustn.Element.XAttributeHandle* mdlXAttr_findNext(Bentley.Ustn.Element.XAttributeHandle* handle)
+    {
+        XAttribute x = s_xAttributeData[(IntPtr)handle];
+        return NextXAttribute(s_xAttributes.IndexOf((IntPtr)handle) + 1, x.File, x.MajorId);
+    }
+    internal static string mdlXAttr_getData(Bentley.Ustn.Element.XAttributeHandle* handle) { return s_xAttributeData[(IntPtr)handle].Data; }
+    internal static int mdlXAttr_add(Bentley.DgnFile* file, ushort majorId, string data)
+    {
+        IntPtr handle = Marshal.AllocHGlobal(8);
+        s_xAttributeData[handle] = new XAttribute { File = (IntPtr)file, MajorId = majorId, Data = data };
+        s_xAttributes.Add(handle);
+        return 0;
+    }
+    internal static int mdlXAttr_replace(Bentley.Ustn.Element.XAttributeHandle* handle, string data)
+    {
+        s_xAttributeData[(IntPtr)handle].Data = data;
+        return 0;
+    }
+
+    // ---- file history: design files opened, newest first
+    const uint DesignFileHistory = 0xffffff9b;
+    static readonly Dictionary<uint, List<string>> s_fileHistory = new Dictionary<uint, List<string>>();
+    internal static void RecordFileOpened(uint fileType, string name)
+    {
+        List<string> files;
+        if (!s_fileHistory.TryGetValue(fileType, out files))
+            s_fileHistory[fileType] = files = new List<string>();
+        files.RemoveAll(f => string.Equals(f, name, StringComparison.OrdinalIgnoreCase));
+        files.Insert(0, name);
+    }
+    static char** NativeStrings(List<string> strings)
+    {
+        char** array = (char**)Marshal.AllocHGlobal(IntPtr.Size * Math.Max(1, strings.Count));
+        for (int i = 0; i < strings.Count; i++)
+            array[i] = (char*)Marshal.StringToHGlobalUni(strings[i]);
+        return array;
+    }
+    /// <summary>The recent files of the file type, their folders (each once), and no logicals or filters.</summary>
+    internal static defaultfileinfo* mdlDialog_getDefaultFileInfo(uint fileType)
+    {
+        List<string> files;
+        files = s_fileHistory.TryGetValue(fileType, out files) ? files : new List<string>();
+        List<string> folders = new List<string>();
+        foreach (string file in files)
+        {
+            string folder = Path.GetDirectoryName(Path.GetFullPath(file));
+            if (!folders.Contains(folder))
+                folders.Add(folder);
+        }
+        defaultfileinfo* info = (defaultfileinfo*)Marshal.AllocHGlobal(sizeof(defaultfileinfo));
+        info->numFileEntries = files.Count;
+        info->filenames = NativeStrings(files);
+        info->numFolderEntries = folders.Count;
+        info->folders = NativeStrings(folders);
+        info->numLogicalEntries = 0;
+        info->logicals = NativeStrings(new List<string>());
+        info->filters = NativeStrings(new List<string>());
+        return info;
+    }
+}
