@@ -124,7 +124,7 @@ namespace Bentley.MstnPlatformNET.Internal
     /// Static entry points to the session's workspace state; most members pass the result of
     /// Module1.ffw to another Module1 routine and return what that routine answers.
     /// </summary>
-    public static class WorkSpaceManager
+    public static partial class WorkSpaceManager
         {
         /// <summary>
         /// Tells the app what the underlying configuration storage mode is.
@@ -175,7 +175,7 @@ namespace Bentley.MstnPlatformNET.Internal
     /// <summary>
     /// Access special Macros, such as _USTN_WORKSETROOT, that are mandatory for each active Workset of a Connect Configuration.
     /// </summary>
-    public class WorkSetMacrosAccessor : System.IDisposable
+    public partial class WorkSetMacrosAccessor : System.IDisposable
         {
         /// <summary>
         /// Native accessor owned by this wrapper; it is null after FreeNative runs or when the
