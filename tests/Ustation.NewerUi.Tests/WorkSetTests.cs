@@ -36,4 +36,20 @@ public class WorkSetTests
         Assert.Equal("(none)", WorkSpaceManager.NoWorkSetName);
         Directory.Delete(config, true);
     }
+
+    [Fact]
+    public void WorkSetSettingsNeedASignedInUserAndTheirFolderGoesOnDispose()
+    {
+        string temp = Path.Combine(Path.GetTempPath(), "newerui-mas-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        Environment.SetEnvironmentVariable("_USTN_MASTEMP_EXTRACT", temp);
+        Guid project = Guid.NewGuid();
+        Directory.CreateDirectory(temp + project);
+        using (var downloader = new UnAssociatedProjectSettingDownloader(project))
+        {
+            Assert.False(downloader.AreSettingsAvailable());
+            Assert.Equal(DownloadMASStatus.Error, downloader.ApplySetting(temp));
+        }
+        Assert.False(Directory.Exists(temp + project));
+        Directory.Delete(temp, true);
+    }
 }

@@ -1,5 +1,4 @@
 using Bentley.DgnPlatformNET;
-using Bentley.GeometryNET;
 using System;
 using Bentley.Connect.Client.API.V1;
 using System.Web.Script.Serialization;
