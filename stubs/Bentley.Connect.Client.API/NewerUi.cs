@@ -3,6 +3,7 @@
 // active and nothing that needs one is available: no delegate token, no user, no roaming settings.
 // Service addresses are looked up in the environment (CONNECT_SERVICE_URL_<name>, dots as underscores).
 using System;
+using Bentley.Connect.Client.API;
 
 namespace Bentley.Connect.Client.API.V1
 {
@@ -30,6 +31,10 @@ namespace Bentley.Connect.Client.API.V1
         public void Dispose() { }
     }
 
+}
+
+namespace Bentley.Connect.Client.API
+{
     public partial class UserInfo
     {
         public string UserFullName { get; set; }

@@ -2,6 +2,8 @@
 // work spaces and work sets as 003's work-set code reads them. Configuration variables are the process
 // environment; a configuration folder holds WorkSpaces/<name>.cfg, each work space folder
 // WorkSpaces/<name>/WorkSets/<set>.cfg, and a work set's root is WorkSpaces/<name>/WorkSets/<set>/.
+// Also design files, models and document monikers as 003's issue-resolution code reads them: the
+// native core hands a design file or a model as a pointer to its name (UTF-16, zero-ended).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,6 +72,46 @@ namespace Bentley.DgnPlatformNET
                     }
                 return sets;
             }
+        }
+    }
+
+    public partial class DgnFile
+    {
+        string m_fileName;
+
+        public static DgnFile GetDgnFile(IntPtr native)
+        {
+            return IntPtr.Zero == native ? null : new DgnFile { m_fileName = Marshal.PtrToStringUni(native) };
+        }
+
+        public string GetFileName() { return m_fileName; }
+    }
+
+    public partial class DgnModel
+    {
+        public string ModelName { get; internal set; }
+    }
+
+    public partial class DgnModelRef
+    {
+        DgnModel m_model;
+
+        public static DgnModelRef GetModelRef(IntPtr native)
+        {
+            return IntPtr.Zero == native ? null : new DgnModelRef { m_model = new DgnModel { ModelName = Marshal.PtrToStringUni(native) } };
+        }
+
+        public DgnModel GetDgnModel() { return m_model; }
+    }
+
+    /// <summary>Names a document (here: a file on disk).</summary>
+    public partial class DgnDocumentMoniker
+    {
+        public string FileName { get; private set; }
+
+        public static DgnDocumentMoniker CreateFromFileName(string fileName)
+        {
+            return new DgnDocumentMoniker { FileName = fileName };
         }
     }
 }

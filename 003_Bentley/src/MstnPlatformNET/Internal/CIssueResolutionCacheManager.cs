@@ -177,7 +177,7 @@ namespace Bentley.MstnPlatformNET.Internal
         {
             DgnModel model = DgnModelRef.GetModelRef((IntPtr)global::Module1.feb()).GetDgnModel();
             modelName = model.ModelName;
-            DgnFile file = DgnFile.GetDgnFile((IntPtr)global::Module1.fea());
+            Bentley.DgnPlatformNET.DgnFile file = Bentley.DgnPlatformNET.DgnFile.GetDgnFile((IntPtr)global::Module1.fea());
             fileName = file.GetFileName();
             GC.KeepAlive(this);
         }

@@ -9,7 +9,6 @@
  */
 using System;
 using Bentley.Internal.MicroStation;
-using Bentley.Connect.Client.LocalStorage;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using Bentley.DgnPlatformNET;
