@@ -1,7 +1,6 @@
 using System;
-using Bentley.MicroStation.AddIn;
+using Bentley.MicroStation;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.MicroStation.Windowing;
 using Bentley.MicroStation.InteropServices;
 
 namespace CynoRix

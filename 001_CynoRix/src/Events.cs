@@ -32,7 +32,7 @@ namespace CynoRix
 
         static void MyAddin_NewDesignFileEvent(AddIn sender, AddIn.NewDesignFileEventArgs eventArgs)
         {
-            if (eventArgs.WhenCode == AddIn.NewDesignFileEventArgs.When.After)
+            if (eventArgs.WhenCode == AddIn.NewDesignFileEventArgs.When.AfterDesignFileOpen)
             {
                 EvvoTixViewport.UpdateMapElements();
             }
@@ -40,7 +40,7 @@ namespace CynoRix
 
         static void VerifyMdlDescriptor()
         {
-            MyAddin.GetMdlDescriptor();
+            CynoRix.MyAddin.GetMdlDescriptor();
 
             // get MDL descriptor for the current DGN file
             IntPtr currMdlDesc = Imports.mdlSystem_getCurrMdlDesc();
@@ -50,7 +50,7 @@ namespace CynoRix
         {
             // handle this new design file event
             s_newFileEventHandler = MyAddin_NewDesignFileEvent;
-            MyAddin.NewDesignFileEvent += s_newFileEventHandler;
+            CynoRix.MyAddin.NewDesignFileEvent += s_newFileEventHandler;
         }
 
         internal static void ClearEventHandlers()
@@ -58,7 +58,7 @@ namespace CynoRix
             // handle this new design file event
             if (null != s_newFileEventHandler)
             {
-                MyAddin.NewDesignFileEvent -= s_newFileEventHandler;
+                CynoRix.MyAddin.NewDesignFileEvent -= s_newFileEventHandler;
                 s_newFileEventHandler = null;
             }
         }

@@ -329,6 +329,21 @@ namespace CynoRix
 			}
 		}
 
+		private void urbexViewer1_ExtentChanged(int ViewIndex)
+		{
+			try
+			{
+                if (s_current == null)
+                    return;
+
+				UpdateAllBounds();
+				RefreshMap();
+			}
+			catch
+			{
+			}
+		}
+
 		private void urbexViewer1_ObliqueLoaded(string id, int width, int height, double ulx, double uly, double urx, double ury, double llx, double lly, double lrx, double lry, int ViewIndex)
 		{
 			try

@@ -103,25 +103,17 @@ namespace Bentley.Interop.MicroStationDGN
 
     public class TagDefinition
     {
-        internal TagDefinition(TagSet set, string name)
+        internal TagDefinition(string name)
         {
-            TagSet = set;
             Name = name;
         }
 
-        public TagSet TagSet { get; }
         public string Name { get; }
     }
 
     public class TagDefinitions : IEnumerable
     {
         private readonly List<TagDefinition> m_defs = new List<TagDefinition>();
-        private readonly TagSet m_set;
-
-        internal TagDefinitions(TagSet set)
-        {
-            m_set = set;
-        }
 
         public TagDefinition this[string Name]
         {
@@ -137,7 +129,7 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>Host: defines a tag of the set.</summary>
         public TagDefinition Add(string Name)
         {
-            TagDefinition def = new TagDefinition(m_set, Name);
+            TagDefinition def = new TagDefinition(Name);
             m_defs.Add(def);
             return def;
         }
@@ -153,7 +145,7 @@ namespace Bentley.Interop.MicroStationDGN
         internal TagSet(string name)
         {
             Name = name;
-            TagDefinitions = new TagDefinitions(this);
+            TagDefinitions = new TagDefinitions();
         }
 
         public string Name { get; }

@@ -48,7 +48,7 @@ namespace Bentley.Interop.MicroStationDGN
         public int Color { get; set; }
         public Level Level { get; set; }
         /// <summary>The model the element was added to, or null.</summary>
-        public ModelReference ModelReference { get; internal set; }
+        internal ModelReference ModelReference { get; set; }
 
         public virtual bool IsGraphical { get { return true; } }
 
