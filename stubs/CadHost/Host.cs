@@ -201,6 +201,7 @@ namespace CadHost
                 Marshal.FreeHGlobal((IntPtr)oldName);
             }
             Module1.SetActiveDesignFile(name);
+            Bentley.MicroStation.InteropServices.Utilities.ComApp.NewDesignFile(name);
             sbyte* newName = (sbyte*)Marshal.StringToHGlobalAnsi(name);
             RaiseNewDesignFile(newName, 1);         // after the design file opens
             Marshal.FreeHGlobal((IntPtr)newName);

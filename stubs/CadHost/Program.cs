@@ -13,6 +13,7 @@ namespace CadHost
         {
             Module1.MessageWritten += message => Console.WriteLine(message);
             Host.Start();
+            ComHooks.Join();
 
             Application.EnableVisualStyles();
             HostWindow window = new HostWindow();
@@ -33,7 +34,7 @@ namespace CadHost
                     string keyin = line;
                     try
                     {
-                        window.Invoke(new Action(() => Host.Keyin(keyin)));
+                        window.BeginInvoke(new Action(() => Host.Keyin(keyin)));
                     }
                     catch (ObjectDisposedException)
                     {

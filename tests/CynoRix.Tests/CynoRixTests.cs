@@ -193,7 +193,6 @@ public class CynoRixTests : IDisposable
         Assert.Null(OnLevel("EvvoTixTotalExtent"));
         Assert.Single(OnLevel("EvvoTixVisibleExtent"));
 
-        App.NewDesignFile("next.dgn");                                  // the host opens another file
         Host.Keyin("newfile next.dgn");
         Assert.Single(OnLevel("EvvoTixVisibleExtent"));
     }
