@@ -87,3 +87,68 @@ namespace Bentley.DgnPlatform
         public partial struct Host { }
     }
 }
+
+// ---- active parameters the newer generation's Settings writes (numbered as the host's tables)
+public enum ActiveInt32Params { ACTIVE_STYLE = 1 }
+public enum ActiveUInt32Params
+{
+    ACTIVE_WEIGHT = 1, GRIDREF, ACTIVE_TAGINCR, ACTIVE_TAB, CLASS, FILL_MODE, FILLCOLOR, SNAPDIVISOR, OVERRIDE_SNAPMODE,
+    SNAPMODE, GRID_ORIENTATION, TEXT_JUST, NODE_TEXT_JUST, ACTIVE_LINELENGTH
+}
+public enum ActiveDoubleParams
+{
+    ACTIVE_ANGLE = 1, GRIDUNITS, SCALE, TERMSCALE, MIRTOL_ZANGLE, AXIS_ORIGIN, UNITROUNDOFF, STREAMDELTA, STREAMTOL, STREAMAREA,
+    PATTERN_ANGLE_TOL, GRIDRATIO_DENOM, STREAM_ANGLE, GRIDANGLE, GRIDRATIO, ACTIVE_LINESPACE
+}
+public enum ActiveBoolParams { AREAHOLE = 1, DO_CAPS, CLASSOFF_DIM_WHENDIM, CLASSOFF_MULTILINEWHENML }
+
+namespace Bentley.DgnPlatform
+{
+    /// <summary>The working-unit settings of a model (read through the model's info).</summary>
+    public struct ModelInfo { public int linearFormat, linearPrecision, angleMode, anglePrecision; }
+}
+
+internal unsafe partial class Module1
+{
+    /// <summary>The active parameters written through the newer generation's settings, by parameter.</summary>
+    internal static readonly Dictionary<Enum, object> ActiveParams = new Dictionary<Enum, object>();
+    internal static void mossSettings_setInt32(int value, ActiveInt32Params id) { ActiveParams[id] = value; }
+    internal static void mossSettings_setUInt32(uint value, ActiveUInt32Params id) { ActiveParams[id] = value; }
+    internal static void mossSettings_setDouble(double value, ActiveDoubleParams id) { ActiveParams[id] = value; }
+    internal static void mossSettings_setBool(bool value, ActiveBoolParams id) { ActiveParams[id] = value; }
+    // set an active parameter and tell the dialogs showing it
+    internal static void euu(double value, ActiveDoubleParams id) { mossSettings_setDouble(value, id); }
+    internal static void euu(uint value, ActiveUInt32Params id) { mossSettings_setUInt32(value, id); }
+    internal static void euu(bool value, ActiveBoolParams id) { mossSettings_setBool(value, id); }
+    internal static void mossSettings_setCGGroup(int value) { Utilities.mossSettings_setCGGroup(value); }
+    internal static int mossSettings_getLocateTolerance() { return Utilities.mossSettings_getLocateTolerance(); }
+    internal static void mossSettings_setLocateTolerance(int value) { Utilities.mossSettings_setLocateTolerance(value); }
+    internal static int mdlParams_getLock(int id) { return Utilities.mdlParams_getLock(id); }
+    internal static void mdlParams_setLock(int value, int id) { Utilities.mdlParams_setLock(value, id); }
+    internal static int mdlLevel_setActive(uint levelId) { return RefUtil.mdlLevel_setActive(levelId); }
+    internal static void mdlDialog_synonymsSynch(uint filter, int dialogId, long arg) { }
+
+    // the active model and its working units
+    static Bentley.DgnPlatform.ModelInfo* s_modelInfo = NewModelInfo();
+    static Bentley.DgnPlatform.ModelInfo* NewModelInfo()
+    {
+        var info = (Bentley.DgnPlatform.ModelInfo*)@new((ulong)sizeof(Bentley.DgnPlatform.ModelInfo));
+        *info = new Bentley.DgnPlatform.ModelInfo { linearPrecision = 104 };
+        return info;
+    }
+    internal static Bentley.Ustn.DgnModelRef* erg() { return mdlModelRef_getActive(); }
+    internal static Bentley.DgnPlatform.ModelInfo* exy(void* modelRef) { return s_modelInfo; }
+    internal static int exv(Bentley.DgnPlatform.ModelInfo* info) { return info->linearFormat; }
+    internal static int ext(Bentley.DgnPlatform.ModelInfo* info) { return info->linearPrecision; }
+    internal static int exr(Bentley.DgnPlatform.ModelInfo* info) { return info->angleMode; }
+    internal static int exf(Bentley.DgnPlatform.ModelInfo* info) { return info->anglePrecision; }
+
+    // the active element transparency and priority (kept with the older generation's settings)
+    internal static ActiveSettings* ewm() { return RefUtil.g_currSettings; }
+    internal static void* ewn(ActiveSettings* settings) { return RefUtil.getElementTransparencyCache(settings); }
+    internal static void* ewj(ActiveSettings* settings) { return RefUtil.getElementPriorityCache(settings); }
+    internal static void ewo(void* cache, double value) { RefUtil.mdlPScanCacheP_setActiveElemTransparency(cache, value); }
+    internal static double ewl(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemTransparency(cache); }
+    internal static void ewk(void* cache, int value) { RefUtil.mdlPScanCacheP_setActiveElemPriority(cache, value); }
+    internal static int ewi(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemPriority(cache); }
+}

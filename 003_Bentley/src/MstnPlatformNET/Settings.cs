@@ -13,7 +13,7 @@ using Bentley.DgnPlatformNET.Internal;
 /// <summary>
 ///   Settings are an important part of a MicroStation application.  A few locate settings are also valid for drop related settings.
 /// </summary>
-public partial class Settings
+public unsafe partial class Settings
 {
     private const int    LockIsoPlane              = 519;
     private const int    LockAnnotationScale       = 520;
@@ -115,7 +115,7 @@ public partial class Settings
     /// </summary>
     public static double Angle
         {
-        set {value = Bentley.Internal.Math.FC_180OVERPI * value; global::Module1.euu (value, MdlActiveDouble.ACTIVE_ANGLE); }
+        set {value = (180.0 / Math.PI) * value; global::Module1.euu (value, MdlActiveDouble.ACTIVE_ANGLE); }
         }
 
     /// <summary>
@@ -229,7 +229,7 @@ public partial class Settings
         {
         set 
             {
-            value = Bentley.Internal.Math.FC_180OVERPI * value;
+            value = (180.0 / Math.PI) * value;
             global::Module1.euu (value, MdlActiveDouble.MIRTOL_ZANGLE); 
             }
         }
@@ -241,7 +241,7 @@ public partial class Settings
         {
         set 
             {
-            value = Bentley.Internal.Math.FC_180OVERPI * value;
+            value = (180.0 / Math.PI) * value;
             global::Module1.euu (value, MdlActiveDouble.AXIS_ORIGIN); 
             }
         }
