@@ -85,7 +85,19 @@ namespace Bentley.Ustn.Text
 
 namespace Bentley.Interop
 {
-    public struct ScopedString { }
+    /// <summary>A string copied to native memory for the length of a call (null stays null).</summary>
+    public unsafe struct ScopedString : System.IDisposable
+    {
+        System.IntPtr m_uni;
+        public ScopedString(string text) { m_uni = null == text ? System.IntPtr.Zero : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(text); }
+        public static implicit operator ScopedString(string text) { return new ScopedString(text); }
+        public static bool operator ==(ScopedString a, ScopedString b) { return a.m_uni == b.m_uni; }
+        public static bool operator !=(ScopedString a, ScopedString b) { return a.m_uni != b.m_uni; }
+        public override bool Equals(object other) { return other is ScopedString && this == (ScopedString)other; }
+        public override int GetHashCode() { return m_uni.GetHashCode(); }
+        public char* Uni() { return (char*)m_uni; }
+        public void Dispose() { System.Runtime.InteropServices.Marshal.FreeHGlobal(m_uni); m_uni = System.IntPtr.Zero; }
+    }
 }
 
 namespace Bentley

@@ -152,3 +152,17 @@ internal unsafe partial class Module1
     internal static void ewk(void* cache, int value) { RefUtil.mdlPScanCacheP_setActiveElemPriority(cache, value); }
     internal static int ewi(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemPriority(cache); }
 }
+
+namespace Bentley.DgnPlatform
+{
+    public partial struct MacroConfigurationAdmin { }
+}
+
+internal unsafe partial class Module1
+{
+    /// <summary>Expands the $(NAME) configuration macros of a text (the host's configuration is its environment).</summary>
+    internal static string ExpandMacros(Bentley.DgnPlatform.MacroConfigurationAdmin* admin, string text)
+    {
+        return System.Text.RegularExpressions.Regex.Replace(text, @"\$\(([^)]+)\)", m => Environment.GetEnvironmentVariable(m.Groups[1].Value) ?? "");
+    }
+}

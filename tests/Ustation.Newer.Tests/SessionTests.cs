@@ -59,4 +59,36 @@ public class SessionTests
         Assert.Equal(10, Settings.Priority);
         Assert.Equal(2.0, Module1.ActiveParams[ActiveDoubleParams.GRIDRATIO]);
     }
+
+    [Fact]
+    public void SessionOpensAFileQueuesKeyinsAndKeepsCapabilities()
+    {
+        Session session = Session.Instance;
+        Assert.Equal(0, session.NewDesignFile("newer.dgn"));
+        Assert.True(session.IsDesignFileInitialized);
+        Assert.NotNull(session.GetActiveDgnModel());
+
+        TestAddIn.TestAddIn.Log.Clear();
+        session.EnqueueKeyin("TestAddIn Echo queued");
+        CadHost.Host.Keyin("TestAddIn Echo typed");
+        Assert.Equal(new[] { "echo typed TESTADDIN", "echo queued TESTADDIN" }, TestAddIn.TestAddIn.Log);
+
+        session.SetCapability(643, false);
+        Assert.False(session.IsCapabilityEnabled(643));
+        session.SetCapability(643, true);
+        Assert.True(session.IsCapabilityEnabled(643));
+        Assert.True(session.ContainsMacros("$(MS_DATA)x"));
+    }
+
+    [Fact]
+    public void SpecialFoldersComeFromTheProductsFileLocations()
+    {
+        Session.CreateSpecialFolders();
+        var locations = Bentley.General.Switchboard.StandardFileLocations;
+        Assert.IsType<MicroStationFileLocations>(locations);
+        Assert.True(System.IO.Directory.Exists(locations.LocalUserApplicationDataPath));
+        // the roaming folder is one level above the per-install local folder
+        Assert.Equal("CADHost", System.IO.Path.GetFileName(locations.UserApplicationDataPath));
+        Assert.Equal("CADHost", System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(locations.LocalUserApplicationDataPath)));
+    }
 }

@@ -24,3 +24,25 @@ namespace Bentley.MstnPlatformNET
         }
     }
 }
+
+namespace Bentley.MstnPlatformNET
+{
+    public sealed partial class Session
+    {
+        /// <summary>The session of the process (one for all application domains, kept in the singleton map).</summary>
+        public static Session Instance
+        {
+            get
+            {
+                if (null != s_Instance)
+                    return s_Instance;
+                s_Instance = Bentley.General.Switchboard.SingletonMap.GetData(s_singletonKey) as Session;
+                if (null != s_Instance)
+                    return s_Instance;
+                s_Instance = new Session();
+                Bentley.General.Switchboard.SingletonMap.SetData(s_singletonKey, s_Instance);
+                return s_Instance;
+            }
+        }
+    }
+}
