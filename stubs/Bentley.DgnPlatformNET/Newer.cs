@@ -1,6 +1,7 @@
 // Stand-in for the CAD host maker's managed DGN platform library (Bentley.DgnPlatformNET): the value
 // types and model wrappers the newer generation's settings use.
 using System;
+using System.Runtime.InteropServices;
 
 namespace Bentley.DgnPlatformNET
 {
@@ -11,19 +12,39 @@ namespace Bentley.DgnPlatformNET
         public static explicit operator uint(LevelId id) { return id.m_id; }
     }
 
-    /// <summary>A model reference, looked up by its native pointer.</summary>
+    /// <summary>A model reference, looked up by its native pointer (NewerUi.cs has the same members: keep one copy).</summary>
     public partial class DgnModelRef
     {
-        IntPtr m_native;
-        public static DgnModelRef GetModelRef(IntPtr native) { return new DgnModelRef { m_native = native }; }
-        public DgnModel GetDgnModel() { return new DgnModel(m_native); }
+        DgnModel m_model;
+
+        public static DgnModelRef GetModelRef(IntPtr native)
+        {
+            return IntPtr.Zero == native ? null : new DgnModelRef { m_model = new DgnModel() };
+        }
+
+        public DgnModel GetDgnModel() { return m_model; }
     }
 
-    public partial class DgnModel
+    public partial class DgnModel { }
+
+    /// <summary>A design file, looked up by its native name (NewerUi.cs has the same members: keep one copy).</summary>
+    public partial class DgnFile
     {
-        public DgnModel(IntPtr native) { Native = native; }
-        public IntPtr Native { get; private set; }
+        string m_fileName;
+
+        public static DgnFile GetDgnFile(IntPtr native)
+        {
+            return IntPtr.Zero == native ? null : new DgnFile { m_fileName = Marshal.PtrToStringUni(native) };
+        }
+
+        public string GetFileName() { return m_fileName; }
     }
+
+    /// <summary>Which of the host's DGN libraries to walk.</summary>
+    public enum DgnLibSelector { ElementStyles }
+    public enum CellLibraryOptions { Default = 0 }
+    public enum CellLibraryGroup { }
+    public enum CellLibraryType { }
 
     /// <summary>A color of an element: a raw color index into the model's color table.</summary>
     public partial class ElementColor

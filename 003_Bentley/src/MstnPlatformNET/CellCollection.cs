@@ -20,10 +20,11 @@ using Bentley.GeometryNET;
 
 namespace Bentley.MstnPlatformNET
 {
+	using DgnFile = Bentley.DgnPlatformNET.DgnFile;
 	/// <summary>
 	/// Enumeration of all accessible DgnLibs (including retired).
 	/// </summary>
-	public class DgnLibIterator: IEnumerable<DgnFile>
+	public partial class DgnLibIterator: IEnumerable<DgnFile>
 	{
 		#region IEnumerable<DgnLib> Members
 		/// <summary>
