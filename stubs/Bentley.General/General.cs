@@ -1,5 +1,5 @@
 // Stand-in for the CAD host maker's general managed library: the process-wide singleton map shared by
-// app domains, standard file locations, hashing helpers and closing the forms of an app domain.
+// app domains, standard file locations, and hashing helpers.
 using System;
 using System.Collections;
 using System.IO;
@@ -83,17 +83,6 @@ namespace Bentley.General
         {
             byte[] h = MD5Of(text);
             return (h[0] << 24) | (h[1] << 16) | (h[2] << 8) | h[3];
-        }
-    }
-
-    public static class WindowCleanup
-    {
-        /// <summary>Closes every open form that was created in the calling app domain.</summary>
-        public static void CloseFormsInCurrentDomain()
-        {
-            ArrayList forms = new ArrayList(Application.OpenForms);
-            foreach (Form form in forms)
-                form.Close();
         }
     }
 }

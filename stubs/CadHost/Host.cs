@@ -46,14 +46,22 @@ namespace CadHost
             AppManager appManager = AppManager.Instance;
             // system add-in
             Bentley.MicroStation.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
+            // the command filter add-in, when the configuration names key-ins this product does not allow
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS")))
+                Module1.mdlSystem_loadMdlProgram("ustation", null, null);
         }
 
-        /// <summary>Runs one key-in; false when nothing knows it (the host says so in its messages).</summary>
+        /// <summary>Runs one key-in; false when nothing knows it or the input filter blocks it (the host says so in its messages).</summary>
         public static bool Keyin(string keyin)
         {
             string text = keyin.Trim();
             if (0 == text.Length)
                 return true;
+            if (Module1.FilterInputCommand(text, 0))
+            {
+                Module1.WriteMessage("Command not allowed: " + text);
+                return false;
+            }
             bool known = Run(text);
             if (!known)
                 Module1.WriteMessage("Unknown command: " + text);

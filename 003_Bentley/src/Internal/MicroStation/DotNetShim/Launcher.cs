@@ -1091,7 +1091,7 @@ of all MdlApp instances associated with a particular AppDomain.
             // is in the appropriate AppDomain!
             if (!AppDomain.CurrentDomain.FriendlyName.Equals(appDomain.FriendlyName))
                 {
-                CrossAppDomainDelegate delegateObj = new System.CrossAppDomainDelegate(Bentley.General.WindowCleanup.CloseFormsInCurrentDomain);
+                CrossAppDomainDelegate delegateObj = new System.CrossAppDomainDelegate(Bentley.MstnGeneral.WindowCleanup.CloseFormsInCurrentDomain);
 
                 appDomain.DoCallBack(delegateObj);
 

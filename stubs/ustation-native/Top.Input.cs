@@ -1,0 +1,76 @@
+// Stand-in for the CAD host's native core: the input queue's filter hook (mdlInput_setFunction) and the
+// command authority that tells which commands this product allows (MdlCommands). The commands not
+// allowed are the host's configuration variable MS_DISALLOWED_KEYINS (';'-separated key-ins; a command
+// is not allowed when it is one of them or starts with one of them followed by a blank).
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[assembly: InternalsVisibleTo("Ustation.Top.Tests")]
+
+internal partial class Module1
+{
+    internal const int INPUT_COMMAND_FILTER = 1;
+
+    static IntPtr s_commandFilter;
+
+    internal static unsafe int mdlInput_setFunction(int type, void* function)
+    {
+        if (INPUT_COMMAND_FILTER != type)
+            return -1;
+        s_commandFilter = (IntPtr)function;
+        return 0;
+    }
+
+    /// <summary>Passes a typed command through the input filter, if one is set; true when the filter blocks it.</summary>
+    internal static unsafe bool FilterInputCommand(string text, int source)
+    {
+        if (IntPtr.Zero == s_commandFilter)
+            return false;
+        inputq_element element = new inputq_element();
+        element.source = source;
+        byte[] ansi = System.Text.Encoding.Default.GetBytes(text);
+        int n = Math.Min(ansi.Length, 255);
+        for (int i = 0; i < n; i++)
+            element.cmdstr[i] = (sbyte)ansi[i];
+        var filter = Marshal.GetDelegateForFunctionPointer<Bentley.Internal.MicroStation.InputCommandFilterDelegateUnsafe>(s_commandFilter);
+        return 0 != filter(&element);
+    }
+}
+
+namespace Bentley.PowerPlatform
+{
+    internal static class MdlCommands
+    {
+        internal static bool IsCommandAllowed(string command, int source)
+        {
+            string disallowed = Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS");
+            if (string.IsNullOrEmpty(disallowed))
+                return true;
+            string text = command.Trim();
+            foreach (string keyin in disallowed.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string k = keyin.Trim();
+                if (0 == k.Length)
+                    continue;
+                if (text.Equals(k, StringComparison.OrdinalIgnoreCase) || text.StartsWith(k + " ", StringComparison.OrdinalIgnoreCase))
+                    return false;
+            }
+            return true;
+        }
+    }
+}
+
+internal partial class Module1
+{
+    static readonly System.Collections.Generic.Dictionary<IntPtr, int> s_appClasses = new System.Collections.Generic.Dictionary<IntPtr, int>();
+
+    /// <summary>Sets the task's application class (-1 only asks); returns the class now in force (User, 0, until set).</summary>
+    internal static unsafe int mdlSystem_setMdlAppClass(mdlDesc* desc, int appClass)
+    {
+        if (-1 != appClass)
+            s_appClasses[(IntPtr)desc] = appClass;
+        int current;
+        return s_appClasses.TryGetValue((IntPtr)desc, out current) ? current : 0;
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Bentley.ECObjects.UI;
+using Bentley.MstnGeneral;
+using CadHost;
+using Xunit;
+using Log = TestAddIn.TestAddIn;
+
+// The top-level jobs of the managed layer, driven while the host stand-in runs in-process.
+public class TopTests
+{
+    static TopTests()
+    {
+        // the product configuration: key-ins this product does not allow (the host then loads its command filter add-in)
+        Environment.SetEnvironmentVariable("MS_DISALLOWED_KEYINS", "testaddin echo");
+    }
+
+    public TopTests()
+    {
+        Host.Start();
+        Log.Log.Clear();
+        Host.Messages.Clear();
+    }
+
+    [Fact]
+    public void HarvestFilterExpressionsParse()
+    {
+        var parsed = HarvestFilterExpressionParser.Parse("View:Plan(Discipline:Arch, Purpose)");
+        Assert.True(parsed.First);
+        Assert.Equal("View", parsed.Second.Type);
+        Assert.Equal("Plan", parsed.Second.SubType);
+        Assert.Equal("Arch", parsed.Second.Arguments["Discipline"]);
+        Assert.Equal("", parsed.Second.Arguments["Purpose"]);
+
+        Assert.False(HarvestFilterExpressionParser.Parse("123").First);
+    }
+
+    [Fact]
+    public void CategoryFilterMakesCategoriesReadOnlyOrHidden()
+    {
+        var filter = new CategoryPropertyFilter();
+        filter.AddReadOnlyCategoryName("General");
+        filter.AddHiddenCategoryName("General");
+        filter.AddHiddenCategoryName("Internal");
+        Assert.Equal(PresentationFilterReturnValue.PROPERTY_READ_ONLY, filter.FilterProperty("app", "PROPERTY_PANE", "Name", "General", null, null, null));
+        Assert.Equal(PresentationFilterReturnValue.PROPERTY_NOT_VISIBLE, filter.FilterProperty("app", "PROPERTY_PANE", "Id", "Internal", null, null, null));
+        Assert.Equal(PresentationFilterReturnValue.PROPERTY_STANDARD, filter.FilterProperty("app", "PROPERTY_PANE", "X", null, null, null, null));
+        filter.ClearHiddenCategoryNames();
+        Assert.Equal(PresentationFilterReturnValue.PROPERTY_STANDARD, filter.FilterProperty("app", "PROPERTY_PANE", "Id", "Internal", null, null, null));
+    }
+
+    [Fact]
+    public void WindowCleanupClosesTheDomainsFormsAndReportsOneThatStays()
+    {
+        var form = new Form { Text = "lingering" };
+        form.Show();
+        WindowCleanup.CloseFormsInCurrentDomain();
+        Assert.True(form.IsDisposed);
+
+        var stubborn = new Form { Text = "stubborn" };
+        stubborn.FormClosing += (s, e) => e.Cancel = true;
+        stubborn.Show();
+        Assert.Throws<WindowCleanupException>(() => WindowCleanup.CloseFormsInCurrentDomain());
+        Assert.False(stubborn.IsDisposed);
+        stubborn.Dispose();
+    }
+
+    [Fact]
+    public void CommandFilterAddInBlocksTheKeyinsTheProductDoesNotAllow()
+    {
+        Assert.NotNull(Bentley.MicroStation.AddIn.FindAddInByTaskId("USTATION"));
+        Host.Keyin("mdl load TestAddIn");
+        Assert.False(Host.Keyin("TestAddIn Echo hi"));
+        Assert.True(Host.Keyin("dotnet gc totalmemory 1"));
+        Host.Keyin("mdl unload TestAddIn");
+        Assert.Empty(Log.Log.Where(l => l.StartsWith("echo")));
+        Assert.Contains("Command not allowed: TestAddIn Echo hi", Host.Messages);
+    }
+}
