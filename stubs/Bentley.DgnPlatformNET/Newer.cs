@@ -13,18 +13,6 @@ namespace Bentley.DgnPlatformNET
     }
 
     /// <summary>A model reference, looked up by its native pointer (NewerUi.cs has the same members: keep one copy).</summary>
-    public partial class DgnModelRef
-    {
-        DgnModel m_model;
-
-        public static DgnModelRef GetModelRef(IntPtr native)
-        {
-            return IntPtr.Zero == native ? null : new DgnModelRef { m_model = new DgnModel() };
-        }
-
-        public DgnModel GetDgnModel() { return m_model; }
-    }
-
     public partial class DgnModel { }
 
     /// <summary>A design file, looked up by its native name (NewerUi.cs has the same members: keep one copy).</summary>

@@ -75,18 +75,6 @@ namespace Bentley.DgnPlatformNET
         }
     }
 
-    public partial class DgnFile
-    {
-        string m_fileName;
-
-        public static DgnFile GetDgnFile(IntPtr native)
-        {
-            return IntPtr.Zero == native ? null : new DgnFile { m_fileName = Marshal.PtrToStringUni(native) };
-        }
-
-        public string GetFileName() { return m_fileName; }
-    }
-
     public partial class DgnModel
     {
         public string ModelName { get; internal set; }

@@ -10,7 +10,6 @@ using System.Runtime.CompilerServices;
 internal unsafe partial class Module1
 {
     // ---- locks: one lock table for the session (shared with the older generation's wrappers)
-    internal static void mossSettings_setLock(int value, int lockId) { Utilities.mdlParams_setLock(value, lockId); }
 
     // ---- platform host: the native host a managed Host stands for, until its thread closes
     internal static int PlatformHostCount;
