@@ -46,7 +46,7 @@ public enum DgnFileRightsMask { }
 namespace Bentley.Ustn
 {
     public struct DgnModelRef { }
-    public struct GradientSettings { }
+    public struct GradientSettings { public GradientSymb gradient; }
     public struct MSIndexConnection { }
     public struct MSIndexQueryBuilder { }
     public struct MSIndexQueryResults { }

@@ -192,4 +192,40 @@ public class OlderTests
         Assert.Equal(1, history.Folders.Count);
         Assert.Equal(string.Empty, history.Files[history.Files.Count]);
     }
+
+    [Fact]
+    public unsafe void ViewGradientPatternAndDesignFileSettingsReadBackWhatWasSet()
+    {
+        GradientSettings gradient = new GradientSettings();
+        gradient.Active = true;
+        gradient.Mode = GradientMode.Spherical;
+        gradient.Angle = 45;
+        GradientSettings active = new GradientSettings();
+        Assert.True(active.Active);
+        Assert.Equal(GradientMode.Spherical, active.Mode);
+        Assert.Equal(45, active.Angle);
+        Assert.Equal(2, active.KeyCount);
+
+        Bentley.Ustn.DynamicViewSettings native = new Bentley.Ustn.DynamicViewSettings { forwardStyle = -1, cutStyle = -1 };
+        DynamicViewSettings view = new DynamicViewSettings(&native, null);
+        view.ForwardLocate = false;
+        view.CutDisplayStyle = "smooth";
+        DynamicViewSettings copy = new DynamicViewSettings(view.DynamicViewSettingsNative(), null);
+        Assert.False(copy.ForwardLocate);
+        Assert.True(copy.ForwardSnap);
+        Assert.Equal("Smooth", copy.CutDisplayStyle);
+        Assert.Equal(string.Empty, copy.ForwardDisplayStyle);
+
+        Elements.Shape shape = new Elements.Shape();
+        shape.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(2, 0, 0), new DPoint3d(2, 2, 0), new DPoint3d(0, 0, 0) });
+        shape.AreaPatternParams = new PatternParams { Name = "brick" };
+        Elements.Element read = Elements.Element.FromElementID((ulong)shape.ElementID, IntPtr.Zero);
+        Assert.True(read.ContainsAssociativePattern);
+        Assert.Equal("brick", read.AreaPatternParams.Name);
+
+        DgnFileObject file = DgnFileObject.GetMasterFile();
+        file.Title = "Site plan";
+        Assert.Equal("Site plan", DgnFileObject.GetMasterFile().Title);
+        Assert.Equal(0, file.DesignHistoryObject.DesignHistoryRevisionCount);
+    }
 }
