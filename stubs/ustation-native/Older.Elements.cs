@@ -1,5 +1,6 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern and text. Editing copies
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and,
+// for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
 using System.Collections.Generic;
@@ -23,6 +24,7 @@ internal unsafe partial class Module1
         public DMatrix3d Rotation = DMatrix3d.Identity;
         public object Pattern;
         public object Text;
+        public List<KeyValuePair<IntPtr, uint>> GroupMembers;
 
         public ElementData Copy()
         {

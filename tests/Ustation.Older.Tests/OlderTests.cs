@@ -87,6 +87,14 @@ public class OlderTests
             Assert.Null(models.GetNext());
         }
         Assert.Throws<InvalidOperationException>(() => new ReferenceAttachment(model.DgnModelRefIntPtr));
+
+        Elements.Line line = new Elements.Line();
+        line.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(1, 0, 0) });
+        NamedGroup notAGroup = new NamedGroup(line.ElementRef, line.ModelRef);
+        Assert.Equal(0, notAGroup.MemberCount);
+        Assert.Equal(0, notAGroup.GetMembers().Count);
+        Assert.Equal(NamedGroup.Propagation.GroupLock, notAGroup.GetForwardPropagation(line));
+        Assert.Equal(0, NamedGroup.GetContainingGroupsCount(line));
     }
 
     [Fact]

@@ -1,0 +1,110 @@
+// Stand-in for the CAD host's native core: named groups over the element store. A named group is an element
+// of the named group type whose members are element refs, each with its propagation flags; members are
+// visited through display paths.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+internal struct NamedGroup { }
+
+internal unsafe delegate int NamedGroupMemberFunc(DisplayPath* displayPath, NamedGroup* namedGroup, int index, void* userArg);
+
+internal unsafe partial class Module1
+{
+    const int NamedGroupHeaderType = 110;
+    static readonly Dictionary<IntPtr, IntPtr> s_namedGroups = new Dictionary<IntPtr, IntPtr>();
+    static readonly Dictionary<IntPtr, KeyValuePair<IntPtr, IntPtr>> s_displayPaths = new Dictionary<IntPtr, KeyValuePair<IntPtr, IntPtr>>();
+
+    static ElementData Group(NamedGroup* group) { return ElementOf((void*)s_namedGroups[(IntPtr)group]); }
+
+    /// <summary>The named group of a group element, or null when the element is no named group.</summary>
+    internal static NamedGroup* mdlNamedGroup_createFromElementRef(Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef)
+    {
+        ElementData element = ElementOf(elemRef);
+        if (null == element || NamedGroupHeaderType != element.Type)
+            return null;
+        if (null == element.GroupMembers)
+            element.GroupMembers = new List<KeyValuePair<IntPtr, uint>>();
+        IntPtr group = Marshal.AllocHGlobal(8);
+        s_namedGroups[group] = (IntPtr)elemRef;
+        return (NamedGroup*)group;
+    }
+    internal static void mdlNamedGroup_free(NamedGroup* group)
+    {
+        s_namedGroups.Remove((IntPtr)group);
+        Marshal.FreeHGlobal((IntPtr)group);
+    }
+
+    /// <summary>Calls the function for each member (for nested groups, their members after them unless only direct members are visited).</summary>
+    internal static int mdlNamedGroup_traverse(NamedGroup* group, NamedGroupMemberFunc function, int traverseType, void* userArg)
+    {
+        int index = 0;
+        return Traverse(Group(group), group, function, 0 != (traverseType & 4), userArg, ref index);
+    }
+    static int Traverse(ElementData group, NamedGroup* handle, NamedGroupMemberFunc function, bool directOnly, void* userArg, ref int index)
+    {
+        foreach (KeyValuePair<IntPtr, uint> member in group.GroupMembers)
+        {
+            IntPtr path = Marshal.AllocHGlobal(8);
+            s_displayPaths[path] = new KeyValuePair<IntPtr, IntPtr>(member.Key, (IntPtr)s_activeModel);
+            int status = function((DisplayPath*)path, handle, index++, userArg);
+            s_displayPaths.Remove(path);
+            Marshal.FreeHGlobal(path);
+            if (0 != status)
+                return status;
+            ElementData nested = ElementOf((void*)member.Key);
+            if (!directOnly && null != nested && null != nested.GroupMembers && 0 != (status = Traverse(nested, handle, function, false, userArg, ref index)))
+                return status;
+        }
+        return 0;
+    }
+    internal static Bentley.IElementRef* mdlDisplayPath_getElem(DisplayPath* path, int index) { return (Bentley.IElementRef*)s_displayPaths[(IntPtr)path].Key; }
+    internal static Bentley.Ustn.DgnModelRef* mdlDisplayPath_getPathRoot(DisplayPath* path) { return (Bentley.Ustn.DgnModelRef*)s_displayPaths[(IntPtr)path].Value; }
+
+    /// <summary>The direct members that are elements and those that are groups.</summary>
+    internal static void mdlNamedGroup_countMembers(NamedGroup* group, out int members, out int groups)
+    {
+        members = groups = 0;
+        foreach (KeyValuePair<IntPtr, uint> member in Group(group).GroupMembers)
+        {
+            ElementData element = ElementOf((void*)member.Key);
+            if (null != element && NamedGroupHeaderType == element.Type)
+                groups++;
+            else
+                members++;
+        }
+    }
+    /// <summary>The propagation flags of a member (0 when the element is no member).</summary>
+    internal static int mdlNamedGroup_getMemberFlags(NamedGroup* group, Bentley.IElementRef* member, out uint flags)
+    {
+        flags = 0;
+        foreach (KeyValuePair<IntPtr, uint> m in Group(group).GroupMembers)
+            if (m.Key == (IntPtr)member)
+            {
+                flags = m.Value;
+                return 0;
+            }
+        return 32768;
+    }
+    internal static int mdlNamedGroup_setMemberFlags(NamedGroup* group, Bentley.IElementRef* member, uint flags)
+    {
+        List<KeyValuePair<IntPtr, uint>> members = Group(group).GroupMembers;
+        int i = members.FindIndex(m => m.Key == (IntPtr)member);
+        if (i < 0)
+            return 32768;
+        members[i] = new KeyValuePair<IntPtr, uint>((IntPtr)member, flags);
+        return 0;
+    }
+    /// <summary>The number of named groups of the model that have the element as a member.</summary>
+    internal static int mdlNamedGroup_findGroupsContaining(int a, int b, Bentley.IElementRef* elemRef)
+    {
+        int count = 0;
+        foreach (IntPtr element in s_elementRefs)
+        {
+            ElementData data = s_elementData[element];
+            if (!data.Deleted && null != data.GroupMembers && data.GroupMembers.Exists(m => m.Key == (IntPtr)elemRef))
+                count++;
+        }
+        return count;
+    }
+}
