@@ -1,6 +1,7 @@
 // Stand-in for the CAD host's native core: the active gradient settings, dynamic view settings records, the
-// host's display styles and its HUD marker tree (the host has no HUD markers).
+// host's display styles and views, its selection, and its HUD marker tree (the host has no HUD markers).
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 public enum GradientMode { None = 0, Linear = 1, Curved = 2, Cylindrical = 3, Spherical = 4, Hemispherical = 5 }
@@ -93,4 +94,70 @@ namespace Bentley.Internal.MicroStation
         internal static HUDMarkerCategory* HUDMarkerCategory_GetChild(HUDMarkerCategory* category, int index) { return null; }
         internal static string HUDMarkerCategory_GetName(HUDMarkerCategory* category) { return null; }
     }
+}
+
+// ---- views 1..8 of the host (index 0..7): view 1 is selected; each view has its flags and a display style
+// (none until one is given to it)
+public struct ViewInfo { }
+public struct DisplayStyle { }
+
+internal static unsafe class dlmViewport
+{
+    internal static int MdlWindow_GetSelectedViewIndex() { return 0; }
+}
+
+internal static unsafe class dlmSystem
+{
+    static readonly IntPtr[] s_views = NewViews();
+    internal static readonly int[] DisplayStyleOfView = { -1, -1, -1, -1, -1, -1, -1, -1 };
+    static IntPtr[] NewViews()
+    {
+        IntPtr[] views = new IntPtr[8];
+        for (int i = 0; i < views.Length; i++)
+            views[i] = Marshal.AllocHGlobal(8);
+        return views;
+    }
+    internal static ViewInfo* MdlView_GetViewInfo(int viewIndex) { return viewIndex >= 0 && viewIndex < s_views.Length ? (ViewInfo*)s_views[viewIndex] : null; }
+    internal static int ViewIndex(ViewInfo* view) { return Array.IndexOf(s_views, (IntPtr)view); }
+}
+
+internal static unsafe class dlmView
+{
+    static readonly viewflags[] s_flags = new viewflags[8];
+    internal static int MdlView_GetFlags(viewflags* flags, int viewIndex)
+    {
+        if (viewIndex < 0 || viewIndex >= s_flags.Length)
+            return 32768;
+        *flags = s_flags[viewIndex];
+        return 0;
+    }
+}
+
+internal static unsafe class displayStyles
+{
+    static readonly Dictionary<int, IntPtr> s_styles = new Dictionary<int, IntPtr>();
+    static readonly Dictionary<IntPtr, IntPtr> s_names = new Dictionary<IntPtr, IntPtr>();
+    internal static DisplayStyle* ViewInfo_GetDisplayStyle(ViewInfo* view)
+    {
+        string name = Bentley.Internal.MicroStation.NativeMethods.DisplayStyle_GetName(dlmSystem.DisplayStyleOfView[dlmSystem.ViewIndex(view)]);
+        if (null == name)
+            return null;
+        int index = dlmSystem.DisplayStyleOfView[dlmSystem.ViewIndex(view)];
+        IntPtr style;
+        if (!s_styles.TryGetValue(index, out style))
+        {
+            s_styles[index] = style = Marshal.AllocHGlobal(8);
+            s_names[style] = Marshal.StringToHGlobalUni(name);
+        }
+        return (DisplayStyle*)style;
+    }
+    internal static Bentley.WString* DisplayStyle_GetName(DisplayStyle* style) { return (Bentley.WString*)s_names[(IntPtr)style]; }
+    internal static char* String_GetChars(Bentley.WString* text) { return (char*)text; }
+}
+
+internal unsafe partial class Module1
+{
+    // ---- selection: the host's selection set (nothing selected)
+    internal static int mdlSelect_numSelected() { return 0; }
+    internal static int dgnFileObj_isOverlay(Bentley.DgnFile* file) { return 0; }
 }

@@ -35,6 +35,13 @@ public class OlderTests
         Assert.Equal((AngleModeType)2, Settings.AngleMode);
         Assert.True(Locks.TrueScaleCells);
         Assert.True(Settings.UseAnnotationScale);
+
+        Bentley.ECObjects.Expressions.ECContext symbols = new Bentley.ECObjects.Expressions.ECContext();
+        SelectionSetSymbols.PublishSymbols(ref symbols);
+        ActiveViewSymbols.PublishSymbols(ref symbols);
+        Assert.False(SelectionSetSymbols.IsSingleElementSelectionActive());
+        Assert.Equal(0, SelectionSetSymbols.NumElementsSelected());
+        Assert.Equal(string.Empty, ActiveViewSymbols.DisplayStyleName());
     }
 
     [Fact]
