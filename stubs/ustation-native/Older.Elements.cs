@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and,
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text, tag value and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -24,6 +24,7 @@ internal unsafe partial class Module1
         public DMatrix3d Rotation = DMatrix3d.Identity;
         public object Pattern;
         public object Text;
+        public object TagValue;
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
 
         public ElementData Copy()
@@ -172,6 +173,7 @@ internal unsafe partial class Module1
         else
             e.Secondary = length;
     }
+    internal static object mdlTag_getValue(void* element) { return ElementOf(element).TagValue; }
     internal static object mdlPattern_get(void* element) { return ElementOf(element).Pattern; }
     internal static void mdlPattern_set(void* element, object pattern) { ElementOf(element).Pattern = pattern; }
 }

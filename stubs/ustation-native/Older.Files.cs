@@ -1,5 +1,6 @@
 // Stand-in for the CAD host's native core: extended attributes (XAttributes) kept per design file, the file
-// format and rights of the design file, and the host's history of opened files (file-open dialog lists).
+// format and rights of the design file, the host's history of opened files (file-open dialog lists), its
+// configuration variables and C string helpers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -116,5 +117,35 @@ internal unsafe partial class Module1
         info->logicals = NativeStrings(new List<string>());
         info->filters = NativeStrings(new List<string>());
         return info;
+    }
+}
+
+namespace Bentley.Internal.MicroStation.Interop
+{
+    /// <summary>The host's configuration variables: the process environment; $(NAME) embeds one variable in another.</summary>
+    internal static class Environment
+    {
+        internal static string GetLiteralVariableValue(string name) { return System.Environment.GetEnvironmentVariable(name); }
+        internal static bool IsVariableDefined(string name) { return null != GetLiteralVariableValue(name); }
+        internal static string ExpandVariable(string name) { return ExpandEmbeddedVariables(GetLiteralVariableValue(name) ?? ""); }
+        internal static string ExpandEmbeddedVariables(string text)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(text, @"\$\(([^)]+)\)", m => ExpandVariable(m.Groups[1].Value));
+        }
+    }
+}
+
+namespace Bentley.Native
+{
+    internal static unsafe class Methods
+    {
+        /// <summary>The first place of the character in the zero-ended string, or null.</summary>
+        internal static char* wcschr(char* text, char c)
+        {
+            for (; 0 != *text; text++)
+                if (c == *text)
+                    return text;
+            return null;
+        }
     }
 }

@@ -196,7 +196,7 @@ public class OlderTests
     }
 
     [Fact]
-    public void FileHistoryListsTheOpenedDesignFilesNewestFirst()
+    public void FileHistoryListsTheOpenedDesignFilesNewestFirstAndConfigVariablesExpand()
     {
         Host.NewDesignFile("first.dgn");
         Host.NewDesignFile("second.dgn");
@@ -206,6 +206,12 @@ public class OlderTests
         Assert.EndsWith("second.dgn", history.Files[1]);
         Assert.Equal(1, history.Folders.Count);
         Assert.Equal(string.Empty, history.Files[history.Files.Count]);
+
+        Environment.SetEnvironmentVariable("OLDER_TEST_ROOT", "/data");
+        Environment.SetEnvironmentVariable("OLDER_TEST_DGN", "$(OLDER_TEST_ROOT)/dgn");
+        Assert.Equal("/data/dgn", Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetExpandedConfigVar("OLDER_TEST_DGN"));
+        Assert.Equal("$(OLDER_TEST_ROOT)/dgn", Bentley.Internal.MicroStation.Interop.MdlConfigVar.GetUnexpandedConfigVar("OLDER_TEST_DGN"));
+        Assert.False(Bentley.Internal.MicroStation.Interop.MdlConfigVar.IsConfigVarDefined("OLDER_TEST_NONE"));
     }
 
     [Fact]

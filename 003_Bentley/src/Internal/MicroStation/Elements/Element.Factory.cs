@@ -35,6 +35,8 @@ namespace Bentley.Internal.MicroStation.Elements
                 case ElementType.PointString: return new PointString(&elemHandle, null);
                 case ElementType.Arc: return new Arc(&elemHandle, null);
                 case ElementType.Ellipse: return new Ellipse(&elemHandle, null);
+                case ElementType.ComplexString: return new ComplexString(&elemHandle, null);
+                case ElementType.Tag: return new Tag(&elemHandle, null);
                 default: return new Element(&elemHandle, null);
             }
         }

@@ -139,6 +139,15 @@ namespace Bentley.Internal.MicroStation.Elements
         }
     }
 
+    public partial class Tag
+    {
+        /// <summary>The tag's value (a string, an integer or a double), or null.</summary>
+        public unsafe object Value
+        {
+            get { return mdlTag_getValue(DataKey); }
+        }
+    }
+
     public partial class Shape
     {
         public unsafe bool ElementContainsAssociativePattern()
