@@ -121,9 +121,16 @@ internal unsafe partial class Module1
         uint id;
         return null != name && s_levelNames.TryGetValue(name, out id) ? id : 0;
     }
-    internal static LevelIterator* mdlLevelIterator_create(void* modelRef) { return (LevelIterator*)Marshal.AllocHGlobal(8); }
-    internal static uint mdlLevelIterator_getFirst(void* iterator) { return 0; }
-    internal static uint mdlLevelIterator_getNext(void* iterator) { return 0; }
+    /// <summary>Iterates the model's named levels by id; past the last one it gives 0xFFFFFFFF (no level).</summary>
+    internal static LevelIterator* mdlLevelIterator_create(void* modelRef) { LevelIterator* iterator = (LevelIterator*)Marshal.AllocHGlobal(8); *(int*)iterator = 0; return iterator; }
+    internal static uint mdlLevelIterator_getFirst(void* iterator) { *(int*)iterator = 0; return mdlLevelIterator_getNext(iterator); }
+    internal static uint mdlLevelIterator_getNext(void* iterator)
+    {
+        List<uint> ids = new List<uint>(s_levelNames.Values);
+        ids.Sort();
+        int next = (*(int*)iterator)++;
+        return next < ids.Count ? ids[next] : uint.MaxValue;
+    }
     internal static void mdlLevelIterator_free(void* iterator) { Marshal.FreeHGlobal((IntPtr)iterator); }
 
     // ---- model index items

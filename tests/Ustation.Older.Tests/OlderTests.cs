@@ -51,6 +51,11 @@ public class OlderTests
         Level level = new Level(model, (LevelID)Settings.GetLevelIdFromName("Default"));
         level.IsLocked = true;
         Assert.True(new Level(model, (LevelID)64u).IsLocked);
+        List<uint> levels = new List<uint>();
+        using (LevelEnumerator e = new LevelEnumerator(model))
+            while (e.MoveNext())
+                levels.Add((uint)e.Current.Number);
+        Assert.Equal(new[] { 64u }, levels);
 
         List<string> books = new List<string>();
         using (ColorBookEnumerator e = new ColorBookEnumerator())
