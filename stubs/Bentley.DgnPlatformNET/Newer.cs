@@ -72,3 +72,32 @@ namespace Bentley.DgnPlatformNET.Internal
     /// <summary>The library's internal helpers: 003 imports this namespace but calls none of its members yet.</summary>
     public static partial class InternalHelpers { }
 }
+
+namespace Bentley.DgnPlatformNET
+{
+    /// <summary>A model reference that is a reference attachment.</summary>
+    public partial class DgnAttachment : DgnModelRef { }
+
+    public partial class DgnModelRef
+    {
+        /// <summary>This model reference as an attachment (null when it is none).</summary>
+        public DgnAttachment AsDgnAttachment() { return this as DgnAttachment; }
+    }
+
+    public partial class LevelHandle { }
+    public partial class ViewGroup { }
+    public enum ACSType { }
+    public enum ACSEventType { }
+}
+
+namespace Bentley.DgnPlatformNET.Elements
+{
+    public partial class Element { }
+    public partial class XAttribute { }
+}
+
+namespace Bentley.Internal.DgnPlatformNET
+{
+    /// <summary>The library's internal helpers: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class InternalHelpers { }
+}

@@ -46,6 +46,8 @@ namespace CadHost
             AppManager appManager = AppManager.Instance;
             // system add-in
             Bentley.MicroStation.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
+            // the newer generation's system add-in, on the same host descriptor
+            Bentley.MstnPlatformNET.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
         }
 
         /// <summary>Runs one key-in; false when nothing knows it (the host says so in its messages).</summary>

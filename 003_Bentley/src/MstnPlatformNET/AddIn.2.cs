@@ -17,11 +17,11 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
    /// never needed (in all but extremely unusual) cases                  
    /// </summary>                                                             
    public abstract partial class AddIn : MarshalByRefObject, Bentley.ResourceManagement.IMatchLifetime,
-                                 Internal.MstnPlatformNET.IMdlAttributes
+                                 Bentley.Internal.MstnPlatformNET.IMdlAttributes
    {
       unsafe private mdlDesc* m_mdlDesc;
       private string m_maFileFqn;
-      private Internal.MstnPlatformNET.Hooks m_hooks;
+      private Bentley.Internal.MstnPlatformNET.Hooks m_hooks;
       private Bentley.ResourceManagement.LifetimeCollection m_lifetimeCollection;
       private string m_mdlTaskId;
       private string m_LocalUserTempPath;
@@ -34,42 +34,42 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 	  static object s_UnloadingEventKey = new object();
       static object s_UnloadedEventKey = new object();
 
-      private Internal.MstnPlatformNET.EventHandlerSet m_eventSet;
-      private Internal.MstnPlatformNET.MdlReloadProgramDelegate m_OnReloadGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlUnloadProgramDelegate m_OnUnloadGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlUnloadAnyProgramDelegate m_OnUnloadAnyAppGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlChildTerminatedDelegate m_OnChildTerminatedGeneratorDelegate;
-      private Internal.MstnPlatformNET.SimpleDelegate m_OnExitDesignFileStateGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlCompressDesignFileDelegate m_OnCompressDesignFileGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlBeforeNewDesignFileDelegate m_OnBeforeNewDesignFileGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlNewDesignFileDelegate m_OnNewDesignFileGeneratorDelegate;
-      private Internal.MstnPlatformNET.DgnCacheUnloadingDelegateUnsafe m_OnDgnCacheUnloadingGeneratorDelegate;
-      private Internal.MstnPlatformNET.FileSaveDelegateUnsafe m_OnFileSaveGeneratorDelegate;
-      private Internal.MstnPlatformNET.FileSaveAsDelegateUnsafe m_OnFileSaveAsGeneratorDelegate;
-      private Internal.MstnPlatformNET.UndoRedoFinishedDelegate m_OnUndoRedoFinishedGeneratorDelegate;
-      private Internal.MstnPlatformNET.ElementChangedDelegateUnsafe m_OnElementChangedGeneratorDelegate;
-      private Internal.MstnPlatformNET.ElementUndoRedoDelegateUnsafe m_OnElementUndoRedoGeneratorDelegate;
-      private Internal.MstnPlatformNET.XAttributeChangedDelegateUnsafe m_OnXAttributeChangedGeneratorDelegate;
-      private Internal.MstnPlatformNET.XAttributeUndoRedoDelegateUnsafe m_OnXAttributeUndoRedoGeneratorDelegate;
-      private Internal.MstnPlatformNET.SelectCmdFilterDelegateUnsafe m_OnSelectionChangedGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlReferenceAttachedDelegate m_OnReferenceAttachedGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlReferenceDetachedDelegate m_OnReferenceDetachedGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlReferenceModifiedDelegate m_OnReferenceModifiedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.EventHandlerSet m_eventSet;
+      private Bentley.Internal.MstnPlatformNET.MdlReloadProgramDelegate m_OnReloadGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlUnloadProgramDelegate m_OnUnloadGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlUnloadAnyProgramDelegate m_OnUnloadAnyAppGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlChildTerminatedDelegate m_OnChildTerminatedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.SimpleDelegate m_OnExitDesignFileStateGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlCompressDesignFileDelegate m_OnCompressDesignFileGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlBeforeNewDesignFileDelegate m_OnBeforeNewDesignFileGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlNewDesignFileDelegate m_OnNewDesignFileGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.DgnCacheUnloadingDelegateUnsafe m_OnDgnCacheUnloadingGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.FileSaveDelegateUnsafe m_OnFileSaveGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.FileSaveAsDelegateUnsafe m_OnFileSaveAsGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.UndoRedoFinishedDelegate m_OnUndoRedoFinishedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.ElementChangedDelegateUnsafe m_OnElementChangedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.ElementUndoRedoDelegateUnsafe m_OnElementUndoRedoGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.XAttributeChangedDelegateUnsafe m_OnXAttributeChangedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.XAttributeUndoRedoDelegateUnsafe m_OnXAttributeUndoRedoGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.SelectCmdFilterDelegateUnsafe m_OnSelectionChangedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlReferenceAttachedDelegate m_OnReferenceAttachedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlReferenceDetachedDelegate m_OnReferenceDetachedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlReferenceModifiedDelegate m_OnReferenceModifiedGeneratorDelegate;
       private uint g_dwLastExceptionCode;
-      private Internal.MstnPlatformNET.MdlModelChangedDelegate m_OnModelChangedGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlLevelChangeDelegate m_onLevelChangeGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlMessageCenterWriteDelegate m_OnMessageCenterWriteGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlCmdWindowOpenDelegate m_OnCmdWindowOpenDelegate;
-      private Internal.MstnPlatformNET.MdlViewGroupChangeDelegate m_OnViewGroupChangeDelegate;
-      private Internal.MstnPlatformNET.MdlViewGroupCacheChangeDelegate m_OnViewGroupCacheChangeDelegate;
-      private Internal.MstnPlatformNET.MdlAcsOperationDelegate m_OnAcsOperationDelegate;
-      private Internal.MstnPlatformNET.MdlSelectedViewChangedDelegate m_OnSelectedViewChangedDelegate;
-      private Internal.MstnPlatformNET.MdlActiveParamChangedDelegate m_OnActiveParamChangedGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlActiveLockChangedDelegate m_OnActiveLockChangedGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlLevelFilterChangedDelegate m_OnLevelFilterChangedGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlLevelMaskPostChangeDelegate m_OnLevelMaskPostChangeGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlColorMapChangedDelegate m_OnColorMapChangedGeneratorDelegate;
-      private Internal.MstnPlatformNET.MdlCellLibraryChangedDelegate m_OnCellLibraryChangedDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlModelChangedDelegate m_OnModelChangedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlLevelChangeDelegate m_onLevelChangeGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlMessageCenterWriteDelegate m_OnMessageCenterWriteGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlCmdWindowOpenDelegate m_OnCmdWindowOpenDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlViewGroupChangeDelegate m_OnViewGroupChangeDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlViewGroupCacheChangeDelegate m_OnViewGroupCacheChangeDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlAcsOperationDelegate m_OnAcsOperationDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlSelectedViewChangedDelegate m_OnSelectedViewChangedDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlActiveParamChangedDelegate m_OnActiveParamChangedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlActiveLockChangedDelegate m_OnActiveLockChangedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlLevelFilterChangedDelegate m_OnLevelFilterChangedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlLevelMaskPostChangeDelegate m_OnLevelMaskPostChangeGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlColorMapChangedDelegate m_OnColorMapChangedGeneratorDelegate;
+      private Bentley.Internal.MstnPlatformNET.MdlCellLibraryChangedDelegate m_OnCellLibraryChangedDelegate;
 
       /// <summary>
       /// This method must be implemented by each concrete class.
@@ -119,8 +119,8 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 		{
 			m_maFileFqn = s_maFileFqn;
 			m_mdlDesc = (mdlDesc*) mdlDescriptor.ToPointer ();
-			m_eventSet = new Internal.MstnPlatformNET.EventHandlerSet ();
-			m_hooks = new Internal.MstnPlatformNET.Hooks (m_mdlDesc);
+			m_eventSet = new Bentley.Internal.MstnPlatformNET.EventHandlerSet ();
+			m_hooks = new Bentley.Internal.MstnPlatformNET.Hooks (m_mdlDesc);
 			LoadCommandTable ();
 			if (String.CompareOrdinal (MdlTaskId, SystemTaskId) != 0)
 			{
@@ -276,7 +276,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          } // of get
       } // of accessor ApplicationType
 
-      internal Internal.MstnPlatformNET.Hooks Hooks
+      internal Bentley.Internal.MstnPlatformNET.Hooks Hooks
       {
          get
          {
@@ -291,12 +291,12 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 
       public static void DeactivateExceptionHandler ()
       {
-         Internal.MstnPlatformNET.CoreHook.IsExceptionHandlerOn = false;
+         Bentley.Internal.MstnPlatformNET.CoreHook.IsExceptionHandlerOn = false;
       }
 
       public static void ActivateExceptionHandler ()
       {
-         Internal.MstnPlatformNET.CoreHook.IsExceptionHandlerOn = true;
+         Bentley.Internal.MstnPlatformNET.CoreHook.IsExceptionHandlerOn = true;
       } // of ActivateExceptionHandler
 
       private static Type get_AddInTypeToInstance (string taskID)
@@ -450,7 +450,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
             disposable.Dispose ();
          }
 
-         Internal.MstnPlatformNET.EventHandlerSet eventSet = m_eventSet;
+         Bentley.Internal.MstnPlatformNET.EventHandlerSet eventSet = m_eventSet;
          if (null != eventSet)
          {
             ((IDisposable) eventSet).Dispose ();
@@ -519,7 +519,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 
       private void raise_UnloadingEvent (AddIn sender, UnloadingEventArgs eventArgs)
       {
-         Internal.MstnPlatformNET.EventHandlerSet.CutPredicate cutter = UnloadingEventCut;
+         Bentley.Internal.MstnPlatformNET.EventHandlerSet.CutPredicate cutter = UnloadingEventCut;
          m_eventSet.Fire (s_UnloadingEventKey, sender, eventArgs, cutter);
       } // of raise_UnloadingEvent
 
@@ -640,7 +640,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 
       private void raise_CompressDesignFileEvent (AddIn sender, CompressDesignFileEventArgs eventArgs)
       {
-         Internal.MstnPlatformNET.EventHandlerSet.CutPredicate cutter = CompressDesignFileEventCut;
+         Bentley.Internal.MstnPlatformNET.EventHandlerSet.CutPredicate cutter = CompressDesignFileEventCut;
          m_eventSet.Fire (m_OnCompressDesignFileGeneratorDelegate, sender, eventArgs, cutter);
       } // of raise_CompressDesignFileEvent
 
@@ -667,7 +667,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             if (null != m_OnBeforeNewDesignFileGeneratorDelegate)
             {
-               Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
+               Bentley.Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
                if (null != ehs)
                {
                   ehs.RemoveHandler (m_OnBeforeNewDesignFileGeneratorDelegate, value);
@@ -696,7 +696,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             if (null != m_OnNewDesignFileGeneratorDelegate)
             {
-               Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
+               Bentley.Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
                if (null != ehs)
                {
                   ehs.RemoveHandler (m_OnNewDesignFileGeneratorDelegate, value);
@@ -855,7 +855,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 
       private void raise_SelectionChangedEvent (AddIn sender, SelectionChangedEventArgs eventArgs)
       {
-         Internal.MstnPlatformNET.EventHandlerSet.CutPredicate cutter = SelectionChangedEventCut;
+         Bentley.Internal.MstnPlatformNET.EventHandlerSet.CutPredicate cutter = SelectionChangedEventCut;
          m_eventSet.Fire (m_OnSelectionChangedGeneratorDelegate, sender, eventArgs, cutter);
       } // of raise_SelectionChangedEvent
 
@@ -1014,7 +1014,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             if (null != m_OnMessageCenterWriteGeneratorDelegate)
             {
-               Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
+               Bentley.Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
                if (null != ehs)
                {
                   ehs.RemoveHandler (m_OnMessageCenterWriteGeneratorDelegate, value);
@@ -1043,7 +1043,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             if (null != m_OnCmdWindowOpenDelegate)
             {
-               Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
+               Bentley.Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
                if (null != ehs)
                {
                   ehs.RemoveHandler (m_OnCmdWindowOpenDelegate, value);
@@ -1075,7 +1075,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             if (null != m_OnViewGroupChangeDelegate)
             {
-               Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
+               Bentley.Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
                if (null != ehs)
                {
                   ehs.RemoveHandler (m_OnViewGroupChangeDelegate, value);
@@ -1105,7 +1105,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             if (null != m_OnViewGroupCacheChangeDelegate)
             {
-               Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
+               Bentley.Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
                if (null != ehs)
                {
                   ehs.RemoveHandler (m_OnViewGroupCacheChangeDelegate, value);
@@ -1139,7 +1139,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             if (null != m_OnAcsOperationDelegate)
             {
-               Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
+               Bentley.Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
                if (null != ehs)
                {
                   ehs.RemoveHandler (m_OnAcsOperationDelegate, value);
@@ -1170,7 +1170,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             if (null != m_OnSelectedViewChangedDelegate)
             {
-               Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
+               Bentley.Internal.MstnPlatformNET.EventHandlerSet ehs = m_eventSet;
                if (null != ehs)
                {
                   ehs.RemoveHandler (m_OnSelectedViewChangedDelegate, value);
@@ -1331,7 +1331,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 
       private void raise_CellLibraryChangedEvent (AddIn sender, CellLibraryChangedEventArgs e)
       {
-         Internal.MstnPlatformNET.EventHandlerSet.CutPredicate cutter = CellLibraryChangedEventCut;
+         Bentley.Internal.MstnPlatformNET.EventHandlerSet.CutPredicate cutter = CellLibraryChangedEventCut;
          m_eventSet.Fire (m_OnCellLibraryChangedDelegate, sender, e, cutter);
       } // of raise_CellLibraryChangedEvent
 
@@ -1801,7 +1801,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             get
             {
-               if ((null == m_dgnAttachment) && Module1.mdlModelRef_isReference(m_modelRef))
+               if ((null == m_dgnAttachment) && 0 != Module1.mdlModelRef_isReference(m_modelRef))
                {
                   IntPtr modelRef = new IntPtr (m_modelRef);
                   m_dgnAttachment = (Bentley.DgnPlatformNET.DgnModelRef.GetModelRef (modelRef)).AsDgnAttachment();
@@ -1856,7 +1856,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             get
             {
-               if ((null == m_dgnAttachment) && Module1.mdlModelRef_isReference (m_modelRef))
+               if ((null == m_dgnAttachment) && 0 != Module1.mdlModelRef_isReference (m_modelRef))
                {
                   IntPtr modelRef = new IntPtr (m_modelRef);
                   m_dgnAttachment = (Bentley.DgnPlatformNET.DgnModelRef.GetModelRef (modelRef)).AsDgnAttachment();
@@ -1932,7 +1932,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          {
             get
             {
-               if ((null == m_dgnAttachment) && Module1.mdlModelRef_isReference (m_modelRef))
+               if ((null == m_dgnAttachment) && 0 != Module1.mdlModelRef_isReference (m_modelRef))
                {
                   IntPtr modelRef = new IntPtr (m_modelRef);
                   m_dgnAttachment = (Bentley.DgnPlatformNET.DgnModelRef.GetModelRef (modelRef)).AsDgnAttachment();

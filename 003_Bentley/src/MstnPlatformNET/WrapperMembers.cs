@@ -44,5 +44,11 @@ namespace Bentley.MstnPlatformNET
                 return s_Instance;
             }
         }
+
+        /// <summary>The name of the active design file.</summary>
+        public unsafe string GetMasterFileName()
+        {
+            return new string(global::Module1.dgnFileObj_wGetName(global::Module1.dgnFileObj_getActive()));
+        }
     }
 }

@@ -1,0 +1,129 @@
+// Stand-in for the CAD host's native core: the native types the newer generation's add-in base and its
+// callback delegates name (records used only through pointers, and the host's event codes).
+using System;
+using System.Collections.Generic;
+
+public struct inputq_element { }
+public struct DialogMessage { }
+public struct DialogItemMessage { }
+public struct cellLibAsyncMsg { }
+public unsafe struct MdlChildTerminated { public int exitReason; public int exitStatus; public char* taskIdP; }
+public struct _EXCEPTION_POINTERS { }
+public enum CompressType { Before = 0, After = 1 }
+public enum NewDesignFileReason { BeforeDesignFileClose = 0, AfterDesignFileOpen = 1 }
+public enum UnloadProgramReason { Unload = 0, Shutdown = -2 }
+public enum ModelChangeType { }
+public enum FilterChangeType { }
+public enum LevelChangeType { }
+public enum LockChanged_Events { }
+public enum VIEWGROUP_ChangeType { }
+public enum ViewGroupChangeType { BeforeApply = 0, AfterApply = 1, BeforeSaveAs = 2 }
+public enum AcsChangeType { }
+public enum ModifyElementSource { }
+public enum ActiveParamId { }
+public enum LockChangedId { }
+
+namespace Bentley.DgnPlatform
+{
+    public partial struct DgnModelRef { }
+    public partial struct DgnAttachment { }
+    public partial struct DgnModel { }
+    public partial struct DgnFile { }
+    public partial struct MSElementDescr { }
+    public partial struct MSElement { }
+    public partial struct ElementRefBase { }
+    public partial struct ScanCriteria { }
+    public partial struct XAttributeHandle { }
+    public partial struct IAuxCoordSys { }
+    public partial struct ViewGroup { }
+    public partial struct ChangeTrackInfo { public int processNumber; public short functionName; public int groupID; }
+    public enum ProcessChangesWhen { }
+    public enum DgnSaveReason { }
+    public enum DgnFileChanges { }
+    public enum ACSType { }
+    public enum ACSEventType { }
+    public enum SelectionSetAction { }
+    public enum DgnAttachmentAttachedReason { }
+    public enum DgnAttachmentDetachedReason { }
+    public enum ChangeTrackSource { }
+    public enum ChangeTrackAction { }
+}
+
+public enum MdlApplicationClass { Query = -1 }
+public enum MdlLoadMessages { MDL_LOAD_MSG_NONE = 0 }
+
+/// <summary>The host's system functions reached through the mdlSystem holder.</summary>
+internal static unsafe class mdlSystem
+{
+    internal static sbyte* mdlSystem_getMdlTaskID(void* desc) { return Module1.mdlSystem_getMdlTaskID(desc); }
+}
+
+internal unsafe partial class Module1
+{
+    // ---- application class of each task (-1 asks without changing it)
+    static readonly Dictionary<string, MdlApplicationClass> s_appClasses = new Dictionary<string, MdlApplicationClass>(StringComparer.OrdinalIgnoreCase);
+    internal static int mdlSystem_setMdlAppClass(char* taskId, MdlApplicationClass appClass)
+    {
+        string id = new string(taskId);
+        if (MdlApplicationClass.Query != appClass)
+            s_appClasses[id] = appClass;
+        MdlApplicationClass current;
+        return s_appClasses.TryGetValue(id, out current) ? (int)current : 0;
+    }
+
+    /// <summary>The newer-generation add-in of a task (the host's add-in manager holds older-generation ones only).</summary>
+    internal static object dpa(string taskId)
+    {
+        object addIn = Bentley.Internal.MicroStation.DotNetShim.AppManager.FindAddInByTaskId(taskId);
+        return addIn as Bentley.MstnPlatformNET.AddIn;
+    }
+
+    /// <summary>Loads each application the configuration variable lists (separated by ';' or blanks); the last failure's status, else 0.</summary>
+    internal static int mdlSystem_loadApplicationListByCfgExt(char* cfgVar, char* firstArg, MdlApplicationClass appClass, MdlLoadMessages messages)
+    {
+        string list = Environment.GetEnvironmentVariable(new string(cfgVar));
+        if (string.IsNullOrEmpty(list))
+            return -1;
+        int status = 0;
+        foreach (string app in list.Split(new char[] { ';', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            int one = mdlSystem_loadMdlProgram(app, null, null == firstArg ? null : new string(firstArg));
+            if (0 != one)
+                status = one;
+        }
+        return status;
+    }
+
+    /// <summary>Unloads a task as the unload command does (the task may refuse); 0 when it is gone.</summary>
+    internal static int mdlSystem_unloadMdlProgram(char* taskId)
+    {
+        mdlDesc* desc = FindTask(new string(taskId));
+        return null == desc ? -1 : ustnmdl_remove(desc, 1);
+    }
+
+    /// <summary>Copies at most count characters of src into dest (size characters), always ending it.</summary>
+    internal static int eoi(char* dest, ulong size, char* src, ulong count)
+    {
+        if (null == dest || 0 == size)
+            return -1;
+        ulong i = 0;
+        for (; i + 1 < size && i < count && null != src && 0 != src[i]; i++)
+            dest[i] = src[i];
+        dest[i] = '\0';
+        return 0;
+    }
+
+    internal static bool getM_HandlerOn() { return yn; }
+    internal static void setM_HandlerOn(bool on) { yn = on; }
+
+    /// <summary>Key-ins of the command tables read into the host, by application.</summary>
+    internal static readonly Dictionary<string, List<string>> CommandTableKeyins = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+    internal static void mdlParse_addCommandTableKeyin(string application, string keyin)
+    {
+        List<string> keyins;
+        if (!CommandTableKeyins.TryGetValue(application, out keyins))
+            CommandTableKeyins[application] = keyins = new List<string>();
+        if (!keyins.Contains(keyin))
+            keyins.Add(keyin);
+    }
+}
