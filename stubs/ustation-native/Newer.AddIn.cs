@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 
-public struct inputq_element { }
 public struct DialogMessage { }
 public struct DialogItemMessage { }
 public struct cellLibAsyncMsg { }
@@ -61,14 +60,14 @@ internal static unsafe class mdlSystem
 internal unsafe partial class Module1
 {
     // ---- application class of each task (-1 asks without changing it)
-    static readonly Dictionary<string, MdlApplicationClass> s_appClasses = new Dictionary<string, MdlApplicationClass>(StringComparer.OrdinalIgnoreCase);
+    static readonly Dictionary<string, MdlApplicationClass> s_appClassesByTask = new Dictionary<string, MdlApplicationClass>(StringComparer.OrdinalIgnoreCase);
     internal static int mdlSystem_setMdlAppClass(char* taskId, MdlApplicationClass appClass)
     {
         string id = new string(taskId);
         if (MdlApplicationClass.Query != appClass)
-            s_appClasses[id] = appClass;
+            s_appClassesByTask[id] = appClass;
         MdlApplicationClass current;
-        return s_appClasses.TryGetValue(id, out current) ? (int)current : 0;
+        return s_appClassesByTask.TryGetValue(id, out current) ? (int)current : 0;
     }
 
     /// <summary>The newer-generation add-in of a task (the host's add-in manager holds older-generation ones only).</summary>

@@ -35,7 +35,7 @@ namespace Bentley.MstnPlatformNET
         static bool InViewUpdate_native() { return false; }
         static DgnModelRef GetActiveDgnModelRef()
         {
-            return null == Module1.mdlDesign_getActiveFile() ? null : DgnModelRef.GetModelRef((IntPtr)Module1.mdlModelRef_getActive());
+            return DgnModelRef.GetModelRef((IntPtr)Module1.feb());
         }
         static Bentley.DgnFile* GetActiveDgnFile_native() { return null == Module1.mdlDesign_getActiveFile() ? null : Module1.dgnFileObj_getActive(); }
         static bool IsDesignFileInitialized_native() { return null != Module1.mdlDesign_getActiveFile(); }

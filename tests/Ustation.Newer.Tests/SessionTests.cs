@@ -35,6 +35,7 @@ public class SessionTests
     [Fact]
     public void SettingsWriteTheActiveParametersAndReadThemBack()
     {
+        Session.Instance.NewDesignFile("settings.dgn");
         Settings.LineWeight = 3;
         Settings.Angle = Math.PI / 2;
         Settings.IsoPlaneMode = Bentley.DgnPlatformNET.IsoPlaneValue.Right;
