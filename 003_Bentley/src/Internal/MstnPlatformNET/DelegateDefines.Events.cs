@@ -1,7 +1,7 @@
 /*
  * The callback shapes of the newer generation's add-in that its delegate file does not hold: the
- * generator delegates for design-file save, cache unloading and element change events, and the
- * IMdlAttributes marker.
+ * generator delegates for design-file save, cache unloading and element change events, the
+ * IMdlAttributes marker and the IDgnFileObject interface.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -24,6 +24,12 @@ namespace Bentley.Internal.MstnPlatformNET
 
     [UnmanagedFunctionPointer (CallingConvention.Cdecl)]
     public unsafe delegate void ElementUndoRedoDelegateUnsafe (MSElementDescr* newDescr, MSElementDescr* oldDescr, ChangeTrackAction action, [MarshalAs (UnmanagedType.U1)] bool isUndo, ChangeTrackInfo* info, ChangeTrackSource source);
+
+    /// <summary>An object over a native design file.</summary>
+    public interface IDgnFileObject
+    {
+        IntPtr DgnFileIntPtr { get; }
+    }
 
     /// <summary>Marker of objects that carry MDL application attributes.</summary>
     public interface IMdlAttributes

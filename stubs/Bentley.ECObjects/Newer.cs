@@ -1,0 +1,57 @@
+// Stand-in for the CAD host maker's EC objects library: the expression evaluator and symbol provider
+// registry the newer generation's named expressions use (the evaluator itself is set by its owner).
+using System.Collections.Generic;
+using System.Collections.Specialized;
+
+namespace Bentley.ECObjects.Expressions
+{
+    public partial interface IExpressionEvaluator
+    {
+        object EvaluateExpression(string expression, object contextObject, StringCollection requiredSymbolSets);
+        object ProcessAssignmentExpression(string expression, object contextObject, StringCollection requiredSymbolSets);
+    }
+
+    public partial interface IECSymbolProvider
+    {
+        string Name { get; }
+    }
+
+    /// <summary>The symbol providers expressions can use, by name.</summary>
+    public partial class ECSymbolProviderManager
+    {
+        static readonly ECSymbolProviderManager s_global = new ECSymbolProviderManager();
+        readonly List<IECSymbolProvider> m_providers = new List<IECSymbolProvider>();
+
+        public static ECSymbolProviderManager GlobalSymbolProviderManager { get { return s_global; } }
+        public IList<IECSymbolProvider> Providers { get { return m_providers; } }
+
+        public void AddSymbolsProvider(IECSymbolProvider provider)
+        {
+            RemoveSymbolsProvider(provider.Name);
+            m_providers.Add(provider);
+        }
+
+        public void RemoveSymbolsProvider(string providerName)
+        {
+            m_providers.RemoveAll(p => p.Name == providerName);
+        }
+    }
+}
+
+namespace Bentley.ECObjects.ECObjects
+{
+    /// <summary>The library's core namespace: 003 imports it but calls none of its members yet.</summary>
+    public static partial class ECObjectsCore { }
+}
+
+namespace Bentley.ECObjects.SchemaPersistence
+{
+    /// <summary>Schema persistence: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class SchemaPersistenceHelpers { }
+}
+
+namespace Bentley.ECObjects.XML
+{
+    /// <summary>XML persistence: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class XmlHelpers { }
+}
