@@ -49,6 +49,8 @@ namespace CadHost
             // the command filter add-in, when the configuration names key-ins this product does not allow
             if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS")))
                 Module1.mdlSystem_loadMdlProgram("ustation", null, null);
+            // the newer generation's system add-in, on the same host descriptor
+            Bentley.MstnPlatformNET.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
         }
 
         /// <summary>Runs one key-in; false when nothing knows it or the input filter blocks it (the host says so in its messages).</summary>
