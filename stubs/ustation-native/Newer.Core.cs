@@ -75,6 +75,7 @@ internal unsafe partial class Module1
 namespace Bentley.MstnPlatform
 {
     public partial struct ViewGroupHistory { }
+    public partial struct VADEditingContext { }
     public enum ViewSetup { }
     public enum HistoryList { Back = 0, Forward = 1 }
 }
