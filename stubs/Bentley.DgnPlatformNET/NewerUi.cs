@@ -4,6 +4,8 @@
 // WorkSpaces/<name>/WorkSets/<set>.cfg, and a work set's root is WorkSpaces/<name>/WorkSets/<set>/.
 // Also design files, models and document monikers as 003's issue-resolution code reads them: the
 // native core hands a design file or a model as a pointer to its name (UTF-16, zero-ended).
+// Also the nodes of the host's XDataTrees (menus, tasks, tools, styles: named nodes in a tree, each
+// kept by one handler) and the extenders that follow the session.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,5 +103,69 @@ namespace Bentley.DgnPlatformNET
         {
             return new DgnDocumentMoniker { FileName = fileName };
         }
+    }
+}
+
+namespace Bentley.DgnPlatformNET
+{
+    public partial class DgnFile
+    {
+        IntPtr m_native;
+
+        /// <summary>The native file: a pointer to its name.</summary>
+        public IntPtr GetNative()
+        {
+            if (IntPtr.Zero == m_native)
+                m_native = Marshal.StringToHGlobalUni(GetFileName());
+            return m_native;
+        }
+    }
+
+    /// <summary>Adds element parameters to the session; told when the session starts and ends and when design files open and close.</summary>
+    public partial interface IElementParamsExtender
+    {
+        string ClassName { get; }
+        void SessionStart();
+        void SessionShutdown();
+        void HandleNewDesignFileEvent(bool designFileOpened);
+    }
+
+    /// <summary>Adds user interface to the session; told when the session starts and ends and when design files open and close.</summary>
+    public partial interface IUIExtender
+    {
+        string ClassName { get; }
+        void SessionStart();
+        void SessionShutdown();
+        void HandleNewDesignFileEvent(bool designFileOpened);
+    }
+}
+
+namespace Bentley.DgnPlatformNET.XDataTree
+{
+    /// <summary>What a data tree processor lets be done with its trees.</summary>
+    [Flags]
+    public enum DataTreeProcessorFlags
+    {
+        AllowNothing = 0,
+        AllowReporting = 1,
+        AllowEverything = 0xFFFF,
+    }
+
+    /// <summary>A named node of a data tree, kept by one handler; children when it allows them.</summary>
+    public partial class XDataTreeNode
+    {
+        readonly List<XDataTreeNode> m_children = new List<XDataTreeNode>();
+
+        public XDataTreeNode(string name, uint handlerId, bool allowChildren)
+        {
+            Name = name;
+            HandlerID = handlerId;
+            AllowChildren = allowChildren;
+        }
+
+        public string Name { get; private set; }
+        public uint HandlerID { get; private set; }
+        public bool AllowChildren { get; private set; }
+        public IList<XDataTreeNode> ChildNodes { get { return m_children; } }
     }
 }

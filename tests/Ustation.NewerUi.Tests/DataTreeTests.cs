@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Bentley.DgnPlatformNET;
+using Bentley.DgnPlatformNET.XDataTree;
+using Bentley.ECObjects.UI;
+using Bentley.MstnPlatformNET;
+using Bentley.MstnPlatformNET.XDataTree;
+using CadHost;
+using Host = CadHost.Host;
+using Xunit;
+
+// The host's data trees (tool boxes, tasks, menus) as a loaded add-in reaches them through the XDataTree session manager.
+public class DataTreeTests
+{
+    public DataTreeTests()
+    {
+        Host.Start();
+        Host.Keyin("mdl load TestAddIn");
+        XDataTreeSessionMgr.Initialize();
+    }
+
+    [Fact]
+    public void ToolBoxTreesOfTheActiveFileAreListedAndFoundByPath()
+    {
+        DataTreesProcessor toolBoxes = XDataTreeSessionMgr.ToolBoxDataTrees;
+        Assert.Same(toolBoxes, XDataTreeSessionMgr.GetDataTreesProcessor(toolBoxes.HandlerID));
+        Host.NewDesignFile("tools.dgn");
+        var main = new XDataTreeNode("Main", toolBoxes.HandlerID, true);
+        var line = new XDataTreeNode("Place Line", toolBoxes.HandlerID, false);
+        main.ChildNodes.Add(line);
+        Module1.xDataTree_addRootNode("tools.dgn", main);
+        Module1.xDataTree_addRootNode("tools.dgn", new XDataTreeNode("Drawing", XDataTreeSessionMgr.TaskDataTrees.HandlerID, true));
+
+        using (XDataTreeRootNodesCollection roots = toolBoxes.GetRootNodeCollection())
+            Assert.Equal(new[] { "Main" }, roots.Select(node => node.Name));
+        Assert.Same(line, toolBoxes.FindNodeByPath("main\\PLACE LINE", (DgnFile)null));
+
+        // A wrong last part, or element id 0, finds nothing.
+        Assert.Null(toolBoxes.FindNodeByPath("Main\\Place Arc", (DgnFile)null));
+        Assert.Null(toolBoxes.FindNodeByElementID(0, DgnFile.GetDgnFile(Marshal.StringToHGlobalUni("tools.dgn"))));
+    }
+
+    [Fact]
+    public void ExtendersAreKeptOncePerClassNameAndFollowTheSession()
+    {
+        var extender = new Extender("DataTreeTests.Styles");
+        XDataTreeSessionMgr.AddUIExtender(extender);
+        XDataTreeSessionMgr.AddUIExtender(new Extender("DataTreeTests.Styles"));
+        Assert.Same(extender, XDataTreeSessionMgr.GetUIExtenderByClassName("DataTreeTests.Styles"));
+
+        XDataTreeSessionMgr.InformExtendersOfStartup();
+        XDataTreeSessionMgr.InformExtendersOfDesignFileEvent(true);
+        XDataTreeSessionMgr.InformExtendersOfShutdown();
+        Assert.Equal(new[] { "start", "open", "shutdown" }, extender.Events);
+    }
+
+    [Fact]
+    public void EditDialogsAreRefreshedOnlyWhileTheGraphicsAreUp()
+    {
+        var dialog = new EditDialog();
+        XDataTreeSessionMgr.XDataTreeEditDialogs.Add(dialog);
+        try
+        {
+            Session.Instance.CloseDesignFile();
+            XDataTreeSessionMgr.RefreshAllSessionBasedData();
+            XDataTreeSessionMgr.PrepareToCloseFile();
+            Assert.Empty(dialog.Events);
+
+            Host.NewDesignFile("menus.dgn");
+            XDataTreeSessionMgr.RefreshAllSessionBasedData();
+            XDataTreeSessionMgr.PrepareToCloseFile();
+            Assert.Equal(new[] { "clear Menu", "refresh Menu", "closing" }, dialog.Events);
+        }
+        finally
+        {
+            XDataTreeSessionMgr.XDataTreeEditDialogs.Remove(dialog);
+        }
+    }
+
+    [Fact]
+    public void ContextMenuEntriesOfTheProvidersBecomeMenuItems()
+    {
+        var provider = new MenuProvider();
+        XDataTreeSessionMgr.AddContextMenuProvider(provider);
+        XDataTreeSessionMgr.AddContextMenuProvider(new MenuProvider { Silent = true });
+        var menu = new ContextMenu();
+        XDataTreeSessionMgr.CollectContextMenuEntries(menu.MenuItems, "Customize", null);
+
+        MenuItem add = menu.MenuItems.Cast<MenuItem>().Single(item => "Add" == item.Text);
+        Assert.Equal(new[] { "Tool Box" }, add.MenuItems.Cast<MenuItem>().Select(item => item.Text));
+        add.MenuItems[0].PerformClick();
+        Assert.Equal(1, provider.Activations);
+    }
+
+    class Extender : IUIExtender
+    {
+        public readonly List<string> Events = new List<string>();
+        public Extender(string className) { ClassName = className; }
+        public string ClassName { get; private set; }
+        public void SessionStart() { Events.Add("start"); }
+        public void SessionShutdown() { Events.Add("shutdown"); }
+        public void HandleNewDesignFileEvent(bool designFileOpened) { Events.Add(designFileOpened ? "open" : "close"); }
+    }
+
+    class EditDialog : IXDataTreeEditDialogs
+    {
+        public readonly List<string> Events = new List<string>();
+        static string Kind(DataTreesProcessor processor) { return processor.GetType().Name.Replace("DataTreesProcessor", ""); }
+        public void DesignFileClosing() { Events.Add("closing"); }
+        public void ClearPropertyGridInstanceChangeProcessing(DataTreesProcessor processor) { Events.Add("clear " + Kind(processor)); }
+        public void RefreshTreeData(DataTreesProcessor processor) { Events.Add("refresh " + Kind(processor)); }
+        public void RefreshPropertyGridData(DataTreesProcessor processor) { Events.Add("grid " + Kind(processor)); }
+        public void SelectNodeToEdit(XDataTreeNode node) { Events.Add("select " + node.Name); }
+    }
+
+    class MenuProvider : IECContextMenuProvider
+    {
+        public bool Silent;
+        public int Activations;
+        public IECContextMenuEntry[] GetMenuItems(string requestor, string controlType, bool isEditingValue, string category,
+            System.ComponentModel.ICustomTypeDescriptor typeDescriptor, Bentley.ECObjects.Instance.IECPropertyValue firstPropertyValue,
+            ECEnumerablePropertyDescriptor propertyDescriptor, object control, ContextMenuEntryArray menuCollection)
+        {
+            if (Silent)
+                return null;
+            var add = new ECContextMenuEntry("MENU_Add", "Add", 1, true, false, false, null);
+            return new IECContextMenuEntry[] { add, new Entry(this, add) };
+        }
+    }
+
+    class Entry : ECContextMenuEntry
+    {
+        readonly MenuProvider m_provider;
+        public Entry(MenuProvider provider, IECContextMenuEntry parent) : base("AddToolBox", "Tool Box", 2, true, false, false, parent) { m_provider = provider; }
+        public override void Activated() { m_provider.Activations++; }
+    }
+}
