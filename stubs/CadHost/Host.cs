@@ -46,6 +46,8 @@ namespace CadHost
             AppManager appManager = AppManager.Instance;
             // system add-in
             Bentley.MicroStation.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
+            // the index query handler, registered with the index manager
+            Bentley.DgnIndexer.MstnInteropQueryHandler.GetInstance().InitIndexManager();
             // the command filter add-in, when the configuration names key-ins this product does not allow
             if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS")))
                 Module1.mdlSystem_loadMdlProgram("ustation", null, null);

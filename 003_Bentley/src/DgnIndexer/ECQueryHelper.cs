@@ -6,7 +6,6 @@ using Bentley.ECSystem.Repository;
 using Bentley.ECSystem.Session;
 using Bentley.EC.Persistence;
 using Bentley.EC.Persistence.Query;
-using Bentley.DgnIndexer.Xml.Entity;
 using System.ServiceModel;
 using Bentley.Serialization;
 using Bentley.ECSystem.Configuration;

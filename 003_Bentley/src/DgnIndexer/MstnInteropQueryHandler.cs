@@ -3,6 +3,7 @@ namespace Bentley.DgnIndexer
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
+    using DgnIndexECQueryHelper = ECQueryHelper;
 
     public partial class MstnInteropQueryHandler
     {
