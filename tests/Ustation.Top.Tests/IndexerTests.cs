@@ -5,7 +5,6 @@ using System.Linq;
 using System.ServiceModel;
 using Bentley.DgnIndexer;
 using Bentley.EC.Persistence.Query;
-using CadHost;
 using Xunit;
 
 // The index client against the index server stand-in on 127.0.0.1, as the host's index queries reach it.
@@ -18,7 +17,7 @@ public class IndexerTests : IDisposable
 
     public IndexerTests()
     {
-        Host.Start();
+        TopHost.Start();
         Directory.CreateDirectory(Path.Combine(m_dir, "sub"));
         File.WriteAllText(Path.Combine(m_dir, "a.dgn"), "");
         File.WriteAllText(Path.Combine(m_dir, "sub", "b.dgn"), "");

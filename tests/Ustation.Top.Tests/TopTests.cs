@@ -7,18 +7,24 @@ using CadHost;
 using Xunit;
 using Log = TestAddIn.TestAddIn;
 
+// Starts the host stand-in once, configured with key-ins this product does not allow (so it loads its command filter add-in).
+static class TopHost
+{
+    static TopHost()
+    {
+        Environment.SetEnvironmentVariable("MS_DISALLOWED_KEYINS", "testaddin echo");
+        Host.Start();
+    }
+
+    public static void Start() { }
+}
+
 // The top-level jobs of the managed layer, driven while the host stand-in runs in-process.
 public class TopTests
 {
-    static TopTests()
-    {
-        // the product configuration: key-ins this product does not allow (the host then loads its command filter add-in)
-        Environment.SetEnvironmentVariable("MS_DISALLOWED_KEYINS", "testaddin echo");
-    }
-
     public TopTests()
     {
-        Host.Start();
+        TopHost.Start();
         Log.Log.Clear();
         Host.Messages.Clear();
     }
@@ -76,5 +82,17 @@ public class TopTests
         Host.Keyin("mdl unload TestAddIn");
         Assert.Empty(Log.Log.Where(l => l.StartsWith("echo")));
         Assert.Contains("Command not allowed: TestAddIn Echo hi", Host.Messages);
+    }
+
+    [Fact]
+    public void PublishingProviderMakesEachProviderOnce()
+    {
+        using (var provider = new Bentley.MstnPlatform.PublishingProviderNET())
+        {
+            Assert.IsType<Bentley.MstnPlatform.SupplyRightsProviderNET>(provider.GetRightsProvider());
+            Assert.Same(provider.GetRightsProvider(), provider.GetRightsProvider());
+            Assert.IsType<Bentley.MstnPlatform.IconlibsProviderNET>(provider.GetIconLibProvider());
+            Assert.Same(provider.GetEngineInfoProvider(), provider.GetEngineInfoProvider());
+        }
     }
 }

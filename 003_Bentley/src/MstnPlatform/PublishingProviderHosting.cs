@@ -1,6 +1,4 @@
-using Bentley.DgnDisplayNET;
 using Bentley.DgnIModelNET;
-using Bentley.GeometryNET.SplineElRefs.Interop;
 
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MstnPlatformNET.InteropServices;
