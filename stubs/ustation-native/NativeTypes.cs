@@ -59,21 +59,20 @@ namespace Bentley.Ustn.Element
     public unsafe struct EditElemDescr { public DisplayHandler* DisplayHandlerP; public msElementDescr* HeaderElementDescrP; }
     public unsafe struct EditElemHandle
     {
-        public EditElemDescr* ElementDescrPP;
+        // ElementRef and ModelRef lead, as in ElemHandle: the wrappers read an edit handle as an ElemHandle.
         public Bentley.IElementRef* ElementRef;
         public Bentley.Ustn.DgnModelRef* ModelRef;
-        /// <summary>Adds the edited element to its model; the stand-in design file keeps no elements, so it fails.</summary>
-        public int AddElementToModel() { return -1; }
+        public EditElemDescr* ElementDescrPP;
+        /// <summary>Adds the edited (new) element to its model, which takes over the descriptor.</summary>
+        public int AddElementToModel() { fixed (EditElemHandle* self = &this) return Module1.AddElementToModel(self); }
     }
     public unsafe struct DisplayHandler
     {
         public static void CreateInEditHandle(EditElemHandle* handle, Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef)
         {
-            handle->ElementRef = elemRef;
-            handle->ModelRef = modelRef;
-            handle->ElementDescrPP = null;
+            Module1.CreateInEditHandle(handle, elemRef, modelRef);
         }
-        public int RewriteElementH(EditElemHandle* handle, bool write) { return 0; }
+        public int RewriteElementH(EditElemHandle* handle, bool write) { return Module1.RewriteElement(handle); }
     }
 }
 
@@ -85,7 +84,19 @@ namespace Bentley.Ustn.Text
 
 namespace Bentley.Interop
 {
-    public struct ScopedString { }
+    /// <summary>A string copied to native memory for the length of a call (null stays null).</summary>
+    public unsafe struct ScopedString : System.IDisposable
+    {
+        System.IntPtr m_uni;
+        public ScopedString(string text) { m_uni = null == text ? System.IntPtr.Zero : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(text); }
+        public static implicit operator ScopedString(string text) { return new ScopedString(text); }
+        public static bool operator ==(ScopedString a, ScopedString b) { return a.m_uni == b.m_uni; }
+        public static bool operator !=(ScopedString a, ScopedString b) { return a.m_uni != b.m_uni; }
+        public override bool Equals(object other) { return other is ScopedString && this == (ScopedString)other; }
+        public override int GetHashCode() { return m_uni.GetHashCode(); }
+        public char* Uni() { return (char*)m_uni; }
+        public void Dispose() { System.Runtime.InteropServices.Marshal.FreeHGlobal(m_uni); m_uni = System.IntPtr.Zero; }
+    }
 }
 
 namespace Bentley
