@@ -126,7 +126,9 @@ namespace Bentley.ECObjects.Instance
     {
         readonly Dictionary<string, object> m_values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
-        public ECInstance(Schema.IECClass ecClass) { ClassDefinition = ecClass; }
+        public ECInstance(Schema.IECClass ecClass) { ClassDefinition = ecClass; InstanceId = Guid.NewGuid().ToString(); }
+
+        public string InstanceId { get; }
 
         public Schema.IECClass ClassDefinition { get; }
 

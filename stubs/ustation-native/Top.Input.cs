@@ -1,7 +1,8 @@
 // Stand-in for the CAD host's native core: the input queue's filter hook (mdlInput_setFunction) and the
 // command authority that tells which commands this product allows (MdlCommands). The commands not
 // allowed are the host's configuration variable MS_DISALLOWED_KEYINS (';'-separated key-ins; a command
-// is not allowed when it is one of them or starts with one of them followed by a blank).
+// is not allowed when it is one of them or starts with one of them followed by a blank). Also the
+// application class of a task (kept per task) and the undo entry's copy and destroy.
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -73,4 +74,11 @@ internal partial class Module1
         int current;
         return s_appClasses.TryGetValue((IntPtr)desc, out current) ? current : 0;
     }
+}
+
+internal partial class Module1
+{
+    // the undo entry's copy and destroy (a 4-byte native record)
+    internal static unsafe void brw(Bentley.UndoEntry* entry, Bentley.UndoEntry* other) { *entry = *other; }
+    internal static unsafe void brx(Bentley.UndoEntry* entry) { *entry = default(Bentley.UndoEntry); }
 }
