@@ -112,7 +112,7 @@ namespace Bentley.EC.Persistence
             var instances = new List<IECInstance>();
             foreach (InstanceData data in Client.Service.ExecuteQuery(connection.Id, query.SearchClass.Name, ToData(query.WhereClause)))
             {
-                var instance = new ECInstance(query.SearchClass);
+                var instance = new ECInstance();
                 foreach (KeyValuePair<string, string> v in data.Values)
                     instance[v.Key].NativeValue = v.Value;
                 instances.Add(instance);

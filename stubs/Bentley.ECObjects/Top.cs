@@ -114,23 +114,20 @@ namespace Bentley.ECObjects.Instance
 
     public partial interface IECInstance : IECValueContainer
     {
-        Schema.IECClass ClassDefinition { get; }
     }
 
     public partial class ECInstanceListSet
     {
     }
 
-    /// <summary>An instance of a class: one value a property (null until set).</summary>
+    /// <summary>An instance: one value a property (null until set).</summary>
     public partial class ECInstance : IECInstance
     {
         readonly Dictionary<string, object> m_values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
-        public ECInstance(Schema.IECClass ecClass) { ClassDefinition = ecClass; InstanceId = Guid.NewGuid().ToString(); }
+        public ECInstance() { InstanceId = Guid.NewGuid().ToString(); }
 
         public string InstanceId { get; }
-
-        public Schema.IECClass ClassDefinition { get; }
 
         public IECPropertyValue this[string accessString] { get { return new Value(this, accessString); } }
 

@@ -28,8 +28,6 @@ namespace Bentley.DgnPlatform
     {
         readonly List<KeyValuePair<int, IntPtr>> m_handlers = new List<KeyValuePair<int, IntPtr>>();
 
-        internal IntPtr[] QueryHandlers { get { return m_handlers.ConvertAll(h => h.Value).ToArray(); } }
-
         public void RegisterQueryHandler(Bentley.ECObjects.XML.SchemaContext schemaContext, IECIndexQueryHandler* handler, int priority)
         {
             int i = 0;
@@ -49,9 +47,9 @@ namespace Bentley.DgnCore
     }
 }
 
-namespace Bentley
+namespace Bentley.DgnIndexer
 {
-    /// <summary>The host's EC manager: the schema context of the session.</summary>
+    /// <summary>The host's EC manager as the index code sees it: the schema context of the session.</summary>
     public static partial class DgnECManager
     {
         static readonly Bentley.ECObjects.XML.SchemaContext s_schemaContext = new Bentley.ECObjects.XML.SchemaContext();
