@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
+using System.Xml;
 using Bentley.Geometry;
 using Bentley.Internal.MicroStation;
 using Elements = Bentley.Internal.MicroStation.Elements;
+using Bentley.MicroStation.Text;
 using CadHost;
+using LangCodePage = Bentley.Ustn.Text.LangCodePage;
+using MSTextError = Bentley.Ustn.Text.MSTextError;
 using Xunit;
 
 // The older generation's API as a loaded add-in calls it, while the host stand-in runs in-process.
@@ -109,5 +114,118 @@ public class OlderTests
             return e is Elements.Shape ? Elements.Visitor.VisitAction.Stop : Elements.Visitor.VisitAction.Resume;
         }, elements);
         Assert.Equal(new[] { 2, 4 }, counts);
+    }
+
+    [Fact]
+    public unsafe void TextBlocksHoldParagraphsRunsAndCaretsAndBecomeElements()
+    {
+        TextBlock block = TextBlock.Create(ModelReference.Active.DgnCache);
+        fixed (char* text = "Hello world")
+            block.AddText(text, 11, null, null, 0);
+        block.AddCarriageReturn(1, null);
+        fixed (char* text = "second")
+            block.AddText(text, 6, null, null, 0);
+        Caret start = block.Beginning(), end = block.End();
+        Assert.Equal(18, block.GetCharCount(start, end));
+        Assert.Equal(2, block.GetLineCount(start, end));
+
+        block.SetJustification(end, end, Justification.JUSTIFICATION_CENTER_CENTER, true);
+        Caret caret = block.Beginning();
+        Assert.Equal(Justification.JUSTIFICATION_LEFT_TOP, caret.GetNextParagraph().GetJustification());
+        Assert.Equal(Justification.JUSTIFICATION_CENTER_CENTER, caret.GetNextParagraph().GetJustification());
+        Assert.Null(caret.GetNextParagraph());
+        Assert.True(caret.IsAtEnd());
+
+        new RunProperties(block.GetRunProperties(0)).bold = true;
+        Assert.True(new RunProperties(block.GetRunProperties(0)).bold);
+
+        Caret from = block.Beginning(), to = block.Beginning();
+        fixed (char* word = "WORLD")
+        {
+            Assert.Equal(MSTextError.Success, block.FindText(null, start, end, word, LangCodePage.Unicode, from, to, false, true, false));
+            Assert.Equal(MSTextError.Error, block.FindText(null, start, end, word, LangCodePage.Unicode, from, to, false, true, true));
+        }
+        block.DeleteText(from, to);
+        Assert.Equal(13, block.GetCharCount(block.Beginning(), block.End()));
+
+        Bentley.Ustn.Element.EditElemHandle element;
+        Assert.Equal(MSTextError.Success, block.ToElement(&element, null, null));
+        Assert.Equal(0, element.AddElementToModel());
+        Bentley.Ustn.Element.ElemHandle stored = new Bentley.Ustn.Element.ElemHandle { ElementRef = element.ElementRef, ModelRef = element.ModelRef };
+        TextBlock read = new TextBlock(&stored);
+        Assert.Equal(13, read.GetCharCount(read.Beginning(), read.End()));
+        Assert.True(read.IsComplexText());
+    }
+
+    [Fact]
+    public void NamedExpressionsAreLoadedFromXmlStoredAndFound()
+    {
+        XmlDocument document = new XmlDocument();
+        document.LoadXml("<Root><NamedExpression><Name>IsBig</Name><Expression>Scale &gt; 2</Expression>"
+            + "<RequiredSymbolSets><SymbolSet>Session</SymbolSet></RequiredSymbolSets></NamedExpression>"
+            + "<NamedExpression><Name>NoExpression</Name></NamedExpression></Root>");
+        Assert.Equal(0, NamedExpressionManager.LoadExpressionFromXML(document, "/Root"));
+        NamedExpression found = NamedExpressionManager.GetExpressionByName("isbig");
+        Assert.Equal("Scale > 2", found.Expression);
+        Assert.Equal(new[] { "Session" }, found.RequiredSymbolSets.Cast<string>());
+        Assert.Null(NamedExpressionManager.GetExpressionByName("NoExpression"));
+        Assert.Equal((int)Bentley.BentleyStatus.ERROR, NamedExpressionManager.LoadExpressionFromXML(document, "/Missing"));
+
+        NamedExpressionManager.SaveToMasterFile(new NamedExpression("IsBig", "replaced", "1 > 0", null));
+        Assert.Equal("1 > 0", NamedExpressionManager.GetExpressionByName("IsBig").Expression);
+
+        StringCollection symbolSets = new StringCollection();
+        Assert.Equal("Active.Level", NamedExpressionManager.GetInlineExpression(" [Session,View]Active.Level", symbolSets));
+        Assert.Equal(new[] { "Session", "View" }, symbolSets.Cast<string>());
+        Assert.Null(NamedExpressionManager.GetInlineExpression("[]Active.Level", symbolSets));
+    }
+
+    [Fact]
+    public void FileHistoryListsTheOpenedDesignFilesNewestFirst()
+    {
+        Host.NewDesignFile("first.dgn");
+        Host.NewDesignFile("second.dgn");
+        Host.NewDesignFile("first.dgn");
+        FileAccessHistory history = new FileAccessHistory();
+        Assert.EndsWith("first.dgn", history.Files[0]);
+        Assert.EndsWith("second.dgn", history.Files[1]);
+        Assert.Equal(1, history.Folders.Count);
+        Assert.Equal(string.Empty, history.Files[history.Files.Count]);
+    }
+
+    [Fact]
+    public unsafe void ViewGradientPatternAndDesignFileSettingsReadBackWhatWasSet()
+    {
+        GradientSettings gradient = new GradientSettings();
+        gradient.Active = true;
+        gradient.Mode = GradientMode.Spherical;
+        gradient.Angle = 45;
+        GradientSettings active = new GradientSettings();
+        Assert.True(active.Active);
+        Assert.Equal(GradientMode.Spherical, active.Mode);
+        Assert.Equal(45, active.Angle);
+        Assert.Equal(2, active.KeyCount);
+
+        Bentley.Ustn.DynamicViewSettings native = new Bentley.Ustn.DynamicViewSettings { forwardStyle = -1, cutStyle = -1 };
+        DynamicViewSettings view = new DynamicViewSettings(&native, null);
+        view.ForwardLocate = false;
+        view.CutDisplayStyle = "smooth";
+        DynamicViewSettings copy = new DynamicViewSettings(view.DynamicViewSettingsNative(), null);
+        Assert.False(copy.ForwardLocate);
+        Assert.True(copy.ForwardSnap);
+        Assert.Equal("Smooth", copy.CutDisplayStyle);
+        Assert.Equal(string.Empty, copy.ForwardDisplayStyle);
+
+        Elements.Shape shape = new Elements.Shape();
+        shape.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(2, 0, 0), new DPoint3d(2, 2, 0), new DPoint3d(0, 0, 0) });
+        shape.AreaPatternParams = new PatternParams { Name = "brick" };
+        Elements.Element read = Elements.Element.FromElementID((ulong)shape.ElementID, IntPtr.Zero);
+        Assert.True(read.ContainsAssociativePattern);
+        Assert.Equal("brick", read.AreaPatternParams.Name);
+
+        DgnFileObject file = DgnFileObject.GetMasterFile();
+        file.Title = "Site plan";
+        Assert.Equal("Site plan", DgnFileObject.GetMasterFile().Title);
+        Assert.Equal(0, file.DesignHistoryObject.DesignHistoryRevisionCount);
     }
 }
