@@ -459,7 +459,7 @@ internal partial class Module1 {
             expressionResult = Bentley.Internal.MicroStation.NamedExpressionManager.EvaluateExpression(expressionText, null, requiredSymbolSets);
         }
         else {
-            namedExpression = Bentley.Internal.MicroStation.NamedExpressionManager.GetExpressionFromDgnlibFile(expressionName, dgnlibName, false);
+            namedExpression = Bentley.Internal.MicroStation.NamedExpressionManager.GetExpressionFromDgnlibFile(new string(expressionName), new string(dgnlibName), false);
             if (null == namedExpression) {
                 return 32768;
             }

@@ -36,20 +36,23 @@ namespace CadHost
                 return;
             s_started = true;
             string hostDir = Path.GetDirectoryName(typeof(Host).Assembly.Location);
-            string addInPath = Environment.GetEnvironmentVariable("MS_ADDINPATH");
+            string addInPath = System.Environment.GetEnvironmentVariable("MS_ADDINPATH");
             addInPath = (string.IsNullOrEmpty(addInPath) ? "" : addInPath + ";") + hostDir + ";" + Path.Combine(hostDir, "mdlapps");
-            Environment.SetEnvironmentVariable("MS_ADDINPATH", addInPath);
-            Environment.SetEnvironmentVariable("MS_ADDIN_DEPENDENCYPATH", addInPath);
+            System.Environment.SetEnvironmentVariable("MS_ADDINPATH", addInPath);
+            System.Environment.SetEnvironmentVariable("MS_ADDIN_DEPENDENCYPATH", addInPath);
 
-            // managed runtime and primordial app domain
-            Launcher.InitializePrimordialAppDomain();
-            AppManager appManager = AppManager.Instance;
+            // managed runtime, primordial app domain and add-in manager
+            if (!Module1.MicroStationDLLs_Attach())
+            {
+                Module1.WriteMessage("The managed layer did not start");
+                return;
+            }
             // system add-in
-            Bentley.MicroStation.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
+            Module1.CreateSystemAddIn(Module1.mdlSystem_getUstnMdlDesc());
             // the index query handler, registered with the index manager
             Bentley.DgnIndexer.MstnInteropQueryHandler.GetInstance().InitIndexManager();
             // the command filter add-in, when the configuration names key-ins this product does not allow
-            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS")))
+            if (!string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS")))
                 Module1.mdlSystem_loadMdlProgram("ustation", null, null);
         }
 
@@ -146,7 +149,9 @@ namespace CadHost
                 default:
                     return false;
             }
-            AppManager.HandleCommand(&cmd, argument, 0);
+            IntPtr argumentText = Marshal.StringToHGlobalAnsi(argument);
+            Module1.addInManager_handleCommand(&cmd, (sbyte*)argumentText, 0);
+            Marshal.FreeHGlobal(argumentText);
             return true;
         }
 

@@ -47,7 +47,6 @@ internal unsafe partial class Module1
         return 0;
     }
     internal static int mdlVersion_getProductID() { return 0; }
-    internal static int mdlDialog_getTaskNavigationIconSize() { return 24; }
     internal static int mdlWindow_getDPIAdjustedIconSize(int size) { return size; }
     internal static int mdlDialog_getShowMainInTaskNavigation() { return 1; }
     internal static int mdlDialog_getShowNavToolsInTaskNavigation() { return 1; }

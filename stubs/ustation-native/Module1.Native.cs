@@ -113,7 +113,7 @@ internal partial class Module1
                 any(desc, reason, desc->taskId);
         }
         string taskId = new string(desc->taskId);
-        Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance.UnloadAddInByTaskId(taskId, 0);
+        addInManager_unloadAddInByTaskId(desc->taskId, 0);
         DestroyTask(desc);
         WriteMessage(string.Format("Application {0} unloaded", taskId));
         return 0;
@@ -122,7 +122,7 @@ internal partial class Module1
     /// <summary>
     /// Loads an application: NAME (a .dll in the host's folder or its mdlapps folder, found through
     /// MS_ADDINPATH) with the task id and app domain in "TASK,DOMAIN" and the argument text. Managed
-    /// add-ins go through the add-in manager; returns its status (0 when loaded) and reports failures.
+    /// add-ins go through the add-in manager's entry point; returns its status (0 when loaded) and reports failures.
     /// </summary>
     internal static unsafe int mdlSystem_loadMdlProgram(string name, string taskIdAndDomain, string arguments)
     {
@@ -139,9 +139,10 @@ internal partial class Module1
         IntPtr args = null != arguments ? Marshal.StringToHGlobalAnsi(arguments) : IntPtr.Zero;
         fork.loadInfoP = args;
         delegate*<Bentley.Internal.MstnPlatformNET.DotNetShim.ForkParams, mdlDesc*> forkFunc = &ForkTask;
+        IntPtr maName = Marshal.StringToHGlobalAnsi(name), taskIdA = Marshal.StringToHGlobalAnsi(taskId), domainA = Marshal.StringToHGlobalAnsi(domain);
         try
         {
-            mdlDesc* desc = Bentley.Internal.MicroStation.DotNetShim.AppManager.LoadAddInViaMALocalDomain(&status, name, taskId, domain, forkFunc, &fork, AppDomain.CurrentDomain);
+            mdlDesc* desc = addInManager_loadAddInViaMA(&status, (sbyte*)maName, (sbyte*)taskIdA, (sbyte*)domainA, (IntPtr)(void*)forkFunc, (IntPtr)(&fork));
             if (0 != status || null == desc)
             {
                 WriteMessage(string.Format(-113 == status ? "Application {0} not found" : "Application {0} not loaded, status {1}", name, status));
@@ -156,6 +157,9 @@ internal partial class Module1
         finally
         {
             if (IntPtr.Zero != args) Marshal.FreeHGlobal(args);
+            Marshal.FreeHGlobal(maName);
+            Marshal.FreeHGlobal(taskIdA);
+            Marshal.FreeHGlobal(domainA);
         }
         return status;
     }
