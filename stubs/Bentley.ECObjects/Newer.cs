@@ -38,12 +38,6 @@ namespace Bentley.ECObjects.Expressions
     }
 }
 
-namespace Bentley.ECObjects.ECObjects
-{
-    /// <summary>The library's core namespace: 003 imports it but calls none of its members yet.</summary>
-    public static partial class ECObjectsCore { }
-}
-
 namespace Bentley.ECObjects.SchemaPersistence
 {
     /// <summary>Schema persistence: 003 imports this namespace but calls none of its members yet.</summary>

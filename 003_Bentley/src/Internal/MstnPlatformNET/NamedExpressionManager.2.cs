@@ -6,7 +6,6 @@ using System.Xml;
 using System.Runtime.InteropServices;
 
 using Bentley.ECObjects.Expressions;
-using Bentley.ECObjects.ECObjects;
 using Bentley.ECObjects.SchemaPersistence;
 using Bentley.ECObjects.XML;
 
