@@ -57,6 +57,13 @@ public class OlderTests
                 levels.Add((uint)e.Current.Number);
         Assert.Equal(new[] { 64u }, levels);
 
+        Elements.ElementFillColor fill = new Elements.ElementFillColor(0, 1, 0, 10, 20, 30, null, null, model);
+        Assert.Equal("10,20,30", fill.Format());
+        fill.SetGradientKeyColors(2, new[] { new Elements.GradientKeyColor(0, 255, 0, 0), new Elements.GradientKeyColor(1, 0, 0, 255) });
+        Elements.ElementFillColor copy = (Elements.ElementFillColor)fill.Clone();
+        Assert.Equal(fill, copy);
+        Assert.Equal(255, copy.GetGradientKeyColor(1).Blue);
+
         List<string> books = new List<string>();
         using (ColorBookEnumerator e = new ColorBookEnumerator())
             while (e.MoveNext())

@@ -131,8 +131,8 @@ namespace Bentley.Internal.MicroStation.Elements
                 for (int index = 0; index < m_activeColorKeys; ++index)
                 {                    
                     m_keys[index] = new GradientKeyColor(keyColorArray[index].Location, (byte) keyColorArray[index].Red, (byte) keyColorArray[index].Green, (byte) keyColorArray[index].Blue);
-                    m_keys[index].ColorName = keyColorArray[index].m_colorName;
-                    m_keys[index].BookName = keyColorArray[index].m_colorBook;
+                    m_keys[index].ColorName = keyColorArray[index].ColorName;
+                    m_keys[index].BookName = keyColorArray[index].BookName;
                 }
                 }            
             }

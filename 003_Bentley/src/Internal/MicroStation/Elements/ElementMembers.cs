@@ -42,6 +42,12 @@ namespace Bentley.Internal.MicroStation.Elements
         void SetPoints(DPoint3d[] pointArray, int srcNdx, int numPoints);
     }
 
+    /// <summary>How an element's fill is drawn (raw value from the host).</summary>
+    public enum FillFlags { }
+
+    /// <summary>How a gradient fill is drawn (raw value from the host).</summary>
+    public enum GradientFlags { }
+
     /// <summary>An element with a rotation.</summary>
     public interface IElementRotation
     {
@@ -81,6 +87,23 @@ namespace Bentley.Internal.MicroStation.Elements
             EditElemHandle* edit = VolunteerEditHandle(volunteered);
             write((IntPtr)edit->ElementDescrPP->HeaderElementDescrP);
             FreeVolunteeredEditHandle(volunteered);
+        }
+    }
+
+    public partial class ElementColor
+    {
+        /// <summary>A color from its raw parts: source, type, index, RGB value and color book entry.</summary>
+        public ElementColor(byte colorSource, byte colorType, byte colorIndex, byte red, byte green, byte blue, string colorBook, string colorName, ModelReference modelRef)
+        {
+            m_colorSource = (ColorSource)colorSource;
+            m_colorType = (ColorType)colorType;
+            m_colorIndex = colorIndex;
+            m_grayscaleIndex = 0;
+            m_rgb = System.Drawing.Color.FromArgb(red, green, blue);
+            m_colorBook = colorBook;
+            m_colorName = colorName;
+            m_byLevelButtonFlag = true;
+            m_supportedColorTypes = ColorSupport.ColorSupportColorBook | ColorSupport.ColorSupportRGB | ColorSupport.ColorSupportIndexed;
         }
     }
 
