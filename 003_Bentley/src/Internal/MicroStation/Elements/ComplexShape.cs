@@ -6,7 +6,7 @@ namespace Bentley.Internal.MicroStation.Elements
     using Bentley.Ustn.Element;
 
     [ComVisible(true), SecurityPermission(SecurityAction.Demand, Flags=SecurityPermissionFlag.UnmanagedCode), CLSCompliant(false)]
-    public class ComplexShape : ComplexElement, IAreaPatternHost
+    public partial class ComplexShape : ComplexElement, IAreaPatternHost
     {
         internal unsafe ComplexShape(ElemHandle* el, object parent) : base(el, parent)
         {

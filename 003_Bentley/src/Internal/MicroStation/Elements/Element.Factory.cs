@@ -36,6 +36,7 @@ namespace Bentley.Internal.MicroStation.Elements
                 case ElementType.Arc: return new Arc(&elemHandle, null);
                 case ElementType.Ellipse: return new Ellipse(&elemHandle, null);
                 case ElementType.ComplexString: return new ComplexString(&elemHandle, null);
+                case ElementType.ComplexShape: return new ComplexShape(&elemHandle, null);
                 case ElementType.Tag: return new Tag(&elemHandle, null);
                 default: return new Element(&elemHandle, null);
             }

@@ -162,6 +162,24 @@ namespace Bentley.Internal.MicroStation.Elements
         }
     }
 
+    public partial class ComplexShape
+    {
+        public unsafe bool ElementContainsAssociativePattern()
+        {
+            return null != mdlPattern_get(DataKey);
+        }
+
+        public unsafe PatternParams GetPatternParamsFromElement()
+        {
+            return (PatternParams)mdlPattern_get(DataKey);
+        }
+
+        public unsafe void ApplyPatternParams(PatternParams patternParams)
+        {
+            Edit(ElementType.ComplexShape, element => mdlPattern_set((void*)element, patternParams));
+        }
+    }
+
     public partial class Tag
     {
         /// <summary>The tag's value (a string, an integer or a double), or null.</summary>
