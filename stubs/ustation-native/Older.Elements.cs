@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text, tag value and,
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -25,6 +25,7 @@ internal unsafe partial class Module1
         public object Pattern;
         public object Text;
         public object TagValue;
+        public uint TextStyle;
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
 
         public ElementData Copy()

@@ -11,6 +11,14 @@ using Bentley.Ustn.Text;
 public struct DisplayPath { }
 public struct textEDField { }
 
+/// <summary>The text parameters of a text element (the fields the text wrapper merges overrides into).</summary>
+public struct textParamWide
+{
+    public uint flags, overrideflags, textStyleId, font;
+    public ushort vjust;
+    public double scaleScaleFactor, width, just, linespace, slant, offset, angle;
+}
+
 namespace Bentley.Ustn.Text
 {
     public struct TextBlock { public enum TextBlockType { Dgn = 0, DwgMText = 1, DwgDText = 2 } }
@@ -146,6 +154,9 @@ internal unsafe partial class Module1
         foreach (KeyValuePair<string, object> value in from.Values)
             to.Values[value.Key] = value.Value;
     }
+    /// <summary>The id of the design file's text style of that name: the design file holds no text styles (0, none).</summary>
+    internal static uint mdlTextStyle_getIdFromName(Bentley.DgnFile* file, string name) { return 0; }
+    internal static void mdlText_setTextStyleId(void* element, uint textStyleId) { ElementOf(element).TextStyle = textStyleId; }
     internal static void TextBlock_free(Bentley.Ustn.Text.TextBlock* block) { s_textBlocks.Remove((IntPtr)block); }
 
     /// <summary>Writes the block as a new text element (a text node when it has more than one line) into the handle.</summary>

@@ -182,6 +182,7 @@ public class OlderTests
         TextBlock read = new TextBlock(&stored);
         Assert.Equal(13, read.GetCharCount(read.Beginning(), read.End()));
         Assert.True(read.IsComplexText());
+        Assert.IsType<Elements.Text>(Elements.Element.ElementFactory((IntPtr)element.ElementRef, (IntPtr)element.ModelRef));
     }
 
     [Fact]

@@ -17,6 +17,37 @@ namespace Bentley.MicroStation.Tags
 {
 }
 
+namespace Bentley.MicroStation.Interfaces
+{
+}
+
+namespace Bentley.MicroStation.Interfaces.Symbology
+{
+}
+
+namespace Bentley.MicroStation.Interfaces.Measurement
+{
+}
+
+namespace Bentley.MicroStation.Internal.Element.Interop
+{
+}
+
+namespace Bentley.MicroStation.Internal.Text
+{
+}
+
+namespace Bentley.MicroStation.Internal.Element
+{
+    /// <summary>The tolerances and fractions the text wrapper compares and scales with.</summary>
+    public static class Math
+    {
+        public const double FC_EPSILON = 0.00001;
+        public const double FC_ZERO = 0.0;
+        public const double FC_P01 = 0.01;
+    }
+}
+
 namespace Bentley.Internal.MicroStation.Elements
 {
     /// <summary>Steps through elements.</summary>
@@ -63,6 +94,17 @@ namespace Bentley.Internal.MicroStation.Elements
         public virtual bool IsComplexHeader
         {
             get { return false; }
+        }
+
+        /// <summary>The id of the text style of that name in the element's design file (0 when it has none of that name).</summary>
+        protected unsafe uint GetTextStyleIdFromName(string name)
+        {
+            return mdlTextStyle_getIdFromName(mdlModelRef_getDgnFile(m_modelRef), name);
+        }
+
+        protected unsafe void SetTextStyleByID(uint textStyleId)
+        {
+            Edit(ElementType.Text, element => mdlText_setTextStyleId((void*)element, textStyleId));
         }
 
         /// <summary>Where the element's data is: the working copy while it is edited, else its ref.</summary>
