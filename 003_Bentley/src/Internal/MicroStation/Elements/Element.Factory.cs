@@ -38,6 +38,10 @@ namespace Bentley.Internal.MicroStation.Elements
                 case ElementType.ComplexString: return new ComplexString(&elemHandle, null);
                 case ElementType.ComplexShape: return new ComplexShape(&elemHandle, null);
                 case ElementType.Tag: return new Tag(&elemHandle, null);
+                case ElementType.Solid: return new Solid(&elemHandle, null);
+                case ElementType.Surface: return new Surface(&elemHandle, null);
+                case ElementType.Cone: return new Cone(&elemHandle, null);
+                case ElementType.Dimension: return new Dimension(&elemHandle, null);
                 case ElementType.Text:
                 case ElementType.TextNode: return new Text(&elemHandle, null);
                 default: return new Element(&elemHandle, null);

@@ -84,6 +84,11 @@ namespace Bentley.Internal.MicroStation.Elements
     {
     }
 
+    /// <summary>An element that encloses a volume.</summary>
+    public interface IElementVolume
+    {
+    }
+
     /// <summary>An element with a normal.</summary>
     public interface IElementNormal
     {
