@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value and,
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, annotation flag and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -26,6 +26,7 @@ internal unsafe partial class Module1
         public object Text;
         public object TagValue;
         public uint TextStyle;
+        public bool Annotation;
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
 
         public ElementData Copy()
@@ -177,4 +178,23 @@ internal unsafe partial class Module1
     internal static object mdlTag_getValue(void* element) { return ElementOf(element).TagValue; }
     internal static object mdlPattern_get(void* element) { return ElementOf(element).Pattern; }
     internal static void mdlPattern_set(void* element, object pattern) { ElementOf(element).Pattern = pattern; }
+}
+
+namespace Bentley.Internal.MicroStation
+{
+    internal static unsafe partial class NativeMethods
+    {
+        /// <summary>The element an edit handle works on (its working copy), or null when there is no edit.</summary>
+        internal static void* GetNativeElement(EditElemHandle* handle) { return null == handle ? null : handle->ElementDescrPP->HeaderElementDescrP; }
+        internal static int mdlSharedCellDef_setIsAnnotation(void* element, int isAnnotation)
+        {
+            global::Module1.ElementData data = global::Module1.ElementOf(element);
+            if (null == data)
+                return 32768;
+            data.Annotation = 0 != isAnnotation;
+            return 0;
+        }
+        /// <summary>Whether the element is a note: the element store holds no notes (the host's note tool places them).</summary>
+        internal static bool mdlNote_isNote(ElemHandle* element) { return false; }
+    }
 }

@@ -21,6 +21,14 @@ namespace Bentley.MicroStation.Interfaces
 {
 }
 
+namespace Bentley.Internal.MicroStation.Wrappers
+{
+}
+
+namespace Bentley.Internal.MicroStation.Xml
+{
+}
+
 namespace Bentley.MicroStation.Interfaces.Symbology
 {
 }
@@ -86,6 +94,11 @@ namespace Bentley.Internal.MicroStation.Elements
 
     /// <summary>An element that encloses a volume.</summary>
     public interface IElementVolume
+    {
+    }
+
+    /// <summary>An element that can be scaled.</summary>
+    public interface IElementScale
     {
     }
 
