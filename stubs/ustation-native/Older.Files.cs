@@ -45,16 +45,16 @@ internal unsafe partial class Module1
 {
     // ---- XAttributes: per file, by major id, in order of writing
     sealed class XAttribute { public IntPtr File; public ushort MajorId; public string Data; }
-    static readonly List<IntPtr> s_xAttributes = new List<IntPtr>();
+    static readonly List<IntPtr> s_fileXAttributes = new List<IntPtr>();
     static readonly Dictionary<IntPtr, XAttribute> s_xAttributeData = new Dictionary<IntPtr, XAttribute>();
 
     static Bentley.Ustn.Element.XAttributeHandle* NextXAttribute(int from, IntPtr file, ushort majorId)
     {
-        for (int i = from; i < s_xAttributes.Count; i++)
+        for (int i = from; i < s_fileXAttributes.Count; i++)
         {
-            XAttribute x = s_xAttributeData[s_xAttributes[i]];
+            XAttribute x = s_xAttributeData[s_fileXAttributes[i]];
             if (x.File == file && x.MajorId == majorId)
-                return (Bentley.Ustn.Element.XAttributeHandle*)s_xAttributes[i];
+                return (Bentley.Ustn.Element.XAttributeHandle*)s_fileXAttributes[i];
         }
         return null;
     }
@@ -62,14 +62,14 @@ internal unsafe partial class Module1
     internal static Bentley.Ustn.Element.XAttributeHandle* mdlXAttr_findNext(Bentley.Ustn.Element.XAttributeHandle* handle)
     {
         XAttribute x = s_xAttributeData[(IntPtr)handle];
-        return NextXAttribute(s_xAttributes.IndexOf((IntPtr)handle) + 1, x.File, x.MajorId);
+        return NextXAttribute(s_fileXAttributes.IndexOf((IntPtr)handle) + 1, x.File, x.MajorId);
     }
     internal static string mdlXAttr_getData(Bentley.Ustn.Element.XAttributeHandle* handle) { return s_xAttributeData[(IntPtr)handle].Data; }
     internal static int mdlXAttr_add(Bentley.DgnFile* file, ushort majorId, string data)
     {
         IntPtr handle = Marshal.AllocHGlobal(8);
         s_xAttributeData[handle] = new XAttribute { File = (IntPtr)file, MajorId = majorId, Data = data };
-        s_xAttributes.Add(handle);
+        s_fileXAttributes.Add(handle);
         return 0;
     }
     internal static int mdlXAttr_replace(Bentley.Ustn.Element.XAttributeHandle* handle, string data)
