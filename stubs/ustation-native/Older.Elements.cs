@@ -194,6 +194,9 @@ namespace Bentley.Internal.MicroStation
             data.Annotation = 0 != isAnnotation;
             return 0;
         }
+        internal static int mdlCapability_isEnabled(uint capability) { return global::Module1.mdlCapability_isEnabled(capability); }
+        /// <summary>Whether the element is a detailing symbol: the element store holds none (the host's symbol tools place them).</summary>
+        internal static int mdlSymbol_isValidElement(ElemHandle* element) { return 0; }
         /// <summary>Whether the element is a note: the element store holds no notes (the host's note tool places them).</summary>
         internal static bool mdlNote_isNote(ElemHandle* element) { return false; }
     }
