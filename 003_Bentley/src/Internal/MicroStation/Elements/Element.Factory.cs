@@ -43,7 +43,6 @@ namespace Bentley.Internal.MicroStation.Elements
                 case ElementType.Cone: return new Cone(&elemHandle, null);
                 case ElementType.Dimension: return new Dimension(&elemHandle, null);
                 case ElementType.SharedCellDefinition: return new SharedCellDefinition(&elemHandle, null);
-                case ElementType.BsplineCurve: return new BSplineCurve(&elemHandle, null);
                 case ElementType.Text:
                 case ElementType.TextNode: return new Text(&elemHandle, null);
                 default: return new Element(&elemHandle, null);
