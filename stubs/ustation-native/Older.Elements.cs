@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, annotation flag and,
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, annotation flag, attachment parameters and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -27,12 +27,14 @@ internal unsafe partial class Module1
         public object TagValue;
         public uint TextStyle;
         public bool Annotation;
+        public Dictionary<int, object> Parameters = new Dictionary<int, object>();
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
 
         public ElementData Copy()
         {
             ElementData copy = (ElementData)MemberwiseClone();
             copy.Points = (DPoint3d[])Points.Clone();
+            copy.Parameters = new Dictionary<int, object>(Parameters);
             return copy;
         }
     }
@@ -175,6 +177,11 @@ internal unsafe partial class Module1
         else
             e.Secondary = length;
     }
+    internal static uint elementRef_getLevel(void* element) { return ElementOf(element).Level; }
+    internal static void mdlElement_setLevel(void* element, uint level) { ElementOf(element).Level = level; }
+    /// <summary>A parameter of a reference attachment element (by the parameter numbers of the reference functions).</summary>
+    internal static object mdlRefFile_getAttachmentParameter(void* element, int parameter) { object value; return ElementOf(element).Parameters.TryGetValue(parameter, out value) ? value : null; }
+    internal static void mdlRefFile_setAttachmentParameter(void* element, int parameter, object value) { ElementOf(element).Parameters[parameter] = value; }
     internal static object mdlTag_getValue(void* element) { return ElementOf(element).TagValue; }
     internal static object mdlPattern_get(void* element) { return ElementOf(element).Pattern; }
     internal static void mdlPattern_set(void* element, object pattern) { ElementOf(element).Pattern = pattern; }

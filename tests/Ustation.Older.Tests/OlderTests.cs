@@ -127,6 +127,8 @@ public class OlderTests
         read.SetPoints(new[] { new DPoint3d(6, 8, 0) }, 0, 1, 1);
         Assert.Equal(10.0, ((Elements.Line)Elements.Element.ElementFactory(line.ElementRef, line.ModelRef)).Length);
         Assert.Throws<Bentley.MicroStation.Exceptions.InvalidArgumentException>(() => read.GetLength(1, 1));
+        read.LevelID = (LevelID)64u;
+        Assert.Equal((LevelID)64u, Elements.Element.FromElementID((ulong)line.ElementID, IntPtr.Zero).LevelID);
 
         Elements.Shape shape = new Elements.Shape();
         shape.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(1, 0, 0), new DPoint3d(1, 1, 0), new DPoint3d(0, 0, 0) });

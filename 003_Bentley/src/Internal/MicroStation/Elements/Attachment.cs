@@ -3,7 +3,7 @@ namespace Bentley.Internal.MicroStation.Elements
     using Bentley.Ustn.Element;
     using Bentley.Geometry;
 
-    public class Attachment : Element, IElementRotation
+    public partial class Attachment : Element, IElementRotation
         {
         unsafe internal Attachment (ElemHandle *el, object parent): base (el, parent)
             {

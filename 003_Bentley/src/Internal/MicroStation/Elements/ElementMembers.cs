@@ -114,6 +114,13 @@ namespace Bentley.Internal.MicroStation.Elements
             get { return false; }
         }
 
+        /// <summary>The level the element is on.</summary>
+        public virtual unsafe LevelID LevelID
+        {
+            get { return (LevelID)elementRef_getLevel(DataKey); }
+            set { Edit(ElementType.Line, element => mdlElement_setLevel((void*)element, (uint)value)); }
+        }
+
         /// <summary>The id of the text style of that name in the element's design file (0 when it has none of that name).</summary>
         protected unsafe uint GetTextStyleIdFromName(string name)
         {
@@ -237,6 +244,41 @@ namespace Bentley.Internal.MicroStation.Elements
         public unsafe void ApplyPatternParams(PatternParams patternParams)
         {
             Edit(ElementType.ComplexShape, element => mdlPattern_set((void*)element, patternParams));
+        }
+    }
+
+    public partial class Attachment
+    {
+        private unsafe string GetString(int parameter)
+        {
+            return (string)mdlRefFile_getAttachmentParameter(DataKey, parameter);
+        }
+
+        private unsafe int GetInteger(int parameter)
+        {
+            object value = mdlRefFile_getAttachmentParameter(DataKey, parameter);
+            return null == value ? 0 : (int)value;
+        }
+
+        private unsafe bool GetFlag(int parameter)
+        {
+            object value = mdlRefFile_getAttachmentParameter(DataKey, parameter);
+            return null != value && (bool)value;
+        }
+
+        private unsafe void SetString(string value, int parameter)
+        {
+            Edit(ElementType.ReferenceAttachElm, element => mdlRefFile_setAttachmentParameter((void*)element, parameter, value));
+        }
+
+        private unsafe void SetInteger(int value, int parameter)
+        {
+            Edit(ElementType.ReferenceAttachElm, element => mdlRefFile_setAttachmentParameter((void*)element, parameter, value));
+        }
+
+        private unsafe void SetFlag(bool value, int parameter)
+        {
+            Edit(ElementType.ReferenceAttachElm, element => mdlRefFile_setAttachmentParameter((void*)element, parameter, value));
         }
     }
 
