@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, annotation flag, attachment parameters and,
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, annotation flag, attachment parameters and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -27,6 +27,7 @@ internal unsafe partial class Module1
         public object TagValue;
         public uint TextStyle;
         public bool Annotation;
+        public bool Snappable = true, ViewDependent;
         public Dictionary<int, object> Parameters = new Dictionary<int, object>();
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
 
@@ -182,6 +183,8 @@ internal unsafe partial class Module1
     /// <summary>A parameter of a reference attachment element (by the parameter numbers of the reference functions).</summary>
     internal static object mdlRefFile_getAttachmentParameter(void* element, int parameter) { object value; return ElementOf(element).Parameters.TryGetValue(parameter, out value) ? value : null; }
     internal static void mdlRefFile_setAttachmentParameter(void* element, int parameter, object value) { ElementOf(element).Parameters[parameter] = value; }
+    internal static bool elementRef_isSnappable(void* element) { return ElementOf(element).Snappable; }
+    internal static bool elementRef_isViewDependent(void* element) { return ElementOf(element).ViewDependent; }
     internal static object mdlTag_getValue(void* element) { return ElementOf(element).TagValue; }
     internal static object mdlPattern_get(void* element) { return ElementOf(element).Pattern; }
     internal static void mdlPattern_set(void* element, object pattern) { ElementOf(element).Pattern = pattern; }
@@ -206,5 +209,45 @@ namespace Bentley.Internal.MicroStation
         internal static int mdlSymbol_isValidElement(ElemHandle* element) { return 0; }
         /// <summary>Whether the element is a note: the element store holds no notes (the host's note tool places them).</summary>
         internal static bool mdlNote_isNote(ElemHandle* element) { return false; }
+    }
+}
+
+public struct _dPoint3d { public double x, y, z; }
+/// <summary>A 3x4 transform: rows of the matrix, the translation in the last column.</summary>
+public unsafe struct transform { public fixed double form3d[12]; }
+
+namespace Bentley.Internal.MicroStation
+{
+    internal static unsafe partial class NativeMethods
+    {
+        // ---- the current transform: a stack of 3x4 transforms (begin pushes a copy, end pops)
+        static readonly Stack<double[]> s_currTrans = new Stack<double[]>(new[] { Identity() });
+        static double[] Identity() { return new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0 }; }
+        internal static void mdlCurrTrans_begin() { s_currTrans.Push((double[])s_currTrans.Peek().Clone()); }
+        internal static void mdlCurrTrans_end() { if (1 < s_currTrans.Count) s_currTrans.Pop(); }
+        internal static void mdlCurrTrans_identity() { s_currTrans.Pop(); s_currTrans.Push(Identity()); }
+        internal static void mdlCurrTrans_translateOriginWorld(_dPoint3d* origin)
+        {
+            double[] t = s_currTrans.Peek();
+            t[3] = origin->x;
+            t[7] = origin->y;
+            t[11] = origin->z;
+        }
+        /// <summary>Transforms the element's points and centre.</summary>
+        internal static int mdlElmdscr_transform(msElementDescr* descr, transform* t)
+        {
+            global::Module1.ElementData element = global::Module1.ElementOf(descr);
+            if (null == element)
+                return 32768;
+            for (int i = 0; i < element.Points.Length; i++)
+                element.Points[i] = Apply(t, element.Points[i]);
+            element.Center = Apply(t, element.Center);
+            return 0;
+        }
+        static DPoint3d Apply(transform* t, DPoint3d p)
+        {
+            double* m = t->form3d;
+            return new DPoint3d(m[0] * p.x + m[1] * p.y + m[2] * p.z + m[3], m[4] * p.x + m[5] * p.y + m[6] * p.z + m[7], m[8] * p.x + m[9] * p.y + m[10] * p.z + m[11]);
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace Bentley.Internal.MicroStation.Elements
     using System.Security.Permissions;
 
     [Guid("8C742A67-ACE9-11d4-AD0C-009027DDB799"), CLSCompliant(false), SecurityPermission(SecurityAction.Demand, Flags=SecurityPermissionFlag.UnmanagedCode), ComVisible(true)]
-    public class Cell : ComplexElement, IElementRotation, IElementScale, IAreaPatternHost
+    public partial class Cell : ComplexElement, IElementRotation, IElementScale, IAreaPatternHost
     {
         internal unsafe Cell(ElemHandle* el, object parent) : base(el, parent)
         {

@@ -43,6 +43,7 @@ namespace Bentley.Internal.MicroStation.Elements
                 case ElementType.Cone: return new Cone(&elemHandle, null);
                 case ElementType.Dimension: return new Dimension(&elemHandle, null);
                 case ElementType.SharedCellDefinition: return new SharedCellDefinition(&elemHandle, null);
+                case ElementType.Cell: return new Cell(&elemHandle, null);
                 case ElementType.ReferenceAttachElm: return new Attachment(&elemHandle, null);
                 case ElementType.Text:
                 case ElementType.TextNode: return new Text(&elemHandle, null);

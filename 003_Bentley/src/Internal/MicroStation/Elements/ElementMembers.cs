@@ -114,6 +114,17 @@ namespace Bentley.Internal.MicroStation.Elements
             get { return false; }
         }
 
+        /// <summary>Whether the element has geometry that renders.</summary>
+        public virtual bool IsRenderable
+        {
+            get { return true; }
+        }
+
+        public virtual bool CanHaveMaterialAttachment
+        {
+            get { return true; }
+        }
+
         /// <summary>The level the element is on.</summary>
         public virtual unsafe LevelID LevelID
         {
@@ -179,6 +190,16 @@ namespace Bentley.Internal.MicroStation.Elements
         public override bool IsComplexHeader
         {
             get { return true; }
+        }
+
+        public unsafe bool IsSnappable
+        {
+            get { return elementRef_isSnappable(DataKey); }
+        }
+
+        public unsafe bool IsViewDependent
+        {
+            get { return elementRef_isViewDependent(DataKey); }
         }
 
         /// <summary>The material assignments ("palette;material") of the components that have one.</summary>
@@ -279,6 +300,24 @@ namespace Bentley.Internal.MicroStation.Elements
         private unsafe void SetFlag(bool value, int parameter)
         {
             Edit(ElementType.ReferenceAttachElm, element => mdlRefFile_setAttachmentParameter((void*)element, parameter, value));
+        }
+    }
+
+    public partial class Cell
+    {
+        public unsafe bool ElementContainsAssociativePattern()
+        {
+            return null != mdlPattern_get(DataKey);
+        }
+
+        public unsafe PatternParams GetPatternParamsFromElement()
+        {
+            return (PatternParams)mdlPattern_get(DataKey);
+        }
+
+        public unsafe void ApplyPatternParams(PatternParams patternParams)
+        {
+            Edit(ElementType.Cell, element => mdlPattern_set((void*)element, patternParams));
         }
     }
 
