@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, annotation flag, attachment parameters and,
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, cell name, face materials, annotation flag, attachment parameters and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -28,6 +28,8 @@ internal unsafe partial class Module1
         public uint TextStyle;
         public bool Annotation;
         public bool Snappable = true, ViewDependent;
+        public string Name;
+        public List<string> FaceMaterials = new List<string>();
         public Dictionary<int, object> Parameters = new Dictionary<int, object>();
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
 
@@ -36,6 +38,7 @@ internal unsafe partial class Module1
             ElementData copy = (ElementData)MemberwiseClone();
             copy.Points = (DPoint3d[])Points.Clone();
             copy.Parameters = new Dictionary<int, object>(Parameters);
+            copy.FaceMaterials = new List<string>(FaceMaterials);
             return copy;
         }
     }
@@ -183,6 +186,23 @@ internal unsafe partial class Module1
     /// <summary>A parameter of a reference attachment element (by the parameter numbers of the reference functions).</summary>
     internal static object mdlRefFile_getAttachmentParameter(void* element, int parameter) { object value; return ElementOf(element).Parameters.TryGetValue(parameter, out value) ? value : null; }
     internal static void mdlRefFile_setAttachmentParameter(void* element, int parameter, object value) { ElementOf(element).Parameters[parameter] = value; }
+    /// <summary>Whether the element is a standard surface (a surface of projection or revolution).</summary>
+    internal static bool bsf(Bentley.Ustn.Element.ElemHandle* element) { ElementData e = ElementOf(element->ElementRef); return null != e && 18 == e.Type; }
+    internal static string mdlCell_getName(void* element) { return ElementOf(element).Name; }
+    /// <summary>The materials attached to faces of a solid ("palette;material"), each with the number of faces it is on.</summary>
+    internal static List<KeyValuePair<string, int>> mdlBrep_getFaceMaterials(void* element)
+    {
+        List<KeyValuePair<string, int>> attachments = new List<KeyValuePair<string, int>>();
+        foreach (string material in ElementOf(element).FaceMaterials)
+        {
+            int i = attachments.FindIndex(a => a.Key == material);
+            if (i < 0)
+                attachments.Add(new KeyValuePair<string, int>(material, 1));
+            else
+                attachments[i] = new KeyValuePair<string, int>(material, attachments[i].Value + 1);
+        }
+        return attachments;
+    }
     internal static bool elementRef_isSnappable(void* element) { return ElementOf(element).Snappable; }
     internal static bool elementRef_isViewDependent(void* element) { return ElementOf(element).ViewDependent; }
     internal static object mdlTag_getValue(void* element) { return ElementOf(element).TagValue; }
@@ -213,6 +233,10 @@ namespace Bentley.Internal.MicroStation
 }
 
 public struct _dPoint3d { public double x, y, z; }
+/// <summary>A 3x3 rotation, stored row by row.</summary>
+public unsafe struct rotMatrix { public fixed double form3d[9]; }
+/// <summary>An element record as the element functions read it (its header type leads).</summary>
+public struct msElementUnion { public ushort type; }
 /// <summary>A 3x4 transform: rows of the matrix, the translation in the last column.</summary>
 public unsafe struct transform { public fixed double form3d[12]; }
 
@@ -233,6 +257,8 @@ namespace Bentley.Internal.MicroStation
             t[7] = origin->y;
             t[11] = origin->z;
         }
+        /// <summary>Whether the element record carries a linkage with that id: the element store keeps no linkages.</summary>
+        internal static int mdlElement_attributePresent(msElementUnion* element, int linkageId, int index) { return 0; }
         /// <summary>Transforms the element's points and centre.</summary>
         internal static int mdlElmdscr_transform(msElementDescr* descr, transform* t)
         {

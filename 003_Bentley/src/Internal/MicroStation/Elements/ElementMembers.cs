@@ -29,6 +29,10 @@ namespace Bentley.Internal.MicroStation.Xml
 {
 }
 
+namespace Bentley.Internal.MicroStation.ApplicationBlocks
+{
+}
+
 namespace Bentley.MicroStation.Interfaces.Symbology
 {
 }
@@ -123,6 +127,18 @@ namespace Bentley.Internal.MicroStation.Elements
         public virtual bool CanHaveMaterialAttachment
         {
             get { return true; }
+        }
+
+        /// <summary>The element's material assignment: 0, or 0x8000 when it has none.</summary>
+        public virtual unsafe int GetMaterialInfo(ref string materialName, ref string paletteName)
+        {
+            string assignment = mdlMaterial_getElementMaterial(m_elemRef);
+            if (null == assignment)
+                return 0x8000;
+            string[] parts = assignment.Split(';');
+            paletteName = parts[0];
+            materialName = parts[1];
+            return 0;
         }
 
         /// <summary>The level the element is on.</summary>
@@ -318,6 +334,30 @@ namespace Bentley.Internal.MicroStation.Elements
         public unsafe void ApplyPatternParams(PatternParams patternParams)
         {
             Edit(ElementType.Cell, element => mdlPattern_set((void*)element, patternParams));
+        }
+    }
+
+    public partial class Brep
+    {
+        /// <summary>The materials attached to the faces, and how many faces each is on.</summary>
+        private unsafe void CreateFaceAttachmentTable()
+        {
+            m_faceAttachmentList = new System.Collections.ArrayList();
+            m_faceAttachmentCount = new System.Collections.ArrayList();
+            foreach (System.Collections.Generic.KeyValuePair<string, int> attachment in mdlBrep_getFaceMaterials(DataKey))
+            {
+                m_faceAttachmentList.Add(attachment.Key);
+                m_faceAttachmentCount.Add(attachment.Value);
+            }
+        }
+    }
+
+    public partial class SharedCellInstance
+    {
+        /// <summary>The name of the shared cell definition the instance shows.</summary>
+        public unsafe string Name
+        {
+            get { return mdlCell_getName(DataKey); }
         }
     }
 
