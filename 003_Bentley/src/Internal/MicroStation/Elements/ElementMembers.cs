@@ -141,6 +141,12 @@ namespace Bentley.Internal.MicroStation.Elements
             return 0;
         }
 
+        /// <summary>The element's material assignment of that index: its own one (index 0).</summary>
+        public virtual int GetMaterialAssignment(ref string materialName, ref string paletteName, int index)
+        {
+            return 0 == index ? GetMaterialInfo(ref materialName, ref paletteName) : 0x8000;
+        }
+
         /// <summary>The level the element is on.</summary>
         public virtual unsafe LevelID LevelID
         {
@@ -339,6 +345,11 @@ namespace Bentley.Internal.MicroStation.Elements
 
     public partial class Brep
     {
+        // the constructor Brep.cs adds (the rest of Brep.cs repeats Brep.2.cs)
+        internal unsafe Brep(ElemHandle* el, object parent) : base(el, parent)
+        {
+        }
+
         /// <summary>The materials attached to the faces, and how many faces each is on.</summary>
         private unsafe void CreateFaceAttachmentTable()
         {
