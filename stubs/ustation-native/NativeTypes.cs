@@ -105,8 +105,11 @@ namespace Bentley
 }
 
 // ---- element records (layouts the managed side declares only as members)
-public struct Headers { }
-public struct DisplayHeader { }
+public struct Headers { public DisplayHeader dhdr; }
+public struct DisplayHeader { public DisplayProperties props; }
+public struct DisplayProperties { public DisplayPropertyBits b; }
+/// <summary>The display property bits the cell functions read: snappable (s) and relative (r).</summary>
+public struct DisplayPropertyBits { public ushort s, r; }
 public struct Arc2d { } public struct Arc3d { } public struct Cell_2d { } public struct Cell_3d { }
 public struct Ellipse2d { } public struct Ellipse3d { } public struct Cone3d { }
 public struct Line_2d { } public struct Line_3d { } public struct LineString2d { } public struct LineString3d { }

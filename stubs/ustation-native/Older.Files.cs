@@ -149,3 +149,6 @@ namespace Bentley.Native
         }
     }
 }
+
+/// <summary>The header of an element linkage (its first word holds the size and flags).</summary>
+public struct LinkageHeader { public ushort flags; public ushort primaryID; }

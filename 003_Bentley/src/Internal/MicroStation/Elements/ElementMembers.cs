@@ -33,6 +33,10 @@ namespace Bentley.Internal.MicroStation.ApplicationBlocks
 {
 }
 
+namespace Bentley.MicroStation.Interop
+{
+}
+
 namespace Bentley.MicroStation.Interfaces.Symbology
 {
 }
