@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text, tag value and,
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, cell name, face materials, annotation flag, attachment parameters and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -25,12 +25,20 @@ internal unsafe partial class Module1
         public object Pattern;
         public object Text;
         public object TagValue;
+        public uint TextStyle;
+        public bool Annotation;
+        public bool Snappable = true, ViewDependent;
+        public string Name;
+        public List<string> FaceMaterials = new List<string>();
+        public Dictionary<int, object> Parameters = new Dictionary<int, object>();
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
 
         public ElementData Copy()
         {
             ElementData copy = (ElementData)MemberwiseClone();
             copy.Points = (DPoint3d[])Points.Clone();
+            copy.Parameters = new Dictionary<int, object>(Parameters);
+            copy.FaceMaterials = new List<string>(FaceMaterials);
             return copy;
         }
     }
@@ -173,7 +181,99 @@ internal unsafe partial class Module1
         else
             e.Secondary = length;
     }
+    internal static uint elementRef_getLevel(void* element) { return ElementOf(element).Level; }
+    internal static void mdlElement_setLevel(void* element, uint level) { ElementOf(element).Level = level; }
+    /// <summary>A parameter of a reference attachment element (by the parameter numbers of the reference functions).</summary>
+    internal static object mdlRefFile_getAttachmentParameter(void* element, int parameter) { object value; return ElementOf(element).Parameters.TryGetValue(parameter, out value) ? value : null; }
+    internal static void mdlRefFile_setAttachmentParameter(void* element, int parameter, object value) { ElementOf(element).Parameters[parameter] = value; }
+    /// <summary>Whether the element is a standard surface (a surface of projection or revolution).</summary>
+    internal static bool bsf(Bentley.Ustn.Element.ElemHandle* element) { ElementData e = ElementOf(element->ElementRef); return null != e && 18 == e.Type; }
+    internal static string mdlCell_getName(void* element) { return ElementOf(element).Name; }
+    /// <summary>The materials attached to faces of a solid ("palette;material"), each with the number of faces it is on.</summary>
+    internal static List<KeyValuePair<string, int>> mdlBrep_getFaceMaterials(void* element)
+    {
+        List<KeyValuePair<string, int>> attachments = new List<KeyValuePair<string, int>>();
+        foreach (string material in ElementOf(element).FaceMaterials)
+        {
+            int i = attachments.FindIndex(a => a.Key == material);
+            if (i < 0)
+                attachments.Add(new KeyValuePair<string, int>(material, 1));
+            else
+                attachments[i] = new KeyValuePair<string, int>(material, attachments[i].Value + 1);
+        }
+        return attachments;
+    }
+    internal static bool elementRef_isSnappable(void* element) { return ElementOf(element).Snappable; }
+    internal static bool elementRef_isViewDependent(void* element) { return ElementOf(element).ViewDependent; }
     internal static object mdlTag_getValue(void* element) { return ElementOf(element).TagValue; }
     internal static object mdlPattern_get(void* element) { return ElementOf(element).Pattern; }
     internal static void mdlPattern_set(void* element, object pattern) { ElementOf(element).Pattern = pattern; }
+}
+
+namespace Bentley.Internal.MicroStation
+{
+    internal static unsafe partial class NativeMethods
+    {
+        /// <summary>The element an edit handle works on (its working copy), or null when there is no edit.</summary>
+        internal static void* GetNativeElement(EditElemHandle* handle) { return null == handle ? null : handle->ElementDescrPP->HeaderElementDescrP; }
+        internal static int mdlSharedCellDef_setIsAnnotation(void* element, int isAnnotation)
+        {
+            global::Module1.ElementData data = global::Module1.ElementOf(element);
+            if (null == data)
+                return 32768;
+            data.Annotation = 0 != isAnnotation;
+            return 0;
+        }
+        internal static int mdlCapability_isEnabled(uint capability) { return global::Module1.mdlCapability_isEnabled(capability); }
+        /// <summary>Whether the element is a detailing symbol: the element store holds none (the host's symbol tools place them).</summary>
+        internal static int mdlSymbol_isValidElement(ElemHandle* element) { return 0; }
+        /// <summary>Whether the element is a note: the element store holds no notes (the host's note tool places them).</summary>
+        internal static bool mdlNote_isNote(ElemHandle* element) { return false; }
+    }
+}
+
+public struct _dPoint3d { public double x, y, z; }
+/// <summary>A 3x3 rotation, stored row by row.</summary>
+public unsafe struct rotMatrix { public fixed double form3d[9]; }
+/// <summary>An element record as the element functions read it (its header type leads).</summary>
+public struct msElementUnion { public ushort type; }
+/// <summary>A 3x4 transform: rows of the matrix, the translation in the last column.</summary>
+public unsafe struct transform { public fixed double form3d[12]; }
+
+namespace Bentley.Internal.MicroStation
+{
+    internal static unsafe partial class NativeMethods
+    {
+        // ---- the current transform: a stack of 3x4 transforms (begin pushes a copy, end pops)
+        static readonly Stack<double[]> s_currTrans = new Stack<double[]>(new[] { Identity() });
+        static double[] Identity() { return new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0 }; }
+        internal static void mdlCurrTrans_begin() { s_currTrans.Push((double[])s_currTrans.Peek().Clone()); }
+        internal static void mdlCurrTrans_end() { if (1 < s_currTrans.Count) s_currTrans.Pop(); }
+        internal static void mdlCurrTrans_identity() { s_currTrans.Pop(); s_currTrans.Push(Identity()); }
+        internal static void mdlCurrTrans_translateOriginWorld(_dPoint3d* origin)
+        {
+            double[] t = s_currTrans.Peek();
+            t[3] = origin->x;
+            t[7] = origin->y;
+            t[11] = origin->z;
+        }
+        /// <summary>Whether the element record carries a linkage with that id: the element store keeps no linkages.</summary>
+        internal static int mdlElement_attributePresent(msElementUnion* element, int linkageId, int index) { return 0; }
+        /// <summary>Transforms the element's points and centre.</summary>
+        internal static int mdlElmdscr_transform(msElementDescr* descr, transform* t)
+        {
+            global::Module1.ElementData element = global::Module1.ElementOf(descr);
+            if (null == element)
+                return 32768;
+            for (int i = 0; i < element.Points.Length; i++)
+                element.Points[i] = Apply(t, element.Points[i]);
+            element.Center = Apply(t, element.Center);
+            return 0;
+        }
+        static DPoint3d Apply(transform* t, DPoint3d p)
+        {
+            double* m = t->form3d;
+            return new DPoint3d(m[0] * p.x + m[1] * p.y + m[2] * p.z + m[3], m[4] * p.x + m[5] * p.y + m[6] * p.z + m[7], m[8] * p.x + m[9] * p.y + m[10] * p.z + m[11]);
+        }
+    }
 }

@@ -57,6 +57,13 @@ public class OlderTests
                 levels.Add((uint)e.Current.Number);
         Assert.Equal(new[] { 64u }, levels);
 
+        Elements.ElementFillColor fill = new Elements.ElementFillColor(0, 1, 0, 10, 20, 30, null, null, model);
+        Assert.Equal("10,20,30", fill.Format());
+        fill.SetGradientKeyColors(2, new[] { new Elements.GradientKeyColor(0, 255, 0, 0), new Elements.GradientKeyColor(1, 0, 0, 255) });
+        Elements.ElementFillColor copy = (Elements.ElementFillColor)fill.Clone();
+        Assert.Equal(fill, copy);
+        Assert.Equal(255, copy.GetGradientKeyColor(1).Blue);
+
         List<string> books = new List<string>();
         using (ColorBookEnumerator e = new ColorBookEnumerator())
             while (e.MoveNext())
@@ -120,6 +127,8 @@ public class OlderTests
         read.SetPoints(new[] { new DPoint3d(6, 8, 0) }, 0, 1, 1);
         Assert.Equal(10.0, ((Elements.Line)Elements.Element.ElementFactory(line.ElementRef, line.ModelRef)).Length);
         Assert.Throws<Bentley.MicroStation.Exceptions.InvalidArgumentException>(() => read.GetLength(1, 1));
+        read.LevelID = (LevelID)64u;
+        Assert.Equal((LevelID)64u, Elements.Element.FromElementID((ulong)line.ElementID, IntPtr.Zero).LevelID);
 
         Elements.Shape shape = new Elements.Shape();
         shape.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(1, 0, 0), new DPoint3d(1, 1, 0), new DPoint3d(0, 0, 0) });
@@ -175,6 +184,7 @@ public class OlderTests
         TextBlock read = new TextBlock(&stored);
         Assert.Equal(13, read.GetCharCount(read.Beginning(), read.End()));
         Assert.True(read.IsComplexText());
+        Assert.IsType<Elements.Text>(Elements.Element.ElementFactory((IntPtr)element.ElementRef, (IntPtr)element.ModelRef));
     }
 
     [Fact]

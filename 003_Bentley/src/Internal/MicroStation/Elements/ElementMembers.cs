@@ -17,6 +17,53 @@ namespace Bentley.MicroStation.Tags
 {
 }
 
+namespace Bentley.MicroStation.Interfaces
+{
+}
+
+namespace Bentley.Internal.MicroStation.Wrappers
+{
+}
+
+namespace Bentley.Internal.MicroStation.Xml
+{
+}
+
+namespace Bentley.Internal.MicroStation.ApplicationBlocks
+{
+}
+
+namespace Bentley.MicroStation.Interop
+{
+}
+
+namespace Bentley.MicroStation.Interfaces.Symbology
+{
+}
+
+namespace Bentley.MicroStation.Interfaces.Measurement
+{
+}
+
+namespace Bentley.MicroStation.Internal.Element.Interop
+{
+}
+
+namespace Bentley.MicroStation.Internal.Text
+{
+}
+
+namespace Bentley.MicroStation.Internal.Element
+{
+    /// <summary>The tolerances and fractions the text wrapper compares and scales with.</summary>
+    public static class Math
+    {
+        public const double FC_EPSILON = 0.00001;
+        public const double FC_ZERO = 0.0;
+        public const double FC_P01 = 0.01;
+    }
+}
+
 namespace Bentley.Internal.MicroStation.Elements
 {
     /// <summary>Steps through elements.</summary>
@@ -42,8 +89,24 @@ namespace Bentley.Internal.MicroStation.Elements
         void SetPoints(DPoint3d[] pointArray, int srcNdx, int numPoints);
     }
 
+    /// <summary>How an element's fill is drawn (raw value from the host).</summary>
+    public enum FillFlags { }
+
+    /// <summary>How a gradient fill is drawn (raw value from the host).</summary>
+    public enum GradientFlags { }
+
     /// <summary>An element with a rotation.</summary>
     public interface IElementRotation
+    {
+    }
+
+    /// <summary>An element that encloses a volume.</summary>
+    public interface IElementVolume
+    {
+    }
+
+    /// <summary>An element that can be scaled.</summary>
+    public interface IElementScale
     {
     }
 
@@ -57,6 +120,53 @@ namespace Bentley.Internal.MicroStation.Elements
         public virtual bool IsComplexHeader
         {
             get { return false; }
+        }
+
+        /// <summary>Whether the element has geometry that renders.</summary>
+        public virtual bool IsRenderable
+        {
+            get { return true; }
+        }
+
+        public virtual bool CanHaveMaterialAttachment
+        {
+            get { return true; }
+        }
+
+        /// <summary>The element's material assignment: 0, or 0x8000 when it has none.</summary>
+        public virtual unsafe int GetMaterialInfo(ref string materialName, ref string paletteName)
+        {
+            string assignment = mdlMaterial_getElementMaterial(m_elemRef);
+            if (null == assignment)
+                return 0x8000;
+            string[] parts = assignment.Split(';');
+            paletteName = parts[0];
+            materialName = parts[1];
+            return 0;
+        }
+
+        /// <summary>The element's material assignment of that index: its own one (index 0).</summary>
+        public virtual int GetMaterialAssignment(ref string materialName, ref string paletteName, int index)
+        {
+            return 0 == index ? GetMaterialInfo(ref materialName, ref paletteName) : 0x8000;
+        }
+
+        /// <summary>The level the element is on.</summary>
+        public virtual unsafe LevelID LevelID
+        {
+            get { return (LevelID)elementRef_getLevel(DataKey); }
+            set { Edit(ElementType.Line, element => mdlElement_setLevel((void*)element, (uint)value)); }
+        }
+
+        /// <summary>The id of the text style of that name in the element's design file (0 when it has none of that name).</summary>
+        protected unsafe uint GetTextStyleIdFromName(string name)
+        {
+            return mdlTextStyle_getIdFromName(mdlModelRef_getDgnFile(m_modelRef), name);
+        }
+
+        protected unsafe void SetTextStyleByID(uint textStyleId)
+        {
+            Edit(ElementType.Text, element => mdlText_setTextStyleId((void*)element, textStyleId));
         }
 
         /// <summary>Where the element's data is: the working copy while it is edited, else its ref.</summary>
@@ -84,11 +194,38 @@ namespace Bentley.Internal.MicroStation.Elements
         }
     }
 
+    public partial class ElementColor
+    {
+        /// <summary>A color from its raw parts: source, type, index, RGB value and color book entry.</summary>
+        public ElementColor(byte colorSource, byte colorType, byte colorIndex, byte red, byte green, byte blue, string colorBook, string colorName, ModelReference modelRef)
+        {
+            m_colorSource = (ColorSource)colorSource;
+            m_colorType = (ColorType)colorType;
+            m_colorIndex = colorIndex;
+            m_grayscaleIndex = 0;
+            m_rgb = System.Drawing.Color.FromArgb(red, green, blue);
+            m_colorBook = colorBook;
+            m_colorName = colorName;
+            m_byLevelButtonFlag = true;
+            m_supportedColorTypes = ColorSupport.ColorSupportColorBook | ColorSupport.ColorSupportRGB | ColorSupport.ColorSupportIndexed;
+        }
+    }
+
     public partial class ComplexElement
     {
         public override bool IsComplexHeader
         {
             get { return true; }
+        }
+
+        public unsafe bool IsSnappable
+        {
+            get { return elementRef_isSnappable(DataKey); }
+        }
+
+        public unsafe bool IsViewDependent
+        {
+            get { return elementRef_isViewDependent(DataKey); }
         }
 
         /// <summary>The material assignments ("palette;material") of the components that have one.</summary>
@@ -136,6 +273,106 @@ namespace Bentley.Internal.MicroStation.Elements
                 fixed (DPoint3d* points = &pointArray[srcNdx])
                     mdlLinear_setPoints((void*)element, points, numPoints, dstNdx);
             });
+        }
+    }
+
+    public partial class ComplexShape
+    {
+        public unsafe bool ElementContainsAssociativePattern()
+        {
+            return null != mdlPattern_get(DataKey);
+        }
+
+        public unsafe PatternParams GetPatternParamsFromElement()
+        {
+            return (PatternParams)mdlPattern_get(DataKey);
+        }
+
+        public unsafe void ApplyPatternParams(PatternParams patternParams)
+        {
+            Edit(ElementType.ComplexShape, element => mdlPattern_set((void*)element, patternParams));
+        }
+    }
+
+    public partial class Attachment
+    {
+        private unsafe string GetString(int parameter)
+        {
+            return (string)mdlRefFile_getAttachmentParameter(DataKey, parameter);
+        }
+
+        private unsafe int GetInteger(int parameter)
+        {
+            object value = mdlRefFile_getAttachmentParameter(DataKey, parameter);
+            return null == value ? 0 : (int)value;
+        }
+
+        private unsafe bool GetFlag(int parameter)
+        {
+            object value = mdlRefFile_getAttachmentParameter(DataKey, parameter);
+            return null != value && (bool)value;
+        }
+
+        private unsafe void SetString(string value, int parameter)
+        {
+            Edit(ElementType.ReferenceAttachElm, element => mdlRefFile_setAttachmentParameter((void*)element, parameter, value));
+        }
+
+        private unsafe void SetInteger(int value, int parameter)
+        {
+            Edit(ElementType.ReferenceAttachElm, element => mdlRefFile_setAttachmentParameter((void*)element, parameter, value));
+        }
+
+        private unsafe void SetFlag(bool value, int parameter)
+        {
+            Edit(ElementType.ReferenceAttachElm, element => mdlRefFile_setAttachmentParameter((void*)element, parameter, value));
+        }
+    }
+
+    public partial class Cell
+    {
+        public unsafe bool ElementContainsAssociativePattern()
+        {
+            return null != mdlPattern_get(DataKey);
+        }
+
+        public unsafe PatternParams GetPatternParamsFromElement()
+        {
+            return (PatternParams)mdlPattern_get(DataKey);
+        }
+
+        public unsafe void ApplyPatternParams(PatternParams patternParams)
+        {
+            Edit(ElementType.Cell, element => mdlPattern_set((void*)element, patternParams));
+        }
+    }
+
+    public partial class Brep
+    {
+        // the constructor Brep.cs adds (the rest of Brep.cs repeats Brep.2.cs)
+        internal unsafe Brep(ElemHandle* el, object parent) : base(el, parent)
+        {
+        }
+
+        /// <summary>The materials attached to the faces, and how many faces each is on.</summary>
+        private unsafe void CreateFaceAttachmentTable()
+        {
+            m_faceAttachmentList = new System.Collections.ArrayList();
+            m_faceAttachmentCount = new System.Collections.ArrayList();
+            foreach (System.Collections.Generic.KeyValuePair<string, int> attachment in mdlBrep_getFaceMaterials(DataKey))
+            {
+                m_faceAttachmentList.Add(attachment.Key);
+                m_faceAttachmentCount.Add(attachment.Value);
+            }
+        }
+    }
+
+    public partial class SharedCellInstance
+    {
+        /// <summary>The name of the shared cell definition the instance shows.</summary>
+        public unsafe string Name
+        {
+            get { return mdlCell_getName(DataKey); }
         }
     }
 
