@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 
 namespace Bentley.MstnPlatformNET
 {
+    using DgnFile = Bentley.DgnPlatformNET.DgnFile;
     public sealed partial class Session : MarshalByRefObject
     {
         private static bool s_installedMSFLP;
