@@ -12,10 +12,7 @@ namespace Bentley.DgnPlatformNET
         public static explicit operator uint(LevelId id) { return id.m_id; }
     }
 
-    /// <summary>A model reference, looked up by its native pointer (NewerUi.cs has the same members: keep one copy).</summary>
-    public partial class DgnModel { }
-
-    /// <summary>A design file, looked up by its native name (NewerUi.cs has the same members: keep one copy).</summary>
+    /// <summary>A design file, looked up by its native name.</summary>
     public partial class DgnFile
     {
         string m_fileName;
