@@ -37,7 +37,7 @@ namespace Bentley.DgnPlatformNET
     /// <summary>A color of an element: a raw color index into the model's color table.</summary>
     public partial class ElementColor
     {
-        readonly int m_index;
+        int m_index;
         public ElementColor(int rawIndex) { m_index = rawIndex; }
         public int GetRawColorIndex(DgnModel model) { return m_index; }
     }

@@ -169,3 +169,77 @@ namespace Bentley.DgnPlatformNET.XDataTree
         public IList<XDataTreeNode> ChildNodes { get { return m_children; } }
     }
 }
+
+// Also element colors as 003's element template code loads them from a color struct (the struct holds
+// the raw color index as its ColorIndex member), the DGN EC instance behind a property value, and the
+// owner of a data tree (its file's dictionary model).
+namespace Bentley.DgnPlatformNET
+{
+    /// <summary>What kinds of color an element color may hold.</summary>
+    [Flags]
+    public enum ColorSupports { Line = 1, Fill = 2, Gradient = 4, Material = 8 }
+
+    public partial class ElementColor
+    {
+        ColorSupports m_supports;
+
+        public ElementColor(ColorSupports supports) { m_supports = supports; }
+
+        /// <summary>Takes the color from a color struct; false when the struct holds no color index.</summary>
+        public bool LoadFromStruct(Bentley.ECObjects.Instance.IECStructValue colorStruct, DgnModel model)
+        {
+            Bentley.ECObjects.Instance.IECPropertyValue index = colorStruct["ColorIndex"];
+            if (null == index || index.IsNull)
+                return false;
+            m_index = index.IntValue;
+            return true;
+        }
+    }
+
+    /// <summary>The color of a filled element.</summary>
+    public partial class ElementFillColor : ElementColor
+    {
+        public ElementFillColor(ColorSupports supports) : base(supports) { }
+    }
+}
+
+namespace Bentley.DgnPlatformNET.Elements
+{
+    public partial class Element
+    {
+        public DgnModelRef DgnModelRef { get; internal set; }
+    }
+}
+
+namespace Bentley.DgnPlatformNET.DgnEC
+{
+    /// <summary>An EC instance that belongs to a DGN element.</summary>
+    public partial interface IDgnECInstance : Bentley.ECObjects.Instance.IECInstance
+    {
+        Bentley.DgnPlatformNET.Elements.Element Element { get; }
+    }
+
+    public partial class DgnECManager
+    {
+        /// <summary>The DGN EC instance a property value belongs to; null when its instance is none.</summary>
+        public static IDgnECInstance ExtractDgnECInstanceFromPropertyValue(Bentley.ECObjects.Instance.IECPropertyValue propertyValue)
+        {
+            return null == propertyValue ? null : propertyValue.Instance as IDgnECInstance;
+        }
+    }
+}
+
+namespace Bentley.DgnPlatformNET.XDataTree
+{
+    /// <summary>What holds data trees: a design file, through its dictionary model.</summary>
+    public partial class ECIXDataTreeOwner
+    {
+        public ECIXDataTreeOwner(DgnModel dictionaryModel) { DictionaryModel = dictionaryModel; }
+        public DgnModel DictionaryModel { get; private set; }
+    }
+
+    public partial class XDataTreeNode
+    {
+        public ECIXDataTreeOwner Owner { get; set; }
+    }
+}

@@ -1,6 +1,7 @@
 // Stand-in for the CAD host maker's managed library Bentley.ECObjects.UI: context menus of property panes and
 // grids as 003's XDataTree code collects them (menu providers hand out menu entries; the entries become
-// WinForms menu items, an entry's children its submenu, and clicking an item activates its entry).
+// WinForms menu items, an entry's children its submenu, and clicking an item activates its entry), and
+// the standard values (name and value) a property offers.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -56,6 +57,24 @@ namespace Bentley.ECObjects.UI
     public partial class ECMenuProviderList : List<IECContextMenuProvider> { }
 
     public partial class ECEnumerablePropertyDescriptor { }
+
+    /// <summary>One value of a property's list of standard values: its shown name and its value.</summary>
+    public partial class ECStandardValueMember
+    {
+        public ECStandardValueMember(string name, int value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; private set; }
+        public int Value { get; private set; }
+    }
+
+    public partial class ECStandardValueMemberArray : List<ECStandardValueMember>
+    {
+        public ECStandardValueMemberArray(int capacity) : base(capacity) { }
+    }
 
     public partial class MultiPropertyGrid
     {

@@ -33,7 +33,7 @@ namespace Bentley.MstnPlatformNET
             return 0;
         }
         static bool InViewUpdate_native() { return false; }
-        static DgnModelRef GetActiveDgnModelRef()
+        public DgnModelRef GetActiveDgnModelRef()
         {
             return DgnModelRef.GetModelRef((IntPtr)Module1.feb());
         }

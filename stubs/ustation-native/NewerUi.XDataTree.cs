@@ -197,3 +197,23 @@ namespace Bentley.MstnPlatformNET.XDataTree
         internal static Bentley.DgnPlatform.DgnFile* GetActiveDgnFile() { return (Bentley.DgnPlatform.DgnFile*)global::Module1.mdlDesign_getActiveFile(); }
     }
 }
+
+namespace Bentley.MstnPlatform
+{
+    public enum MstnElementTemplateMgrStatus { Success = 0, Error = 1 }
+}
+
+namespace Bentley.MstnPlatformNET.XDataTree
+{
+    /// <summary>The host's element template functions (the host stand-in has no template selector and no selection).</summary>
+    public partial class ElementTemplateMgr
+    {
+        static void mdlElementTemplate_rsc_refreshTemplateSelector(bool synchSelector) { }
+        static void mdlElementTemplate_rsc_updateSelectedTemplatedElements() { }
+        /// <summary>Lets the active template refer to an element; an error for no element.</summary>
+        static unsafe Bentley.MstnPlatform.MstnElementTemplateMgrStatus mdlElementTemplate_addActiveReference(Bentley.DgnPlatform.ElementRefBase* elementRef)
+        {
+            return null == elementRef ? Bentley.MstnPlatform.MstnElementTemplateMgrStatus.Error : Bentley.MstnPlatform.MstnElementTemplateMgrStatus.Success;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using Bentley.DgnPlatformNET;
+using Bentley.ECObjects.Instance;
+using Bentley.ECObjects.Schema;
+using Bentley.ECObjects.UI;
+using Bentley.MstnPlatformNET.XDataTree;
+using Xunit;
+using Host = CadHost.Host;
+
+// Element template values as a loaded add-in reads them: colors from their structs, names of standard values.
+public class ElementTemplateTests
+{
+    public ElementTemplateTests()
+    {
+        Host.Start();
+        Host.Keyin("mdl load TestAddIn");
+    }
+
+    [Fact]
+    public void ColorsLoadFromTheirStructInTheModelTheValueBelongsTo()
+    {
+        var model = new DgnModel();
+        ElementColor line = ElementTemplateMgr.LoadElementColorFromPropertyValue(new ColorStruct("DgnElementColor", 3, model));
+        Assert.Equal(3, line.GetRawColorIndex(model));
+        Assert.IsType<ElementFillColor>(ElementTemplateMgr.LoadElementColorFromPropertyValue(new ColorStruct("DgnElementFillColor", 5, model)));
+
+        // A value of no object is read in the active model.
+        Host.NewDesignFile("templates.dgn");
+        Assert.Equal(4, ElementTemplateMgr.LoadElementColorFromPropertyValue(new ColorStruct("DgnElementColor", 4, null)).GetRawColorIndex(model));
+
+        // Another struct class, a struct without a color, or no struct: no color.
+        Assert.Null(ElementTemplateMgr.LoadElementColorFromPropertyValue(new ColorStruct("DgnElementWeight", 3, model)));
+        Assert.Null(ElementTemplateMgr.LoadElementColorFromPropertyValue(new ColorStruct("DgnElementColor", null, model)));
+        Assert.Null(ElementTemplateMgr.LoadElementColorFromPropertyValue(null));
+    }
+
+    [Fact]
+    public void StandardValuesAreNamedByTheirValue()
+    {
+        var styles = new ECStandardValueMemberArray(2) { new ECStandardValueMember("Solid", 0), new ECStandardValueMember("Dashed", 2) };
+        Assert.Equal("Dashed", ElementTemplateMgr.GetNameForValue(2, styles));
+        Assert.Equal("", ElementTemplateMgr.GetNameForValue(7, styles));
+    }
+
+    class ColorStruct : IECStructValue, IECInstance, IECClass
+    {
+        readonly string m_className;
+        readonly int? m_index;
+        public ColorStruct(string className, int? index, object referenceObject) { m_className = className; m_index = index; ReferenceObject = referenceObject; }
+        public IECClass ClassDefinition { get { return this; } }
+        public string Name { get { return m_className; } }
+        public IECInstance Instance { get { return this; } }
+        public object ReferenceObject { get; set; }
+        public IECPropertyValue this[string accessString] { get { return "ColorIndex" == accessString && null != m_index ? new Member { IntValue = m_index.Value } : null; } }
+        IECProperty IECClass.this[string propertyName] { get { return null; } }
+        public string InstanceId { get { return ""; } }
+        public bool IsNull { get { return false; } }
+        public int IntValue { get; set; }
+        public string StringValue { get; set; }
+    }
+
+    class Member : IECPropertyValue
+    {
+        public bool IsNull { get { return false; } }
+        public int IntValue { get; set; }
+        public string StringValue { get; set; }
+        public IECInstance Instance { get { return null; } }
+    }
+}
