@@ -1,0 +1,163 @@
+// Stand-in for the CAD host's native core: the active gradient settings, dynamic view settings records, the
+// host's display styles and views, its selection, and its HUD marker tree (the host has no HUD markers).
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+public enum GradientMode { None = 0, Linear = 1, Curved = 2, Cylindrical = 3, Spherical = 4, Hemispherical = 5 }
+
+/// <summary>A gradient fill: on/off, number of colour keys, mode, flags, shift, tint and angle.</summary>
+public struct GradientSymb
+{
+    public int active;
+    public int keyCount;
+    public GradientMode mode;
+    public ushort flags;
+    public double shift, tint, angle;
+}
+
+public struct HUDMarkerTreeRoot { }
+public struct HUDMarkerCategory { }
+public struct HUDManager { }
+
+namespace Bentley.Ustn
+{
+    /// <summary>Dynamic view settings: display, locate and snap flags and a display style per clip region.</summary>
+    public struct DynamicViewSettings
+    {
+        public int forwardFlags, backwardFlags, cutFlags, outsideFlags;
+        public int forwardStyle, backwardStyle, cutStyle, outsideStyle;
+    }
+}
+
+internal unsafe partial class Module1
+{
+    static readonly Bentley.Ustn.GradientSettings* s_activeGradient = NewGradient();
+    static Bentley.Ustn.GradientSettings* NewGradient()
+    {
+        Bentley.Ustn.GradientSettings* settings = (Bentley.Ustn.GradientSettings*)Marshal.AllocHGlobal(sizeof(Bentley.Ustn.GradientSettings));
+        *settings = new Bentley.Ustn.GradientSettings();
+        settings->gradient.keyCount = 2;
+        settings->gradient.mode = GradientMode.Linear;
+        return settings;
+    }
+    internal static ActiveSettings* g_currSettings { get { return RefUtil.g_currSettings; } }
+    internal static Bentley.Ustn.GradientSettings* bmt(ActiveSettings* settings) { return s_activeGradient; }
+    internal static bool bms(GradientSymb* g) { return 0 != g->active; }
+    internal static void bmr(GradientSymb* g, bool active) { g->active = active ? 1 : 0; }
+    internal static int bmq(GradientSymb* g) { return g->keyCount; }
+    internal static GradientMode bmp(GradientSymb* g) { return g->mode; }
+    internal static void bmo(GradientSymb* g, GradientMode mode) { g->mode = mode; }
+    internal static ushort bmn(GradientSymb* g) { return g->flags; }
+    internal static void bmm(GradientSymb* g, ushort flags) { g->flags = flags; }
+    internal static double bml(GradientSymb* g) { return g->shift; }
+    internal static void bmk(GradientSymb* g, double shift) { g->shift = shift; }
+    internal static double bmj(GradientSymb* g) { return g->tint; }
+    internal static void bmi(GradientSymb* g, double tint) { g->tint = tint; }
+    internal static double bmh(GradientSymb* g) { return g->angle; }
+    internal static void bmg(GradientSymb* g, double angle) { g->angle = angle; }
+}
+
+namespace Bentley.Internal.MicroStation
+{
+    internal static unsafe partial class NativeMethods
+    {
+        internal static void* @new(uint size) { return (void*)Marshal.AllocHGlobal((int)size); }
+        internal static void delete(void* memory) { Marshal.FreeHGlobal((IntPtr)memory); }
+
+        /// <summary>New settings: everything displayed, located and snapped; no display styles (-1).</summary>
+        internal static Bentley.Ustn.DynamicViewSettings* ConstructDynamicViewSettings(Bentley.Ustn.DynamicViewSettings* memory)
+        {
+            *memory = new Bentley.Ustn.DynamicViewSettings { forwardFlags = 1, backwardFlags = 1, cutFlags = 1, outsideFlags = 1, forwardStyle = -1, backwardStyle = -1, cutStyle = -1, outsideStyle = -1 };
+            return memory;
+        }
+        internal static void CopyDynamicViewSettings(Bentley.Ustn.DynamicViewSettings* to, Bentley.Ustn.DynamicViewSettings* from, int flags) { *to = *from; }
+        internal static void DestroyDynamicViewSettings(Bentley.Ustn.DynamicViewSettings* settings, uint free)
+        {
+            if (0 != free)
+                delete(settings);
+        }
+
+        // ---- display styles of the host, by index
+        internal static readonly string[] DisplayStyles = { "Wireframe", "Smooth", "Hidden Line", "Illustration" };
+        internal static string DisplayStyle_GetName(int index) { return index >= 0 && index < DisplayStyles.Length ? DisplayStyles[index] : null; }
+        internal static int DisplayStyle_FindByName(string name) { return Array.FindIndex(DisplayStyles, s => string.Equals(s, name, StringComparison.OrdinalIgnoreCase)); }
+
+        // ---- HUD markers: the tree has its root category and no markers
+        static readonly HUDManager* s_hudManager = (HUDManager*)Marshal.AllocHGlobal(8);
+        static readonly HUDMarkerTreeRoot* s_markerRoot = (HUDMarkerTreeRoot*)Marshal.AllocHGlobal(8);
+        internal static HUDManager* GetHUDManager() { return s_hudManager; }
+        internal static HUDMarkerTreeRoot* GetMarkerTreeRoot(HUDManager* manager) { return s_markerRoot; }
+        /// <summary>Loads the markers visible with the settings into the tree: false when there are none.</summary>
+        internal static bool LoadMarkerTree(HUDMarkerCategory* root, Bentley.Ustn.DynamicViewSettings* settings) { return false; }
+        internal static int HUDMarkerCategory_GetChildCount(HUDMarkerCategory* category) { return 0; }
+        internal static HUDMarkerCategory* HUDMarkerCategory_GetChild(HUDMarkerCategory* category, int index) { return null; }
+        internal static string HUDMarkerCategory_GetName(HUDMarkerCategory* category) { return null; }
+    }
+}
+
+// ---- views 1..8 of the host (index 0..7): view 1 is selected; each view has its flags and a display style
+// (none until one is given to it)
+public struct ViewInfo { }
+public struct DisplayStyle { }
+
+internal static unsafe class dlmViewport
+{
+    internal static int MdlWindow_GetSelectedViewIndex() { return 0; }
+}
+
+internal static unsafe class dlmSystem
+{
+    static readonly IntPtr[] s_views = NewViews();
+    internal static readonly int[] DisplayStyleOfView = { -1, -1, -1, -1, -1, -1, -1, -1 };
+    static IntPtr[] NewViews()
+    {
+        IntPtr[] views = new IntPtr[8];
+        for (int i = 0; i < views.Length; i++)
+            views[i] = Marshal.AllocHGlobal(8);
+        return views;
+    }
+    internal static ViewInfo* MdlView_GetViewInfo(int viewIndex) { return viewIndex >= 0 && viewIndex < s_views.Length ? (ViewInfo*)s_views[viewIndex] : null; }
+    internal static int ViewIndex(ViewInfo* view) { return Array.IndexOf(s_views, (IntPtr)view); }
+}
+
+internal static unsafe class dlmView
+{
+    static readonly viewflags[] s_flags = new viewflags[8];
+    internal static int MdlView_GetFlags(viewflags* flags, int viewIndex)
+    {
+        if (viewIndex < 0 || viewIndex >= s_flags.Length)
+            return 32768;
+        *flags = s_flags[viewIndex];
+        return 0;
+    }
+}
+
+internal static unsafe class displayStyles
+{
+    static readonly Dictionary<int, IntPtr> s_styles = new Dictionary<int, IntPtr>();
+    static readonly Dictionary<IntPtr, IntPtr> s_names = new Dictionary<IntPtr, IntPtr>();
+    internal static DisplayStyle* ViewInfo_GetDisplayStyle(ViewInfo* view)
+    {
+        string name = Bentley.Internal.MicroStation.NativeMethods.DisplayStyle_GetName(dlmSystem.DisplayStyleOfView[dlmSystem.ViewIndex(view)]);
+        if (null == name)
+            return null;
+        int index = dlmSystem.DisplayStyleOfView[dlmSystem.ViewIndex(view)];
+        IntPtr style;
+        if (!s_styles.TryGetValue(index, out style))
+        {
+            s_styles[index] = style = Marshal.AllocHGlobal(8);
+            s_names[style] = Marshal.StringToHGlobalUni(name);
+        }
+        return (DisplayStyle*)style;
+    }
+    internal static Bentley.WString* DisplayStyle_GetName(DisplayStyle* style) { return (Bentley.WString*)s_names[(IntPtr)style]; }
+    internal static char* String_GetChars(Bentley.WString* text) { return (char*)text; }
+}
+
+internal unsafe partial class Module1
+{
+    // ---- selection: the host's selection set (nothing selected)
+    internal static int mdlSelect_numSelected() { return 0; }
+    internal static int dgnFileObj_isOverlay(Bentley.DgnFile* file) { return 0; }
+}
