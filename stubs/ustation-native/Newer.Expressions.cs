@@ -13,7 +13,7 @@ namespace Bentley.DgnPlatform
 internal unsafe partial class Module1
 {
     /// <summary>The XAttributes of the design files: (file, major id, name) to the record (its text in native memory).</summary>
-    static readonly Dictionary<string, IntPtr> s_xAttributes = new Dictionary<string, IntPtr>();
+    static readonly Dictionary<string, IntPtr> s_expressionXAttributes = new Dictionary<string, IntPtr>();
     static string XAttributeKey(void* file, ushort majorId, string name) { return ((IntPtr)file).ToString() + "/" + majorId + "/" + name; }
 
     internal static int mdlXAttribute_writeText(void* file, ushort majorId, string name, string text)
@@ -22,16 +22,16 @@ internal unsafe partial class Module1
             return (int)RightsStatus.RIGHTS_STATUS_NO_FILE_SET;
         string key = XAttributeKey(file, majorId, name);
         IntPtr old;
-        if (s_xAttributes.TryGetValue(key, out old))
+        if (s_expressionXAttributes.TryGetValue(key, out old))
             Marshal.FreeHGlobal(old);
-        s_xAttributes[key] = Marshal.StringToHGlobalUni(text);
+        s_expressionXAttributes[key] = Marshal.StringToHGlobalUni(text);
         return 0;
     }
 
     internal static Bentley.DgnPlatform.XAttributeHandle* mdlXAttribute_find(void* file, ushort majorId, string name)
     {
         IntPtr record;
-        return null != file && s_xAttributes.TryGetValue(XAttributeKey(file, majorId, name), out record) ? (Bentley.DgnPlatform.XAttributeHandle*)record : null;
+        return null != file && s_expressionXAttributes.TryGetValue(XAttributeKey(file, majorId, name), out record) ? (Bentley.DgnPlatform.XAttributeHandle*)record : null;
     }
 
     internal static string mdlXAttribute_getText(Bentley.DgnPlatform.XAttributeHandle* xAttr) { return Marshal.PtrToStringUni((IntPtr)xAttr); }
