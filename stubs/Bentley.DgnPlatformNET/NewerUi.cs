@@ -243,3 +243,80 @@ namespace Bentley.DgnPlatformNET.XDataTree
         public ECIXDataTreeOwner Owner { get; set; }
     }
 }
+
+// Also what 003's data grids read of data tree nodes (their EC instances, re-read after a clear; whether
+// their owner is read-only), of DGN EC instances (their file) and of item type libraries (the host
+// stand-in's files hold none).
+namespace Bentley.DgnPlatformNET.XDataTree
+{
+    public partial class ECIXDataTreeOwner
+    {
+        public bool IsReadOnly { get; set; }
+    }
+
+    public partial class XDataTreeNode
+    {
+        readonly Bentley.ECObjects.Instance.ECInstanceList m_originalInstances = new Bentley.ECObjects.Instance.ECInstanceList();
+        Bentley.ECObjects.Instance.ECInstanceList m_instances;
+
+        /// <summary>The EC instances the node holds.</summary>
+        public Bentley.ECObjects.Instance.ECInstanceList OriginalECInstanceList { get { return m_originalInstances; } }
+
+        /// <summary>The node's EC instances as read (again after ClearECInstanceList).</summary>
+        public Bentley.ECObjects.Instance.ECInstanceList ECInstanceList
+        {
+            get
+            {
+                if (null == m_instances)
+                {
+                    m_instances = new Bentley.ECObjects.Instance.ECInstanceList();
+                    m_instances.AddRange(m_originalInstances);
+                }
+                return m_instances;
+            }
+        }
+
+        public void ClearECInstanceList() { m_instances = null; }
+    }
+}
+
+namespace Bentley.DgnPlatformNET.DgnEC
+{
+    public partial interface IDgnECInstance
+    {
+        DgnFile File { get; }
+    }
+
+    /// <summary>Records with an EC instance the design file it comes from.</summary>
+    public static partial class DgnFileForECInstanceAccessor
+    {
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Bentley.ECObjects.Instance.IECInstance, DgnFile> s_files =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Bentley.ECObjects.Instance.IECInstance, DgnFile>();
+
+        public static void SetIn(Bentley.ECObjects.Instance.IECInstance instance, DgnFile file)
+        {
+            s_files.Remove(instance);
+            s_files.Add(instance, file);
+        }
+
+        public static bool TryGetFrom(Bentley.ECObjects.Instance.IECInstance instance, out DgnFile file)
+        {
+            return s_files.TryGetValue(instance, out file);
+        }
+    }
+}
+
+namespace Bentley.DgnPlatformNET
+{
+    /// <summary>The item types a design file defines, as an EC schema.</summary>
+    public partial class ItemTypeLibrary
+    {
+        public Bentley.ECObjects.Schema.IECSchema ECSchema { get; private set; }
+
+        /// <summary>Whether a schema holds item types (none of the host stand-in's files define any).</summary>
+        public static bool IsItemTypeSchema(string schemaName) { return false; }
+
+        /// <summary>The item type library of that schema in a file (none: the host stand-in's files define no item types).</summary>
+        public static ItemTypeLibrary FindBySchemaName(string schemaName, DgnFile file) { return null; }
+    }
+}

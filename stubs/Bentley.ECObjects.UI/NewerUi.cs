@@ -1,7 +1,8 @@
 // Stand-in for the CAD host maker's managed library Bentley.ECObjects.UI: context menus of property panes and
 // grids as 003's XDataTree code collects them (menu providers hand out menu entries; the entries become
 // WinForms menu items, an entry's children its submenu, and clicking an item activates its entry), and
-// the standard values (name and value) a property offers.
+// the standard values (name and value) a property offers, and the property pane: a WinForms control that
+// shows the instances of its instance list set (one line an instance: its class and id).
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -57,6 +58,50 @@ namespace Bentley.ECObjects.UI
     public partial class ECMenuProviderList : List<IECContextMenuProvider> { }
 
     public partial class ECEnumerablePropertyDescriptor { }
+
+    public partial class ECFilterList : List<IECPresentationFilter> { }
+
+    /// <summary>The control a property grid sits in.</summary>
+    public partial interface IPropertyGridParent { }
+
+    /// <summary>A change of a property of several instances at once.</summary>
+    public partial class ECMultiInstanceChangeEventArgs : System.EventArgs { }
+
+    public delegate void BeforeMultiInstanceChangeEventHandler(object sender, ECMultiInstanceChangeEventArgs args);
+    public delegate void AfterMultiInstanceChangeEventHandler(object sender, ECMultiInstanceChangeEventArgs args);
+
+    public partial class ECPropertyPane : UserControl
+    {
+        readonly ListBox m_instances = new ListBox();
+
+        public ECPropertyPane(ECInstanceListSet instanceListSet, ECFilterList filterList, ECMenuProviderList menuProviderList, string requestor,
+            bool showNullProperties, bool categorized, bool editable, string stateFileName, int refreshDelay)
+        {
+            m_instances.Dock = DockStyle.Fill;
+            Controls.Add(m_instances);
+            SetInstanceListSet(instanceListSet);
+        }
+
+        public ECInstanceListSet InstanceListSet { get; private set; }
+
+        /// <summary>Whether the pane keeps its state (expanded categories) across instance list sets.</summary>
+        public bool MergeState { get; set; }
+
+        /// <summary>Shows the instances of the set.</summary>
+        public void SetInstanceListSet(ECInstanceListSet instanceListSet)
+        {
+            InstanceListSet = instanceListSet;
+            m_instances.Items.Clear();
+            if (null == instanceListSet)
+                return;
+            foreach (ECInstanceList list in instanceListSet)
+                foreach (IECInstance instance in list)
+                    m_instances.Items.Add(instance.ClassDefinition.Name + " " + instance.InstanceId);
+        }
+
+        public virtual void BeforePropertyChangeEventHandler(object sender, ECMultiInstanceChangeEventArgs args) { }
+        public virtual void AfterPropertyChangeEventHandler(object sender, ECMultiInstanceChangeEventArgs args) { }
+    }
 
     /// <summary>One value of a property's list of standard values: its shown name and its value.</summary>
     public partial class ECStandardValueMember

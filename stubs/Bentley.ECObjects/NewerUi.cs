@@ -38,3 +38,64 @@ namespace Bentley.ECObjects.Instance
         Bentley.ECObjects.Schema.IECClass ClassDefinition { get; }
     }
 }
+
+// Also what 003's data grids use: an instance's class and schema, its read-only state, its extended
+// data, the event it raises when a property value changes, and lists and sets of instances.
+namespace Bentley.ECObjects.Schema
+{
+    public partial interface IECSchema
+    {
+        string Name { get; }
+        IECClass GetClass(string className);
+    }
+
+    public partial interface IECClass
+    {
+        IECSchema Schema { get; }
+    }
+}
+
+namespace Bentley.ECObjects.Instance
+{
+    public partial interface IECInstance
+    {
+        Bentley.ECObjects.Schema.IECClass ClassDefinition { get; }
+        bool IsReadOnly { get; set; }
+        System.Collections.Generic.IDictionary<string, object> ExtendedData { get; }
+        event ECPropertyValueChangedHandler ECPropertyValueChanged;
+        /// <summary>Drops every handler of ECPropertyValueChanged.</summary>
+        void ClearInstanceChangedEvents();
+    }
+
+    public delegate void ECPropertyValueChangedHandler(object sender, ECPropertyValueChangedEventArgs args);
+
+    /// <summary>The property value that changed.</summary>
+    public partial class ECPropertyValueChangedEventArgs : EventArgs
+    {
+        public ECPropertyValueChangedEventArgs(IECPropertyValue propertyValue) { PropertyValue = propertyValue; }
+        public IECPropertyValue PropertyValue { get; private set; }
+    }
+
+    public partial class ECInstanceList : System.Collections.Generic.List<IECInstance> { }
+
+    public partial class ECInstanceListSet : System.Collections.Generic.List<ECInstanceList> { }
+}
+
+namespace Bentley.Collections
+{
+    public static partial class DictionaryValues
+    {
+        /// <summary>The value under the key when there is one of that type.</summary>
+        public static bool TryGetValueAs<T>(this System.Collections.Generic.IDictionary<string, object> values, string key, out T value)
+        {
+            object found;
+            if (values.TryGetValue(key, out found) && found is T)
+            {
+                value = (T)found;
+                return true;
+            }
+            value = default(T);
+            return false;
+        }
+    }
+}

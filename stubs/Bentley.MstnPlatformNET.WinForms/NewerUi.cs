@@ -10,3 +10,9 @@ namespace Bentley.MstnPlatformNET.WinForms.ECPropertyPane
         DgnModel GetColorModel();
     }
 }
+
+namespace Bentley.MstnPlatformNET.WinForms.ElementColor
+{
+    /// <summary>The element color editors: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class ElementColorEditors { }
+}

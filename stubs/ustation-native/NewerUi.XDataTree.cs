@@ -217,3 +217,12 @@ namespace Bentley.MstnPlatformNET.XDataTree
         }
     }
 }
+
+namespace Bentley.MstnPlatformNET.XDataTree
+{
+    /// <summary>The host's detailing symbol style functions (the host stand-in keeps no local detailing symbol styles to update).</summary>
+    internal static partial class MstnNativeMethods
+    {
+        internal static void UpdateDetailingSymbolStyles() { }
+    }
+}

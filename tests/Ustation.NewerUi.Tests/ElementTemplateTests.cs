@@ -1,6 +1,5 @@
 using Bentley.DgnPlatformNET;
 using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.UI;
 using Bentley.MstnPlatformNET.XDataTree;
 using Xunit;
@@ -41,28 +40,14 @@ public class ElementTemplateTests
         Assert.Equal("", ElementTemplateMgr.GetNameForValue(7, styles));
     }
 
-    class ColorStruct : IECStructValue, IECInstance, IECClass
+    class ColorStruct : FakeInstance, IECStructValue
     {
-        readonly string m_className;
         readonly int? m_index;
-        public ColorStruct(string className, int? index, object referenceObject) { m_className = className; m_index = index; ReferenceObject = referenceObject; }
-        public IECClass ClassDefinition { get { return this; } }
-        public string Name { get { return m_className; } }
+        public ColorStruct(string className, int? index, object referenceObject) : base(className) { m_index = index; ReferenceObject = referenceObject; }
+        public override IECPropertyValue this[string accessString] { get { return "ColorIndex" == accessString && null != m_index ? new FakeValue { IntValue = m_index.Value } : null; } }
         public IECInstance Instance { get { return this; } }
-        public object ReferenceObject { get; set; }
-        public IECPropertyValue this[string accessString] { get { return "ColorIndex" == accessString && null != m_index ? new Member { IntValue = m_index.Value } : null; } }
-        IECProperty IECClass.this[string propertyName] { get { return null; } }
-        public string InstanceId { get { return ""; } }
         public bool IsNull { get { return false; } }
         public int IntValue { get; set; }
         public string StringValue { get; set; }
-    }
-
-    class Member : IECPropertyValue
-    {
-        public bool IsNull { get { return false; } }
-        public int IntValue { get; set; }
-        public string StringValue { get; set; }
-        public IECInstance Instance { get { return null; } }
     }
 }

@@ -29,6 +29,7 @@ using Bentley.MstnPlatformNET.XDataTree;
 
 namespace Bentley.MstnPlatformNET.XDataTree
     {
+    using DgnFile = Bentley.DgnPlatformNET.DgnFile;
     #region Event Handlers (for EventHandler that MicroStation subscribes to)
     /// <summary>
     /// Signature for DataGridDataChanged subscribers; the sender is the grid raising the event.

@@ -1,7 +1,8 @@
 /*
  * Session members the XDataTree code calls that the session's file does not hold: the active design
- * file's name and whether the host has its graphics up.
+ * file and its name, and whether the host has its graphics up.
  */
+using System;
 using System.Runtime.InteropServices;
 
 namespace Bentley.MstnPlatformNET
@@ -13,6 +14,12 @@ namespace Bentley.MstnPlatformNET
         {
             char* name = (char*)global::Module1.mdlDesign_getActiveFile();
             return null == name ? "" : new string(name);
+        }
+
+        /// <summary>The active design file; null when none is open.</summary>
+        public unsafe Bentley.DgnPlatformNET.DgnFile GetActiveDgnFile()
+        {
+            return Bentley.DgnPlatformNET.DgnFile.GetDgnFile((IntPtr)global::Module1.mdlDesign_getActiveFile());
         }
 
         public bool IsGraphicsInitialized
