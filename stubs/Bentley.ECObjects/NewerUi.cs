@@ -16,7 +16,6 @@ namespace Bentley.ECObjects.Schema
 {
     public partial interface IECClass
     {
-        string Name { get; }
     }
 }
 
@@ -45,7 +44,6 @@ namespace Bentley.ECObjects.Schema
 {
     public partial interface IECSchema
     {
-        string Name { get; }
         IECClass GetClass(string className);
     }
 

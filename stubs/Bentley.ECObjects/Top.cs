@@ -76,6 +76,7 @@ namespace Bentley.ECObjects.Schema
                 m_properties[p] = new ECProperty(p);
         }
         public string Name { get; }
+        public IECSchema Schema { get; internal set; }
         public IECProperty this[string propertyName] { get { IECProperty p; m_properties.TryGetValue(propertyName, out p); return p; } }
     }
 
@@ -88,8 +89,13 @@ namespace Bentley.ECObjects.Schema
             VersionMajor = versionMajor;
             VersionMinor = versionMinor;
             foreach (IECClass c in classes)
+            {
                 m_classes[c.Name] = c;
+                if (c is ECClass ecClass)
+                    ecClass.Schema = this;
+            }
         }
+        public IECClass GetClass(string className) { return this[className]; }
         public string Name { get; }
         public int VersionMajor { get; }
         public int VersionMinor { get; }
@@ -128,6 +134,12 @@ namespace Bentley.ECObjects.Instance
         public ECInstance() { InstanceId = Guid.NewGuid().ToString(); }
 
         public string InstanceId { get; }
+        public object ReferenceObject { get; set; }
+        public Bentley.ECObjects.Schema.IECClass ClassDefinition { get; set; }
+        public bool IsReadOnly { get; set; }
+        public IDictionary<string, object> ExtendedData { get; } = new Dictionary<string, object>();
+        public event ECPropertyValueChangedHandler ECPropertyValueChanged;
+        public void ClearInstanceChangedEvents() { ECPropertyValueChanged = null; }
 
         public IECPropertyValue this[string accessString] { get { return new Value(this, accessString); } }
 
@@ -136,10 +148,15 @@ namespace Bentley.ECObjects.Instance
             readonly ECInstance m_instance;
             readonly string m_name;
             public Value(ECInstance instance, string name) { m_instance = instance; m_name = name; }
+            public IECInstance Instance { get { return m_instance; } }
             public object NativeValue
             {
                 get { object v; m_instance.m_values.TryGetValue(m_name, out v); return v; }
-                set { m_instance.m_values[m_name] = value; }
+                set
+                {
+                    m_instance.m_values[m_name] = value;
+                    m_instance.ECPropertyValueChanged?.Invoke(m_instance, new ECPropertyValueChangedEventArgs(this));
+                }
             }
             public bool IsNull { get { return null == NativeValue; } }
             public int IntValue { get { return Convert.ToInt32(NativeValue); } set { NativeValue = value; } }

@@ -32,4 +32,5 @@ class FakeValue : IECPropertyValue
     public int IntValue { get; set; }
     public string StringValue { get; set; }
     public IECInstance Instance { get; set; }
+    public object NativeValue { get; set; }
 }

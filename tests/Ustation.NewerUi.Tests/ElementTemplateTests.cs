@@ -49,5 +49,6 @@ public class ElementTemplateTests
         public bool IsNull { get { return false; } }
         public int IntValue { get; set; }
         public string StringValue { get; set; }
+        public object NativeValue { get; set; }
     }
 }
