@@ -86,3 +86,33 @@ namespace Bentley.Internal.DgnPlatformNET
     /// <summary>The library's internal helpers: 003 imports this namespace but calls none of its members yet.</summary>
     public static partial class InternalHelpers { }
 }
+
+namespace Bentley.DgnPlatformNET.Elements
+{
+    public partial class ParametricCellElement : Element { }
+    public partial class TextTableElement : Element { }
+}
+
+namespace Bentley.DgnPlatformNET.UI
+{
+    /// <summary>The library's user-interface helpers: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class UIHelpers { }
+}
+
+namespace Bentley.DgnPlatformNET.ElementHandler
+{
+    /// <summary>The library's element handlers: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class ElementHandlers { }
+}
+
+namespace Bentley.DgnPlatformNET
+{
+    public partial class DgnDocumentMoniker
+    {
+        /// <summary>0 when both name the same file (file names compare without case), else their order.</summary>
+        public int Compare(DgnDocumentMoniker other)
+        {
+            return string.Compare(FileName, other.FileName, StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}

@@ -14,3 +14,9 @@ namespace Bentley.GeometryNET
         public static DMatrix3d Identity { get { DMatrix3d m = new DMatrix3d(); m.XX = m.YY = m.ZZ = 1.0; return m; } }
     }
 }
+
+namespace Bentley.GeometryNET.Internal
+{
+    /// <summary>The library's internal helpers: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class InternalHelpers { }
+}

@@ -12,3 +12,9 @@ namespace Bentley.PowerPlatform
         public static bool IsAllowed(AspectID aspect) { return false; }
     }
 }
+
+namespace Bentley.PowerPlatform.UI
+{
+    /// <summary>The library's user-interface helpers: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class UIHelpers { }
+}

@@ -229,7 +229,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// <summary>
         /// Defines a list of designfiles.  
         /// </summary>
-        public class RecentFiles
+        public partial class RecentFiles
         {
             /// <summary>
             /// Most recent first when built through Add. It must be non-null, since Count and the
@@ -278,7 +278,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// <summary>
         /// Defines a list of folders.  
         /// </summary>
-        public class RecentFolders
+        public partial class RecentFolders
         {
             private string[] m_folderPaths;
 
@@ -326,7 +326,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// <summary>
         /// Defines a list of  file logicals.  
         /// </summary>
-        public class RecentLogicals
+        public partial class RecentLogicals
         {
             /// <summary>
             /// Plain strings, matched exactly by Remove and by Add's duplicate check.
@@ -374,7 +374,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// <summary>
         /// Defines a list of file open filterss.  
         /// </summary>
-        public class RecentFilters
+        public partial class RecentFilters
         {
             /// <summary>
             /// Filter strings, most recent first when built through Add.
