@@ -116,3 +116,123 @@ namespace Bentley.DgnPlatformNET
         }
     }
 }
+
+namespace Bentley.DgnPlatformNET
+{
+    /// <summary>The element types the session symbols test.</summary>
+    public enum MSElementType { CellHeader = 2, TextNode = 7, SharedCell = 35, ExtendedElement = 106 }
+
+    public partial class DgnModelRef
+    {
+        /// <summary>The design file the model is in.</summary>
+        public DgnFile GetDgnFile() { return m_dgnFile; }
+        internal DgnFile m_dgnFile;
+    }
+
+    public partial class DgnFile
+    {
+        public bool IsReadOnly { get; internal set; }
+    }
+
+    /// <summary>The element selection of the session. The host stand-in selects no elements through this library.</summary>
+    public static partial class SelectionSetManager
+    {
+        public static uint NumSelected() { return 0; }
+        public static StatusInt GetElement(uint index, ref Elements.Element element, ref DgnModelRef modelRef) { return StatusInt.Error; }
+    }
+
+    public enum StatusInt { Success = 0, Error = 32768 }
+
+    /// <summary>The item type instances attached to an element.</summary>
+    public partial class CustomItemHost
+    {
+        readonly Elements.Element m_element;
+        public CustomItemHost(Elements.Element element) { m_element = element; }
+        public System.Collections.Generic.IList<DgnEC.IDgnECInstance> CustomItems { get { return m_element.m_customItems; } }
+    }
+
+    public static partial class ItemTypeText
+    {
+        /// <summary>Whether the text came from an item type's property: the library's elements carry no such origin here.</summary>
+        public static bool IsTextPlacedFromItemType(Elements.TextNodeElement text, bool fromClone) { return false; }
+    }
+}
+
+namespace Bentley.DgnPlatformNET.Elements
+{
+    public partial class Element
+    {
+        internal readonly System.Collections.Generic.List<DgnEC.IDgnECInstance> m_customItems = new System.Collections.Generic.List<DgnEC.IDgnECInstance>();
+        internal readonly System.Collections.Generic.List<Element> m_children = new System.Collections.Generic.List<Element>();
+        public MSElementType ElementType { get; internal set; }
+        public System.Collections.Generic.IEnumerable<Element> GetChildren() { return m_children; }
+    }
+
+    public partial class TextNodeElement : Element { }
+
+    /// <summary>A cell whose placement points can be shown or hidden.</summary>
+    public partial class CellHeaderElement : Element
+    {
+        internal bool m_placementPointsDisplayed;
+        public bool IsPlacementPointsDisplayed() { return m_placementPointsDisplayed; }
+        public bool IsPlacementPointsHidden() { return !m_placementPointsDisplayed; }
+    }
+
+    public partial class SharedCellElement : Element
+    {
+        internal bool m_placementPointsDisplayed;
+        public bool IsPlacementPointsDisplayed() { return m_placementPointsDisplayed; }
+        public bool IsPlacementPointsHidden() { return !m_placementPointsDisplayed; }
+    }
+
+    public partial class ParametricCellElement
+    {
+        internal bool m_placementPointsDisplayed;
+        public bool IsPlacementPointsDisplayed() { return m_placementPointsDisplayed; }
+        public bool IsPlacementPointsHidden() { return !m_placementPointsDisplayed; }
+    }
+
+    /// <summary>Where a text table's data comes from.</summary>
+    public partial class TextTable
+    {
+        internal string m_dataSource = "";
+        internal bool m_excelFormatting;
+        public bool IsDataSourceReport() { return "report" == m_dataSource; }
+        public bool IsDataSourceExcel() { return "excel" == m_dataSource; }
+        public bool IsDataSourceCsv() { return "csv" == m_dataSource; }
+        public bool IsUsingExcelFormatting() { return m_excelFormatting; }
+    }
+
+    public partial class TextTableElement
+    {
+        internal TextTable m_table = new TextTable();
+        public TextTable GetTextTableForElement() { return m_table; }
+    }
+}
+
+namespace Bentley.DgnPlatformNET.DgnEC
+{
+    [System.Flags]
+    public enum ECQueryProcessFlags { SearchAllExtrinsic = 0x4 }
+
+    public partial class DgnECManager
+    {
+        static readonly DgnECManager s_manager = new DgnECManager();
+        public static DgnECManager Manager { get { return s_manager; } }
+
+        /// <summary>The EC instances of the element: its item types.</summary>
+        public System.Collections.Generic.IEnumerable<IDgnECInstance> GetElementProperties(Elements.Element element, ECQueryProcessFlags flags) { return element.m_customItems; }
+    }
+
+    /// <summary>The instances related to an instance.</summary>
+    public partial class RelationshipInstanceCollection
+    {
+        readonly System.Collections.Generic.List<IDgnECInstance> m_related = new System.Collections.Generic.List<IDgnECInstance>();
+        public System.Collections.Generic.IEnumerable<IDgnECInstance> GetRelatedInstances() { return m_related; }
+    }
+
+    public partial interface IDgnECInstance
+    {
+        RelationshipInstanceCollection GetRelationshipInstances();
+    }
+}

@@ -49,3 +49,35 @@ namespace Bentley.ECObjects.XML
     /// <summary>XML persistence: 003 imports this namespace but calls none of its members yet.</summary>
     public static partial class XmlHelpers { }
 }
+
+namespace Bentley.Collections
+{
+    /// <summary>An object that carries named values of other parties.</summary>
+    public partial interface IExtendable
+    {
+        System.Collections.Generic.IDictionary<System.Type, object> ExtendedValues { get; }
+    }
+
+    /// <summary>The value of kind TAccessor that an extendable object carries.</summary>
+    public static partial class NamedValueAccessor<TAccessor, TValue>
+    {
+        public static void SetIn(IExtendable target, TValue value) { target.ExtendedValues[typeof(TAccessor)] = value; }
+        public static void RemoveFrom(IExtendable target) { target.ExtendedValues.Remove(typeof(TAccessor)); }
+    }
+}
+
+namespace Bentley.ECObjects.Instance
+{
+    /// <summary>Names the relationship expression (which related instances to follow) an instance carries.</summary>
+    public partial class RelationshipExpressionAccessor { }
+}
+
+namespace Bentley.ECObjects.Expressions
+{
+    /// <summary>A symbol that stands for a value.</summary>
+    public partial class ValueSymbol : Symbol
+    {
+        public ValueSymbol(string name, object value) : base(name) { Value = value; }
+        public object Value { get; }
+    }
+}

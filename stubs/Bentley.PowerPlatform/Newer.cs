@@ -4,7 +4,7 @@
 namespace Bentley.PowerPlatform
 {
     /// <summary>A product feature aspect.</summary>
-    public enum AspectID { }
+    public enum AspectID { GenericDgnDb = 1, JMdlComputationCellEditor, CloneItems, TableElement_IsSelected }
 
     public static partial class FeatureAspects
     {

@@ -155,7 +155,7 @@ public struct DgnIndexIterator { }
 public struct DgnIndexItem { }
 public enum TextStyleProperty { OrientationASCII = 0 }
 public enum TextStylePropertyMask { Underline = 1, Vertical = 2, Fraction = 3 }
-public struct ActiveSettings { }
+public partial struct ActiveSettings { }
 namespace Bentley.Bstdcxx
 {
     public struct NativeRecord86 { }

@@ -48,6 +48,12 @@ namespace Bentley.Internal.MstnPlatformNET
             return limitSearchToPreferredFile ? null : GetExpressionFromDgnlibFile (name, null, false);
         }
 
+        /// <summary>The expression of that name in the master file, else from a provider.</summary>
+        public static NamedExpression GetExpressionByName (string name)
+        {
+            return GetExpressionFromDgnlibFile (name, null, false);
+        }
+
         /// <summary>The expression of that name in the master file (the stand-in's DGN libraries hold none), else from a provider.</summary>
         public static unsafe NamedExpression GetExpressionFromDgnlibFile (string name, string dgnlibName, bool limitSearchToDgnlib)
         {

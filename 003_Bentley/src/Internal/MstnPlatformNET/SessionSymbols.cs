@@ -154,7 +154,7 @@ namespace Bentley.Internal.MstnPlatformNET
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool ActiveModelIsMarkup()
         {
-            DgnModel* dgnModelRef = Mdlmodelref.mdlModelRef_getDgnModel(MstnApi.ActiveModelRefP);
+            Bentley.DgnPlatform.DgnModel* dgnModelRef = Mdlmodelref.mdlModelRef_getDgnModel(MstnApi.ActiveModelRefP);
             return (0 == Dgnmodel.dgnModel_testMask(dgnModelRef, (int)(eDGN_MODELMASK.eDGN_MODELMASK_InfoMarkup)) ? false : true);
         }
 
@@ -303,12 +303,12 @@ namespace Bentley.Internal.MstnPlatformNET
             if (string.IsNullOrEmpty(expression))
                 return defaultVal;
 
-            NamedExpression namedExpression = Bentley.DgnPlatformNET.NamedExpressionManager.GetExpressionByName(expression);
+            NamedExpression namedExpression = NamedExpressionManager.GetExpressionByName(expression);
 
             if (null == namedExpression)
                 return defaultVal;
 
-            object returnedValue = Bentley.DgnPlatformNET.NamedExpressionManager.EvaluateExpression(namedExpression.Expression, null, namedExpression.RequiredSymbolSets);
+            object returnedValue = NamedExpressionManager.EvaluateExpression(namedExpression.Expression, null, namedExpression.RequiredSymbolSets);
 
             // The expression could evaluate to the defined value, so don't test for the defaultVal
             if (returnedValue.GetType() == typeof(double))
@@ -331,12 +331,12 @@ namespace Bentley.Internal.MstnPlatformNET
             if (string.IsNullOrEmpty(expression))
                 return defaultVal;
 
-            NamedExpression namedExpression = Bentley.DgnPlatformNET.NamedExpressionManager.GetExpressionByName(expression);
+            NamedExpression namedExpression = NamedExpressionManager.GetExpressionByName(expression);
 
             if (null == namedExpression)
                 return defaultVal;
 
-            object returnedValue = Bentley.DgnPlatformNET.NamedExpressionManager.EvaluateExpression(namedExpression.Expression, null, namedExpression.RequiredSymbolSets);
+            object returnedValue = NamedExpressionManager.EvaluateExpression(namedExpression.Expression, null, namedExpression.RequiredSymbolSets);
 
             if (returnedValue.GetType() == typeof(int))
                 return (int)returnedValue;
@@ -358,12 +358,12 @@ namespace Bentley.Internal.MstnPlatformNET
             if (string.IsNullOrEmpty(expression))
                 return defaultVal;
 
-            NamedExpression namedExpression = Bentley.DgnPlatformNET.NamedExpressionManager.GetExpressionByName(expression);
+            NamedExpression namedExpression = NamedExpressionManager.GetExpressionByName(expression);
 
             if (null == namedExpression)
                 return defaultVal;
 
-            object returnedValue = Bentley.DgnPlatformNET.NamedExpressionManager.EvaluateExpression(namedExpression.Expression, null, namedExpression.RequiredSymbolSets);
+            object returnedValue = NamedExpressionManager.EvaluateExpression(namedExpression.Expression, null, namedExpression.RequiredSymbolSets);
 
             if (returnedValue.GetType() == typeof(bool))
                 return (bool)returnedValue;
@@ -382,14 +382,14 @@ namespace Bentley.Internal.MstnPlatformNET
             if (string.IsNullOrEmpty(expression))
                 return defaultVal;
 
-            NamedExpression namedExpression = Bentley.DgnPlatformNET.NamedExpressionManager.GetExpressionByName(expression);
+            NamedExpression namedExpression = NamedExpressionManager.GetExpressionByName(expression);
 
             if (null == namedExpression)
                 return defaultVal;
 
             // check for direct cast.  Seems like .NET drops to FALSE if bool is returned, but cast the value to string
             // as "True"
-            object returnedValue = Bentley.DgnPlatformNET.NamedExpressionManager.EvaluateExpression(namedExpression.Expression, null, namedExpression.RequiredSymbolSets);
+            object returnedValue = NamedExpressionManager.EvaluateExpression(namedExpression.Expression, null, namedExpression.RequiredSymbolSets);
             if (returnedValue.GetType() == typeof(string))
                 return (string)returnedValue;
 

@@ -1,0 +1,146 @@
+// Stand-in for the CAD host's native core: the functions the newer generation's session symbols (the
+// Session.X symbols of named expressions) read, and the licence client. The licence client stands in for the
+// licence server: it always refuses, so no product counts as licensed.
+using System;
+
+/// <summary>What the licence client reports for a product.</summary>
+public enum LICENSE_STATUS
+{
+    LICENSE_STATUS_LICENSE_FULL_ENABLED = 0,
+    LICENSE_STATUS_IN_GRACE_PERIOD = 1,
+    LICENSE_STATUS_NOT_LICENSED = 2,
+}
+
+internal static class LicenseClient
+{
+    /// <summary>The licence server stand-in refuses every product.</summary>
+    internal static LICENSE_STATUS LicenseClient_GetStatus(int productId, int version) { return LICENSE_STATUS.LICENSE_STATUS_NOT_LICENSED; }
+}
+
+/// <summary>Whether the user turned AccuSnap on.</summary>
+public enum AccuSnapEnableFlag { None = 0, On = 1 }
+
+public enum DgnModelType { Normal = 0, Sheet = 1, Drawing = 3 }
+public enum eDGN_MODELMASK { eDGN_MODELMASK_InfoMarkup = 0x40 }
+public enum DisplayControlType { DisplaySets = 0 }
+public enum MsdLibraryCapabilities : uint { CAPPROPERTY_LEVENABLED = 1 }
+
+internal static unsafe class Mdlaccusnap
+{
+    /// <summary>AccuSnap is on when the snap lock (tcb flag 0x10) is on.</summary>
+    internal static AccuSnapEnableFlag mdlAccuSnap_isUserEnabled() { return 0 != (*(ushort*)((byte*)Module1.tcb + 14) & 0x10) ? AccuSnapEnableFlag.On : AccuSnapEnableFlag.None; }
+    internal static bool mdlAccuSnap_isValidSnapMode(Bentley.DgnPlatformNET.SnapMode snapMode) { return Enum.IsDefined(typeof(Bentley.DgnPlatformNET.SnapMode), snapMode); }
+}
+
+internal static unsafe class MstnApi
+{
+    internal static Bentley.Ustn.DgnModelRef* ActiveModelRefP { get { return Module1.mdlModelRef_getActive(); } }
+}
+
+internal static unsafe class Mdlmodelref
+{
+    internal static DgnModelType mdlModelRef_getModelType(Bentley.Ustn.DgnModelRef* modelRef) { return (DgnModelType)Module1.mdlModelRef_getModelType(modelRef); }
+    internal static bool mdlModelRef_isReference(Bentley.Ustn.DgnModelRef* modelRef) { return 0 != Module1.mdlModelRef_isReference(modelRef); }
+    internal static Bentley.DgnPlatform.DgnModel* mdlModelRef_getDgnModel(Bentley.Ustn.DgnModelRef* modelRef) { return (Bentley.DgnPlatform.DgnModel*)Module1.mdlModelRef_getCache(modelRef); }
+}
+
+internal static unsafe class Dgnmodel
+{
+    /// <summary>The bits of the mask set among the flags the host keeps for its one model.</summary>
+    internal static int dgnModel_testMask(Bentley.DgnPlatform.DgnModel* model, int mask)
+    {
+        int set = 0;
+        for (int bit = 0; bit < 31; bit++)
+            set |= mask & (Module1.mdlModelRef_getModelFlag(null, bit) << bit);
+        return set;
+    }
+}
+
+internal static class Mdlactivemodel
+{
+    internal static unsafe bool mdlActiveModel_is3d() { return 0 != Module1.mdlModelRef_is3D(Module1.mdlModelRef_getActive()); }
+}
+
+internal static class Mdlcapability
+{
+    internal static bool mdlCapability_isEnabled(uint capability) { return 0 != Module1.mdlCapability_isEnabled(capability); }
+}
+
+internal static class Featureaspect
+{
+    /// <summary>Feature aspects are the licence's answer: the platform's stand-in allows none.</summary>
+    internal static bool featureAspect_isAllowed(int aspect) { return Bentley.PowerPlatform.FeatureAspects.IsAllowed((Bentley.PowerPlatform.AspectID)aspect); }
+}
+
+internal static class Mdlview
+{
+    internal static bool mdlView_isActive(int viewIndex) { return viewIndex >= 0 && viewIndex < Module1.MAX_VIEWS && Module1.s_viewOn[viewIndex]; }
+    internal static int mdlView_isVisible(int viewIndex) { return mdlView_isActive(viewIndex) ? 1 : 0; }
+    /// <summary>The host's views show no display sets.</summary>
+    internal static int mdlView_getDisplayControl(int control, int viewIndex) { return 0; }
+}
+
+internal static class Mdlwindow
+{
+    internal static int mdlWindow_getSelectedViewIndex() { return Module1.s_selectedView; }
+}
+
+internal static unsafe class Mdlcadwsp
+{
+    /// <summary>The active work set: named by the configuration variable _USTN_WORKSETNAME (its name in native memory); null when none.</summary>
+    internal static Bentley.DgnPlatform.DgnWorkSet* mdlDgnLib_getActiveWorkSetInAppContext()
+    {
+        string name = Environment.GetEnvironmentVariable("_USTN_WORKSETNAME");
+        return String.IsNullOrEmpty(name) ? null : (Bentley.DgnPlatform.DgnWorkSet*)System.Runtime.InteropServices.Marshal.StringToHGlobalUni(name);
+    }
+    internal static bool mdlDgnLib_isActiveWorkSetNoWorkSet(Bentley.DgnPlatform.DgnWorkSet* workSet)
+    {
+        return null == workSet || new string((char*)workSet) == new string(Module1.fph());
+    }
+    internal static bool mdlDgnLib_isWorkSetAssociatedWithCONNECTProject(Bentley.DgnPlatform.DgnWorkSet* workSet)
+    {
+        return !mdlDgnLib_isActiveWorkSetNoWorkSet(workSet) && null != Module1.s_connectedProjectGuid;
+    }
+    internal static bool mdlDgnLib_isActiveWorkSetAssociatedWithCONNECTProject(Bentley.DgnPlatform.DgnWorkSet* workSet) { return mdlDgnLib_isWorkSetAssociatedWithCONNECTProject(workSet); }
+}
+
+/// <summary>Host features the stand-in host does not have: no sync service or studio, no drive of a document service,
+/// no custom tasks, no modal ribbon.</summary>
+internal static class MstnPlatformNETAPI
+{
+    internal static bool IsSyncFeatureEnabledAndStudioInstalled() { return false; }
+    internal static bool Checks4PwDriveIModelContext() { return false; }
+    internal static bool AreCustomTasksAvailable() { return false; }
+    internal static bool IsModalRibbonEnabled() { return false; }
+}
+
+internal unsafe partial class Module1
+{
+    /// <summary>The host stand-in has no C expression interpreter: no expression is evaluated (ERROR).</summary>
+    internal static int mdlCExpression_getIntValue(out int value, string expression, string taskId)
+    {
+        value = 0;
+        return (int)Bentley.BentleyStatus.ERROR;
+    }
+
+    /// <summary>The host's one model is annotated at full scale.</summary>
+    internal static double mdlModelRef_getAnnotationScale(void* modelRef) { return 1.0; }
+}
+
+public partial struct ActiveSettings
+{
+    /// <summary>Sets the active text node justification.</summary>
+    internal static void SetTextNodeJustification(uint justification) { Module1.mossSettings_setUInt32(justification, ActiveUInt32Params.NODE_TEXT_JUST); }
+}
+
+namespace Bentley.Windowing
+{
+    /// <summary>Stand-in for the window manager's visibility of a placed window: its form is visible.</summary>
+    internal static class WindowContentVisibility
+    {
+        extension(WindowContent window)
+        {
+            internal bool Visible { get { return window.Content.Visible; } }
+        }
+    }
+}
