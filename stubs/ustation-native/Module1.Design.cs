@@ -176,7 +176,7 @@ public struct TerminalControlBlock
     public struct Units { public short coord; public sbyte accuracy; public short angle; public short angleacc; }
     public struct PointData { public int type; }
 }
-public enum MessageDestination { NONE = 0 }
+public enum MessageDestination { NONE = 0, MESSAGE_DEST_None = 0 }
 public enum MstnDrawMode { NORMALDRAW = 0 }
 public enum HiddenLineCachingOption { }
 public enum RightsStatus { RIGHTS_STATUS_NO_FILE_SET = 0x10000 }

@@ -145,7 +145,7 @@ namespace Bentley
 public struct RevisionInfoVector { }
 namespace Bentley
 {
-    public unsafe struct DgnFile
+    public unsafe partial struct DgnFile
     {
         internal static char* FILENAML(DgnFile* file) { return (char*)file; }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the recent lists of a workset's file-open dialogs and the file
-// formats the host opens.
+// formats the host opens; the name of the current command.
 using System;
 
 internal unsafe partial class Module1
@@ -21,5 +21,23 @@ internal unsafe partial class Module1
         description = found ? s_fileFormatNames[index] : null;
         pattern = found ? "*.dgn" : null;
         return found;
+    }
+}
+
+internal unsafe partial class Module1
+{
+    /// <summary>Names the current command (what undo lists the next steps under).</summary>
+    internal static void mdlState_setCurrentCommandName(string name)
+    {
+        s_commandName = (char*)System.Runtime.InteropServices.Marshal.StringToHGlobalUni(name ?? "");
+    }
+}
+
+namespace Bentley
+{
+    public unsafe partial struct DgnFile
+    {
+        /// <summary>How many design files the host's most-recently-used list holds.</summary>
+        internal static uint GetMRUCount() { return (uint)global::Module1.mdlDialog_getDefaultFileInfo(0xffffff9b)->numFileEntries; }
     }
 }

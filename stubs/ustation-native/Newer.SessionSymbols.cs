@@ -1,5 +1,5 @@
-// Stand-in for the CAD host's native core: the functions the newer generation's session symbols (the
-// Session.X symbols of named expressions) read, and the licence client. The licence client stands in for the
+// Stand-in for the CAD host's native core: the functions the newer generation's session, view, clipboard and
+// design history symbols (the Session.X, ActiveView.X... symbols of named expressions) read, and the licence client. The licence client stands in for the
 // licence server: it always refuses, so no product counts as licensed.
 using System;
 
@@ -141,6 +141,42 @@ namespace Bentley.Windowing
         extension(WindowContent window)
         {
             internal bool Visible { get { return window.Content.Visible; } }
+        }
+    }
+}
+
+namespace Bentley.DgnPlatform
+{
+    /// <summary>The display flags of a view.</summary>
+    public partial struct ViewFlags { }
+}
+
+internal unsafe partial class Module1
+{
+    internal static int mdlWindow_getSelectedViewIndex() { return s_selectedView; }
+
+    /// <summary>The flags of a view that is on (SUCCESS); ERROR for a view that is off.</summary>
+    internal static int mdlView_getFlags(Bentley.DgnPlatform.ViewFlags* viewFlags, int viewIndex)
+    {
+        return Mdlview.mdlView_isActive(viewIndex) ? 0 : (int)Bentley.BentleyStatus.ERROR;
+    }
+
+    /// <summary>Copy and cut act on the selected elements.</summary>
+    internal static int mdlClipboard_makeNewCopyMenu() { return mdlSelect_isActive(); }
+    internal static int mdlClipboard_makeNewCutMenu() { return mdlSelect_isActive(); }
+    /// <summary>The host stand-in copies no elements to the clipboard, so there is nothing of its formats to paste.</summary>
+    internal static bool mdlClipboard_checkForWantedPasteFormats() { return false; }
+}
+
+namespace Bentley.Internal.MstnPlatformNET
+{
+    public partial class DesignHistorySymbols
+    {
+        /// <summary>Whether the design history menu item is enabled. The host stand-in keeps no design history: only
+        /// creating one (item 1) is possible, with a design file open; every other item needs a history.</summary>
+        static unsafe bool maintainDesignHistoryUtilitiesOnPulldownMenu(int item)
+        {
+            return 1 == item && null != global::Module1.mdlDesign_getActiveFile();
         }
     }
 }

@@ -24,6 +24,7 @@ public class FileHistoryTests
         Assert.EndsWith("b.dgn", history.Files[0].FileName);
         Assert.EndsWith("a.dgn", history.Files[1].FileName);
         Assert.Contains(Path.GetFullPath(folder), new[] { history.Folders[0] });
+        Assert.Equal(history.Files.Count, new MRUQueue().Count());
 
         int count = history.Files.Count;
         history.Files.Add(DgnDocumentMoniker.CreateFromFileName(Path.Combine(folder, "A.DGN")));
@@ -44,5 +45,20 @@ public class FileHistoryTests
         FileDialogFilter filter = new FileDialogFilter();
         Assert.Equal("Design Files (*.dgn)|*.dgn|V7 Design Files (*.dgn)|*.dgn", filter.Filter);
         Assert.Equal("Design Files (*.dgn)|*.dgn", filter.SeedFilter);
+    }
+
+    [Fact]
+    public void FileNameListFindsNamesWithoutCaseAndSortsBothWays()
+    {
+        FileNameList list = new FileNameList();
+        list.Add(new FileName(Path.Combine(Path.GetTempPath(), "b.dgn")));
+        list.Add(new FileName(Path.Combine(Path.GetTempPath(), "a.dgn")));
+        Assert.Same(list[1], list.FindByName(Path.Combine(Path.GetTempPath(), "A.DGN")));
+        Assert.Null(list.FindByName(Path.Combine(Path.GetTempPath(), "c.dgn")));
+
+        list.Sort();
+        Assert.Equal("a.dgn", ((FileName)list[0]).Name);
+        list.Sort(false);
+        Assert.Equal("b.dgn", ((FileName)list[0]).Name);
     }
 }

@@ -92,4 +92,14 @@ public class SessionTests
         Assert.Equal("CADHost", System.IO.Path.GetFileName(locations.UserApplicationDataPath));
         Assert.Equal("CADHost", System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(locations.LocalUserApplicationDataPath)));
     }
+
+    [Fact]
+    public void UndoMarkNamesTheCommandWhileItRunsAndRestoresTheName()
+    {
+        string before = Session.Instance.GetCurrentCommandName();
+        string during = null;
+        Bentley.Internal.MstnPlatformNET.UndoMark.Execute("Change Color", () => { during = Session.Instance.GetCurrentCommandName(); return true; });
+        Assert.Equal("Change Color", during);
+        Assert.Equal(before, Session.Instance.GetCurrentCommandName());
+    }
 }
