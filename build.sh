@@ -13,7 +13,7 @@ fail=0
 log=$(mktemp)
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
   echo "== $dll"
-  xvfb-run -a mono "$runner" "$dll" -noshadow -parallel none 2>&1 | tee -a "$log"
+  timeout 900 xvfb-run -a mono "$runner" "$dll" -noshadow -parallel none 2>&1 | tee -a "$log"
   [ "${PIPESTATUS[0]}" = 0 ] || fail=1
 done
 # One closing line over all assemblies: "N passed, N failed".

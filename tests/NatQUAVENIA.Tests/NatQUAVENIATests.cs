@@ -454,6 +454,8 @@ namespace NatQUAVENIA.Tests
         [Fact]
         public void ModelComesWithMeshesShapesAndTexture()
         {
+            GC.Collect();   // other tests' objects are finalized now: their finalizers take the native lock that the load holds
+            GC.WaitForPendingFinalizers();
             using (BDataLoader loader = OpenSample())
             {
                 Model model = new Model();
