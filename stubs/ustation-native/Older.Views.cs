@@ -1,5 +1,6 @@
 // Stand-in for the CAD host's native core: the active gradient settings, dynamic view settings records, the
-// host's display styles and views, its selection, and its HUD marker tree (the host has no HUD markers).
+// host's display styles and views, its selection, its HUD marker tree (the host has no HUD markers), dimension
+// styles and drawing property collectors.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -160,4 +161,52 @@ internal unsafe partial class Module1
     // ---- selection: the host's selection set (nothing selected)
     internal static int mdlSelect_numSelected() { return 0; }
     internal static int dgnFileObj_isOverlay(Bentley.DgnFile* file) { return 0; }
+}
+
+// ---- dimension styles: the active one and those saved into the design file
+public struct dgndimstyle { }
+
+// ---- drawing property collectors: each remembers the drawing models collected into it
+public struct DrawingPropertiesCollector
+{
+    public enum ResultOfSearch { }
+}
+
+internal unsafe partial class Module1
+{
+    static readonly Dictionary<IntPtr, List<IntPtr>> s_drawingCollectors = new Dictionary<IntPtr, List<IntPtr>>();
+    /// <summary>Valid (2) for a collector the host made, else not found (0).</summary>
+    internal static DrawingPropertiesCollector.ResultOfSearch verifyValid(DrawingPropertiesCollector* collector)
+    {
+        return (DrawingPropertiesCollector.ResultOfSearch)(null != collector && s_drawingCollectors.ContainsKey((IntPtr)collector) ? 2 : 0);
+    }
+    internal static void collectDrawingModelProperties(DrawingPropertiesCollector* collector, Bentley.Ustn.DgnModelRef* modelRef)
+    {
+        List<IntPtr> models;
+        if (null != collector && s_drawingCollectors.TryGetValue((IntPtr)collector, out models))
+            models.Add((IntPtr)modelRef);
+    }
+    internal static void freeDrawingPropertiesCollector(DrawingPropertiesCollector* collector) { s_drawingCollectors.Remove((IntPtr)collector); }
+}
+
+namespace Bentley.Internal.MicroStation
+{
+    internal static unsafe partial class NativeMethods
+    {
+        static readonly dgndimstyle* s_activeDimStyle = (dgndimstyle*)Marshal.AllocHGlobal(8);
+        static readonly List<IntPtr> s_savedDimStyles = new List<IntPtr>();
+        internal static dgndimstyle* mdlDimStyle_getActive() { return s_activeDimStyle; }
+        internal static int mdlDimStyle_isActive(dgndimstyle* style) { return style == s_activeDimStyle ? 1 : 0; }
+        internal static Bentley.Ustn.DgnModelRef* mdlDimStyle_getModelRef(dgndimstyle* style) { return global::Module1.mdlModelRef_getActive(); }
+        /// <summary>Writes the style into the design file of the model (replacing its earlier copy).</summary>
+        internal static int mdlDimStyle_replace(dgndimstyle* style, int options, Bentley.Ustn.DgnModelRef* modelRef)
+        {
+            if (null == style)
+                return 32768;
+            if (!s_savedDimStyles.Contains((IntPtr)style))
+                s_savedDimStyles.Add((IntPtr)style);
+            return 0;
+        }
+        internal static void mdlDimStyle_free(dgndimstyle* style) { s_savedDimStyles.Remove((IntPtr)style); }
+    }
 }
