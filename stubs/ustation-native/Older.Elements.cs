@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, cell name, face materials, annotation flag, attachment parameters and,
+// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, cell name, face materials, view geometry and settings, annotation flag, attachment parameters and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -29,6 +29,8 @@ internal unsafe partial class Module1
         public bool Annotation;
         public bool Snappable = true, ViewDependent;
         public string Name;
+        public DPoint3d Origin, Delta, Camera;
+        public IntPtr ViewSettings;
         public List<string> FaceMaterials = new List<string>();
         public Dictionary<int, object> Parameters = new Dictionary<int, object>();
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
@@ -205,6 +207,13 @@ internal unsafe partial class Module1
     }
     internal static bool elementRef_isSnappable(void* element) { return ElementOf(element).Snappable; }
     internal static bool elementRef_isViewDependent(void* element) { return ElementOf(element).ViewDependent; }
+    internal static DPoint3d mdlView_getPoint(void* element, int which) { ElementData e = ElementOf(element); return 0 == which ? e.Origin : 1 == which ? e.Delta : e.Camera; }
+    internal static void mdlView_setPoint(void* element, int which, DPoint3d point)
+    {
+        ElementData e = ElementOf(element);
+        if (0 == which) e.Origin = point; else if (1 == which) e.Delta = point; else e.Camera = point;
+    }
+    internal static void mdlView_setRotation(void* element, DMatrix3d rotation) { ElementOf(element).Rotation = rotation; }
     internal static object mdlTag_getValue(void* element) { return ElementOf(element).TagValue; }
     internal static object mdlPattern_get(void* element) { return ElementOf(element).Pattern; }
     internal static void mdlPattern_set(void* element, object pattern) { ElementOf(element).Pattern = pattern; }

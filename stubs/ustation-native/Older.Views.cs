@@ -28,6 +28,8 @@ namespace Bentley.Ustn
     {
         public int forwardFlags, backwardFlags, cutFlags, outsideFlags;
         public int forwardStyle, backwardStyle, cutStyle, outsideStyle;
+        /// <summary>The dynamic states that are on, one bit each (as the view's XAttribute keeps them).</summary>
+        public int states;
     }
 }
 
@@ -71,6 +73,15 @@ namespace Bentley.Internal.MicroStation
         {
             *memory = new Bentley.Ustn.DynamicViewSettings { forwardFlags = 1, backwardFlags = 1, cutFlags = 1, outsideFlags = 1, forwardStyle = -1, backwardStyle = -1, cutStyle = -1, outsideStyle = -1 };
             return memory;
+        }
+        internal static bool DynamicViewSettings_getState(Bentley.Ustn.DynamicViewSettings* settings, int state) { return 0 != (settings->states & (1 << state)); }
+        /// <summary>The dynamic view settings of a view element (new settings the first time).</summary>
+        internal static Bentley.Ustn.DynamicViewSettings* View_getDynamicViewSettings(void* view)
+        {
+            global::Module1.ElementData data = global::Module1.ElementOf(view);
+            if (IntPtr.Zero == data.ViewSettings)
+                data.ViewSettings = (IntPtr)ConstructDynamicViewSettings((Bentley.Ustn.DynamicViewSettings*)@new(72u));
+            return (Bentley.Ustn.DynamicViewSettings*)data.ViewSettings;
         }
         internal static void CopyDynamicViewSettings(Bentley.Ustn.DynamicViewSettings* to, Bentley.Ustn.DynamicViewSettings* from, int flags) { *to = *from; }
         internal static void DestroyDynamicViewSettings(Bentley.Ustn.DynamicViewSettings* settings, uint free)

@@ -44,6 +44,7 @@ namespace Bentley.Internal.MicroStation.Elements
                 case ElementType.Dimension: return new Dimension(&elemHandle, null);
                 case ElementType.SharedCellDefinition: return new SharedCellDefinition(&elemHandle, null);
                 case ElementType.Cell: return new Cell(&elemHandle, null);
+                case ElementType.ViewElm: return new View(&elemHandle, null);
                 case ElementType.SharedCellInstance: return new SharedCellInstance(&elemHandle, null);
                 case ElementType.ReferenceAttachElm: return new Attachment(&elemHandle, null);
                 case ElementType.Text:
