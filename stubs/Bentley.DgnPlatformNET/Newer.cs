@@ -12,10 +12,7 @@ namespace Bentley.DgnPlatformNET
         public static explicit operator uint(LevelId id) { return id.m_id; }
     }
 
-    /// <summary>A model reference, looked up by its native pointer (NewerUi.cs has the same members: keep one copy).</summary>
-    public partial class DgnModel { }
-
-    /// <summary>A design file, looked up by its native name (NewerUi.cs has the same members: keep one copy).</summary>
+    /// <summary>A design file, looked up by its native name.</summary>
     public partial class DgnFile
     {
         string m_fileName;
@@ -37,7 +34,7 @@ namespace Bentley.DgnPlatformNET
     /// <summary>A color of an element: a raw color index into the model's color table.</summary>
     public partial class ElementColor
     {
-        readonly int m_index;
+        int m_index;
         public ElementColor(int rawIndex) { m_index = rawIndex; }
         public int GetRawColorIndex(DgnModel model) { return m_index; }
     }

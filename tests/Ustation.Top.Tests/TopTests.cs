@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
+using Bentley.EC.Persistence.Query;
+using Bentley.ECObjects.Schema;
 using System.Windows.Forms;
 using Bentley.ECObjects.UI;
 using Bentley.MstnGeneral;
@@ -7,18 +11,24 @@ using CadHost;
 using Xunit;
 using Log = TestAddIn.TestAddIn;
 
+// Starts the host stand-in once, configured with key-ins this product does not allow (so it loads its command filter add-in).
+static class TopHost
+{
+    static TopHost()
+    {
+        Environment.SetEnvironmentVariable("MS_DISALLOWED_KEYINS", "testaddin echo");
+        Host.Start();
+    }
+
+    public static void Start() { }
+}
+
 // The top-level jobs of the managed layer, driven while the host stand-in runs in-process.
 public class TopTests
 {
-    static TopTests()
-    {
-        // the product configuration: key-ins this product does not allow (the host then loads its command filter add-in)
-        Environment.SetEnvironmentVariable("MS_DISALLOWED_KEYINS", "testaddin echo");
-    }
-
     public TopTests()
     {
-        Host.Start();
+        TopHost.Start();
         Log.Log.Clear();
         Host.Messages.Clear();
     }
@@ -32,8 +42,32 @@ public class TopTests
         Assert.Equal("Plan", parsed.Second.SubType);
         Assert.Equal("Arch", parsed.Second.Arguments["Discipline"]);
         Assert.Equal("", parsed.Second.Arguments["Purpose"]);
+    }
 
-        Assert.False(HarvestFilterExpressionParser.Parse("123").First);
+    [Fact]
+    public unsafe void QueryBuilderTurnsAHarvestFilterIntoTheQueryClassAndCriteria()
+    {
+        // the native query builder: the query paths (+12) and the filter (+16) in GCHandle slots
+        byte* builder = (byte*)Marshal.AllocHGlobal(20);
+        *(int*)(builder + 12) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(new List<string>()));
+        *(int*)(builder + 16) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        var b = (Bentley.Ustn.MSIndexQueryBuilder*)builder;
+        fixed (char* filter = "View:Plan(Discipline:Arch, Purpose)", bad = "123")
+        {
+            Assert.Equal(0, Module1.SetQueryFilter(b, filter));
+            Assert.Equal(32768, Module1.SetQueryFilter(b, bad));
+        }
+        Assert.Equal("SAVEDVIEWS", Module1.GetQueryClassName(b));
+        string subProp = null;
+        Assert.Equal("Plan", Module1.GetQuerySubTypeValue(b, "SAVEDVIEWS", ref subProp));
+        Assert.Equal("SAVEDVIEWTYPE", subProp);
+        var criteria = new WhereCriteria();
+        var savedViews = new ECClass("SAVEDVIEWS", new[] { "SAVEDVIEWDISCIPLINE", "SAVEDVIEWPURPOSE" });
+        Assert.True(Module1.AddSavedViewCriteria(b, criteria, "SAVEDVIEWS", "Plan", savedViews));
+        Assert.Equal(new[] { "Arch", "" }, new[] { ((PropertyExpression)criteria[0]).Value, ((PropertyExpression)criteria[1]).Value });
+
+        Module1.ResetQueryBuilder(b);
+        Assert.Equal("FILES", Module1.GetQueryClassName(b));
     }
 
     [Fact]
@@ -76,5 +110,17 @@ public class TopTests
         Host.Keyin("mdl unload TestAddIn");
         Assert.Empty(Log.Log.Where(l => l.StartsWith("echo")));
         Assert.Contains("Command not allowed: TestAddIn Echo hi", Host.Messages);
+    }
+
+    [Fact]
+    public void PublishingProviderMakesEachProviderOnce()
+    {
+        using (var provider = new Bentley.MstnPlatform.PublishingProviderNET())
+        {
+            Assert.IsType<Bentley.MstnPlatform.SupplyRightsProviderNET>(provider.GetRightsProvider());
+            Assert.Same(provider.GetRightsProvider(), provider.GetRightsProvider());
+            Assert.IsType<Bentley.MstnPlatform.IconlibsProviderNET>(provider.GetIconLibProvider());
+            Assert.Same(provider.GetEngineInfoProvider(), provider.GetEngineInfoProvider());
+        }
     }
 }
