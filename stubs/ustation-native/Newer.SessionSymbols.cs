@@ -180,3 +180,12 @@ namespace Bentley.Internal.MstnPlatformNET
         }
     }
 }
+
+namespace Bentley.Internal.MstnPlatformNET
+{
+    public partial class ActiveLockSymbols
+    {
+        /// <summary>The host stand-in has no element templates, so no element template association is locked.</summary>
+        static bool MdlSystem_isElementTemplateAssocLocked() { return false; }
+    }
+}

@@ -12,14 +12,20 @@ public class SessionTests
     }
 
     [Fact]
-    public void LocksAreSetInTheHostsLockTable()
+    public void LocksAreSetInTheHostsLockTableAndReadByTheActiveLockSymbols()
     {
         Locks.SnapLockEnabled = true;
         Locks.AnnotationScaleLockEnabled = true;
         Assert.Equal(1, Utilities.mdlParams_getLock(501));
         Assert.Equal(1, Utilities.mdlParams_getLock(520));
+        Assert.True(Bentley.Internal.MstnPlatformNET.ActiveLockSymbols.SnapLockEnabled());
         Locks.SnapLockEnabled = false;
         Assert.Equal(0, Utilities.mdlParams_getLock(501));
+        Assert.False(Bentley.Internal.MstnPlatformNET.ActiveLockSymbols.SnapLockEnabled());
+        Locks.PatternAssociationLockEnabled = true;
+        Assert.True(Bentley.Internal.MstnPlatformNET.ActiveLockSymbols.PatternAssociationLockEnabled());
+        Locks.PatternAssociationLockEnabled = false;
+        Assert.False(Bentley.Internal.MstnPlatformNET.ActiveLockSymbols.PatternAssociationLockEnabled());
     }
 
     [Fact]

@@ -1,7 +1,7 @@
 /*
  * Turns drawing locks on or off by passing 1 or 0, together with a fixed lock id, to
- * mossSettings_setLock. Every property is write-only, so lock state can't be read back through
- * this class. Each setter has its own hard-coded id that does not depend on the setter's position
+ * mossSettings_setLock. The locks the ActiveLock symbols read also read their state back with
+ * mdlParams_getLock. Each setter has its own hard-coded id that does not depend on the setter's position
  * in the class.
  */
 using System.Runtime.InteropServices;
@@ -15,11 +15,23 @@ namespace Bentley.MstnPlatformNET
       Module1.mossSettings_setLock(value ? 1 : 0, lockID);
     }
 
+    /// <summary>Represents Pattern association lock state (a flag of the host's terminal control block)</summary>
+    public static unsafe bool PatternAssociationLockEnabled
+    {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != (((*(int*)((byte*)Module1.tcb + 16)) >> 0x1c) & 1); }
+      [param: MarshalAs(UnmanagedType.U1)] set
+      {
+        int* flags = (int*)((byte*)Module1.tcb + 16);
+        *flags = *flags ^ ((((value ? 1 : 0) << 0x1c) ^ *flags) & 0x10000000);
+      }
+    }
+
     /// <summary>Represents Association lock state</summary>
     public static bool AssociationLockEnabled
     {
       // Example: setting AssociationLockEnabled to true sends (1, 500), and setting it to false
       // sends (0, 500). The other setters follow the same pattern with their own ids.
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(500); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 500);
@@ -29,6 +41,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Snap lock state</summary>
     public static bool SnapLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(501); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 501);
@@ -38,6 +51,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Grid lock state</summary>
     public static bool GridLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(502); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 502);
@@ -47,6 +61,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Unit lock state</summary>
     public static bool UnitLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(503); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 503);
@@ -56,6 +71,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Angle lock state</summary>
     public static bool AngleLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(505); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 505);
@@ -65,6 +81,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Text Node lock state</summary>
     public static bool TextNodeLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(506); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 506);
@@ -74,6 +91,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Axis lock state</summary>
     public static bool AxisLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(507); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 507);
@@ -85,6 +103,7 @@ namespace Bentley.MstnPlatformNET
     {
       // Ids don't follow declaration order (this one is 520 and the next is 508), so check each id
       // against its own setter, not against its neighbours.
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(520); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 520);
@@ -103,6 +122,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Graphic Group lock state</summary>
     public static bool GraphicGroupLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(509); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 509);
@@ -152,6 +172,7 @@ namespace Bentley.MstnPlatformNET
     {
       // ConstructionPlaneLockEnabled and ConstructionSnapLockEnabled use separate ids, 521 and
       // 522, so each one toggles independently.
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(521); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 521);
@@ -172,6 +193,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Construction Snap lock state</summary>
     public static bool ConstructionSnapLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(522); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 522);
@@ -181,6 +203,7 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Represents Isometric lock state</summary>
     public static bool IsometricLockEnabled
     {
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(517); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 517);
@@ -201,6 +224,7 @@ namespace Bentley.MstnPlatformNET
     {
       // LevelLockEnabled uses 510, between 509 for GraphicGroupLockEnabled and 511 for
       // FenceOverlap. If two properties shared one id, both would change the same lock.
+      [return: MarshalAs(UnmanagedType.U1)] get { return 0 != Module1.mdlParams_getLock(510); }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
         Module1.mossSettings_setLock(value ? 1 : 0, 510);
