@@ -498,11 +498,11 @@ internal partial class Module1
     /// below releases it.
     /// </summary>
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Collections.Generic.List<Tuple<Bentley.DgnIndexer.DgnIndexECQueryHelper, string>> GetTupleQueryList(LabelValue* d)
+    internal static unsafe System.Collections.Generic.List<Tuple<Bentley.DgnIndexer.ECQueryHelper, string>> GetTupleQueryList(LabelValue* d)
     {
         IntPtr address = new IntPtr(*(long*)d);
         System.Runtime.InteropServices.GCHandle instances = (System.Runtime.InteropServices.GCHandle)address;
-        return (System.Collections.Generic.List<Tuple<Bentley.DgnIndexer.DgnIndexECQueryHelper, string>>)instances.Target;
+        return (System.Collections.Generic.List<Tuple<Bentley.DgnIndexer.ECQueryHelper, string>>)instances.Target;
     }
 
     [System.Security.SecurityCritical]
@@ -603,9 +603,9 @@ internal partial class Module1
         }
         else
         {
-            // The lookup takes the raw native name and library pointers. A missing expression ends
+            // The lookup takes the name and library copied to managed strings. A missing expression ends
             // with 32768; otherwise the expression's own required symbol sets drive evaluation.
-            Bentley.Internal.MstnPlatformNET.NamedExpression namExp = Bentley.Internal.MstnPlatformNET.NamedExpressionManager.GetExpressionFromDgnlibFile(expressionName, dgnlibName, false);
+            Bentley.Internal.MstnPlatformNET.NamedExpression namExp = Bentley.Internal.MstnPlatformNET.NamedExpressionManager.GetExpressionFromDgnlibFile(new string(expressionName), new string(dgnlibName), false);
             if (null == namExp)
             {
                 return 32768;
