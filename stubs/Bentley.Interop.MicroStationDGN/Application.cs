@@ -48,7 +48,7 @@ namespace Bentley.Interop.MicroStationDGN
             CadInputQueue = new CadInputQueue();
             CommandState = new CommandState(this);
             ActiveSettings = new Settings();
-            NewDesignFile("Untitled.dgn");
+            m_designFile = new DesignFile(this, "Untitled.dgn");
         }
 
         /// <summary>Raised (for the host window) when a view has been redrawn, before the add-ins' AfterRedraw.</summary>
@@ -72,6 +72,7 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>Host: replaces the active design file by a new empty one (the host then raises its new-design-file events).</summary>
         public DesignFile NewDesignFile(string DesignFileName)
         {
+            DesignFile.Store.Clear();
             m_designFile = new DesignFile(this, DesignFileName);
             return m_designFile;
         }

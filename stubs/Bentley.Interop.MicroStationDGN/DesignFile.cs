@@ -1,5 +1,6 @@
 // Stand-in for the CAD host's COM API (Bentley.Interop.MicroStationDGN): the in-memory design file with its levels,
-// tag sets, views 1..8, fence, colour table and its one model (elements, scan, selection).
+// tag sets, views 1..8, fence, colour table and its one model (elements, scan, selection). Levels and elements are
+// kept by the host's native core (Store.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,18 +10,30 @@ namespace Bentley.Interop.MicroStationDGN
 {
     public class DesignFile
     {
-        private readonly List<Level> m_levels = new List<Level>();
+        private readonly Dictionary<uint, Level> m_levels = new Dictionary<uint, Level>();
 
         internal DesignFile(Application app, string name)
         {
             Application = app;
             Name = name;
             DefaultModel = new ModelReference(this);
-            Levels = new Levels(m_levels);
+            Levels = new Levels(this);
             TagSets = new TagSets();
             Views = new Views(this);
             Fence = new Fence(this);
-            AddNewLevel("Default");
+        }
+
+        /// <summary>Host: the native core's levels and elements.</summary>
+        public static IDesignFileStore Store { get; set; }
+
+        /// <summary>The one COM level of a level id (null for none).</summary>
+        internal Level LevelOf(uint id)
+        {
+            Level level;
+            lock (m_levels)
+                if (!m_levels.TryGetValue(id, out level) && Array.IndexOf(Store.GetLevels(), id) >= 0)
+                    m_levels[id] = level = new Level(id);
+            return level;
         }
 
         internal Application Application { get; }
@@ -33,16 +46,14 @@ namespace Bentley.Interop.MicroStationDGN
 
         public Level AddNewLevel(string LevelName)
         {
-            Level level = new Level(LevelName);
-            lock (m_levels)
-                m_levels.Add(level);
-            return level;
+            return LevelOf(Store.AddLevel(LevelName));
         }
 
         public void DeleteLevel(Level Level)
         {
+            Store.DeleteLevel(Level.ID);
             lock (m_levels)
-                m_levels.Remove(Level);
+                m_levels.Remove(Level.ID);
         }
 
         public ColorTable ExtractColorTable()
@@ -53,37 +64,53 @@ namespace Bentley.Interop.MicroStationDGN
 
     public class Level
     {
-        internal Level(string name)
+        internal Level(uint id)
         {
-            Name = name;
+            ID = id;
         }
 
-        public string Name { get; set; }
-        public int ElementColor { get; set; }
-        public int ElementLineWeight { get; set; }
-        public bool IsDisplayed { get; set; } = true;
+        internal uint ID { get; }
+        public string Name { get { return DesignFile.Store.GetLevelName(ID); } }
+        public int ElementColor
+        {
+            get { return DesignFile.Store.GetLevelValue(ID, LevelValue.Color); }
+            set { DesignFile.Store.SetLevelValue(ID, LevelValue.Color, value); }
+        }
+        public int ElementLineWeight
+        {
+            get { return DesignFile.Store.GetLevelValue(ID, LevelValue.Weight); }
+            set { DesignFile.Store.SetLevelValue(ID, LevelValue.Weight, value); }
+        }
+        public bool IsDisplayed
+        {
+            get { return 0 != DesignFile.Store.GetLevelValue(ID, LevelValue.Display); }
+            set { DesignFile.Store.SetLevelValue(ID, LevelValue.Display, value ? 1 : 0); }
+        }
     }
 
     public class Levels : IEnumerable
     {
-        private readonly List<Level> m_levels;
+        private readonly DesignFile m_file;
 
-        internal Levels(List<Level> levels)
+        internal Levels(DesignFile file)
         {
-            m_levels = levels;
+            m_file = file;
         }
 
         /// <summary>The level of that name (any case), or null.</summary>
         public Level Find(string Name, Level LevelToSearchFrom)
         {
-            lock (m_levels)
-                return m_levels.FirstOrDefault(l => string.Equals(l.Name, Name, StringComparison.OrdinalIgnoreCase));
+            return All().FirstOrDefault(l => string.Equals(l.Name, Name, StringComparison.OrdinalIgnoreCase));
         }
 
         public IEnumerator GetEnumerator()
         {
-            lock (m_levels)
-                return m_levels.ToArray().GetEnumerator();
+            return All().GetEnumerator();
+        }
+
+        private Level[] All()
+        {
+            return DesignFile.Store.GetLevels().Select(m_file.LevelOf).ToArray();
         }
     }
 
@@ -346,7 +373,6 @@ namespace Bentley.Interop.MicroStationDGN
 
     public class ModelReference
     {
-        private readonly List<Element> m_elements = new List<Element>();
         private readonly List<Element> m_selected = new List<Element>();
 
         internal ModelReference(DesignFile file)
@@ -361,8 +387,17 @@ namespace Bentley.Interop.MicroStationDGN
 
         internal Element[] Snapshot()
         {
-            lock (m_elements)
-                return m_elements.ToArray();
+            return DesignFile.Store.GetElements(Wrap);
+        }
+
+        /// <summary>The COM element of an element stored through the managed layer (its lines and shapes with their vertices).</summary>
+        private Element Wrap(int type, uint level, Point3d[] points)
+        {
+            Element element = 3 == type || 4 == type ? new LineElement(null, points)
+                : 6 == type ? new ShapeElement(null, points, MsdFillMode.msdFillModeNotFilled) : new Element(null);
+            element.Level = DesignFile.LevelOf(level);
+            element.ModelReference = this;
+            return element;
         }
 
         internal void RaiseChanged()
@@ -372,19 +407,18 @@ namespace Bentley.Interop.MicroStationDGN
 
         public void AddElement(Element Element)
         {
-            lock (m_elements)
-                m_elements.Add(Element);
+            Point3d[] points = Element.AllVertices().ToArray();
+            int type = Element is ShapeElement ? 6 : Element is ComplexStringElement ? 12 : Element is LineElement ? (2 == points.Length ? 3 : 4) : 0;
+            DesignFile.Store.AddElement(Element, type, Element.Level?.ID ?? 0, Element.Color, points);
             Element.ModelReference = this;
             RaiseChanged();
         }
 
         public void RemoveElement(Element Element)
         {
-            lock (m_elements)
-            {
-                m_elements.Remove(Element);
+            DesignFile.Store.RemoveElement(Element);
+            lock (m_selected)
                 m_selected.Remove(Element);
-            }
             Element.ModelReference = null;
             RaiseChanged();
         }
@@ -398,27 +432,28 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>Host: selects an element of this model (a click on it).</summary>
         public void SelectElement(Element Element, bool DisplayAsSelected)
         {
-            lock (m_elements)
-                if (m_elements.Contains(Element) && !m_selected.Contains(Element))
+            bool stored = Snapshot().Contains(Element);
+            lock (m_selected)
+                if (stored && !m_selected.Contains(Element))
                     m_selected.Add(Element);
             RaiseChanged();
         }
 
         public bool IsElementSelected(Element Element)
         {
-            lock (m_elements)
+            lock (m_selected)
                 return m_selected.Contains(Element);
         }
 
         public ElementEnumerator GetSelectedElements()
         {
-            lock (m_elements)
+            lock (m_selected)
                 return new ElementEnumerator(m_selected.ToArray());
         }
 
         public void UnselectAllElements()
         {
-            lock (m_elements)
+            lock (m_selected)
                 m_selected.Clear();
             RaiseChanged();
         }

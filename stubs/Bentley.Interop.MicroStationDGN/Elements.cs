@@ -80,6 +80,8 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>Writes the changed element back into its model.</summary>
         public virtual void Rewrite()
         {
+            if (ModelReference != null)
+                DesignFile.Store.RewriteElement(this, Level?.ID ?? 0, Color);
             ModelReference?.RaiseChanged();
         }
 

@@ -41,6 +41,8 @@ namespace CadHost
             System.Environment.SetEnvironmentVariable("MS_ADDINPATH", addInPath);
             System.Environment.SetEnvironmentVariable("MS_ADDIN_DEPENDENCYPATH", addInPath);
 
+            // one design file for the COM API and the managed layer: the native core's levels and elements
+            Bentley.Interop.MicroStationDGN.DesignFile.Store = new Module1.ComDesignFile();
             // managed runtime, primordial app domain and add-in manager
             if (!Module1.MicroStationDLLs_Attach())
             {

@@ -34,6 +34,8 @@ internal unsafe partial class Module1
         public List<string> FaceMaterials = new List<string>();
         public Dictionary<int, object> Parameters = new Dictionary<int, object>();
         public List<KeyValuePair<IntPtr, uint>> GroupMembers;
+        /// <summary>The element as the COM API gives it (Older.ComStore.cs).</summary>
+        public Bentley.Interop.MicroStationDGN.Element Com;
 
         public ElementData Copy()
         {
@@ -141,15 +143,20 @@ internal unsafe partial class Module1
         ElementData data = ElementOf(handle->ElementDescrPP->HeaderElementDescrP);
         if (null == data)
             return 32768;
+        FreeDescriptor(handle->ElementDescrPP);
+        handle->ElementRef = (Bentley.IElementRef*)AddToModel(data);
+        return 0;
+    }
+
+    static IntPtr AddToModel(ElementData data)
+    {
         data.Id = s_nextElementId++;
         data.FilePos = s_nextFilePos;
         s_nextFilePos += 256;
         IntPtr elemRef = Marshal.AllocHGlobal(8);
         s_elementData[elemRef] = data;
         s_elementRefs.Add(elemRef);
-        FreeDescriptor(handle->ElementDescrPP);
-        handle->ElementRef = (Bentley.IElementRef*)elemRef;
-        return 0;
+        return elemRef;
     }
 
     // ---- element geometry, read from a ref or an edit descriptor, written to an edit descriptor

@@ -92,6 +92,31 @@ public class OlderTests
     }
 
     [Fact]
+    public void TheComApiAndTheManagedLayerWorkOverOneDesignFile()
+    {
+        Host.NewDesignFile("shared.dgn");
+        Bentley.Interop.MicroStationDGN.DesignFile file = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile;
+        Bentley.Interop.MicroStationDGN.Level roads = file.AddNewLevel("Roads");
+        uint id = Settings.GetLevelIdFromName("Roads");
+        new Level(ModelReference.Active, (LevelID)id).ElementWeight = 3;
+        Assert.Equal(3, roads.ElementLineWeight);
+
+        Elements.Line line = new Elements.Line();
+        line.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(3, 4, 0) });
+        line.LevelID = (LevelID)id;
+        Bentley.Interop.MicroStationDGN.ElementScanCriteria criteria = new Bentley.Interop.MicroStationDGN.ElementScanCriteriaClass();
+        criteria.ExcludeAllLevels();
+        criteria.IncludeLevel(roads);
+        Bentley.Interop.MicroStationDGN.ElementEnumerator found = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.Scan(criteria);
+        Assert.True(found.MoveNext());
+        Assert.Equal(4, found.Current.AsVertexList().GetVertices()[1].Y);
+        Assert.False(found.MoveNext());
+
+        file.DeleteLevel(roads);
+        Assert.Equal(0u, Settings.GetLevelIdFromName("Roads"));
+    }
+
+    [Fact]
     public void ModelsAndTheirIteratorsReadBackTheActiveModel()
     {
         ModelReference model = ModelReference.Active;
