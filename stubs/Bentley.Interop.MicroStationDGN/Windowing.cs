@@ -94,6 +94,8 @@ namespace Bentley.Windowing
         public string Title { get; }
         public DockLocation Location { get; }
         public bool CanDockHorizontally { get; set; } = true;
+        /// <summary>Whether the form is shown.</summary>
+        public bool Visible { get { return Content.Visible; } }
 
         /// <summary>Closes the form (FormClosed is raised) and forgets the window.</summary>
         public void Close()

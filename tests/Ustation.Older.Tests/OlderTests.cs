@@ -24,8 +24,19 @@ public class OlderTests
     [Fact]
     public void SessionSettingsAndLocksReadBackWhatWasSet()
     {
-        Host.NewDesignFile("j35.dgn");
+        string folder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "older-j35")).FullName;
+        System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "j35.dgn"), "");
+        Host.NewDesignFile(System.IO.Path.Combine(folder, "j35.dgn"));
         Assert.EndsWith("j35.dgn", Session.Instance.GetActiveFileName());
+        Environment.SetEnvironmentVariable("OLDER_J35_FILES", "none.dgn;" + folder);
+        Assert.True(SessionSymbols.IsActiveFileInCfgVarList("OLDER_UNSET,OLDER_J35_FILES"));
+        Assert.True(SessionSymbols.IsActiveFileV8Dgn());
+        Assert.False(SessionSymbols.IsProductLicensed(1, "1"));
+        System.Windows.Forms.Form dialog = new System.Windows.Forms.Form();
+        Bentley.Windowing.WindowManager.GetForMicroStation().DockPanel(dialog, "olderDialog", "Older", Bentley.Windowing.DockLocation.Right);
+        Assert.True(SessionSymbols.IsDockableDialogOpen("olderDialog"));
+        dialog.Close();
+        Assert.False(SessionSymbols.IsDockableDialogOpen("olderDialog"));
         Session.Instance.SetCapability(7, false);
         Assert.False(Session.Instance.IsCapabilityEnabled(7));
 
