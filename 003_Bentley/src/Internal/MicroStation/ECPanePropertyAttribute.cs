@@ -5,7 +5,7 @@
 //----------------------------------------------------------------------------------------
 
 using System;
-using Bentley.ECObjects.UI.ECPropertyPane;
+using static Bentley.ECObjects.UI.ECPropertyPane;
 
 namespace Bentley.Internal.MicroStation
 {
