@@ -145,7 +145,7 @@ namespace Bentley
 public struct RevisionInfoVector { }
 namespace Bentley
 {
-    public unsafe struct DgnFile
+    public unsafe partial struct DgnFile
     {
         internal static char* FILENAML(DgnFile* file) { return (char*)file; }
     }
@@ -155,7 +155,7 @@ public struct DgnIndexIterator { }
 public struct DgnIndexItem { }
 public enum TextStyleProperty { OrientationASCII = 0 }
 public enum TextStylePropertyMask { Underline = 1, Vertical = 2, Fraction = 3 }
-public struct ActiveSettings { }
+public partial struct ActiveSettings { }
 namespace Bentley.Bstdcxx
 {
     public struct NativeRecord86 { }

@@ -12,14 +12,20 @@ public class SessionTests
     }
 
     [Fact]
-    public void LocksAreSetInTheHostsLockTable()
+    public void LocksAreSetInTheHostsLockTableAndReadByTheActiveLockSymbols()
     {
         Locks.SnapLockEnabled = true;
         Locks.AnnotationScaleLockEnabled = true;
         Assert.Equal(1, Utilities.mdlParams_getLock(501));
         Assert.Equal(1, Utilities.mdlParams_getLock(520));
+        Assert.True(Bentley.Internal.MstnPlatformNET.ActiveLockSymbols.SnapLockEnabled());
         Locks.SnapLockEnabled = false;
         Assert.Equal(0, Utilities.mdlParams_getLock(501));
+        Assert.False(Bentley.Internal.MstnPlatformNET.ActiveLockSymbols.SnapLockEnabled());
+        Locks.PatternAssociationLockEnabled = true;
+        Assert.True(Bentley.Internal.MstnPlatformNET.ActiveLockSymbols.PatternAssociationLockEnabled());
+        Locks.PatternAssociationLockEnabled = false;
+        Assert.False(Bentley.Internal.MstnPlatformNET.ActiveLockSymbols.PatternAssociationLockEnabled());
     }
 
     [Fact]
@@ -91,5 +97,15 @@ public class SessionTests
         // the roaming folder is one level above the per-install local folder
         Assert.Equal("CADHost", System.IO.Path.GetFileName(locations.UserApplicationDataPath));
         Assert.Equal("CADHost", System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(locations.LocalUserApplicationDataPath)));
+    }
+
+    [Fact]
+    public void UndoMarkNamesTheCommandWhileItRunsAndRestoresTheName()
+    {
+        string before = Session.Instance.GetCurrentCommandName();
+        string during = null;
+        Bentley.Internal.MstnPlatformNET.UndoMark.Execute("Change Color", () => { during = Session.Instance.GetCurrentCommandName(); return true; });
+        Assert.Equal("Change Color", during);
+        Assert.Equal(before, Session.Instance.GetCurrentCommandName());
     }
 }
