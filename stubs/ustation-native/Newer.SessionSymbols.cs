@@ -9,6 +9,9 @@ public enum LICENSE_STATUS
     LICENSE_STATUS_LICENSE_FULL_ENABLED = 0,
     LICENSE_STATUS_IN_GRACE_PERIOD = 1,
     LICENSE_STATUS_NOT_LICENSED = 2,
+    // the older generation's names of the first two
+    LICENSE_VALID = LICENSE_STATUS_LICENSE_FULL_ENABLED,
+    LICENSE_EXPIRING = LICENSE_STATUS_IN_GRACE_PERIOD,
 }
 
 internal static class LicenseClient

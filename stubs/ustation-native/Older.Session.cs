@@ -27,11 +27,9 @@ internal unsafe partial class Module1
     internal static int featureAspect_isAllowed(int aspectId) { return Bentley.PowerPlatform.FeatureAspects.IsAllowed((Bentley.PowerPlatform.AspectID)aspectId) ? 1 : 0; }
     /// <summary>A display control of a view (53: display sets): none is set in the host stand-in.</summary>
     internal static int mdlView_getDisplayControl(int control, int viewIndex) { return 0; }
-    internal static int mdlWindow_getSelectedViewIndex() { return dlmViewport.MdlWindow_GetSelectedViewIndex(); }
-    /// <summary>The licence client: the stand-in licenses no product.</summary>
-    internal static LICENSE_STATUS LicenseClient_GetStatus(int productId, int flags) { return LICENSE_STATUS.LICENSE_NOT_FOUND; }
+    /// <summary>The licence client (Newer.SessionSymbols.cs): it licenses no product.</summary>
+    internal static LICENSE_STATUS LicenseClient_GetStatus(int productId, int flags) { return LicenseClient.LicenseClient_GetStatus(productId, flags); }
 }
 
-public enum LICENSE_STATUS { LICENSE_VALID, LICENSE_EXPIRING, LICENSE_NOT_FOUND }
 /// <summary>The extended model types the native functions return (as ints, the way the native enum compares).</summary>
 internal static class dgnModelTypeExtended { internal const int Drawing = 3; }
