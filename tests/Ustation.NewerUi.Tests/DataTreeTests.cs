@@ -18,7 +18,6 @@ public class DataTreeTests
     {
         Host.Start();
         Host.Keyin("mdl load TestAddIn");
-        XDataTreeSessionMgr.Initialize();
     }
 
     [Fact]
