@@ -41,6 +41,8 @@ namespace CadHost
             System.Environment.SetEnvironmentVariable("MS_ADDINPATH", addInPath);
             System.Environment.SetEnvironmentVariable("MS_ADDIN_DEPENDENCYPATH", addInPath);
 
+            // one design file for the COM API and the managed layer: the native core's levels and elements
+            Bentley.Interop.MicroStationDGN.DesignFile.Store = new Module1.ComDesignFile();
             // managed runtime, primordial app domain and add-in manager
             if (!Module1.MicroStationDLLs_Attach())
             {
@@ -51,6 +53,8 @@ namespace CadHost
             Module1.CreateSystemAddIn(Module1.mdlSystem_getUstnMdlDesc());
             // the newer generation's system add-in, on the same host descriptor
             Bentley.MstnPlatformNET.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
+            // the XDataTree session manager: every data tree processor under its handler id
+            Bentley.MstnPlatformNET.XDataTree.XDataTreeSessionMgr.Initialize();
             // the index query handler, registered with the index manager
             Bentley.DgnIndexer.MstnInteropQueryHandler.GetInstance().InitIndexManager();
             // the command filter add-in, when the configuration names key-ins this product does not allow

@@ -24,8 +24,19 @@ public class OlderTests
     [Fact]
     public void SessionSettingsAndLocksReadBackWhatWasSet()
     {
-        Host.NewDesignFile("j35.dgn");
+        string folder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "older-j35")).FullName;
+        System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "j35.dgn"), "");
+        Host.NewDesignFile(System.IO.Path.Combine(folder, "j35.dgn"));
         Assert.EndsWith("j35.dgn", Session.Instance.GetActiveFileName());
+        Environment.SetEnvironmentVariable("OLDER_J35_FILES", "none.dgn;" + folder);
+        Assert.True(SessionSymbols.IsActiveFileInCfgVarList("OLDER_UNSET,OLDER_J35_FILES"));
+        Assert.True(SessionSymbols.IsActiveFileV8Dgn());
+        Assert.False(SessionSymbols.IsProductLicensed(1, "1"));
+        System.Windows.Forms.Form dialog = new System.Windows.Forms.Form();
+        Bentley.Windowing.WindowManager.GetForMicroStation().DockPanel(dialog, "olderDialog", "Older", Bentley.Windowing.DockLocation.Right);
+        Assert.True(SessionSymbols.IsDockableDialogOpen("olderDialog"));
+        dialog.Close();
+        Assert.False(SessionSymbols.IsDockableDialogOpen("olderDialog"));
         Session.Instance.SetCapability(7, false);
         Assert.False(Session.Instance.IsCapabilityEnabled(7));
 
@@ -89,6 +100,31 @@ public class OlderTests
             while (e.MoveNext())
                 scales.Add(e.Current.Value);
         Assert.Equal(new[] { 1.0, 0.5, 0.01 }, scales);
+    }
+
+    [Fact]
+    public void TheComApiAndTheManagedLayerWorkOverOneDesignFile()
+    {
+        Host.NewDesignFile("shared.dgn");
+        Bentley.Interop.MicroStationDGN.DesignFile file = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile;
+        Bentley.Interop.MicroStationDGN.Level roads = file.AddNewLevel("Roads");
+        uint id = Settings.GetLevelIdFromName("Roads");
+        new Level(ModelReference.Active, (LevelID)id).ElementWeight = 3;
+        Assert.Equal(3, roads.ElementLineWeight);
+
+        Elements.Line line = new Elements.Line();
+        line.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(3, 4, 0) });
+        line.LevelID = (LevelID)id;
+        Bentley.Interop.MicroStationDGN.ElementScanCriteria criteria = new Bentley.Interop.MicroStationDGN.ElementScanCriteriaClass();
+        criteria.ExcludeAllLevels();
+        criteria.IncludeLevel(roads);
+        Bentley.Interop.MicroStationDGN.ElementEnumerator found = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.Scan(criteria);
+        Assert.True(found.MoveNext());
+        Assert.Equal(4, found.Current.AsVertexList().GetVertices()[1].Y);
+        Assert.False(found.MoveNext());
+
+        file.DeleteLevel(roads);
+        Assert.Equal(0u, Settings.GetLevelIdFromName("Roads"));
     }
 
     [Fact]
