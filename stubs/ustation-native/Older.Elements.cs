@@ -252,7 +252,7 @@ public struct _dPoint3d { public double x, y, z; }
 /// <summary>A 3x3 rotation, stored row by row.</summary>
 public unsafe struct rotMatrix { public fixed double form3d[9]; }
 /// <summary>An element record as the element functions read it (its header type leads).</summary>
-public struct msElementUnion { public ushort type; }
+public struct msElementUnion { public ushort type; public msElementHeader ehdr; public mlineElm mline; }
 /// <summary>A 3x4 transform: rows of the matrix, the translation in the last column.</summary>
 public unsafe struct transform { public fixed double form3d[12]; }
 

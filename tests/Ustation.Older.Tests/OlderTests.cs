@@ -300,4 +300,20 @@ public class OlderTests
         Assert.Equal("Site plan", DgnFileObject.GetMasterFile().Title);
         Assert.Equal(0, file.DesignHistoryObject.DesignHistoryRevisionCount);
     }
+
+    [Fact]
+    public void MultilinesKeepTheirPointsAndCaps()
+    {
+        Elements.Multiline mline = new Elements.Multiline();
+        mline.SetPoints(new[] { new DPoint3d(0, 0, 0), new DPoint3d(2, 0, 0), new DPoint3d(2, 2, 0) });
+        mline.StartCapOuterArc = true;
+        mline.EndCapAngle = 1.5;
+        Elements.Multiline read = Assert.IsType<Elements.Multiline>(Elements.Element.FromElementID((ulong)mline.ElementID, IntPtr.Zero));
+        DPoint3d moved = new DPoint3d(3, 3, 0);
+        read.SetPoint(ref moved, 2);
+        Assert.Equal(new DPoint3d(3, 3, 0), ((Elements.Multiline)Elements.Element.ElementFactory(mline.ElementRef, mline.ModelRef)).GetPoints()[2]);
+        Assert.True(read.StartCapOuterArc);
+        Assert.False(read.StartCapLine);
+        Assert.Equal(1.5, read.EndCapAngle);
+    }
 }

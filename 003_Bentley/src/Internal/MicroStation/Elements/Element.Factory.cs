@@ -32,6 +32,7 @@ namespace Bentley.Internal.MicroStation.Elements
                 case ElementType.LineString: return new Line(&elemHandle, null);
                 case ElementType.Shape: return new Shape(&elemHandle, null);
                 case ElementType.Curve: return new Curve(&elemHandle, null);
+                case ElementType.Multiline: return new Multiline(&elemHandle, null);
                 case ElementType.PointString: return new PointString(&elemHandle, null);
                 case ElementType.Arc: return new Arc(&elemHandle, null);
                 case ElementType.Ellipse: return new Ellipse(&elemHandle, null);

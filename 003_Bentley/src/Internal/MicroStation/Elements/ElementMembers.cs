@@ -248,12 +248,22 @@ namespace Bentley.Internal.MicroStation.Elements
             get { return mdlLinear_getPointCount(DataKey); }
         }
 
-        public DPoint3d[] GetPoints(int srcNdx, int numPoints)
+        public virtual DPoint3d[] GetPoints(int srcNdx, int numPoints)
         {
             DPoint3d[] points = new DPoint3d[numPoints];
             if (0 < numPoints)
                 GetPoints(out points[0], srcNdx, numPoints);
             return points;
+        }
+
+        public virtual void GetPoint(out DPoint3d point, int ndx)
+        {
+            GetPoints(out point, ndx, 1);
+        }
+
+        public virtual void SetPoint(ref DPoint3d point, int ndx)
+        {
+            SetPoints(new[] { point }, 0, 1, ndx);
         }
 
         /// <summary>Copies numPoints points, from srcNdx on, to the place of firstPoint and the places after it.</summary>
