@@ -236,3 +236,31 @@ namespace Bentley.DgnPlatformNET.DgnEC
         RelationshipInstanceCollection GetRelationshipInstances();
     }
 }
+
+namespace Bentley.DgnPlatformNET
+{
+    /// <summary>A named boundary: a named closed graphic element of a model.</summary>
+    public partial class NamedBoundary
+    {
+        static readonly System.Collections.Generic.List<NamedBoundary> s_boundaries = new System.Collections.Generic.List<NamedBoundary>();
+        public string Name { get; set; }
+        public Elements.Element GraphicsElement { get; set; }
+
+        /// <summary>The named boundary whose graphic the element is, or null.</summary>
+        public static NamedBoundary FindFromGraphicsElement(Elements.Element element)
+        {
+            return null == element ? null : s_boundaries.Find(b => b.GraphicsElement == element);
+        }
+    }
+
+    /// <summary>A named group of named boundaries.</summary>
+    public partial class NamedBoundaryGroup
+    {
+        static readonly System.Collections.Generic.List<NamedBoundaryGroup> s_groups = new System.Collections.Generic.List<NamedBoundaryGroup>();
+        readonly System.Collections.Generic.List<NamedBoundary> m_members = new System.Collections.Generic.List<NamedBoundary>();
+        public string Name { get; set; }
+
+        /// <summary>The group holding the boundary, or null.</summary>
+        public static NamedBoundaryGroup FindNamedBoundaryGroup(NamedBoundary boundary) { return s_groups.Find(g => g.m_members.Contains(boundary)); }
+    }
+}

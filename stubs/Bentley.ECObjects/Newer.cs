@@ -81,3 +81,9 @@ namespace Bentley.ECObjects.Expressions
         public object Value { get; }
     }
 }
+
+namespace Bentley.ECObjects.Expressions.Symbols
+{
+    /// <summary>Expression symbols: 003 imports this namespace but calls none of its members yet.</summary>
+    public static partial class SymbolHelpers { }
+}
