@@ -264,3 +264,9 @@ namespace Bentley.DgnPlatformNET
         public static NamedBoundaryGroup FindNamedBoundaryGroup(NamedBoundary boundary) { return s_groups.Find(g => g.m_members.Contains(boundary)); }
     }
 }
+
+namespace Bentley.DgnPlatformNET
+{
+    /// <summary>A text style of a design file or library.</summary>
+    public partial class DgnTextStyle { }
+}
