@@ -270,3 +270,26 @@ namespace Bentley.DgnPlatformNET
     /// <summary>A text style of a design file or library.</summary>
     public partial class DgnTextStyle { }
 }
+
+namespace Bentley.DgnPlatformNET
+{
+    public partial class DgnModelRef
+    {
+        internal IntPtr m_native;
+        /// <summary>The native model reference this one wraps.</summary>
+        public IntPtr GetNative() { return m_native; }
+    }
+
+    /// <summary>The line style a level gives its elements drawn "by level".</summary>
+    public partial class LevelDefinitionLineStyle
+    {
+        public int Style { get; internal set; }
+    }
+
+    public partial class LevelHandle
+    {
+        /// <summary>The level's by-level line style number (solid, 0, unless set).</summary>
+        internal int m_byLevelStyle;
+        public LevelDefinitionLineStyle GetByLevelLineStyle() { return new LevelDefinitionLineStyle { Style = m_byLevelStyle }; }
+    }
+}
