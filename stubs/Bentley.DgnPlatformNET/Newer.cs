@@ -293,3 +293,13 @@ namespace Bentley.DgnPlatformNET
         public LevelDefinitionLineStyle GetByLevelLineStyle() { return new LevelDefinitionLineStyle { Style = m_byLevelStyle }; }
     }
 }
+
+namespace Bentley.DgnPlatformNET
+{
+    /// <summary>A color book, by its name.</summary>
+    public partial class ColorBook
+    {
+        public ColorBook(string name) { Name = name; }
+        public string Name { get; }
+    }
+}
