@@ -250,17 +250,17 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Passes the native macro admin pointer straight through so the session can define its runtime
-    /// macros; the legacy variant below also passes the install directory.
+    /// Has the session define its built-in runtime macros; the legacy variant below does the same
+    /// (neither the macro admin pointer nor the install directory is needed for it).
     /// </summary>
     internal static unsafe void DefineBuiltinMacros(Bentley.DgnPlatform.MacroConfigurationAdmin* macroAdmin)
     {
-        Bentley.MstnPlatformNET.Session.DefineBuiltinRuntimeMacros(macroAdmin);
+        DefineBuiltinRuntimeMacros();
     }
 
     internal static unsafe void DefineLegacyBuiltinMacros(Bentley.DgnPlatform.MacroConfigurationAdmin* macroAdmin, char* installDirectory)
     {
-        Bentley.MstnPlatformNET.Session.DefineLegacyBuiltinRuntimeMacros(macroAdmin, installDirectory);
+        DefineBuiltinRuntimeMacros();
     }
 
     /// <summary>
@@ -276,7 +276,7 @@ internal partial class Module1
     /// </summary>
     internal static int RestoreSessionDefaults([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool verboseOperation)
     {
-        return Bentley.MstnPlatformNET.Session.RestoreDefaults(verboseOperation);
+        return RestoreDefaults(verboseOperation);
     }
 
     /// <summary>
@@ -733,11 +733,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Delegates the task id lookup to the add-in manager.
+    /// Delegates the task id lookup to the add-in manager; the add-in of the task comes back as an
+    /// object, null unless it is a newer-generation add-in.
     /// </summary>
-    internal static Bentley.MstnPlatformNET.AddIn FindAddInByTaskId(string taskId)
+    internal static object dpa(string taskId)
     {
-        return Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager.FindAddInByTaskId(taskId);
+        object addIn = Bentley.Internal.MicroStation.DotNetShim.AppManager.FindAddInByTaskId(taskId);
+        return addIn as Bentley.MstnPlatformNET.AddIn;
     }
 
     /// <summary>
@@ -751,7 +753,7 @@ internal partial class Module1
         string sAppDomainName = new string(appDomainName);
         string sTaskId = new string(taskIdP);
         string sAddInMaName = new string(addInMaName);
-        return Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager.LoadAddInViaMALocalDomain(statusCodeP, sAddInMaName, sTaskId, sAppDomainName, iForkFunc, iForkParams, domain);
+        return Bentley.Internal.MicroStation.DotNetShim.AppManager.LoadAddInViaMALocalDomain(statusCodeP, sAddInMaName, sTaskId, sAppDomainName, (delegate*<Bentley.Internal.MstnPlatformNET.DotNetShim.ForkParams, mdlDesc*>)iForkFunc, (Bentley.Internal.MstnPlatformNET.DotNetShim.ForkParams*)iForkParams, domain);
     }
 
     /// <summary>
@@ -761,18 +763,18 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool addInManager_unloadAddInByTaskId(char* taskIdP, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool keepStub)
     {
-        Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager managerInstance = Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager.Instance;
+        Bentley.Internal.MicroStation.DotNetShim.AppManager managerInstance = Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance;
         string sTaskId = new string(taskIdP);
-        return managerInstance.UnloadAddInByTaskId(sTaskId, keepStub);
+        return managerInstance.UnloadAddInByTaskId(sTaskId, keepStub ? 1 : 0);
     }
 
     /// <summary>
     /// Hands the native command, the unparsed text copied to a managed string, and the source code
     /// to the add-in manager.
     /// </summary>
-    internal static unsafe void addInManager_handleCommand(Command* cmd, char* unparsed, int cmdSource)
+    internal static unsafe void addInManager_handleCommand(command* cmd, char* unparsed, int cmdSource)
     {
-        Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager.HandleCommand(cmd, new string(unparsed), cmdSource);
+        Bentley.Internal.MicroStation.DotNetShim.AppManager.HandleCommand(cmd, new string(unparsed), cmdSource);
     }
 
     /// <summary>
@@ -786,11 +788,11 @@ internal partial class Module1
         string sTaskId = new string(taskIdP);
         string[] nameTaskId =
         {
-            Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager.BaseNameFromAssemblyName(sAssemblyName),
+            Bentley.Internal.MicroStation.DotNetShim.AppManager.BaseNameFromAssemblyName(sAssemblyName),
             sTaskId
         };
         string combined = string.Join(",", nameTaskId);
-        IntPtr ptr = Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager.Instance.IsAddInLoaded(combined);
+        IntPtr ptr = Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance.IsAddInLoaded(combined);
         return (mdlDesc*)ptr.ToPointer();
     }
 

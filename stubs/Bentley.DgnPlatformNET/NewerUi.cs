@@ -154,10 +154,11 @@ namespace Bentley.DgnPlatformNET.XDataTree
     /// <summary>A named node of a data tree, kept by one handler; children when it allows them.</summary>
     public partial class XDataTreeNode
     {
-        readonly List<XDataTreeNode> m_children = new List<XDataTreeNode>();
+        readonly XDataTreeChildNodesCollection m_children;
 
         public XDataTreeNode(string name, uint handlerId, bool allowChildren)
         {
+            m_children = new XDataTreeChildNodesCollection(this);
             Name = name;
             HandlerID = handlerId;
             AllowChildren = allowChildren;
@@ -166,7 +167,7 @@ namespace Bentley.DgnPlatformNET.XDataTree
         public string Name { get; private set; }
         public uint HandlerID { get; private set; }
         public bool AllowChildren { get; private set; }
-        public IList<XDataTreeNode> ChildNodes { get { return m_children; } }
+        public XDataTreeChildNodesCollection ChildNodes { get { return m_children; } }
     }
 }
 

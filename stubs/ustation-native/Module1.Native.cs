@@ -179,15 +179,28 @@ internal partial class Module1
         return null == s_activeFile ? null : (MSDgnFile*)s_activeFileName;
     }
 
-    /// <summary>Makes a new design file the active one (its name is what FILENAML reads back).</summary>
-    internal static void SetActiveDesignFile(string name)
+    /// <summary>
+    /// Makes a new design file the active one (its name is what FILENAML reads back), or closes the active
+    /// one (null). The newer generation's session is told: the old file changing (or stopping, when none
+    /// follows), then the new file starting and its model becoming the active one.
+    /// </summary>
+    internal static unsafe void SetActiveDesignFile(string name)
     {
+        var oldModel = (Bentley.DgnPlatform.DgnModelRef*)feb();
+        if (null != s_activeFile)
+            OnMasterFileChangingOrStop(null, (Bentley.DgnPlatform.DgnFile*)s_activeFileName, null != name);
         if (IntPtr.Zero != s_activeFileName)
             Marshal.FreeHGlobal(s_activeFileName);
         s_activeFile = name;
         s_activeFileName = null == name ? IntPtr.Zero : Marshal.StringToHGlobalUni(name);
-        if (null != name)
-            RecordFileOpened(DesignFileHistory, name);
+        if (null == name)
+            return;
+        RecordFileOpened(DesignFileHistory, name);
+        OnMasterFileStart(null, (Bentley.DgnPlatform.DgnFile*)s_activeFileName);
+        var newModel = (Bentley.DgnPlatform.DgnModelRef*)feb();
+        OnModelRefPreActivate(null, newModel);
+        OnModelRefActivate(null, newModel, oldModel);
+        OnModelRefActivated(null, newModel, oldModel);
     }
 
     // ---- output

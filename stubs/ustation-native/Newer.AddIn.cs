@@ -70,13 +70,6 @@ internal unsafe partial class Module1
         return s_appClassesByTask.TryGetValue(id, out current) ? (int)current : 0;
     }
 
-    /// <summary>The newer-generation add-in of a task (the host's add-in manager holds older-generation ones only).</summary>
-    internal static object dpa(string taskId)
-    {
-        object addIn = Bentley.Internal.MicroStation.DotNetShim.AppManager.FindAddInByTaskId(taskId);
-        return addIn as Bentley.MstnPlatformNET.AddIn;
-    }
-
     /// <summary>Loads each application the configuration variable lists (separated by ';' or blanks); the last failure's status, else 0.</summary>
     internal static int mdlSystem_loadApplicationListByCfgExt(char* cfgVar, char* firstArg, MdlApplicationClass appClass, MdlLoadMessages messages)
     {

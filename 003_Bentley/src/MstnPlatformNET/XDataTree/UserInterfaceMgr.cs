@@ -19,7 +19,7 @@ using System.Xml;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.XML;
-using Bentley.MstnPlatformNET.Interop;
+using Bentley.Interop;
 using Bentley.MstnPlatformNET.XDataTree;
 using Bentley.MstnPlatformNET.UserInterface;
 using Bentley.MstnPlatformNET.Exceptions;
