@@ -52,9 +52,9 @@ namespace CadHost
             // system add-in
             Module1.CreateSystemAddIn(Module1.mdlSystem_getUstnMdlDesc());
             // the newer generation's system add-in, on the same host descriptor
-            Bentley.MstnPlatformNET.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
+            Module1.StartSingletonAddIn(Module1.mdlSystem_getUstnMdlDesc());
             // the XDataTree session manager: every data tree processor under its handler id
-            Bentley.MstnPlatformNET.XDataTree.XDataTreeSessionMgr.Initialize();
+            Module1.ecxDataTreeMgr_Initialize();
             // the index query handler, registered with the index manager
             Bentley.DgnIndexer.MstnInteropQueryHandler.GetInstance().InitIndexManager();
             // the command filter add-in, when the configuration names key-ins this product does not allow
@@ -239,12 +239,16 @@ namespace CadHost
             }
         }
 
-        /// <summary>Ends the session: every application is unloaded (shutdown is not refused), then the host exits.</summary>
+        /// <summary>
+        /// Ends the session: every application is unloaded (shutdown is not refused), the XDataTree extenders
+        /// are told of the shutdown, then the host exits.
+        /// </summary>
         public static void Exit()
         {
             foreach (IntPtr task in Module1.Tasks)
                 if ((mdlDesc*)task != Module1.mdlSystem_getUstnMdlDesc())
                     Module1.ustnmdl_remove((void*)task, -2);
+            Module1.InformExtendersOfShutdown(null);
             Exiting?.Invoke(null, EventArgs.Empty);
         }
     }
