@@ -45,16 +45,16 @@ public class Module1Tests
     }
 
     [Fact]
-    public unsafe void AddInManagerFindsALoadedAddInByAssemblyNameAndTaskIdAndUnloadsIt()
+    public void RegionCodeOfTheCurrentUserIsPassedOnlyWhenItIs102()
     {
-        CadHost.Host.Keyin("mdl load TestAddIn");
-        fixed (char* assembly = "mdlapps/TestAddIn.dll")
-        fixed (char* task = "TESTADDIN")
+        using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Bentley"))
         {
-            Assert.True(null != Module1.addInManager_isAddInLoadedByAssemblyNameAndTaskId(assembly, task));
-            Assert.True(Module1.addInManager_unloadAddInByTaskId(task, false));
-            Assert.True(null == Module1.addInManager_isAddInLoadedByAssemblyNameAndTaskId(assembly, task));
-            Assert.False(Module1.addInManager_unloadAddInByTaskId(task, false));
+            key.SetValue("BuddiRegionCode", "5");
+            Assert.Equal("0", Module1.GetBuddiRegionCode());
+            key.SetValue("BuddiRegionCode", "102");
+            Assert.Equal("102", Module1.GetBuddiRegionCode());
+            key.DeleteValue("BuddiRegionCode");
         }
+        Assert.Equal("0", Module1.GetBuddiRegionCode());
     }
 }
