@@ -17,6 +17,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
+using Bentley.UI.Vendor.Wpf.App;
 
 internal partial class Module1 {
   /// <summary>
@@ -111,10 +112,10 @@ internal partial class Module1 {
   /// Returns the IDialogManagerControl held by the slot, or null if the target is still empty.
   /// </summary>
   [SecuritySafeCritical]
-  internal static unsafe Bentley.MstnPlatformNET.IDialogManagerControl GetDialogManagerControl(TimeSlot* slot)
+  internal static unsafe Bentley.MicroStation.IDialogManagerControl GetDialogManagerControl(TimeSlot* slot)
   {
     GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
-    return (Bentley.MstnPlatformNET.IDialogManagerControl)handle.Target;
+    return (Bentley.MicroStation.IDialogManagerControl)handle.Target;
   }
   /// <summary>
   /// Builds the value in caller-supplied storage through hlp from the two inputs. It returns the
@@ -129,10 +130,10 @@ internal partial class Module1 {
   /// Performs the same read as GetDialogManagerControl on the same slot type.
   /// </summary>
   [SecuritySafeCritical]
-  internal static unsafe Bentley.MstnPlatformNET.IDialogManagerControl GetDialogManagerControlFromSlot(TimeSlot* slot)
+  internal static unsafe Bentley.MicroStation.IDialogManagerControl GetDialogManagerControlFromSlot(TimeSlot* slot)
   {
     GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
-    return (Bentley.MstnPlatformNET.IDialogManagerControl)handle.Target;
+    return (Bentley.MicroStation.IDialogManagerControl)handle.Target;
   }
   [SecurityCritical]
   [DebuggerStepThrough]
@@ -377,8 +378,9 @@ internal partial class Module1 {
   /// <summary>
   /// Creates the NamedTools instance first. It then allocates one 64-byte block in the calloc style
   /// (count 1, size 64) and keeps the pointer in diq.
+  /// (Named apart from the older generation's mdlDialog_* entry points of Module1.2.2, as are the two below.)
   /// </summary>
-  internal static unsafe void mdlDialog_initializeNamedTools()
+  internal static unsafe void mdlDialog_initializeNamedToolsNewer()
   {
     Bentley.Internal.MstnPlatformNET.NamedTools.CreateInstance();
     diq = (NamedToolsGlobals*)guiDialog_mdlCalloc(1ul, 64ul);
@@ -404,7 +406,7 @@ internal partial class Module1 {
   /// <summary>
   /// Nested call: the result of fjh feeds hnp, and that result feeds hnq.
   /// </summary>
-  internal static unsafe void mdlDialog_loadSaveCustomizeSettings()
+  internal static unsafe void mdlDialog_loadSaveCustomizeSettingsNewer()
   {
     hnq(hnp(fjh()));
   }
@@ -413,7 +415,7 @@ internal partial class Module1 {
     hno(locked);
   }
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static bool mdlDialog_isTemplateAssociation()
+  internal static bool mdlDialog_isTemplateAssociationNewer()
   {
     return fyg();
   }
@@ -651,8 +653,8 @@ internal partial class Module1 {
   {
     dnc = (long)GCHandle.ToIntPtr(GCHandle.Alloc((object)FindUstationAssemblyName()));
     hok();
-    Bentley.Internal.MstnPlatformNET.DotNetShim.Launcher.InitializePrimordialAppDomain();
-    _ = Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager.Instance;
+    Bentley.Internal.MicroStation.DotNetShim.Launcher.InitializePrimordialAppDomain();
+    _ = Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance;
   }
   /// <summary>
   /// Any exception from the startup sequence is written to the console and turned into false, so
@@ -681,7 +683,7 @@ internal partial class Module1 {
   [SecurityCritical]
   internal static unsafe ValueType GetManagedValueHandle()
   {
-    if (dpb != null)
+    if (dpb != 0L)
     {
         return (ValueType)GCHandle.FromIntPtr(new IntPtr(dpb));
     }
@@ -826,7 +828,7 @@ internal partial class Module1 {
         // value, so begin equal to end means the list is empty.
         doz = (delegate*<void>*)EncodePointer(buffer.ToPointer());
         dpd = doz;
-        dpa = 32ul;
+        __exit_list_size = 32ul;
         result = 1;
     }
     

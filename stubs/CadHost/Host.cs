@@ -43,8 +43,8 @@ namespace CadHost
 
             // one design file for the COM API and the managed layer: the native core's levels and elements
             Bentley.Interop.MicroStationDGN.DesignFile.Store = new Module1.ComDesignFile();
-            // managed runtime, primordial app domain and add-in manager
-            if (!Module1.MicroStationDLLs_Attach())
+            // managed runtime, primordial app domain and add-in manager (both generations' start-up)
+            if (!Module1.MicroStationDLLs_Attach() || !Module1.ustationDLL_initializeManaged())
             {
                 Module1.WriteMessage("The managed layer did not start");
                 return;

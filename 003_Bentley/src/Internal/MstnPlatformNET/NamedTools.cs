@@ -5,6 +5,7 @@
  * looks the object up and never creates it.
  */
 using System;
+using Bentley.Internal.MicroStation;
 
 namespace Bentley.Internal.MstnPlatformNET
     {
@@ -53,7 +54,7 @@ namespace Bentley.Internal.MstnPlatformNET
         public static void CreateInstanceRemote ()
             {
             NamedTools nt = new NamedTools ();
-            DotNetShim.AppManager.SetData (SingletonKey, nt);
+            Bentley.Internal.MicroStation.DotNetShim.AppManager.SetData (SingletonKey, nt);
             }
 
         internal static void CreateInstance ()
@@ -63,13 +64,13 @@ namespace Bentley.Internal.MstnPlatformNET
             // the one instance.
             if (null == s_instance)
                 {
-                s_instance = (NamedTools)DotNetShim.AppManager.GetData (SingletonKey);
+                s_instance = (NamedTools)Bentley.Internal.MicroStation.DotNetShim.AppManager.GetData (SingletonKey);
                 if (null == s_instance)
                     {
-                    var pp2domain = DotNetShim.AppManager.GetPrimordialAppDomain ();
+                    var pp2domain = Bentley.Internal.MicroStation.DotNetShim.AppManager.GetPrimordialAppDomain ();
                     pp2domain.DoCallBack (CreateInstanceRemote);
 
-                    s_instance = (NamedTools)DotNetShim.AppManager.GetData (SingletonKey);
+                    s_instance = (NamedTools)Bentley.Internal.MicroStation.DotNetShim.AppManager.GetData (SingletonKey);
                     }
                 }
             }
@@ -93,7 +94,7 @@ namespace Bentley.Internal.MstnPlatformNET
                 {
                 if (null == s_instance)
                     {
-                    s_instance = (NamedTools)DotNetShim.AppManager.GetData (SingletonKey);
+                    s_instance = (NamedTools)Bentley.Internal.MicroStation.DotNetShim.AppManager.GetData (SingletonKey);
                     }
 
                 return s_instance;

@@ -1,0 +1,263 @@
+// Stand-in for the CAD host's native core: what Module1.3 reaches in the native half of Module1 (the
+// GCHandle slots of native records, named tools and tool boxes, the module start-up and unload state of
+// the C++ runtime, the exit-callback lists, the lock object) and the native records it handles by pointer.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+public struct SyncToken { }
+public struct TimeSlot { }
+public struct UnitRecord { }
+public struct MDLElement { }
+public struct UxHandle { }
+public struct StyleSheetImpl { }
+public struct RadObject { }
+public struct PropertySetting { }
+public struct PropertySettingGroup { }
+public struct NamedToolsGlobals { }
+namespace std
+{
+    public struct tb { } public struct tk { } public struct tm { } public struct tt { } public struct tu { }
+    public struct tv { } public struct tw { } public struct tx { } public struct ty { } public struct uh { }
+    public struct ul { } public struct up { } public struct us { } public struct dh { } public struct _Ref_count_base { }
+}
+namespace msclr
+{
+    public struct tc { } public struct tz { } public struct ua { } public struct ub { } public struct ug { }
+    public struct ui { } public struct uk { }
+}
+namespace Bentley.MstnPlatformNET { public struct tn { } }
+public enum __scrt_native_startup_state { uninitialized = 0, initializing = 1, initialized = 2 }
+namespace n { public struct __clr_placement_new_t { } }
+
+// The C++ runtime's module start-up types: the load failures, the start-up progress, the language support
+// record (its first 8 bytes: the GCHandle of the failure text), and the list of handlers run when the
+// domain unloads or the process exits (the last added first).
+namespace b
+{
+    public struct LanguageSupport { }
+    public enum Progress { NotStarted = 0, Started = 1, Finished = 2 }
+    public class ModuleLoadException : Exception
+    {
+        public ModuleLoadException(string message) : base(message) { }
+        public ModuleLoadException(string message, Exception innerException) : base(message, innerException) { }
+    }
+    public class ModuleLoadExceptionHandlerException : ModuleLoadException
+    {
+        public Exception NestedException { get; }
+        public ModuleLoadExceptionHandlerException(string message, Exception innerException, Exception nestedException) : base(message, innerException)
+        {
+            NestedException = nestedException;
+        }
+    }
+    public class ModuleUninitializer : System.Collections.Stack
+    {
+        public static readonly ModuleUninitializer _ModuleUninitializer = new ModuleUninitializer();
+        ModuleUninitializer()
+        {
+            AppDomain.CurrentDomain.DomainUnload += RunHandlers;
+            AppDomain.CurrentDomain.ProcessExit += RunHandlers;
+        }
+        public void AddHandler(EventHandler handler) { lock (this) Push(handler); }
+        void RunHandlers(object sender, EventArgs e)
+        {
+            lock (this)
+                while (Count > 0)
+                    ((EventHandler)Pop())(null, null);
+        }
+    }
+}
+
+internal unsafe partial class Module1
+{
+    // ---- native values the managed side builds in caller storage: a pair of pointers; destroying one
+    // clears it. A reference count (std::_Ref_count_base: the counts after the 8-byte table pointer)
+    // drops its use count, and its weak count with the last use.
+    internal static void hlp(std.tv* storage, std.tt* first, std.tu* second)
+    {
+        ((void**)storage)[0] = first;
+        ((void**)storage)[1] = second;
+    }
+    internal static void hlg(std.tk* storage) { ((void**)storage)[0] = ((void**)storage)[1] = null; }
+    internal static void hlr(std.tw* reference) { ((void**)reference)[0] = ((void**)reference)[1] = null; }
+    internal static void hmj(std._Ref_count_base* counter)
+    {
+        int* counts = (int*)((byte*)counter + 8);
+        if (0 == Interlocked.Decrement(ref counts[0]))
+            Interlocked.Decrement(ref counts[1]);
+    }
+
+    // ---- wide strings: a std::wstring here is its null-terminated UTF-16 characters (as wstring_c_str reads them)
+    internal static char* gys(std.dh* text) { return (char*)text; }
+    internal static ulong hng(std.dh* text)
+    {
+        ulong length = 0;
+        while (0 != ((char*)text)[length])
+            length++;
+        return length;
+    }
+    /// <summary>Writes a string into a wide string record as its null-terminated characters (as String_GetChars reads them).</summary>
+    internal static void WString_assign(Bentley.WString* target, string value)
+    {
+        fixed (char* chars = value)
+            Buffer.MemoryCopy(chars, target, (value.Length + 1) * 2, value.Length * 2);
+        ((char*)target)[value.Length] = '\0';
+    }
+
+    /// <summary>Applies a style sheet to a native dialog element: the host stand-in draws no native dialogs.</summary>
+    internal static void etq(StyleSheetImpl* styleSheet, MDLElement* element, bool initializing) { }
+
+    // ---- named tools and tool boxes: the tool boxes (for 2D or 3D models) hold the key-ins of the command
+    // tables read so far; a named tool is started by the hash of its key-in, which queues that key-in.
+    internal static NamedToolsGlobals* diq;
+    internal static bool? ToolBoxes3D;
+    static readonly Dictionary<int, string> s_namedTools = new Dictionary<int, string>();
+    internal static void* guiDialog_mdlCalloc(ulong count, ulong size) { return guiDialog_mdlCalloc((int)count, (int)size); }
+    /// <summary>The hash of a tool's key-in (32-bit FNV-1a over its upper-case characters).</summary>
+    internal static int NamedToolHash(string keyin)
+    {
+        uint hash = 2166136261;
+        foreach (char c in keyin.ToUpperInvariant())
+            hash = (hash ^ c) * 16777619;
+        return (int)hash;
+    }
+    internal static void hnx(bool is3D)
+    {
+        ToolBoxes3D = is3D;
+        s_namedTools.Clear();
+        foreach (List<string> keyins in CommandTableKeyins.Values)
+            foreach (string keyin in keyins)
+                s_namedTools[NamedToolHash(keyin)] = keyin;
+    }
+    internal static int hnv(int hashValue)
+    {
+        string keyin;
+        if (!s_namedTools.TryGetValue(hashValue, out keyin))
+            return 32768;
+        lock (KeyinQueue)
+            KeyinQueue.Enqueue(keyin);
+        return 0;
+    }
+    /// <summary>Template association of the named tools: the int at +16 of their globals (as Module1.2.2 keeps it).</summary>
+    internal static void hno(bool locked)
+    {
+        if (null != diq)
+            *(int*)((byte*)diq + 16) = locked ? 1 : 0;
+    }
+    internal static bool fyg() { return null != diq && 0 != *(int*)((byte*)diq + 16); }
+    /// <summary>The current settings, their customize settings, and loading or saving them (as Module1.2.2 does).</summary>
+    internal static ActiveSettings* fjh() { return g_currSettings; }
+    internal static void* hnp(ActiveSettings* settings) { return GetCustomizeSettings(settings); }
+    internal static void hnq(void* customizeSettings) { LoadSaveCustomizeSettings(customizeSettings); }
+
+    // ---- user preferences and theme of the product
+    internal static bool UseDarkTheme;
+    internal static int ProductColorScheme;
+    internal static bool mdlUserPrefs_getUseDarkTheme() { return UseDarkTheme; }
+    internal static int mdlDialog_getProductColorScheme() { return ProductColorScheme; }
+    internal static bool mdlSystem_isFeatureAspectAllowed(int aspect)
+    {
+        return Bentley.PowerPlatform.FeatureAspects.IsAllowed(unchecked((Bentley.PowerPlatform.AspectID)aspect));
+    }
+    internal static bool mdlWindow_isDoEventsAllowed() { return true; }
+
+    // ---- managed runtime start: the full name of the managed layer's assembly (GCHandle in dnc), by which
+    // the app domain finds that assembly by its simple name
+    internal static long dnc;
+    internal static void hok()
+    {
+        AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+        {
+            string full = (string)GCHandle.FromIntPtr((IntPtr)dnc).Target;
+            if (null == full || new System.Reflection.AssemblyName(e.Name).Name != new System.Reflection.AssemblyName(full).Name)
+                return null;
+            return typeof(Module1).Assembly;
+        };
+    }
+
+    // ---- the C++ runtime's lock: its object is held by a GCHandle (in dpb), entered dpc times
+    internal static long dpb;
+    internal static int dpc;
+    internal static object evn()
+    {
+        ValueType handle = GetManagedValueHandle();
+        return null == handle ? null : ((GCHandle)handle).Target;
+    }
+    internal static void evm(object value)
+    {
+        if (0 != dpb)
+        {
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(dpb));
+            handle.Target = value;
+        }
+        else
+            dpb = (long)GCHandle.ToIntPtr(GCHandle.Alloc(value));
+    }
+    internal static void evo()
+    {
+        if (0 == dpb)
+            return;
+        GCHandle.FromIntPtr(new IntPtr(dpb)).Free();
+        dpb = 0;
+    }
+
+    // ---- exit-callback lists (process and app domain): begin and end pointers kept encoded, the functions
+    // run last added first; running a list frees it
+    static readonly long s_pointerCookie = DateTime.Now.Ticks | 1;
+    internal static void* EncodePointer(void* pointer) { return (void*)((long)pointer ^ s_pointerCookie); }
+    internal static void* DecodePointer(void* pointer) { return (void*)((long)pointer ^ s_pointerCookie); }
+    internal static delegate*<void>* doz, dpd, __onexitbegin_app_domain, __onexitend_app_domain;
+    internal static ulong __exit_list_size, __exit_list_size_app_domain;
+    static void RunExitList(ref delegate*<void>* begin, ref delegate*<void>* end, ref ulong size)
+    {
+        if (null == begin)
+            return;
+        delegate*<void>* first = (delegate*<void>*)DecodePointer(begin);
+        for (delegate*<void>* p = (delegate*<void>*)DecodePointer(end); p > first; )
+            (*--p)();
+        Marshal.FreeHGlobal((IntPtr)first);
+        begin = end = null;
+        size = 0;
+    }
+    internal static void _exit_callback() { RunExitList(ref doz, ref dpd, ref __exit_list_size); }
+    internal static void _app_exit_callback() { RunExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain, ref __exit_list_size_app_domain); }
+    /// <summary>Ends the native runtime's use by the process: its own exit list (the stand-in has no other).</summary>
+    internal static void _cexit() { _exit_callback(); }
+
+    // ---- module start-up of the C++ runtime: the language support record holds the failure text of the
+    // stage under way; a load initializes the default domain (its per-process part once, until the last
+    // module unloads), marks the module initialized and registers its unload handler. The stand-in module
+    // has per-process initializers and no native ones.
+    internal static uint __scrt_native_dllmain_reason;
+    internal static __scrt_native_startup_state __scrt_current_native_startup_state;
+    internal static int dpe, dpm, dpn;
+    internal static bool dpj, dpl, dpo, dpp, dpr;
+    internal static b.Progress dpg, dpi, dpq, dps;
+    internal static bool ewf() { return true; }
+    internal static bool ewg() { return false; }
+    internal static void ewj()
+    {
+        if (ShouldRunNativeStartup())
+            dpl = true;
+    }
+    internal static void exj(UxHandle* languageSupport) { *(long*)languageSupport = (long)GCHandle.ToIntPtr(GCHandle.Alloc(null)); }
+    internal static void exh(UxHandle* languageSupport, string message)
+    {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)languageSupport));
+        handle.Target = message;
+    }
+    internal static void exi(UxHandle* languageSupport)
+    {
+        GCHandle.FromIntPtr(new IntPtr(*(long*)languageSupport)).Free();
+        *(long*)languageSupport = 0;
+    }
+    internal static void ewx(b.LanguageSupport* languageSupport)
+    {
+        InitializeDefaultAppDomain(languageSupport);
+        dpn = 1;
+        RegisterUnloadEvents(languageSupport);
+    }
+    /// <summary>The last module's unload: the default domain's exit steps.</summary>
+    internal static void exa() { RunNativeExitCallbacks(null); }
+}
