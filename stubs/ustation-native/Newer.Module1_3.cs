@@ -207,15 +207,15 @@ internal unsafe partial class Module1
     static readonly long s_pointerCookie = DateTime.Now.Ticks | 1;
     internal static void* EncodePointer(void* pointer) { return (void*)((long)pointer ^ s_pointerCookie); }
     internal static void* DecodePointer(void* pointer) { return (void*)((long)pointer ^ s_pointerCookie); }
-    internal static delegate*<void>* doz, dpd, __onexitbegin_app_domain, __onexitend_app_domain;
+    internal static void* doz, dpd, __onexitbegin_app_domain, __onexitend_app_domain;
     internal static ulong __exit_list_size, __exit_list_size_app_domain;
-    static void RunExitList(ref delegate*<void>* begin, ref delegate*<void>* end, ref ulong size)
+    static void RunExitList(ref void* begin, ref void* end, ref ulong size)
     {
         if (null == begin)
             return;
-        delegate*<void>* first = (delegate*<void>*)DecodePointer(begin);
-        for (delegate*<void>* p = (delegate*<void>*)DecodePointer(end); p > first; )
-            (*--p)();
+        IntPtr* first = (IntPtr*)DecodePointer(begin);
+        for (IntPtr* p = (IntPtr*)DecodePointer(end); p > first; )
+            ((delegate*<void>)*--p)();
         Marshal.FreeHGlobal((IntPtr)first);
         begin = end = null;
         size = 0;
