@@ -77,7 +77,7 @@ namespace Bentley.DgnPlatformNET
         }
     }
 
-    public partial class DgnModel
+    public partial class DgnModel : DgnModelRef
     {
         public string ModelName { get; internal set; }
     }
@@ -88,7 +88,7 @@ namespace Bentley.DgnPlatformNET
 
         public static DgnModelRef GetModelRef(IntPtr native)
         {
-            return IntPtr.Zero == native ? null : new DgnModelRef { m_model = new DgnModel { ModelName = Marshal.PtrToStringUni(native) }, m_native = native };
+            return IntPtr.Zero == native ? null : new DgnModelRef { m_model = new DgnModel { ModelName = Marshal.PtrToStringUni(native), m_native = native }, m_native = native };
         }
 
         public DgnModel GetDgnModel() { return m_model; }

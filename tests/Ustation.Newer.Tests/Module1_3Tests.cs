@@ -5,7 +5,7 @@ using Bentley.Internal.MstnPlatformNET;
 using Xunit;
 
 // Module1.3's entry points for the native side: the managed runtime's start, GCHandle slots, named tools,
-// the C++ runtime's lock and its count of loaded modules.
+// the C++ runtime's lock and its count of loaded modules; and the sheet definition of a model.
 public unsafe class Module1_3Tests
 {
     public Module1_3Tests() { CadHost.Host.Start(); }
@@ -93,5 +93,17 @@ public unsafe class Module1_3Tests
         Assert.True(Module1.ShouldRunNativeStartup());
         Module1.FinalizeNativeModule(module);
         Assert.Equal(0L, slot);
+    }
+
+    [Fact]
+    public void SheetDefinitionIsEnabledOnlyForASheetModel()
+    {
+        IntPtr name = Marshal.StringToHGlobalUni("Sheet 1");
+        var sheet = new SheetDefinition(Bentley.DgnPlatformNET.DgnModelRef.GetModelRef(name).GetDgnModel());
+        Module1.mdlModelRef_setModelType(null, 1);
+        Assert.True(sheet.IsEnabled);
+        Module1.mdlModelRef_setModelType(null, 0);
+        Assert.False(sheet.IsEnabled);
+        Marshal.FreeHGlobal(name);
     }
 }
