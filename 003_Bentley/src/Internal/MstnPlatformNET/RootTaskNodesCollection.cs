@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Runtime.InteropServices;
 using Bentley.DgnPlatformNET.XDataTree;
+using Bentley.Bstdcxx;
 
 namespace Bentley.Internal.MstnPlatformNET
 {
