@@ -5,7 +5,8 @@ using Bentley.Internal.MstnPlatformNET;
 using Xunit;
 
 // Module1.3's entry points for the native side: the managed runtime's start, GCHandle slots, named tools,
-// the C++ runtime's lock and its count of loaded modules; and the sheet definition of a model.
+// the C++ runtime's lock and its count of loaded modules; and the newer files brought in with it (sheet
+// definition, colour book cache).
 public unsafe class Module1_3Tests
 {
     public Module1_3Tests() { CadHost.Host.Start(); }
@@ -105,5 +106,21 @@ public unsafe class Module1_3Tests
         Module1.mdlModelRef_setModelType(null, 0);
         Assert.False(sheet.IsEnabled);
         Marshal.FreeHGlobal(name);
+    }
+
+    [Fact]
+    public void ColorBooksOfAFileAreCachedUntilRegeneratedOrCleared()
+    {
+        CadHost.Host.NewDesignFile("colorbooks.dgn");
+        var books = ColorBookHelper.GetAvailableColorBookDictionary(null, false);
+        var greys = ColorBookHelper.GetAvailableColorBookEntries(null, "Greys", false);
+        Assert.Equal(new[] { "Black", "White" }, greys.Select(e => e.Name));
+        Assert.Equal(255, greys[1].Color.B);
+        Assert.Same(books, ColorBookHelper.GetAvailableColorBookDictionary(null, false));
+        Assert.NotSame(books, books = ColorBookHelper.GetAvailableColorBookDictionary(null, true));
+        ColorBookHelper.ClearCachedColorBookDictionary(null);
+        Assert.NotSame(books, ColorBookHelper.GetAvailableColorBookDictionary(null, false));
+        Assert.Null(ColorBookHelper.GetAvailableColorBookEntries(null, "No such book", false));
+        Assert.Null(ColorBookHelper.GetAvailableColorBookEntries(null, " ", false));
     }
 }
