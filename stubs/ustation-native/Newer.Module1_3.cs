@@ -6,37 +6,37 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-public struct SyncToken { }
-public struct TimeSlot { }
-public struct UnitRecord { }
-public struct MDLElement { }
-public struct UxHandle { }
-public struct StyleSheetImpl { }
-public struct RadObject { }
-public struct PropertySetting { }
-public struct PropertySettingGroup { }
-public struct NamedToolsGlobals { }
+public partial struct SyncToken { }
+public partial struct TimeSlot { }
+public partial struct UnitRecord { }
+public partial struct MDLElement { }
+public partial struct UxHandle { }
+public partial struct StyleSheetImpl { }
+public partial struct RadObject { }
+public partial struct PropertySetting { }
+public partial struct PropertySettingGroup { }
+public partial struct NamedToolsGlobals { }
 namespace std
 {
-    public struct tb { } public struct tk { } public struct tm { } public struct tt { } public struct tu { }
-    public struct tv { } public struct tw { } public struct tx { } public struct ty { } public struct uh { }
-    public struct ul { } public struct up { } public struct us { } public struct dh { } public struct _Ref_count_base { }
+    public partial struct tb { } public partial struct tk { } public partial struct tm { } public partial struct tt { } public partial struct tu { }
+    public partial struct tv { } public partial struct tw { } public partial struct tx { } public partial struct ty { } public partial struct uh { }
+    public partial struct ul { } public partial struct up { } public partial struct us { } public partial struct dh { } public partial struct _Ref_count_base { }
 }
 namespace msclr
 {
-    public struct tc { } public struct tz { } public struct ua { } public struct ub { } public struct ug { }
-    public struct ui { } public struct uk { }
+    public partial struct tc { } public partial struct tz { } public partial struct ua { } public partial struct ub { } public partial struct ug { }
+    public partial struct ui { } public partial struct uk { }
 }
-namespace Bentley.MstnPlatformNET { public struct tn { } }
+namespace Bentley.MstnPlatformNET { public partial struct tn { } }
 public enum __scrt_native_startup_state { uninitialized = 0, initializing = 1, initialized = 2 }
-namespace n { public struct __clr_placement_new_t { } }
+namespace n { public partial struct __clr_placement_new_t { } }
 
 // The C++ runtime's module start-up types: the load failures, the start-up progress, the language support
 // record (its first 8 bytes: the GCHandle of the failure text), and the list of handlers run when the
 // domain unloads or the process exits (the last added first).
 namespace b
 {
-    public struct LanguageSupport { }
+    public partial struct LanguageSupport { }
     public enum Progress { NotStarted = 0, Started = 1, Finished = 2 }
     public class ModuleLoadException : Exception
     {
