@@ -387,7 +387,7 @@ internal partial class Module1 {
     ///<summary>
     ///     Initialize the UMDialogManager singleton.
     ///</summary>
-    internal static unsafe void guiDialog_initializeManagedDialogManager() {
+    internal static unsafe void guiDialog_initializeManagedDialogManager_newer() {
         // The manager singleton is created before the native globals are allocated, so the docking
         // wrappers below can find a Provider as soon as initialization finishes.
         Bentley.Internal.MstnPlatformNET.UMDialogManager.CreateInstance();
@@ -406,7 +406,7 @@ internal partial class Module1 {
     ///     false - The manager is not currently active
     ///</summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool guiDialog_isManagedDialogManagerActive() {
+    internal static bool guiDialog_isManagedDialogManagerActive_newer() {
         int active;
 
         // Being active means only that Provider is non-null; no other manager state is checked.
@@ -425,7 +425,7 @@ internal partial class Module1 {
     ///</summary>
     ///<return>   The manager's status, or ERROR if there is no dialog manager.
     ///   </return>
-    internal static int guiDialog_startNETDockingSystem() {
+    internal static int guiDialog_startNETDockingSystem_newer() {
         // The DPI height factor is pushed to ControlDefaults before StartDockingSystem runs, so
         // controls created while docking starts read the current factor; it is set even when no
         // manager exists.
@@ -448,7 +448,7 @@ internal partial class Module1 {
     ///<summary>
     ///     Refreshes the Docking System layout.
     ///</summary>
-    internal static int mdlDialog_refreshNETDockingSystem() {
+    internal static int mdlDialog_refreshNETDockingSystem_newer() {
         int status;
 
         if (null != Bentley.Internal.MstnPlatformNET.UMDialogManager.Provider) {
@@ -465,7 +465,7 @@ internal partial class Module1 {
     ///<summary>
     ///     Redraws the docked dialogs.
     ///</summary>
-    internal static int mdlDialog_redrawNETDockedDialogs() {
+    internal static int mdlDialog_redrawNETDockedDialogs_newer() {
         int status;
 
         if (null != Bentley.Internal.MstnPlatformNET.UMDialogManager.Provider) {
@@ -486,7 +486,7 @@ internal partial class Module1 {
     ///</summary>
     ///<return>   The manager's status, or ERROR if there is no dialog manager.
     ///   </return>
-    internal static int guiDialog_saveNETDockingSystem() {
+    internal static int guiDialog_saveNETDockingSystem_newer() {
         int status;
 
         if (null != Bentley.Internal.MstnPlatformNET.UMDialogManager.Provider) {
@@ -504,7 +504,7 @@ internal partial class Module1 {
     ///<summary>
     ///     Shuts down the Docking System.
     ///</summary>
-    internal static int guiDialog_stopNETDockingSystem() {
+    internal static int guiDialog_stopNETDockingSystem_newer() {
         int status;
 
         if (null != Bentley.Internal.MstnPlatformNET.UMDialogManager.Provider) {
@@ -558,7 +558,7 @@ internal partial class Module1 {
     ///<summary>
     ///     Selects the Docking System tabs.
     ///</summary>
-    internal static int guiDialog_selectNETDockingSystemTabs() {
+    internal static int guiDialog_selectNETDockingSystemTabs_newer() {
         int status;
 
         if (null != Bentley.Internal.MstnPlatformNET.UMDialogManager.Provider) {
@@ -574,7 +574,7 @@ internal partial class Module1 {
     ///<summary>
     ///     Causes the Docking System to move the focus away from Docking System controls.
     ///</summary>
-    internal static int mdlDialog_inactivateZoneInNETDockingSystem() {
+    internal static int mdlDialog_inactivateZoneInNETDockingSystem_newer() {
         int status;
 
         if (null != Bentley.Internal.MstnPlatformNET.UMDialogManager.Provider) {
@@ -916,7 +916,7 @@ internal partial class Module1 {
     ///<summary>
     ///     Configures the GroupPanel persistent settings manager without a settings path.
     ///</summary>
-    internal static void guiDialog_saveGroupPanelSettings() {
+    internal static void guiDialog_saveGroupPanelSettings_newer() {
         // The settings manager is configured with a null path; what that means for where settings
         // are kept is up to ConfigureInstance.
         Bentley.UI.Controls.WinForms.GroupPanel.PersistentSettingsManager.ConfigureInstance((string)null);
@@ -926,7 +926,7 @@ internal partial class Module1 {
     ///<summary>
     ///     Initialize the UMTaskNavigation singleton.
     ///</summary>
-    internal static unsafe void guiDialog_initializeManagedTaskNavigation() {
+    internal static unsafe void guiDialog_initializeManagedTaskNavigation_newer() {
         // As with the dialog manager, the navigation singleton is created first and its 4-byte
         // globals block allocated second.
         Bentley.Internal.MstnPlatformNET.UMTaskNavigation.CreateInstance();
@@ -934,7 +934,7 @@ internal partial class Module1 {
         taskNavigationGlobals = (guitasknavigationglobals*)guiDialog_mdlCalloc(1, 4);
     }
 
-    internal static int mdlDialog_clearTaskNavigationScanCodes() {
+    internal static int mdlDialog_clearTaskNavigationScanCodes_newer() {
         // Task navigation wrappers return 1 when there is no provider, rather than the 32768 used
         // by the docking wrappers.
         if (null == Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
@@ -978,7 +978,7 @@ internal partial class Module1 {
         return navigation.ActivateTaskDialogItemByPosition(mainZone, position, shift);
     }
 
-    internal static unsafe int mdlDialog_setTaskNavigationPathFromNative(char* pPath) {
+    internal static unsafe int mdlDialog_setTaskNavigationPathFromNative_newer(char* pPath) {
         int status;
 
         if (null != Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
@@ -1008,7 +1008,7 @@ internal partial class Module1 {
         return 0;
     }
 
-    internal static int mdlDialog_setTaskNavigationIconSize(int iconSize) {
+    internal static int mdlDialog_setTaskNavigationIconSize_newer(int iconSize) {
         int status;
 
         if (null != Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
@@ -1076,7 +1076,7 @@ internal partial class Module1 {
         return status;
     }
 
-    internal static int mdlDialog_showTaskDialogTaskPickerMenu() {
+    internal static int mdlDialog_showTaskDialogTaskPickerMenu_newer() {
         if (null == Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
             return 1;
         }
@@ -1084,7 +1084,7 @@ internal partial class Module1 {
         return Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider.ShowTaskPickerMenu();
     }
 
-    internal static int mdlDialog_activateTaskDialogPreviousTask() {
+    internal static int mdlDialog_activateTaskDialogPreviousTask_newer() {
         if (null == Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
             return 1;
         }
@@ -1092,14 +1092,14 @@ internal partial class Module1 {
         return Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider.ActivatePreviousTask();
     }
 
-    internal static int mdlDialog_activateTaskDialogNextTask() {
+    internal static int mdlDialog_activateTaskDialogNextTask_newer() {
         if (null == Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
             return 1;
         }
         return Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider.ActivateNextTask();
     }
 
-    internal static int mdlDialog_showTaskDialogTaskChildrenPickerMenu() {
+    internal static int mdlDialog_showTaskDialogTaskChildrenPickerMenu_newer() {
         if (null == Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
             return 1;
         }
@@ -1108,14 +1108,14 @@ internal partial class Module1 {
         return Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider.ShowTaskChildrenPickerMenu();
     }
 
-    internal static int mdlDialog_showTaskDialogMainTaskChildrenPickerMenu() {
+    internal static int mdlDialog_showTaskDialogMainTaskChildrenPickerMenu_newer() {
         if (null == Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
             return 1;
         }
         return Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider.ShowMainTaskChildrenPickerMenu();
     }
 
-    internal static unsafe int mdlDialog_swapCmdInTaskDialog(int* pOldCmd, sbyte* pOldTask, uint newCmd, sbyte* pNewTask) {
+    internal static unsafe int mdlDialog_swapCmdInTaskDialog_newer(int* pOldCmd, sbyte* pOldTask, uint newCmd, sbyte* pNewTask) {
         if (null == Bentley.Internal.MstnPlatformNET.UMTaskNavigation.Provider) {
             return 1;
         }

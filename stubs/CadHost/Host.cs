@@ -53,6 +53,8 @@ namespace CadHost
             Module1.CreateSystemAddIn(Module1.mdlSystem_getUstnMdlDesc());
             // the newer generation's system add-in, on the same host descriptor
             Bentley.MstnPlatformNET.SystemAddIn.CreateSingleton((IntPtr)Module1.mdlSystem_getUstnMdlDesc());
+            // the managed dialog manager, with the host's docking system as its provider
+            DockingDialogManager.Join();
             // the XDataTree session manager: every data tree processor under its handler id
             Bentley.MstnPlatformNET.XDataTree.XDataTreeSessionMgr.Initialize();
             // the index query handler, registered with the index manager

@@ -20,10 +20,10 @@ namespace Bentley.Internal.MstnPlatformNET
         /// <returns>StartScreenCore object, used to Set the start screen application</returns>
         public static IStartScreenCore GetCore()
         {
-            if (null != s_startScreenCore)
-                return s_startScreenCore;
+            if (null == s_startScreenCore)
+                s_startScreenCore = new StartScreenCore();
 
-            return null;
+            return s_startScreenCore;
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// </summary>
         internal static void CloseStartScreen()
         {
-            win32wpf_closeStartScreen();
+            Module1.win32wpf_closeStartScreen();
         }
     };
 }

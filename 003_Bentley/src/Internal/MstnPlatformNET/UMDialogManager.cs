@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Bentley.DgnPlatformNET;
-using AppManager = Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager;
+using AppManager = Bentley.Internal.MicroStation.DotNetShim.AppManager; // the newer AppManager is not built: the older one holds the shared data
 
 namespace Bentley.Internal.MstnPlatformNET
 {

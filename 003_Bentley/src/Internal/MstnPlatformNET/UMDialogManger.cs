@@ -1,5 +1,5 @@
 using System;
-using AppManager = Bentley.Internal.MstnPlatformNET.DotNetShim.AppManager;
+using AppManager = Bentley.Internal.MicroStation.DotNetShim.AppManager; // the newer AppManager is not built: the older one holds the shared data
 
 namespace Bentley.Internal.MstnPlatformNET
 {

@@ -24,6 +24,14 @@ namespace Bentley.Internal.MstnPlatformNET
         }
 
         /// <summary>
+        ///  The registered dialog provider, null when none
+        /// </summary>
+        internal static IViewAttributesDialog Provider
+        {
+            get { return s_provider; }
+        }
+
+        /// <summary>
         ///  UnRegister the dialog provider interface
         /// </summary>
         public static void UnregisterProvider()
