@@ -241,12 +241,15 @@ namespace CadHost
             }
         }
 
-        /// <summary>Ends the session: every application is unloaded (shutdown is not refused), then the host exits.</summary>
+        /// <summary>Ends the session: every application is unloaded (shutdown is not refused), the docking system saves its layout and stops, then the host exits.</summary>
         public static void Exit()
         {
             foreach (IntPtr task in Module1.Tasks)
                 if ((mdlDesc*)task != Module1.mdlSystem_getUstnMdlDesc())
                     Module1.ustnmdl_remove((void*)task, -2);
+            // the docking system keeps its layout and stops
+            Module1.guiDialog_saveNETDockingSystem_newer();
+            Module1.guiDialog_stopNETDockingSystem_newer();
             Exiting?.Invoke(null, EventArgs.Empty);
         }
     }
