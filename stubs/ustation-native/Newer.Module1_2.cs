@@ -68,11 +68,9 @@ internal unsafe partial class Module1
     internal static void destroy(NativeRecord57* record) { FreeOwned(record); }
     internal static void destroy(NativeRecord69* record) { FreeOwned(record); }
 
-    // ---- links: the files and link adapters the host has registered (it registers none itself)
-    internal static readonly HashSet<IntPtr> RegisteredFileLinks = new HashSet<IntPtr>();
-    internal static readonly HashSet<IntPtr> RegisteredLinks = new HashSet<IntPtr>();
-    internal static void unregisterFile(Bentley.DgnPlatform.FileLinkAdapter* adapter) { RegisteredFileLinks.Remove((IntPtr)adapter); }
-    internal static void reportInfo(Bentley.DgnPlatform.LinkAdapter* adapter) { RegisteredLinks.Remove((IntPtr)adapter); }
+    // ---- links: the host registers no link files or link adapters, so disposing one has nothing to drop
+    internal static void unregisterFile(Bentley.DgnPlatform.FileLinkAdapter* adapter) { }
+    internal static void reportInfo(Bentley.DgnPlatform.LinkAdapter* adapter) { }
     /// <summary>Drops one reference (the count is the first 4 bytes); the last one frees the object.</summary>
     internal static int Release(Bentley.RefCountedBase* target)
     {
