@@ -1,11 +1,10 @@
 using System;
 using System.Windows.Forms;
 using Bentley.Internal.MstnPlatformNET;
-using Microsoft.Win32;
 using Xunit;
 
 // The newer generation's dialog entry points (Module1.2): the managed dialog manager over the host's docking
-// system, the start screen an add-in sets, native button handles and the drive helper's base url rule.
+// system, the start screen an add-in sets and native button handles.
 public unsafe class DialogManagerTests
 {
     public DialogManagerTests() { CadHost.Host.Start(); }
@@ -61,16 +60,5 @@ public unsafe class DialogManagerTests
         Module1.FreeButtonHandle(handle);
         Assert.Equal(0, slot);
         Assert.Throws<InvalidOperationException>(() => Module1.GetButtonFromHandle(handle));
-    }
-
-    [Fact]
-    public void HasNoBaseUrlIsTrueWhenTheDriveServiceNamesAnEndpoint()
-    {
-        const string key = "Software\\Bentley\\ProjectWise Drive";
-        using (RegistryKey settings = Registry.CurrentUser.CreateSubKey(key))
-            settings.SetValue("APIEndpoint", "http://localhost:1/");
-        Assert.True(Module1.HasNoBaseUrl());
-        Registry.CurrentUser.DeleteSubKeyTree(key, false);
-        Assert.False(Module1.HasNoBaseUrl());
     }
 }

@@ -41,6 +41,7 @@ public class DriveHelperTests
         serving.Start();
 
         PWDriveHelper helper = PWDriveHelper.PWDriveHelperInstance;
+        Assert.True(Module1.HasNoBaseUrl());    // true while the service names an endpoint
         var projects = helper.GetSynchedProjects(false);
         Assert.Equal("Bridge", projects[0].ProjectName);
         Assert.Equal("t1", projects[0].ProjectiTwinId);
@@ -49,5 +50,6 @@ public class DriveHelperTests
         server.Stop();
         // (Mono keeps the current user's hive under the home folder whatever MONO_REGISTRY_PATH says)
         Registry.CurrentUser.DeleteSubKeyTree("Software\\Bentley\\ProjectWise Drive", false);
+        Assert.False(Module1.HasNoBaseUrl());
     }
 }
