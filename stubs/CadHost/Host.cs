@@ -53,6 +53,8 @@ namespace CadHost
             Module1.CreateSystemAddIn(Module1.mdlSystem_getUstnMdlDesc());
             // the newer generation's system add-in, on the same host descriptor
             Module1.StartSingletonAddIn(Module1.mdlSystem_getUstnMdlDesc());
+            // the managed dialog manager, with the host's docking system as its provider
+            DockingDialogManager.Join();
             // the XDataTree session manager: every data tree processor under its handler id
             Module1.ecxDataTreeMgr_Initialize();
             // the index query handler, registered with the index manager
@@ -241,7 +243,7 @@ namespace CadHost
 
         /// <summary>
         /// Ends the session: every application is unloaded (shutdown is not refused), the XDataTree extenders
-        /// are told of the shutdown, then the host exits.
+        /// are told of the shutdown, the docking system saves its layout and stops, then the host exits.
         /// </summary>
         public static void Exit()
         {
@@ -249,6 +251,9 @@ namespace CadHost
                 if ((mdlDesc*)task != Module1.mdlSystem_getUstnMdlDesc())
                     Module1.ustnmdl_remove((void*)task, -2);
             Module1.InformExtendersOfShutdown(null);
+            // the docking system keeps its layout and stops
+            Module1.guiDialog_saveNETDockingSystem_newer();
+            Module1.guiDialog_stopNETDockingSystem_newer();
             Exiting?.Invoke(null, EventArgs.Empty);
         }
     }

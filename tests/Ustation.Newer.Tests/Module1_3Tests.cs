@@ -11,7 +11,7 @@ public unsafe class Module1_3Tests
 {
     public Module1_3Tests() { CadHost.Host.Start(); }
 
-    class TemplateManager : Bentley.Internal.MicroStation.IDialogManagerToTemplateManager
+    class TemplateManager : IDialogManagerToTemplateManager
     {
         public int TemplateAssociationChanged(bool templateAssociation) { return 0; }
     }
