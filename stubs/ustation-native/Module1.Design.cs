@@ -233,7 +233,7 @@ internal static unsafe class Utilities
 }
 
 /// <summary>The host's functions and globals reached through RefUtil.</summary>
-internal static unsafe class RefUtil
+internal static unsafe partial class RefUtil
 {
     internal const int NULL = 0;
     internal static TerminalControlBlock* tcb { get { return Module1.tcb; } }

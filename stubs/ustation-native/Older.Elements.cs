@@ -1,5 +1,5 @@
-// Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id and a
-// file position, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, cell name, face materials, view geometry and settings, annotation flag, attachment parameters and,
+// Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id, a
+// file position and a stamp of its last write, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, cell name, face materials, view geometry and settings, annotation flag, attachment parameters and,
 // for a named group, its members with their propagation flags. Editing copies
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
 using System;
@@ -16,6 +16,7 @@ internal unsafe partial class Module1
         public ulong Id;
         public uint FilePos;
         public bool Deleted;
+        public double LastModified;
         public uint Level;
         public uint Color;
         public DPoint3d[] Points = new DPoint3d[0];
@@ -132,6 +133,7 @@ internal unsafe partial class Module1
         ElementData copy = ElementOf(handle->ElementDescrPP->HeaderElementDescrP);
         copy.Id = stored.Id;
         copy.FilePos = stored.FilePos;
+        copy.LastModified = ++s_lastModified;
         s_elementData[(IntPtr)handle->ElementRef] = copy;
         FreeDescriptor(handle->ElementDescrPP);
         return 0;
@@ -152,6 +154,7 @@ internal unsafe partial class Module1
     {
         data.Id = s_nextElementId++;
         data.FilePos = s_nextFilePos;
+        data.LastModified = ++s_lastModified;
         s_nextFilePos += 256;
         IntPtr elemRef = Marshal.AllocHGlobal(8);
         s_elementData[elemRef] = data;

@@ -1,19 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Bentley.MicroStation;
-using Bentley.MicroStation.Support;
-using Bentley.MicroStation.Elements;
-using Bentley.MicroStation.Elements.AccuDraw;
-using Bentley.MicroStation.Elements.Text;
-using Bentley.MicroStation.Primitives;
 using Bentley.GeometryNET;
-using Bentley.GeometryNET.Convert.Parasolid;
-using Bentley.Building.Api.Internal;
-using Bentley.STM;
-using Bentley.MicroStation.Elements.Curves;
-using Bentley.MicroStation.Elements.ClosedElements;
-using Bentley.MicroStation.Elements.ForeignFormat;
-using Bentley.MicroStation.Elements.MicroStationLineStyles;
 using Bentley.Ustn;
 
 namespace Bentley.Internal.MicroStation.Elements

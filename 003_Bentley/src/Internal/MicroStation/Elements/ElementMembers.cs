@@ -122,6 +122,21 @@ namespace Bentley.Internal.MicroStation.Elements
             get { return false; }
         }
 
+        /// <summary>When the element was last written: changes with each write, so caches of its data know when they are stale.</summary>
+        internal unsafe double LastModified
+        {
+            get { return elementRef_getLastModified(DataKey); }
+        }
+
+        /// <summary>Releases what the wrapper holds of the host: an edit it still has open is given up unwritten.</summary>
+        protected unsafe void Destroy()
+        {
+            if (null == m_editElemHandle)
+                return;
+            FreeEditHandle(m_editElemHandle);
+            m_editElemHandle = null;
+        }
+
         /// <summary>Whether the element has geometry that renders.</summary>
         public virtual bool IsRenderable
         {
@@ -513,6 +528,55 @@ namespace Bentley.Internal.MicroStation.Elements
         public unsafe void ApplyPatternParams(PatternParams patternParams)
         {
             Edit(ElementType.Ellipse, element => mdlPattern_set((void*)element, patternParams));
+        }
+    }
+
+    public partial class Mesh
+    {
+        /// <summary>
+        /// Counts the mesh's vertices, faces and edges from its face loops (one-based vertex indices, negative where
+        /// the edge leaving the vertex is hidden), again only when the element changed since the last count. An edge
+        /// is visible when a face shows it; a boundary edge when only one face has it, else an interior edge.
+        /// </summary>
+        private unsafe void GetCachedCounts()
+        {
+            double elementLastModified = LastModified;
+            if (elementLastModified == m_lastCountTaken)
+                return;
+
+            System.Collections.Generic.Dictionary<long, int[]> edges = new System.Collections.Generic.Dictionary<long, int[]>();
+            System.Collections.Generic.HashSet<int> vertices = new System.Collections.Generic.HashSet<int>();
+            msElementDescr* meshDescr = NativeMethods.GetElementDescr(ReadonlyHandle, 0);
+            _embeddedIntArray* array = NativeMethods.jmdlEmbeddedIntArray_grab();
+            int faceCount = 0;
+            for (; 0 == NativeMethods.mdlMesh_getFaceLoop(meshDescr, array, 2, faceCount); faceCount++)
+            {
+                int count = NativeMethods.jmdlEmbeddedIntArray_getCount(array);
+                int* loop = NativeMethods.jmdlEmbeddedIntArray_getPtr(array, 0);
+                for (int i = 0; i < count; i++)
+                {
+                    int from = Math.Abs(loop[i]), to = Math.Abs(loop[(i + 1) % count]);
+                    vertices.Add(from);
+                    long key = ((long)Math.Min(from, to) << 32) | (uint)Math.Max(from, to);
+                    int[] uses; // faces having the edge, faces showing it
+                    if (!edges.TryGetValue(key, out uses))
+                        edges[key] = uses = new int[2];
+                    uses[0]++;
+                    if (0 < loop[i])
+                        uses[1]++;
+                }
+            }
+            NativeMethods.jmdlEmbeddedIntArray_drop(array);
+
+            m_vertexCount = vertices.Count;
+            m_faceCount = faceCount;
+            m_visibleEdgeCount = m_hiddenEdgeCount = m_boundaryEdgeCount = m_interiorEdgeCount = 0;
+            foreach (int[] uses in edges.Values)
+            {
+                if (0 < uses[1]) m_visibleEdgeCount++; else m_hiddenEdgeCount++;
+                if (1 == uses[0]) m_boundaryEdgeCount++; else m_interiorEdgeCount++;
+            }
+            m_lastCountTaken = elementLastModified;
         }
     }
 }

@@ -2,24 +2,7 @@ using System;
 using System.Security.Permissions;
 
 using Bentley.Geometry;
-using Bentley.Geometry.Algorithms;
 using Bentley.Ustn;
-using Bentley.Ustn.ElementTypes;
-using Bentley.Ustn.Scanlib;
-using Bentley.Ustn.Textlib;
-using Bentley.Ustn.UI;
-using Bentley.Ustn.Dlogids;
-using Bentley.Ustn.Filelib;
-using Bentley.Ustn.LinkManager;
-using Bentley.Ustn.Attributes;
-using Bentley.Ustn.Elements;
-using Bentley.Ustn.Graphics;
-using Bentley.Ustn.Settings;
-using Bentley.Ustn.VBAInterfaces;
-using Bentley.Ustn.StyleManager;
-using Bentley.Ustn.MessageCenter;
-using Bentley.Internal.ECL;
-using Bentley.Ustn.Privates;
 
 namespace Bentley.Internal.MicroStation.Elements
 {
