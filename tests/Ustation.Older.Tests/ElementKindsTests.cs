@@ -1,8 +1,9 @@
+using Bentley.Internal.MicroStation;
 using CadHost;
 using Xunit;
 using Elements = Bentley.Internal.MicroStation.Elements;
 
-// The element kinds brought in last (the mesh), as an add-in reaches them while the host stand-in runs.
+// The element kinds brought in last (mesh, B-spline surface), as an add-in reaches them while the host stand-in runs.
 public class ElementKindsTests
 {
     public ElementKindsTests()
@@ -18,5 +19,21 @@ public class ElementKindsTests
         Assert.Equal(0, mesh.FaceIndex);
         Assert.Equal(0, mesh.VertexIndex);
         mesh.Dispose();
+    }
+
+    [Fact]
+    public void ABSplineSurfaceControlNetIsFrozenWhileItsCapabilityIsOff()
+    {
+        Elements.BSplineSurface surface = new Elements.BSplineSurface();
+        Assert.False(surface.IsControlNetFrozen);
+        Session.Instance.SetCapability(172, false);
+        try
+        {
+            Assert.True(surface.IsControlNetFrozen);
+        }
+        finally
+        {
+            Session.Instance.SetCapability(172, true);
+        }
     }
 }

@@ -579,4 +579,32 @@ namespace Bentley.Internal.MicroStation.Elements
             m_lastCountTaken = elementLastModified;
         }
     }
+
+    public partial class BSplineSurface
+    {
+        /// <summary>The surface's parameters in U (or V), as the host keeps them for the element.</summary>
+        private unsafe BsplineParam GetParams(bool v, out bool rational, out bool hasBoundaries)
+        {
+            BsplineParam uParams, vParams;
+            int isRational, numBounds;
+            mdlBspline_getSurfaceParams(DataKey, &uParams, &vParams, &isRational, &numBounds);
+            rational = 0 != isRational;
+            hasBoundaries = 0 < numBounds;
+            return v ? vParams : uParams;
+        }
+
+        private BsplineParam UParams { get { bool rational, hasBoundaries; return GetParams(false, out rational, out hasBoundaries); } }
+        private BsplineParam VParams { get { bool rational, hasBoundaries; return GetParams(true, out rational, out hasBoundaries); } }
+
+        public int UOrder { get { return UParams.order; } }
+        public int VOrder { get { return VParams.order; } }
+        public int UPolesCount { get { return UParams.numPoles; } }
+        public int VPolesCount { get { return VParams.numPoles; } }
+        public int UStoredKnotsCount { get { return UParams.numKnots; } }
+        public int VStoredKnotsCount { get { return VParams.numKnots; } }
+        public bool UIsClosed { get { return 0 != UParams.closed; } }
+        public bool VIsClosed { get { return 0 != VParams.closed; } }
+        public bool IsRational { get { bool rational, hasBoundaries; GetParams(false, out rational, out hasBoundaries); return rational; } }
+        public bool HasBoundaries { get { bool rational, hasBoundaries; GetParams(false, out rational, out hasBoundaries); return hasBoundaries; } }
+    }
 }
