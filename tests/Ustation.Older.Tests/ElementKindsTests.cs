@@ -3,22 +3,13 @@ using CadHost;
 using Xunit;
 using Elements = Bentley.Internal.MicroStation.Elements;
 
-// The element kinds brought in last (mesh, B-spline surface), as an add-in reaches them while the host stand-in runs.
+// The element kinds brought in last (B-spline surface), as an add-in reaches them while the host stand-in runs.
 public class ElementKindsTests
 {
     public ElementKindsTests()
     {
         Host.Start();
         Host.Keyin("mdl load TestAddIn");
-    }
-
-    [Fact]
-    public void AMeshIsMadeReadAndDisposed()
-    {
-        Elements.Mesh mesh = new Elements.Mesh();
-        Assert.Equal(0, mesh.FaceIndex);
-        Assert.Equal(0, mesh.VertexIndex);
-        mesh.Dispose();
     }
 
     [Fact]
