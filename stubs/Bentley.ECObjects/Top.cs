@@ -143,7 +143,7 @@ namespace Bentley.ECObjects.Instance
 
         public IECPropertyValue this[string accessString] { get { return new Value(this, accessString); } }
 
-        sealed class Value : IECPropertyValue
+        sealed partial class Value : IECPropertyValue
         {
             readonly ECInstance m_instance;
             readonly string m_name;

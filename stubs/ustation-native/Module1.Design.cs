@@ -240,7 +240,7 @@ internal static unsafe class RefUtil
     internal static ActiveSettings* g_currSettings = (ActiveSettings*)Marshal.AllocHGlobal(16);
     static double s_transparency;
     static int s_priority;
-    static uint s_activeLevel;
+    internal static uint s_activeLevel;
     static char* s_mlineStyle = (char*)Marshal.StringToHGlobalUni("");
     internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getActive() { return Module1.mdlModelRef_getActive(); }
     internal static double mdlModelRef_getUorPerMaster(void* modelRef) { return Module1.mdlModelRef_getUorPerMaster(modelRef); }

@@ -17,6 +17,8 @@ class FakeInstance : IECInstance, IECClass
     public IDictionary<string, object> ExtendedData { get; private set; }
     public event ECPropertyValueChangedHandler ECPropertyValueChanged;
     public void ClearInstanceChangedEvents() { ECPropertyValueChanged = null; }
+    public IEnumerator<IECPropertyValue> GetEnumerator() { yield break; }
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
     /// <summary>A property value of the instance changes.</summary>
     public void Change()
@@ -33,4 +35,9 @@ class FakeValue : IECPropertyValue
     public string StringValue { get; set; }
     public IECInstance Instance { get; set; }
     public object NativeValue { get; set; }
+    public double DoubleValue { get; set; }
+    public bool IsPrimitive { get { return true; } }
+    public bool IsArray { get { return false; } }
+    public int ArrayIndex { get { return -1; } }
+    public IECValueContainer Container { get { return Instance; } }
 }

@@ -50,5 +50,10 @@ public class ElementTemplateTests
         public int IntValue { get; set; }
         public string StringValue { get; set; }
         public object NativeValue { get; set; }
+        public double DoubleValue { get; set; }
+        public bool IsPrimitive { get { return false; } }
+        public bool IsArray { get { return false; } }
+        public int ArrayIndex { get { return -1; } }
+        public IECValueContainer Container { get { return null; } }
     }
 }

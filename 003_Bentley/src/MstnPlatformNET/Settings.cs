@@ -48,10 +48,11 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets active line weight.
+    /// Gets or sets active line weight.
     /// </summary>
     public static int LineWeight
         {
+        get {return (int)global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.ACTIVE_WEIGHT);}
         set 
             {
             global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_WEIGHT);
@@ -99,7 +100,7 @@ public unsafe partial class Settings
 
     /// <summary>
     ///<para>
-    /// Set the active level by name
+    /// Get the name of the active level, or set the active level by name
     ///</para>
     ///<para>
     /// The name is resolved to a level id which is then made active with mdlLevel_setActive.
@@ -107,6 +108,7 @@ public unsafe partial class Settings
     /// </summary>     
     public static String Level
         {
+        get {return global::Module1.mdlLevel_getName (global::Module1.mdlModelRef_getActive (), global::Module1.mdlLevel_getActive ());}
         set {global::Module1.mdlLevel_setActive (GetLevelIdFromName (value, global::Module1.mdlModelRef_getActive (), true));}
         }
 
