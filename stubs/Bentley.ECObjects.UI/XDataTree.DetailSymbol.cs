@@ -1,6 +1,7 @@
 // Stand-in for the CAD host maker's managed library Bentley.ECObjects.UI: the type converters a property pane asks
 // for a property's list of standard values (a drop-down) or whether typed text is taken, as 003's detailing symbol
-// style editor derives them.
+// style editor derives them; the pane's extended types and categories (instances naming them) and the lookup of a
+// collected context menu entry by name.
 using System.ComponentModel;
 using Bentley.ECObjects.Instance;
 
