@@ -167,13 +167,7 @@ internal unsafe partial class Module1
     internal static long dnc;
     internal static void hok()
     {
-        AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
-        {
-            string full = (string)GCHandle.FromIntPtr((IntPtr)dnc).Target;
-            if (null == full || new System.Reflection.AssemblyName(e.Name).Name != new System.Reflection.AssemblyName(full).Name)
-                return null;
-            return typeof(Module1).Assembly;
-        };
+        ResolveManagedLayerBy(() => dnc);
     }
 
     // ---- the C++ runtime's lock: its object is held by a GCHandle (in dpb), entered dpc times

@@ -105,9 +105,15 @@ internal unsafe partial class Module1
     /// <summary>Lets the app domain find the managed layer's assembly (the name in cookieHandle) by its simple name.</summary>
     internal static void InitializeDllLoadHandler()
     {
+        ResolveManagedLayerBy(() => cookieHandle);
+    }
+
+    /// <summary>Lets the app domain find the managed layer's assembly, whose full name the GCHandle in nameHandle holds, by its simple name.</summary>
+    internal static void ResolveManagedLayerBy(Func<long> nameHandle)
+    {
         AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
         {
-            string full = (string)GCHandle.FromIntPtr((IntPtr)cookieHandle).Target;
+            string full = (string)GCHandle.FromIntPtr((IntPtr)nameHandle()).Target;
             if (null == full || new System.Reflection.AssemblyName(e.Name).Name != new System.Reflection.AssemblyName(full).Name)
                 return null;
             return typeof(Module1).Assembly;
