@@ -158,7 +158,7 @@ namespace Bentley.ECObjects.Instance
                     m_instance.ECPropertyValueChanged?.Invoke(m_instance, new ECPropertyValueChangedEventArgs(this));
                 }
             }
-            public bool IsNull { get { return null == NativeValue; } }
+            public bool IsNull { get { return null == NativeValue && !HasMembers(); } }
             public int IntValue { get { return Convert.ToInt32(NativeValue); } set { NativeValue = value; } }
             public string StringValue { get { return null == NativeValue ? null : Convert.ToString(NativeValue); } set { NativeValue = value; } }
         }

@@ -56,5 +56,6 @@ public class Module1Tests
             Assert.True(null == Module1.addInManager_isAddInLoadedByAssemblyNameAndTaskId(assembly, task));
             Assert.False(Module1.addInManager_unloadAddInByTaskId(task, false));
         }
+        CadHost.Host.Keyin("mdl unload TESTADDIN");     // the host's task too, so later tests load the add-in again
     }
 }

@@ -40,4 +40,7 @@ class FakeValue : IECPropertyValue
     public bool IsArray { get { return false; } }
     public int ArrayIndex { get { return -1; } }
     public IECValueContainer Container { get { return Instance; } }
+    public string AccessString { get { return null; } }
+    public Bentley.ECObjects.Schema.IECProperty Property { get { return null; } }
+    public bool RemovePropertyValue() { return false; }
 }

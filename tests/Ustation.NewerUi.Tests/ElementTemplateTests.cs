@@ -55,5 +55,8 @@ public class ElementTemplateTests
         public bool IsArray { get { return false; } }
         public int ArrayIndex { get { return -1; } }
         public IECValueContainer Container { get { return null; } }
+        public string AccessString { get { return null; } }
+        public Bentley.ECObjects.Schema.IECProperty Property { get { return null; } }
+        public bool RemovePropertyValue() { return false; }
     }
 }

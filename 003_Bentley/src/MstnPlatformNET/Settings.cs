@@ -117,6 +117,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double Angle
         {
+        get { return (Math.PI / 180.0) * global::Module1.mossSettings_getDouble (MdlActiveDouble.ACTIVE_ANGLE); }
         set {value = (180.0 / Math.PI) * value; global::Module1.euu (value, MdlActiveDouble.ACTIVE_ANGLE); }
         }
 
@@ -125,6 +126,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double GridUnits
         { 
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.GRIDUNITS); }
         set {global::Module1.mossSettings_setDouble(value, MdlActiveDouble.GRIDUNITS); }
         }
 
@@ -133,6 +135,7 @@ public unsafe partial class Settings
     /// </summary>
     public static int GridReference
         {
+        get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.GRIDREF); }
         set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.GRIDREF);}
         }
 
@@ -141,6 +144,7 @@ public unsafe partial class Settings
     /// </summary>
     public static int TagIncrement
         {
+        get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.ACTIVE_TAGINCR); }
         set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_TAGINCR);}
         }
 
@@ -149,6 +153,7 @@ public unsafe partial class Settings
     /// </summary>
     public static int Tab
         {
+        get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.ACTIVE_TAB); }
         set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_TAB);}
         }
 
@@ -229,6 +234,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double AxisAngle
         {
+        get { return (Math.PI / 180.0) * global::Module1.mossSettings_getDouble (MdlActiveDouble.MIRTOL_ZANGLE); }
         set 
             {
             value = (180.0 / Math.PI) * value;
@@ -241,6 +247,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double AxisOrigin
         {
+        get { return (Math.PI / 180.0) * global::Module1.mossSettings_getDouble (MdlActiveDouble.AXIS_ORIGIN); }
         set 
             {
             value = (180.0 / Math.PI) * value;
@@ -333,6 +340,7 @@ public unsafe partial class Settings
     /// </summary>
     public static int KeyPointDivisor
         {
+        get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.SNAPDIVISOR); }
         set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.SNAPDIVISOR);}
         }
 
@@ -341,6 +349,7 @@ public unsafe partial class Settings
     /// </summary>
     public static SnapMode SnapOverride
         {
+        get { return (SnapMode) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.OVERRIDE_SNAPMODE); }
         set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.OVERRIDE_SNAPMODE);}
         }
 
@@ -349,6 +358,7 @@ public unsafe partial class Settings
     /// </summary>
     public static SnapMode SnapMode
         {
+        get { return (SnapMode) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.SNAPMODE); }
         set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.SNAPMODE);}
         }
     
@@ -358,6 +368,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double UnitRoundOff
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.UNITROUNDOFF); }
         set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.UNITROUNDOFF);}
         }
 
@@ -366,6 +377,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double StreamDelta
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAMDELTA); }
         set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMDELTA);}
         }
 
@@ -374,6 +386,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double StreamTolerance
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAMTOL); }
         set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMTOL);}
         }
 
@@ -382,6 +395,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double StreamArea
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAMAREA); }
         set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMAREA);}
         }
 
@@ -408,6 +422,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double StreamAngle
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAM_ANGLE); }
         set {global::Module1.euu (value, MdlActiveDouble.STREAM_ANGLE);}
         }
 
@@ -416,6 +431,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double GridAngle
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.GRIDANGLE); }
         set { global::Module1.euu(value, MdlActiveDouble.GRIDANGLE); }
         }
 
@@ -438,7 +454,16 @@ public unsafe partial class Settings
     /// </summary>
     public static GridOrientationType GridOrientation
         {
+        get { return (GridOrientationType) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.GRID_ORIENTATION); }
         set { global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.GRID_ORIENTATION); }
+        }
+
+    /// <summary>
+    /// Gets the grid mode of the active model.
+    /// </summary>
+    public static int GridMode
+        {
+        get { return global::Module1.mossSettings_getGridMode (); }
         }
 
 

@@ -233,7 +233,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
             else if ("ToolSetting_StreamAngle" == Name)
                 {
                 // internally, stream angles are stored in radians
-                double streamAngleDegree = Settings.StreamAngle * Bentley.Internal.Math.FC_PIOVER180;
+                double streamAngleDegree = Settings.StreamAngle * Bentley.MicroStation.Internal.Element.Math.FC_PIOVER180;
                 // Unlike delta and tolerance, the stream angle is not divided by the unit factor;
                 // it is multiplied by FC_PIOVER180 instead.
                 modifiedPropertyValue = SetStructureProperty(instance, "NamedTool.Tool_Settings.Settings.StreamAngle", streamAngleDegree);
@@ -550,7 +550,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
 
                     // Every open edit dialog is asked to select the node the path resolves to, so
                     // all of them move to the same tool.
-                    XDataTreeApi.XDataTreeNode toolNode = UserInterfaceMgr.GetReferencedToolNode(toolRefInstance, toolPath);
+                    XDataTreeApi.XDataTreeNode toolNode = UserInterfaceMgr.GetReferencedToolNode(toolRefInstance, "NamedToolRef.ToolPath");
                     foreach (IXDataTreeEditDialogs iXDataTreeEditDialog in XDataTreeSessionMgr.XDataTreeEditDialogs)
                         {
                         iXDataTreeEditDialog.SelectNodeToEdit(toolNode);

@@ -55,12 +55,13 @@ namespace Bentley.MicroStation.Internal.Text
 
 namespace Bentley.MicroStation.Internal.Element
 {
-    /// <summary>The tolerances and fractions the text wrapper compares and scales with.</summary>
+    /// <summary>The tolerances and fractions the text wrapper compares and scales with, and degrees to radians.</summary>
     public static class Math
     {
         public const double FC_EPSILON = 0.00001;
         public const double FC_ZERO = 0.0;
         public const double FC_P01 = 0.01;
+        public const double FC_PIOVER180 = System.Math.PI / 180.0;
     }
 }
 
