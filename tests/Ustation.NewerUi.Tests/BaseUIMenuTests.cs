@@ -22,7 +22,7 @@ public class BaseUIMenuTests
     {
         Host.Start();
         Host.Keyin("mdl load TestAddIn");
-        Host.NewDesignFile("ui.dgn");
+        Host.NewDesignFile("customize.dgn");
         m_grid.DataGridDataChanged += (sender, args) => m_changes.Add(args);
     }
 
@@ -117,7 +117,7 @@ public class BaseUIMenuTests
         var main = new XDataTreeNode("Main", XDataTreeSessionMgr.ToolBoxDataTrees.HandlerID, true);
         var line = new XDataTreeNode("Place Line", XDataTreeSessionMgr.ToolBoxDataTrees.HandlerID, false);
         main.ChildNodes.Add(line);
-        Module1.xDataTree_addRootNode("ui.dgn", main);
+        Module1.xDataTree_addRootNode("customize.dgn", main);
         XDataTreeNode reference = Node("Line", "NamedToolRef", XDataTreeSessionMgr.ToolBoxDataTrees);
         Instance(reference)["NamedToolRef.ToolPath"].StringValue = "Main\\Place Line";
         var dialog = new EditDialog();
