@@ -146,6 +146,9 @@ public class BaseUIMenuTests
         // On a property shown without a value: its own add entry only, and its removal.
         Assert.Equal(new[] { "ToolContainerData_HelpID", "Remove" }, Menu(s_category, Instance(task)["ToolContainer.HelpID"], "ToolContainer", nodes: task).Select(e => e.Name));
 
+        XDataTreeNode separator = Node("Gap", "ToolSeparator", XDataTreeSessionMgr.ToolBoxDataTrees);
+        Assert.Equal(new[] { "Remove" }, Menu(s_category, Instance(separator)["ToolSeparator.ShowHideCriteria"], "General", nodes: separator).Select(e => e.Name));
+
         XDataTreeNode item = Node("Copy", "ContextMenuItem", XDataTreeSessionMgr.ContextMenuDataTrees);
         IECContextMenuEntry argument = Entry(Menu(nodes: item), "AddContextMenuItemApplicationArgument");
         Assert.Equal("Add", argument.ParentEntry.Name);

@@ -42,14 +42,16 @@ namespace Bentley.MstnPlatformNET.XDataTree
             }
 
         /// <summary>
-        /// Adds the entries of a tool container's data; the task entries only for the task and main task
-        /// trees. With a property name given only that property's entry is added (a property shown
+        /// Adds the entries of a tool container's data (none for other items, such as separators); the task
+        /// entries only for the task and main task trees. With a property name given only that property's entry is added (a property shown
         /// without a value can be added from its own line).
         /// </summary>
         private void AddMenuItemsForToolContainerCategory (ContextMenuEntryArray menuEntries, string include, IECContextMenuEntry parent,
                                         IECPropertyValue firstValue, ECEnumerablePropertyDescriptor propDescr, CustomizeDataGrid dataGridControl,
                                         bool enableEntries, bool multipleToolsSelected, IECInstance instance, string requestor, uint handlerId, int sortValue)
             {
+            if (!"ToolContainer".Equals (ECInstanceHelper.GetInstanceStringValue (instance, "UIType", null)))
+                return;
             bool isTask = handlerId == XDataTreeSessionMgr.TaskDataTrees.HandlerID || handlerId == XDataTreeSessionMgr.MainTaskDataTrees.HandlerID;
             string[] members = isTask
                 ? new[] { "Icon", "CmdString", "ShowHideCriteria", "EnableDisableCriteria", "HelpID", "ShowIcon", "VerboseTask", "TaskLayoutMode", "TaskType", "MainTaskPath" }
