@@ -113,7 +113,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets active angle.  The angle set is in degrees, the API does the conversion.
+    /// Gets or sets active angle.  The angle set is in degrees, the API does the conversion.
     /// </summary>
     public static double Angle
         {
@@ -122,7 +122,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets grid units.
+    /// Gets or sets grid units.
     /// </summary>
     public static double GridUnits
         { 
@@ -131,7 +131,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets Grid Reference.  View numbers(1-8) gets the grid reference from the view.
+    /// Gets or sets Grid Reference.  View numbers(1-8) gets the grid reference from the view.
     /// </summary>
     public static int GridReference
         {
@@ -140,7 +140,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets tag increment.
+    /// Gets or sets tag increment.
     /// </summary>
     public static int TagIncrement
         {
@@ -149,7 +149,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets tab marks.
+    /// Gets or sets tab marks.
     /// </summary>
     public static int Tab
         {
@@ -230,7 +230,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets Line Axis in which to mirror about.
+    /// Gets or sets Line Axis in which to mirror about.
     /// </summary>
     public static double AxisAngle
         {
@@ -243,7 +243,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets how far to translate line axis along its perpendicular towards a mirrored element to obtain its new position.
+    /// Gets or sets how far to translate line axis along its perpendicular towards a mirrored element to obtain its new position.
     /// </summary>
     public static double AxisOrigin
         {
@@ -336,7 +336,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets snap keypoint divisor.
+    /// Gets or sets snap keypoint divisor.
     /// </summary>
     public static int KeyPointDivisor
         {
@@ -345,7 +345,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets the snap mode override in the active model.
+    /// Gets or sets the snap mode override in the active model.
     /// </summary>
     public static SnapMode SnapOverride
         {
@@ -354,7 +354,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets the snap mode in the active model.
+    /// Gets or sets the snap mode in the active model.
     /// </summary>
     public static SnapMode SnapMode
         {
@@ -364,7 +364,7 @@ public unsafe partial class Settings
     
 
     /// <summary>
-    /// Sets rounding setting for units display. 
+    /// Gets or sets rounding setting for units display. 
     /// </summary>
     public static double UnitRoundOff
         {
@@ -373,7 +373,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets the distance used to generate a stream of data points while the stream is still in progress.
+    /// Gets or sets the distance used to generate a stream of data points while the stream is still in progress.
     /// </summary>
     public static double StreamDelta
         {
@@ -382,7 +382,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets the tangency angle for streams.  Smaller angle settings will generate more data points than larger angle settings.
+    /// Gets or sets the tangency angle for streams.  Smaller angle settings will generate more data points than larger angle settings.
     /// </summary>
     public static double StreamTolerance
         {
@@ -391,7 +391,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets minimim area threshold if you only want to stream areas.
+    /// Gets or sets minimim area threshold if you only want to stream areas.
     /// </summary>
     public static double StreamArea
         {
@@ -418,7 +418,7 @@ public unsafe partial class Settings
         }
     
     /// <summary>
-    /// Sets angle for stream mode. 
+    /// Gets or sets angle for stream mode. 
     /// </summary>
     public static double StreamAngle
         {
@@ -427,7 +427,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets the grid angle.
+    /// Gets or sets the grid angle.
     /// </summary>
     public static double GridAngle
         {
@@ -450,7 +450,7 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets grid orientation for the view.
+    /// Gets or sets grid orientation for the view.
     /// </summary>
     public static GridOrientationType GridOrientation
         {
