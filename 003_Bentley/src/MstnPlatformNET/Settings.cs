@@ -113,42 +113,47 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets active angle.  The angle set is in degrees, the API does the conversion.
+    /// Gets or sets active angle.  The angle set is in degrees, the API does the conversion.
     /// </summary>
     public static double Angle
         {
+        get { return (Math.PI / 180.0) * global::Module1.mossSettings_getDouble (MdlActiveDouble.ACTIVE_ANGLE); }
         set {value = (180.0 / Math.PI) * value; global::Module1.euu (value, MdlActiveDouble.ACTIVE_ANGLE); }
         }
 
     /// <summary>
-    /// Sets grid units.
+    /// Gets or sets grid units.
     /// </summary>
     public static double GridUnits
         { 
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.GRIDUNITS); }
         set {global::Module1.mossSettings_setDouble(value, MdlActiveDouble.GRIDUNITS); }
         }
 
     /// <summary>
-    /// Sets Grid Reference.  View numbers(1-8) gets the grid reference from the view.
+    /// Gets or sets Grid Reference.  View numbers(1-8) gets the grid reference from the view.
     /// </summary>
     public static int GridReference
         {
+        get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.GRIDREF); }
         set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.GRIDREF);}
         }
 
     /// <summary>
-    /// Sets tag increment.
+    /// Gets or sets tag increment.
     /// </summary>
     public static int TagIncrement
         {
+        get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.ACTIVE_TAGINCR); }
         set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_TAGINCR);}
         }
 
     /// <summary>
-    /// Sets tab marks.
+    /// Gets or sets tab marks.
     /// </summary>
     public static int Tab
         {
+        get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.ACTIVE_TAB); }
         set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.ACTIVE_TAB);}
         }
 
@@ -225,10 +230,11 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets Line Axis in which to mirror about.
+    /// Gets or sets Line Axis in which to mirror about.
     /// </summary>
     public static double AxisAngle
         {
+        get { return (Math.PI / 180.0) * global::Module1.mossSettings_getDouble (MdlActiveDouble.MIRTOL_ZANGLE); }
         set 
             {
             value = (180.0 / Math.PI) * value;
@@ -237,10 +243,11 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets how far to translate line axis along its perpendicular towards a mirrored element to obtain its new position.
+    /// Gets or sets how far to translate line axis along its perpendicular towards a mirrored element to obtain its new position.
     /// </summary>
     public static double AxisOrigin
         {
+        get { return (Math.PI / 180.0) * global::Module1.mossSettings_getDouble (MdlActiveDouble.AXIS_ORIGIN); }
         set 
             {
             value = (180.0 / Math.PI) * value;
@@ -329,59 +336,66 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets snap keypoint divisor.
+    /// Gets or sets snap keypoint divisor.
     /// </summary>
     public static int KeyPointDivisor
         {
+        get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.SNAPDIVISOR); }
         set {global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.SNAPDIVISOR);}
         }
 
     /// <summary>
-    /// Sets the snap mode override in the active model.
+    /// Gets or sets the snap mode override in the active model.
     /// </summary>
     public static SnapMode SnapOverride
         {
+        get { return (SnapMode) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.OVERRIDE_SNAPMODE); }
         set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.OVERRIDE_SNAPMODE);}
         }
 
     /// <summary>
-    /// Sets the snap mode in the active model.
+    /// Gets or sets the snap mode in the active model.
     /// </summary>
     public static SnapMode SnapMode
         {
+        get { return (SnapMode) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.SNAPMODE); }
         set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.SNAPMODE);}
         }
     
 
     /// <summary>
-    /// Sets rounding setting for units display. 
+    /// Gets or sets rounding setting for units display. 
     /// </summary>
     public static double UnitRoundOff
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.UNITROUNDOFF); }
         set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.UNITROUNDOFF);}
         }
 
     /// <summary>
-    /// Sets the distance used to generate a stream of data points while the stream is still in progress.
+    /// Gets or sets the distance used to generate a stream of data points while the stream is still in progress.
     /// </summary>
     public static double StreamDelta
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAMDELTA); }
         set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMDELTA);}
         }
 
     /// <summary>
-    /// Sets the tangency angle for streams.  Smaller angle settings will generate more data points than larger angle settings.
+    /// Gets or sets the tangency angle for streams.  Smaller angle settings will generate more data points than larger angle settings.
     /// </summary>
     public static double StreamTolerance
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAMTOL); }
         set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMTOL);}
         }
 
     /// <summary>
-    /// Sets minimim area threshold if you only want to stream areas.
+    /// Gets or sets minimim area threshold if you only want to stream areas.
     /// </summary>
     public static double StreamArea
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAMAREA); }
         set {global::Module1.mossSettings_setDouble (value, MdlActiveDouble.STREAMAREA);}
         }
 
@@ -404,18 +418,20 @@ public unsafe partial class Settings
         }
     
     /// <summary>
-    /// Sets angle for stream mode. 
+    /// Gets or sets angle for stream mode. 
     /// </summary>
     public static double StreamAngle
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAM_ANGLE); }
         set {global::Module1.euu (value, MdlActiveDouble.STREAM_ANGLE);}
         }
 
     /// <summary>
-    /// Sets the grid angle.
+    /// Gets or sets the grid angle.
     /// </summary>
     public static double GridAngle
         {
+        get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.GRIDANGLE); }
         set { global::Module1.euu(value, MdlActiveDouble.GRIDANGLE); }
         }
 
@@ -434,11 +450,20 @@ public unsafe partial class Settings
         }
 
     /// <summary>
-    /// Sets grid orientation for the view.
+    /// Gets or sets grid orientation for the view.
     /// </summary>
     public static GridOrientationType GridOrientation
         {
+        get { return (GridOrientationType) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.GRID_ORIENTATION); }
         set { global::Module1.mossSettings_setUInt32 ((UInt32)value, MdlActiveUInt32.GRID_ORIENTATION); }
+        }
+
+    /// <summary>
+    /// Gets the grid mode of the active model.
+    /// </summary>
+    public static int GridMode
+        {
+        get { return global::Module1.mossSettings_getGridMode (); }
         }
 
 
