@@ -21,10 +21,8 @@ namespace Bentley.MstnPlatformNET
 
         private string GetFolderPath(System.Environment.SpecialFolder folder, string partialPath, bool create)
         {
-            string path = Path.Combine(System.Environment.GetFolderPath(folder), partialPath);
-            if (create && m_createPathInPathGetters && !Directory.Exists(path))
-                Directory.CreateDirectory(path);
-            return path;
+            return Bentley.Internal.MicroStation.MicroStationFileLocations.ProductFolder(System.Environment.GetFolderPath(folder), partialPath,
+                                                                                         create && m_createPathInPathGetters);
         }
 
         /// <summary>Path to the temporary folder of the current user for this product.</summary>
@@ -33,11 +31,8 @@ namespace Bentley.MstnPlatformNET
             get
             {
                 if (null == m_localUserTempPath)
-                {
-                    m_localUserTempPath = Path.Combine(Path.GetTempPath(), ProductInstallSpecificPartialPrefsPath);
-                    if (m_createPathInPathGetters && !Directory.Exists(m_localUserTempPath))
-                        Directory.CreateDirectory(m_localUserTempPath);
-                }
+                    m_localUserTempPath = Bentley.Internal.MicroStation.MicroStationFileLocations.ProductFolder(Path.GetTempPath(),
+                                              ProductInstallSpecificPartialPrefsPath, m_createPathInPathGetters);
                 return m_localUserTempPath;
             }
         }

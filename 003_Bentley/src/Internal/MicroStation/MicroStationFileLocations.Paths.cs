@@ -24,8 +24,14 @@ namespace Bentley.Internal.MicroStation
 
         private string GetFolderPath(System.Environment.SpecialFolder folder, string partialPath, bool create)
         {
-            string path = Path.Combine(System.Environment.GetFolderPath(folder), partialPath);
-            if (create && m_createPathInPathGetters && !Directory.Exists(path))
+            return ProductFolder(System.Environment.GetFolderPath(folder), partialPath, create && m_createPathInPathGetters);
+        }
+
+        /// <summary>The folder partialPath below root, created when asked (both generations' locations use it).</summary>
+        internal static string ProductFolder(string root, string partialPath, bool create)
+        {
+            string path = Path.Combine(root, partialPath);
+            if (create && !Directory.Exists(path))
                 Directory.CreateDirectory(path);
             return path;
         }
@@ -36,11 +42,7 @@ namespace Bentley.Internal.MicroStation
             get
             {
                 if (null == m_localUserTempPath)
-                {
-                    m_localUserTempPath = Path.Combine(Path.GetTempPath(), ProductInstallSpecificPartialPrefsPath);
-                    if (m_createPathInPathGetters && !Directory.Exists(m_localUserTempPath))
-                        Directory.CreateDirectory(m_localUserTempPath);
-                }
+                    m_localUserTempPath = ProductFolder(Path.GetTempPath(), ProductInstallSpecificPartialPrefsPath, m_createPathInPathGetters);
                 return m_localUserTempPath;
             }
         }

@@ -30,17 +30,7 @@ namespace Bentley.Internal.MicroStation
     {
         private unsafe void LoadFromXAttribute(Element.XAttributeHandle* xAttr)
         {
-            XmlDocument document = new XmlDocument();
-            document.LoadXml(Module1.mdlXAttr_getData(xAttr));
-            XmlNode node = document.DocumentElement;
-            m_name = node.SelectSingleNode("Name").InnerText;
-            m_label = node.SelectSingleNode("Label").InnerText;
-            m_description = node.SelectSingleNode("Description").InnerText;
-            m_expression = node.SelectSingleNode("Expression").InnerText;
-            foreach (XmlNode symbolSet in node.SelectNodes("RequiredSymbolSets/SymbolSet"))
-                m_requiredSymbolSets.Add(symbolSet.InnerText);
-            foreach (XmlNode keyword in node.SelectNodes("Keywords/Keyword"))
-                m_keywords.Add(keyword.InnerText);
+            NamedExpressionXml.ReadExpression(Module1.mdlXAttr_getData(xAttr), out m_name, out m_label, out m_description, out m_expression, m_requiredSymbolSets, m_keywords);
         }
     }
 
@@ -48,13 +38,41 @@ namespace Bentley.Internal.MicroStation
     {
         private unsafe void LoadFromXAttribute(Element.XAttributeHandle* xAttr)
         {
+            NamedExpressionXml.ReadKeyword(Module1.mdlXAttr_getData(xAttr), out m_name, out m_label, out m_description, out m_iconName);
+        }
+    }
+
+    /// <summary>
+    /// Reads the XML a named expression or keyword is stored in (the elements the managers' Serialize methods write);
+    /// both generations' expressions and keywords are stored alike.
+    /// </summary>
+    internal static class NamedExpressionXml
+    {
+        internal static void ReadExpression(string xml, out string name, out string label, out string description, out string expression,
+                                            StringCollection requiredSymbolSets, StringCollection keywords)
+        {
+            XmlElement root = Read(xml, out name, out label, out description);
+            expression = root.SelectSingleNode("Expression").InnerText;
+            foreach (XmlNode symbolSet in root.SelectNodes("RequiredSymbolSets/SymbolSet"))
+                requiredSymbolSets.Add(symbolSet.InnerText);
+            foreach (XmlNode keyword in root.SelectNodes("Keywords/Keyword"))
+                keywords.Add(keyword.InnerText);
+        }
+
+        internal static void ReadKeyword(string xml, out string name, out string label, out string description, out string iconName)
+        {
+            iconName = Read(xml, out name, out label, out description).SelectSingleNode("IconName").InnerText;
+        }
+
+        static XmlElement Read(string xml, out string name, out string label, out string description)
+        {
             XmlDocument document = new XmlDocument();
-            document.LoadXml(Module1.mdlXAttr_getData(xAttr));
-            XmlNode node = document.DocumentElement;
-            m_name = node.SelectSingleNode("Name").InnerText;
-            m_label = node.SelectSingleNode("Label").InnerText;
-            m_description = node.SelectSingleNode("Description").InnerText;
-            m_iconName = node.SelectSingleNode("IconName").InnerText;
+            document.LoadXml(xml);
+            XmlElement root = document.DocumentElement;
+            name = root.SelectSingleNode("Name").InnerText;
+            label = root.SelectSingleNode("Label").InnerText;
+            description = root.SelectSingleNode("Description").InnerText;
+            return root;
         }
     }
 

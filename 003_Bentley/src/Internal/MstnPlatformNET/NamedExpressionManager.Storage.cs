@@ -85,17 +85,8 @@ namespace Bentley.Internal.MstnPlatformNET
     {
         unsafe void LoadFromXAttribute (Bentley.DgnPlatform.XAttributeHandle* xAttr)
         {
-            XmlDocument doc = new XmlDocument ();
-            doc.LoadXml (Module1.mdlXAttribute_getText (xAttr));
-            XmlElement root = doc.DocumentElement;
-            m_name = root.SelectSingleNode ("Name").InnerText;
-            m_label = root.SelectSingleNode ("Label").InnerText;
-            m_description = root.SelectSingleNode ("Description").InnerText;
-            m_expression = root.SelectSingleNode ("Expression").InnerText;
-            foreach (XmlNode set in root.SelectNodes ("RequiredSymbolSets/SymbolSet"))
-                m_requiredSymbolSets.Add (set.InnerText);
-            foreach (XmlNode keyword in root.SelectNodes ("Keywords/Keyword"))
-                m_keywords.Add (keyword.InnerText);
+            Bentley.Internal.MicroStation.NamedExpressionXml.ReadExpression (Module1.mdlXAttribute_getText (xAttr), out m_name, out m_label, out m_description,
+                                                                             out m_expression, m_requiredSymbolSets, m_keywords);
         }
     }
 
@@ -103,13 +94,7 @@ namespace Bentley.Internal.MstnPlatformNET
     {
         unsafe void LoadFromXAttribute (Bentley.DgnPlatform.XAttributeHandle* xAttr)
         {
-            XmlDocument doc = new XmlDocument ();
-            doc.LoadXml (Module1.mdlXAttribute_getText (xAttr));
-            XmlElement root = doc.DocumentElement;
-            m_name = root.SelectSingleNode ("Name").InnerText;
-            m_label = root.SelectSingleNode ("Label").InnerText;
-            m_description = root.SelectSingleNode ("Description").InnerText;
-            m_iconName = root.SelectSingleNode ("IconName").InnerText;
+            Bentley.Internal.MicroStation.NamedExpressionXml.ReadKeyword (Module1.mdlXAttribute_getText (xAttr), out m_name, out m_label, out m_description, out m_iconName);
         }
     }
 }
