@@ -59,6 +59,7 @@ namespace CadHost
             Module1.ecxDataTreeMgr_Initialize();
             // the index query handler, registered with the index manager
             Bentley.DgnIndexer.MstnInteropQueryHandler.GetInstance().InitIndexManager();
+            KeyinHandlers.Add(IndexSearch.Keyin);
             // the command filter add-in, when the configuration names key-ins this product does not allow
             if (!string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS")))
                 Module1.mdlSystem_loadMdlProgram("ustation", null, null);

@@ -24,7 +24,7 @@ public struct namedtoolsglobals { }
 public struct rawitemhdr { }
 namespace Bentley
 {
-    /// <summary>A reference-counted pointer to a native object (the pointer first).</summary>
+    /// <summary>A reference to a native object, a 32-bit slot (a query builder's connection: see bxd).</summary>
     public struct gx { }
 }
 
@@ -98,9 +98,6 @@ internal unsafe partial class Module1
     static int* s_generalSettings = (int*)guiDialog_mdlCalloc(1, 4);
     internal static void* bvv() { return s_generalSettings; }
     internal static void bvu(void* generalSettings, bool hide) { *(int*)generalSettings = hide ? 1 : 0; }
-
-    /// <summary>The object a reference-counted pointer points to.</summary>
-    internal static Bentley.Ustn.MSIndexConnection* bxd(Bentley.gx* root) { return *(Bentley.Ustn.MSIndexConnection**)root; }
 
     /// <summary>Lets the app domain find the managed layer's assembly (the name in cookieHandle) by its simple name.</summary>
     internal static void InitializeDllLoadHandler()

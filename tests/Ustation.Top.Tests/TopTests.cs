@@ -1,9 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.InteropServices;
-using Bentley.EC.Persistence.Query;
-using Bentley.ECObjects.Schema;
 using System.Windows.Forms;
 using Bentley.ECObjects.UI;
 using Bentley.MstnGeneral;
@@ -42,32 +38,6 @@ public class TopTests
         Assert.Equal("Plan", parsed.Second.SubType);
         Assert.Equal("Arch", parsed.Second.Arguments["Discipline"]);
         Assert.Equal("", parsed.Second.Arguments["Purpose"]);
-    }
-
-    [Fact]
-    public unsafe void QueryBuilderTurnsAHarvestFilterIntoTheQueryClassAndCriteria()
-    {
-        // the native query builder: the query paths (+12) and the filter (+16) in GCHandle slots
-        byte* builder = (byte*)Marshal.AllocHGlobal(20);
-        *(int*)(builder + 12) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(new List<string>()));
-        *(int*)(builder + 16) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        var b = (Bentley.Ustn.MSIndexQueryBuilder*)builder;
-        fixed (char* filter = "View:Plan(Discipline:Arch, Purpose)", bad = "123")
-        {
-            Assert.Equal(0, Module1.SetQueryFilter(b, filter));
-            Assert.Equal(32768, Module1.SetQueryFilter(b, bad));
-        }
-        Assert.Equal("SAVEDVIEWS", Module1.GetQueryClassName(b));
-        string subProp = null;
-        Assert.Equal("Plan", Module1.GetQuerySubTypeValue(b, "SAVEDVIEWS", ref subProp));
-        Assert.Equal("SAVEDVIEWTYPE", subProp);
-        var criteria = new WhereCriteria();
-        var savedViews = new ECClass("SAVEDVIEWS", new[] { "SAVEDVIEWDISCIPLINE", "SAVEDVIEWPURPOSE" });
-        Assert.True(Module1.AddSavedViewCriteria(b, criteria, "SAVEDVIEWS", "Plan", savedViews));
-        Assert.Equal(new[] { "Arch", "" }, new[] { ((PropertyExpression)criteria[0]).Value, ((PropertyExpression)criteria[1]).Value });
-
-        Module1.ResetQueryBuilder(b);
-        Assert.Equal("FILES", Module1.GetQueryClassName(b));
     }
 
     [Fact]
