@@ -417,8 +417,11 @@ namespace Bentley.Interop.MicroStationDGN
         public void RemoveElement(Element Element)
         {
             DesignFile.Store.RemoveElement(Element);
+            bool unselected;
             lock (m_selected)
-                m_selected.Remove(Element);
+                unselected = m_selected.Remove(Element);
+            if (unselected)
+                DesignFile.Store.SelectionChanged(Element, false);
             Element.ModelReference = null;
             RaiseChanged();
         }
@@ -432,10 +435,15 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>Host: selects an element of this model (a click on it).</summary>
         public void SelectElement(Element Element, bool DisplayAsSelected)
         {
-            bool stored = Snapshot().Contains(Element);
+            bool stored = Snapshot().Contains(Element), added = false;
             lock (m_selected)
                 if (stored && !m_selected.Contains(Element))
+                {
                     m_selected.Add(Element);
+                    added = true;
+                }
+            if (added)
+                DesignFile.Store.SelectionChanged(Element, true);
             RaiseChanged();
         }
 
@@ -453,8 +461,14 @@ namespace Bentley.Interop.MicroStationDGN
 
         public void UnselectAllElements()
         {
+            bool cleared;
             lock (m_selected)
+            {
+                cleared = 0 != m_selected.Count;
                 m_selected.Clear();
+            }
+            if (cleared)
+                DesignFile.Store.SelectionChanged(null, false);
             RaiseChanged();
         }
     }

@@ -32,5 +32,9 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>The elements of the model in file order; those stored through the managed layer get a COM
         /// element made by wrap(type, level, points).</summary>
         Element[] GetElements(Func<int, uint, Point3d[], Element> wrap);
+
+        /// <summary>The model's selection (kept by the COM API) changed: the element was selected or unselected, or
+        /// (null) every element was unselected.</summary>
+        void SelectionChanged(Element element, bool selected);
     }
 }

@@ -59,6 +59,9 @@ namespace CadHost
             Module1.ecxDataTreeMgr_Initialize();
             // the index query handler, registered with the index manager
             Bentley.DgnIndexer.MstnInteropQueryHandler.GetInstance().InitIndexManager();
+            // the host's reference and design-file key-ins
+            KeyinHandlers.Add(ReferenceKeyins.Run);
+            KeyinHandlers.Add(DesignKeyins.Run);
             // the command filter add-in, when the configuration names key-ins this product does not allow
             if (!string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS")))
                 Module1.mdlSystem_loadMdlProgram("ustation", null, null);

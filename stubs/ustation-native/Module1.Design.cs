@@ -39,7 +39,7 @@ internal unsafe partial class Module1
     internal static int mdlUndo_endGroup() { return 0; }
     internal static int mdlDependency_processAffected() { return 0; }
     internal static int mdlActiveModel_isReadonly() { return 0; }
-    internal static int mdlSelect_isActive() { return 0; }
+    internal static int mdlSelect_isActive() { return 0 != SelectedElementRefs().Count ? 1 : 0; }
     internal static int mdlCapability_isEnabled(uint capability) { return s_disabledCapabilities.Contains(capability) ? 0 : 1; }
     internal static int mdlCapability_set(uint capability, int enabled)
     {
@@ -55,20 +55,24 @@ internal unsafe partial class Module1
 
     // ---- design file and model
     internal static Bentley.DgnFile* dgnFileObj_getActive() { return s_activeDgnFile; }
-    internal static char* dgnFileObj_wGetName(void* file) { return null == s_activeFile ? s_commandName : (char*)s_activeFileName; }
+    internal static char* dgnFileObj_wGetName(void* file)
+    {
+        IntPtr name;
+        return s_referenceFileNames.TryGetValue((IntPtr)file, out name) ? (char*)name : null == s_activeFile ? s_commandName : (char*)s_activeFileName;
+    }
     internal static Bentley.Ustn.DgnModelRef* msDgnFile_getFirstModelRef(void* file) { return s_activeModel; }
     static char* s_fileExt = (char*)Marshal.StringToHGlobalUni("dgn");
     internal static char* msDgnFile_getFileExt(void* file) { return s_fileExt; }
     internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getActive() { return s_activeModel; }
     internal static Bentley.DgnCache* mdlModelRef_getCache(void* modelRef) { return s_activeCache; }
-    internal static Bentley.DgnFile* mdlModelRef_getDgnFile(void* modelRef) { return s_activeDgnFile; }
-    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getParent(void* modelRef) { return null; }
-    internal static int mdlModelRef_isReference(void* modelRef) { return 0; }
+    internal static Bentley.DgnFile* mdlModelRef_getDgnFile(void* modelRef) { IntPtr file; return s_referenceFiles.TryGetValue((IntPtr)modelRef, out file) ? (Bentley.DgnFile*)file : s_activeDgnFile; }
+    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getParent(void* modelRef) { return IsReference(modelRef) ? s_activeModel : null; }
+    internal static int mdlModelRef_isReference(void* modelRef) { return IsReference(modelRef) ? 1 : 0; }
     internal static int mdlModelRef_isReadOnly(void* modelRef) { return 0; }
     internal static int mdlModelRef_isActiveModel(void* modelRef) { return modelRef == s_activeModel ? 1 : 0; }
     internal static int mdlModelRef_is3D(void* modelRef) { return 0; }
     internal static int mdlModelRef_treatAs3D(void* modelRef) { return 0; }
-    internal static int mdlModelRef_inMasterFile(void* modelRef) { return 1; }
+    internal static int mdlModelRef_inMasterFile(void* modelRef) { return IsReference(modelRef) ? 0 : 1; }
     internal static double mdlModelRef_getUorPerStorage(void* modelRef) { return 1.0; }
     internal static double mdlModelRef_getUorPerMeter(void* modelRef) { return 10000.0; }
     internal static double mdlModelRef_getUorPerMaster(void* modelRef) { return 10000.0; }
@@ -90,10 +94,42 @@ internal unsafe partial class Module1
     internal static int dgnCache_isNonModel(void* cache) { return 0; }
     internal static int dgnCache_isDrawing(void* cache) { return (s_modelFlags >> 8) & 1; }
 
+    // ---- selection: the COM API keeps the active model's selection; these read it as refs of the element store
+    /// <summary>The callback kind of a task's selection-changed function.</summary>
+    internal const int SYSTEM_SELECTION_CHANGED = 40;
+    /// <summary>The selected elements, in the order they were selected.</summary>
+    internal static List<IntPtr> SelectedElementRefs()
+    {
+        List<IntPtr> refs = new List<IntPtr>();
+        Bentley.Interop.MicroStationDGN.ModelReference model = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference;
+        for (Bentley.Interop.MicroStationDGN.ElementEnumerator selected = model.GetSelectedElements(); selected.MoveNext(); )
+        {
+            IntPtr elemRef = ComElementRef(selected.Current);
+            if (IntPtr.Zero != elemRef)
+                refs.Add(elemRef);
+        }
+        return refs;
+    }
+    static IntPtr ComElementRef(Bentley.Interop.MicroStationDGN.Element element) { return s_elementRefs.Find(r => s_elementData[r].Com == element); }
+
+    /// <summary>Tells each task that registered for selection changes: an element selected (New), unselected (Remove)
+    /// or every element unselected (SetEmpty), with the element's file position in the active model.</summary>
+    internal static void RaiseSelectionChanged(Bentley.Interop.MicroStationDGN.Element element, bool selected)
+    {
+        int action = selected ? 5 : null == element ? 6 : 7;
+        uint filePos = null == element ? 0 : elementRef_getFilePos((void*)ComElementRef(element));
+        foreach (IntPtr task in Tasks)
+        {
+            var handler = GetFunction((void*)task, SYSTEM_SELECTION_CHANGED) as Bentley.Internal.MicroStation.SelectCmdFilterDelegateUnsafe;
+            if (null != handler)
+                handler((SelectionSetAction*)&action, filePos, s_activeModel);
+        }
+    }
+
     // ---- elements: see Older.Elements.cs (the element store)
 
     // ---- levels: per level id, the settings written through the level wrappers
-    class LevelState { public uint Code; public uint Color; public uint Weight; public ushort Access; public int Display = 1, Frozen, Plot = 1; }
+    class LevelState { public uint Code; public uint Color; public uint Weight; public ushort Access; public int Display = 1, Frozen, Plot = 1, Style; }
     static readonly Dictionary<uint, LevelState> s_levels = new Dictionary<uint, LevelState>();
     static LevelState Level(uint id)
     {
@@ -137,13 +173,7 @@ internal unsafe partial class Module1
     internal static int mdlModelItem_getExtendedModelType(void* item) { return 0; }
     internal static int mdlModelItem_getCellType(void* item) { return 0; }
 
-    // ---- design history (none recorded)
-    internal static bool bnq(void* dgnFile) { return false; }
-    internal static RevisionInfoVector* bnp(void* memory, void* dgnFile) { return (RevisionInfoVector*)memory; }
-    internal static char* bnl(void* vector, int index) { return s_commandName; }
-    internal static char* bnk(void* vector, int index) { return s_commandName; }
-    internal static double bnj(void* vector, int index) { return 0; }
-    internal static int bno(void* vector) { return 0; }
+    // ---- design history: see Older.Files.cs
 
     // ---- element colors and materials written through the element wrappers
     static readonly Dictionary<IntPtr, string> s_materials = new Dictionary<IntPtr, string>();

@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the functions the older-generation wrappers reach as
-// NativeMethods.X (design file objects, model iterators, named tables, document properties).
+// NativeMethods.X (design file objects, model iterators, named tables, document properties of each design file).
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -12,13 +12,14 @@ namespace Bentley.Internal.MicroStation
 {
     internal static unsafe partial class NativeMethods
     {
-        static readonly Dictionary<string, string> s_documentProperties = new Dictionary<string, string>();
+        // document properties, per design file (by name)
+        static readonly Dictionary<string, Dictionary<string, string>> s_documentProperties = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
 
         internal static Bentley.DgnFile* mdlModelRef_getDgnFile(void* modelRef) { return global::Module1.mdlModelRef_getDgnFile(modelRef); }
         internal static Bentley.DgnFile* mdlDgnFileObj_getMasterFile() { return global::Module1.dgnFileObj_getActive(); }
         internal static void msDgnFile_release(void* file) { }
         internal static char* dgnFileObj_wGetName(void* file) { return global::Module1.dgnFileObj_wGetName(file); }
-        internal static char* dgnFileObj_getHistoryRevision(void* file) { return null; }
+        internal static char* dgnFileObj_getHistoryRevision(void* file) { string number = global::Module1.DesignHistoryRevision(file); return null == number ? null : (char*)Marshal.StringToHGlobalUni(number); }
         internal static int mdlDgnFileObj_checkRights(void* file, uint rightsMask, MessageDestination destination) { return 0; }
 
         // The design file has one model; a model iterator gives its one index item, then none.
@@ -31,22 +32,44 @@ namespace Bentley.Internal.MicroStation
         internal static DgnIndexItem* mdlModelIterator_getNext(void* iterator) { return dgnIndexIterator_getNext(iterator); }
         internal static DgnIndexItem* mdlModelIterator_getCurrent(void* iterator) { return (DgnIndexItem*)iterator; }
 
-        // Named tables of the stand-in design file are empty.
-        internal static DgnIndexIterator* dgnFileObj_createIndexIterator(void* file, DgnIndexTable table) { return NewIterator(0); }
+        // Named tables: the design file's levels and named line styles (name, description, element id); no text
+        // styles, dimension styles or shared cell definitions. A table iterator is its own item.
+        static readonly Dictionary<IntPtr, Queue<object[]>> s_tableIterators = new Dictionary<IntPtr, Queue<object[]>>();
+        static readonly Dictionary<IntPtr, object[]> s_tableItems = new Dictionary<IntPtr, object[]>();
+        internal static DgnIndexIterator* dgnFileObj_createIndexIterator(void* file, DgnIndexTable table)
+        {
+            DgnIndexIterator* iterator = NewIterator(0);
+            s_tableIterators[(IntPtr)iterator] = new Queue<object[]>(global::Module1.TableEntries(table));
+            return iterator;
+        }
         internal static DgnIndexIterator* dgnFileObj_createSharedCellDefIterator(void* file) { return NewIterator(0); }
         internal static DgnIndexItem* dgnIndexIterator_getNext(void* iterator)
         {
+            Queue<object[]> entries;
+            if (s_tableIterators.TryGetValue((IntPtr)iterator, out entries))
+            {
+                if (0 == entries.Count)
+                    return null;
+                s_tableItems[(IntPtr)iterator] = entries.Dequeue();
+                return (DgnIndexItem*)iterator;
+            }
             int* left = (int*)iterator;
             if (0 == *left)
                 return null;
             --*left;
             return (DgnIndexItem*)iterator;
         }
-        internal static void dgnIndexIterator_free(void* iterator) { Marshal.FreeHGlobal((IntPtr)iterator); }
+        internal static void dgnIndexIterator_free(void* iterator)
+        {
+            s_tableIterators.Remove((IntPtr)iterator);
+            s_tableItems.Remove((IntPtr)iterator);
+            Marshal.FreeHGlobal((IntPtr)iterator);
+        }
         static char* s_empty = (char*)Marshal.StringToHGlobalUni("");
-        internal static char* dgnIndexItem_getName(void* item) { return s_empty; }
-        internal static char* dgnIndexItem_getDescription(void* item) { return s_empty; }
-        internal static ulong dgnIndexItem_getElementId(void* item) { return 0; }
+        static object[] Item(void* item) { object[] entry; return s_tableItems.TryGetValue((IntPtr)item, out entry) ? entry : null; }
+        internal static char* dgnIndexItem_getName(void* item) { object[] e = Item(item); return null == e ? s_empty : (char*)Marshal.StringToHGlobalUni((string)e[0]); }
+        internal static char* dgnIndexItem_getDescription(void* item) { object[] e = Item(item); return null == e ? s_empty : (char*)Marshal.StringToHGlobalUni((string)e[1]); }
+        internal static ulong dgnIndexItem_getElementId(void* item) { object[] e = Item(item); return null == e ? 0 : (ulong)e[2]; }
 
         static DgnIndexIterator* NewIterator(int count)
         {
@@ -57,13 +80,17 @@ namespace Bentley.Internal.MicroStation
 
         internal static string dgnFileObj_getDocumentProperty(void* file, DocumentProperty property, DocumentPropertySet set)
         {
+            Dictionary<string, string> properties;
             string value;
-            return s_documentProperties.TryGetValue(property.ToString(), out value) ? value : "";
+            return s_documentProperties.TryGetValue(global::Module1.DesignFileName(file), out properties) && properties.TryGetValue(property.ToString(), out value) ? value : "";
         }
 
         internal static void dgnFileObj_saveDocumentProperty(void* file, DocumentProperty property, DocumentPropertySet set, string value)
         {
-            s_documentProperties[property.ToString()] = value;
+            string name = global::Module1.DesignFileName(file);
+            if (!s_documentProperties.ContainsKey(name))
+                s_documentProperties[name] = new Dictionary<string, string>();
+            s_documentProperties[name][property.ToString()] = value;
         }
     }
 }

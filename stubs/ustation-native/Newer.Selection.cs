@@ -1,7 +1,8 @@
 // Stand-in for the CAD host's native core: the selection set, capability, type-name and model functions the newer
 // generation's selection symbols reach through the SLTHKernel.MicroStationDLLWrapper wrapper, and the handler type.
-// The host stand-in keeps no selection set, so nothing is ever selected.
+// The selection is the host's one (the COM API's, read in Module1.Design.cs).
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace SLTHKernel
@@ -14,8 +15,18 @@ namespace SLTHKernel
         {
             internal static bool IsActive() { return 0 != Module1.mdlSelect_isActive(); }
             internal static int NumSelected() { return Module1.mdlSelect_numSelected(); }
-            /// <summary>The selected element at the index: none, as the host stand-in selects nothing.</summary>
-            internal static Bentley.DgnPlatformNET.Elements.Element GetElement(int index) { return null; }
+            /// <summary>The selected element at the index (null past the last): one library element per stored element.</summary>
+            internal static Bentley.DgnPlatformNET.Elements.Element GetElement(int index)
+            {
+                List<IntPtr> selected = Module1.SelectedElementRefs();
+                if (index < 0 || index >= selected.Count)
+                    return null;
+                Bentley.DgnPlatformNET.Elements.Element element;
+                if (!s_elements.TryGetValue(selected[index], out element))
+                    s_elements[selected[index]] = element = new Bentley.DgnPlatformNET.Elements.Element();
+                return element;
+            }
+            static readonly Dictionary<IntPtr, Bentley.DgnPlatformNET.Elements.Element> s_elements = new Dictionary<IntPtr, Bentley.DgnPlatformNET.Elements.Element>();
         }
 
         internal static class mdlCapability

@@ -44,7 +44,7 @@ namespace Bentley.MstnPlatformNET
         static bool IsInDrawingInitialization_native(Bentley.DgnFile* file) { return false; }
         static bool IsActiveModelReadOnly_native() { return 0 != Module1.mdlActiveModel_isReadonly(); }
         static bool IsSelectionSetActive_native() { return 0 != Module1.mdlSelect_isActive(); }
-        static void ClearSelectionSet_native() { }
+        static void ClearSelectionSet_native() { Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference.UnselectAllElements(); }
 
         // key-ins go to the host's input queue
         static void EnqueueKeyinFrom_native(char* keyin, bool literal, InputQueuePosition position, char* taskId, InputSource source, int save, int journal)

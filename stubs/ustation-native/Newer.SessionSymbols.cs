@@ -175,11 +175,11 @@ namespace Bentley.Internal.MstnPlatformNET
 {
     public partial class DesignHistorySymbols
     {
-        /// <summary>Whether the design history menu item is enabled. The host stand-in keeps no design history: only
-        /// creating one (item 1) is possible, with a design file open; every other item needs a history.</summary>
+        /// <summary>Whether the design history menu item is enabled, with a design file open: creating a history (item 1)
+        /// always; every other item when the file has a history (key-in "history commit NOTE").</summary>
         static unsafe bool maintainDesignHistoryUtilitiesOnPulldownMenu(int item)
         {
-            return 1 == item && null != global::Module1.mdlDesign_getActiveFile();
+            return null != global::Module1.mdlDesign_getActiveFile() && (1 == item || global::Module1.bnq(global::Module1.dgnFileObj_getActive()));
         }
     }
 }

@@ -18,6 +18,7 @@ internal unsafe partial class Module1
             s_levelNames.Clear();
             s_levelNames["Default"] = 64;
             s_levels.Clear();
+            References.Clear();
         }
 
         public uint[] GetLevels() { return s_levelNames.Values.OrderBy(id => id).ToArray(); }
@@ -62,6 +63,8 @@ internal unsafe partial class Module1
                 data.Com = wrap(data.Type, data.Level, data.Points.Select(p => new Point3d { X = p.x, Y = p.y, Z = p.z }).ToArray());
             return Stored().Select(e => e.Com).ToArray();
         }
+
+        public void SelectionChanged(Element element, bool selected) { RaiseSelectionChanged(element, selected); }
 
         static IEnumerable<ElementData> Stored() { return s_elementRefs.Select(r => s_elementData[r]).Where(e => !e.Deleted).ToList(); }
     }

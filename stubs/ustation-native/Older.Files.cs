@@ -1,6 +1,6 @@
 // Stand-in for the CAD host's native core: extended attributes (XAttributes) kept per design file, the file
-// format and rights of the design file, the host's history of opened files (file-open dialog lists), its
-// configuration variables and C string helpers.
+// format and rights of the design file, each design file's design history, the host's history of opened files
+// (file-open dialog lists), its configuration variables and C string helpers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,6 +77,38 @@ internal unsafe partial class Module1
         s_xAttributeData[(IntPtr)handle].Data = data;
         return 0;
     }
+
+    // ---- design history: per design file (by name), its revisions in the order they were committed
+    sealed class Revision { public string Number, Author, Note; public double Time; }
+    static readonly Dictionary<string, List<Revision>> s_designHistory = new Dictionary<string, List<Revision>>(StringComparer.OrdinalIgnoreCase);
+    static readonly Dictionary<IntPtr, List<Revision>> s_revisionVectors = new Dictionary<IntPtr, List<Revision>>();
+    static List<Revision> History(void* file) { List<Revision> revisions; return s_designHistory.TryGetValue(DesignFileName(file), out revisions) ? revisions : null; }
+
+    /// <summary>Commits a revision of the active design file's history (made on the first commit): its number.</summary>
+    internal static string CommitDesignHistory(string author, string note)
+    {
+        List<Revision> revisions = History(s_activeDgnFile);
+        if (null == revisions)
+            s_designHistory[DesignFileName(s_activeDgnFile)] = revisions = new List<Revision>();
+        Revision revision = new Revision { Number = (revisions.Count + 1).ToString(), Author = author, Note = note, Time = (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds };
+        revisions.Add(revision);
+        return revision.Number;
+    }
+    /// <summary>The number of the file's last revision, or null when the file has no history.</summary>
+    internal static string DesignHistoryRevision(void* file) { List<Revision> revisions = History(file); return null == revisions ? null : revisions[revisions.Count - 1].Number; }
+    internal static bool bnq(void* dgnFile) { return null != History(dgnFile); }
+    /// <summary>Reads the file's revisions into the vector (in place).</summary>
+    internal static RevisionInfoVector* bnp(void* memory, void* dgnFile)
+    {
+        s_revisionVectors[(IntPtr)memory] = new List<Revision>(History(dgnFile) ?? new List<Revision>());
+        return (RevisionInfoVector*)memory;
+    }
+    static Revision RevisionAt(void* vector, int index) { return s_revisionVectors[(IntPtr)vector][index]; }
+    internal static char* bnl(void* vector, int index) { return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Author); }
+    internal static char* bnk(void* vector, int index) { return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Note); }
+    /// <summary>The revision's time in milliseconds since 1970 (UTC).</summary>
+    internal static double bnj(void* vector, int index) { return RevisionAt(vector, index).Time; }
+    internal static int bno(void* vector) { return s_revisionVectors[(IntPtr)vector].Count; }
 
     // ---- file history: design files opened, newest first
     const uint DesignFileHistory = 0xffffff9b;

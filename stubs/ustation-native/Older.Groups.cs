@@ -1,6 +1,6 @@
 // Stand-in for the CAD host's native core: named groups over the element store. A named group is an element
 // of the named group type whose members are element refs, each with its propagation flags; members are
-// visited through display paths.
+// visited through display paths. The host's named group tool (key-in "group add NAME") adds the selected elements.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -16,6 +16,20 @@ internal unsafe partial class Module1
     static readonly Dictionary<IntPtr, KeyValuePair<IntPtr, IntPtr>> s_displayPaths = new Dictionary<IntPtr, KeyValuePair<IntPtr, IntPtr>>();
 
     static ElementData Group(NamedGroup* group) { return ElementOf((void*)s_namedGroups[(IntPtr)group]); }
+
+    /// <summary>The host's named group tool: the elements become members (with no propagation flags) of the named group
+    /// of that name in the active model, whose group element is made when there is none. The group element's ref.</summary>
+    internal static Bentley.IElementRef* AddToNamedGroup(string name, IEnumerable<IntPtr> elemRefs)
+    {
+        Bentley.IElementRef* group = FindElement(e => NamedGroupHeaderType == e.Type && string.Equals(e.Name, name, StringComparison.OrdinalIgnoreCase));
+        if (null == group)
+            group = (Bentley.IElementRef*)AddToModel(new ElementData { Type = NamedGroupHeaderType, Name = name, GroupMembers = new List<KeyValuePair<IntPtr, uint>>() });
+        List<KeyValuePair<IntPtr, uint>> members = ElementOf(group).GroupMembers;
+        foreach (IntPtr member in elemRefs)
+            if (member != (IntPtr)group && !members.Exists(m => m.Key == member))
+                members.Add(new KeyValuePair<IntPtr, uint>(member, 0));
+        return group;
+    }
 
     /// <summary>The named group of a group element, or null when the element is no named group.</summary>
     internal static NamedGroup* mdlNamedGroup_createFromElementRef(Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef)

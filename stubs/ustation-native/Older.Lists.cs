@@ -1,8 +1,12 @@
 // Stand-in for the CAD host's native core: list models (the host's tabular list data) and the colour books,
-// line styles, fonts and scales that the older generation's enumerators list from them.
+// line styles, fonts and scales that the older generation's enumerators list from them; the design file's named
+// table entries and its levels' line styles; the active model's reference attachments and their iterators.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
+
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Host.Tests")]
 
 public struct listModel { }
 public struct listRow { }
@@ -78,6 +82,15 @@ internal unsafe partial class Module1
             delete(list);
     }
     internal static object[] ColorBook_entry(ColorBook* book, int index) { return s_openBooks[(IntPtr)book][index]; }
+    /// <summary>The first colour book entry (book, name) whose colour is the RGB value (0xRRGGBB), or null.</summary>
+    internal static string[] ColorBook_findEntry(int rgb)
+    {
+        foreach (KeyValuePair<string, object[][]> book in ColorBooks)
+            foreach (object[] entry in book.Value)
+                if (((int)entry[1] << 16 | (int)entry[2] << 8 | (int)entry[3]) == rgb)
+                    return new[] { book.Key, (string)entry[0] };
+        return null;
+    }
     internal static int bma(ColorBook* book) { return null == book ? 0 : s_openBooks[(IntPtr)book].Length; }
     /// <summary>Checks an entry index of a book (0 when it names an entry).</summary>
     internal static int bmb(ColorBook* book, int a, int b, int index) { return index >= 0 && index < bma(book) ? 0 : 1; }
@@ -100,8 +113,23 @@ internal unsafe partial class Module1
         return NewListModel(LineStyles.FindAll(s => 0 != allowCustom || (int)s[1] < 8));
     }
 
-    /// <summary>The level's line style: levels of the host's design file keep the solid style (0).</summary>
-    internal static int mdlLevel_getElementStyle(void* modelRef, uint levelId) { return 0; }
+    /// <summary>The entries of a named table of the design file (name, description, element id): its levels by id, its
+    /// named line styles (the line codes 0-7 are no table entries); the other tables are empty.</summary>
+    internal static List<object[]> TableEntries(DgnIndexTable table)
+    {
+        List<object[]> entries = new List<object[]>();
+        if (DgnIndexTable.Level == table)
+            foreach (KeyValuePair<string, uint> level in s_levelNames.OrderBy(l => l.Value))
+                entries.Add(new object[] { level.Key, "", (ulong)level.Value });
+        else if (DgnIndexTable.Linestyle == table)
+            foreach (object[] style in LineStyles.FindAll(l => (int)l[1] >= 8))
+                entries.Add(new object[] { (string)style[0], "", (ulong)(int)style[1] });
+        return entries;
+    }
+
+    /// <summary>The level's line style number (solid, 0, until one is set).</summary>
+    internal static int mdlLevel_getElementStyle(void* modelRef, uint levelId) { return Level(levelId).Style; }
+    internal static int mdlLevel_setElementStyle(void* modelRef, uint levelId, int style) { Level(levelId).Style = style; return 0; }
 
     // ---- fonts: (name, type, number, present, hidden); type as MstnFontType
     internal static readonly List<object[]> Fonts = new List<object[]>
@@ -170,13 +198,56 @@ namespace Bentley.Internal.MicroStation
 
 public struct modelRefIterator { }
 
+internal unsafe partial class Module1
+{
+    // ---- reference attachments of the active model: each a model ref of its own, on a design file of its own
+    internal static readonly List<IntPtr> References = new List<IntPtr>();
+    static readonly Dictionary<IntPtr, IntPtr> s_referenceFiles = new Dictionary<IntPtr, IntPtr>();
+    static readonly Dictionary<IntPtr, IntPtr> s_referenceFileNames = new Dictionary<IntPtr, IntPtr>();
+
+    /// <summary>Attaches the design file to the active model: the attachment's model ref.</summary>
+    internal static Bentley.Ustn.DgnModelRef* AttachReference(string fileName)
+    {
+        IntPtr modelRef = Marshal.AllocHGlobal(16), file = Marshal.AllocHGlobal(16);
+        s_referenceFiles[modelRef] = file;
+        s_referenceFileNames[file] = Marshal.StringToHGlobalUni(fileName);
+        References.Add(modelRef);
+        return (Bentley.Ustn.DgnModelRef*)modelRef;
+    }
+    internal static bool IsReference(void* modelRef) { return References.Contains((IntPtr)modelRef); }
+    /// <summary>The design file name of a design file: an attached one's, else the active one's ("" with none).</summary>
+    internal static string DesignFileName(void* file) { return new string(dgnFileObj_wGetName(file)); }
+}
+
 namespace Bentley.Internal.MicroStation
 {
     internal static unsafe partial class NativeMethods
     {
-        // ---- reference iterators: the design file's model holds no reference attachments
-        internal static Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getNext(modelRefIterator* iterator) { return null; }
-        internal static Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getCurrent(modelRefIterator* iterator) { return null; }
-        internal static void mdlModelRefIterator_free(modelRefIterator** iterator) { Marshal.FreeHGlobal((IntPtr)(*iterator)); *iterator = null; }
+        // ---- reference iterators: the attachments of the active model, in the order they were attached
+        static readonly Dictionary<IntPtr, KeyValuePair<IntPtr, int>> s_modelRefIterators = new Dictionary<IntPtr, KeyValuePair<IntPtr, int>>();
+        internal static int mdlModelRefIterator_create(modelRefIterator** iterator, void* modelRef, int iteratorType, int depth)
+        {
+            *iterator = (modelRefIterator*)Marshal.AllocHGlobal(8);
+            s_modelRefIterators[(IntPtr)(*iterator)] = new KeyValuePair<IntPtr, int>((IntPtr)modelRef, -1);
+            return 0;
+        }
+        internal static Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getNext(modelRefIterator* iterator)
+        {
+            KeyValuePair<IntPtr, int> at = s_modelRefIterators[(IntPtr)iterator];
+            s_modelRefIterators[(IntPtr)iterator] = new KeyValuePair<IntPtr, int>(at.Key, at.Value + 1);
+            return mdlModelRefIterator_getCurrent(iterator);
+        }
+        internal static Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getCurrent(modelRefIterator* iterator)
+        {
+            KeyValuePair<IntPtr, int> at = s_modelRefIterators[(IntPtr)iterator];
+            List<IntPtr> references = at.Key == (IntPtr)global::Module1.mdlModelRef_getActive() ? global::Module1.References : new List<IntPtr>();
+            return at.Value >= 0 && at.Value < references.Count ? (Bentley.Ustn.DgnModelRef*)references[at.Value] : null;
+        }
+        internal static void mdlModelRefIterator_free(modelRefIterator** iterator)
+        {
+            s_modelRefIterators.Remove((IntPtr)(*iterator));
+            Marshal.FreeHGlobal((IntPtr)(*iterator));
+            *iterator = null;
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the active gradient settings, dynamic view settings records, the
-// host's display styles and views, its selection, its HUD marker tree (the host has no HUD markers), dimension
+// host's display styles and views, the size of its selection, its HUD marker tree (the host has no HUD markers), dimension
 // styles and drawing property collectors.
 using System;
 using System.Collections.Generic;
@@ -169,8 +169,8 @@ internal static unsafe class displayStyles
 
 internal unsafe partial class Module1
 {
-    // ---- selection: the host's selection set (nothing selected)
-    internal static int mdlSelect_numSelected() { return 0; }
+    // ---- selection: the host's selection set (the COM API's, see Module1.Design.cs)
+    internal static int mdlSelect_numSelected() { return SelectedElementRefs().Count; }
     internal static int dgnFileObj_isOverlay(Bentley.DgnFile* file) { return 0; }
 }
 

@@ -1300,6 +1300,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnSelectionChangedGeneratorDelegate)
                 {
                     m_OnSelectionChangedGeneratorDelegate = new SelectCmdFilterDelegateUnsafe(generateSelectionChangedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_SELECTION_CHANGED, m_OnSelectionChangedGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnSelectionChangedGeneratorDelegate, value);
             }
@@ -1311,6 +1312,7 @@ namespace Bentley.MicroStation
                     if (null == m_eventSet[m_OnSelectionChangedGeneratorDelegate])
                     {
                         //Allow the mdl layer garbage collector to collect m_OnSelectionChangedGeneratorDelegate.
+                        mdlSystem_setFunction(m_mdlDesc, SYSTEM_SELECTION_CHANGED, null);
                         m_OnSelectionChangedGeneratorDelegate = null;
                     }
                 }

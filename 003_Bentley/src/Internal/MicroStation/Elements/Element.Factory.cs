@@ -98,10 +98,17 @@ namespace Bentley.Internal.MicroStation.Elements
             }
         }
 
+        /// <summary>The book and name of the host's colour book entry that the RGB raw color names (a colour-book color), else none.</summary>
         internal unsafe void SetColorBookInfo(int rawColor, DgnModelRef* modelRef)
         {
+            string[] entry = Module1.ColorBook_findEntry(rawColor & 0xFFFFFF);
             m_colorBook = null;
             m_colorName = null;
+            if (null != entry)
+            {
+                BookName = entry[0];
+                ColorName = entry[1];
+            }
         }
 
         internal unsafe int GetRawColorIndex(DgnModelRef* modelRef)
