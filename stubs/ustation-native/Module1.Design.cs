@@ -90,6 +90,58 @@ internal unsafe partial class Module1
     internal static int dgnCache_isNonModel(void* cache) { return 0; }
     internal static int dgnCache_isDrawing(void* cache) { return (s_modelFlags >> 8) & 1; }
 
+    // ---- host events: the other kinds of callback a task registers with mdlSystem_setFunction (the first four
+    // are in Module1.Native.cs). The element store, the level table and model activation raise theirs; the
+    // stand-in has no undo, save, compress, export, references or dimension styles, so those are only held.
+    internal const int SYSTEM_CHILD_TERMINATED = 10;
+    internal const int SYSTEM_EXIT_DESIGN_FILE_STATE = 11;
+    internal const int SYSTEM_COMPRESS_DESIGN_FILE = 12;
+    internal const int SYSTEM_BEFORE_NEW_DESIGN_FILE = 13;
+    internal const int SYSTEM_EXPORT_DESIGN_FILE = 14;
+    internal const int SYSTEM_DGN_CACHE_UNLOADING = 15;
+    internal const int SYSTEM_FILE_SAVE = 16;
+    internal const int SYSTEM_FILE_SAVE_AS = 17;
+    internal const int SYSTEM_ELEMENT_CHANGED = 18;
+    internal const int SYSTEM_ELEMENT_UNDO_REDO = 19;
+    internal const int SYSTEM_XATTRIBUTE_CHANGED = 20;
+    internal const int SYSTEM_XATTRIBUTE_UNDO_REDO = 21;
+    internal const int SYSTEM_REFERENCE_ATTACHED = 22;
+    internal const int SYSTEM_REFERENCE_DETACHED = 23;
+    internal const int SYSTEM_REFERENCE_MODIFIED = 24;
+    internal const int SYSTEM_MODEL_CHANGED = 25;
+    internal const int SYSTEM_LEVEL_CHANGED = 26;
+    internal const int SYSTEM_SELECTED_VIEW_CHANGED = 27;
+    internal const int SYSTEM_MODEL_REF_DESTROYED = 28;
+    internal const int SYSTEM_DIMENSION_STYLE_CHANGED = 29;
+
+    /// <summary>The callbacks of that kind the loaded tasks registered.</summary>
+    static List<T> Registered<T>(int type) where T : class
+    {
+        List<T> functions = new List<T>();
+        foreach (IntPtr task in Tasks)
+        {
+            T function = GetFunction((void*)task, type) as T;
+            if (null != function)
+                functions.Add(function);
+        }
+        return functions;
+    }
+
+    /// <summary>Tells the tasks that a level of the active model was created, changed or deleted (the change kind).</summary>
+    static int LevelChanged(uint id, int change)
+    {
+        foreach (var function in Registered<Bentley.Internal.MicroStation.MdlLevelChangeDelegate>(SYSTEM_LEVEL_CHANGED))
+            function(s_activeModel, id, change);
+        return 0;
+    }
+
+    /// <summary>Tells the tasks that the active model changed in that way (5: it became the active one).</summary>
+    internal static void ModelChanged(int change)
+    {
+        foreach (var function in Registered<Bentley.Internal.MicroStation.MdlModelChangedDelegate>(SYSTEM_MODEL_CHANGED))
+            function(s_activeModel, change);
+    }
+
     // ---- elements: see Older.Elements.cs (the element store)
 
     // ---- levels: per level id, the settings written through the level wrappers
@@ -102,16 +154,16 @@ internal unsafe partial class Module1
             s_levels[id] = l = new LevelState();
         return l;
     }
-    internal static int mdlLevel_setCode(void* modelRef, uint id, uint code) { Level(id).Code = code; return 0; }
-    internal static int mdlLevel_setElementColor(void* modelRef, uint id, uint color) { Level(id).Color = color; return 0; }
+    internal static int mdlLevel_setCode(void* modelRef, uint id, uint code) { Level(id).Code = code; return LevelChanged(id, 5); }
+    internal static int mdlLevel_setElementColor(void* modelRef, uint id, uint color) { Level(id).Color = color; return LevelChanged(id, 8); }
     internal static int mdlLevel_setColorBookFromMaster(void* modelRef, uint id, int fromMaster) { return 0; }
-    internal static int mdlLevel_setElementWeight(void* modelRef, uint id, uint weight) { Level(id).Weight = weight; return 0; }
+    internal static int mdlLevel_setElementWeight(void* modelRef, uint id, uint weight) { Level(id).Weight = weight; return LevelChanged(id, 8); }
     internal static int mdlLevel_isElementLocked(void* modelRef, uint id) { return 0 != Level(id).Access ? 1 : 0; }
-    internal static int mdlLevel_setElementAccess(void* modelRef, uint id, ushort access) { Level(id).Access = access; return 0; }
-    internal static int mdlLevel_setDisplay(void* modelRef, uint id, int on) { Level(id).Display = on; return 0; }
-    internal static int mdlLevel_setFrozen(void* modelRef, uint id, int kind, int on) { Level(id).Frozen = on; return 0; }
-    internal static int mdlLevel_setDisplayOn(int a, int b, int c, void* modelRef, uint id) { Level(id).Display = 1; return 0; }
-    internal static int mdlLevel_setPlot(void* modelRef, uint id, int on) { Level(id).Plot = on; return 0; }
+    internal static int mdlLevel_setElementAccess(void* modelRef, uint id, ushort access) { Level(id).Access = access; return LevelChanged(id, 8); }
+    internal static int mdlLevel_setDisplay(void* modelRef, uint id, int on) { Level(id).Display = on; return LevelChanged(id, 7); }
+    internal static int mdlLevel_setFrozen(void* modelRef, uint id, int kind, int on) { Level(id).Frozen = on; return LevelChanged(id, 7); }
+    internal static int mdlLevel_setDisplayOn(int a, int b, int c, void* modelRef, uint id) { Level(id).Display = 1; return LevelChanged(id, 7); }
+    internal static int mdlLevel_setPlot(void* modelRef, uint id, int on) { Level(id).Plot = on; return LevelChanged(id, 8); }
     internal static int mdlLevelTable_rewrite(void* modelRef) { return 0; }
     static readonly Dictionary<string, uint> s_levelNames = new Dictionary<string, uint>(StringComparer.OrdinalIgnoreCase) { { "Default", 64 } };
     /// <summary>The id of a named level of the model (0 when it has none of that name).</summary>

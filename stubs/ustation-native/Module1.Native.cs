@@ -201,6 +201,7 @@ internal partial class Module1
         OnModelRefPreActivate(null, newModel);
         OnModelRefActivate(null, newModel, oldModel);
         OnModelRefActivated(null, newModel, oldModel);
+        ModelChanged(5);    // the model became the active one
     }
 
     // ---- output

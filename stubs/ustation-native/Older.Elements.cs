@@ -1,7 +1,8 @@
 // Stand-in for the CAD host's native core: the design file's element store. Each element has a ref, an id, a
 // file position and a stamp of its last write, and keeps its type, level, colour, points, arc/ellipse geometry, area pattern, text and its style, tag value, snap/view flags, cell name, face materials, view geometry and settings, annotation flag, attachment parameters and,
 // for a named group, its members with their propagation flags. Editing copies
-// an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model.
+// an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model. Adding,
+// rewriting and deleting an element raise the tasks' element-changed callbacks.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -136,6 +137,7 @@ internal unsafe partial class Module1
         copy.LastModified = ++s_lastModified;
         s_elementData[(IntPtr)handle->ElementRef] = copy;
         FreeDescriptor(handle->ElementDescrPP);
+        ElementChanged((IntPtr)handle->ElementRef, stored, 3);
         return 0;
     }
 
@@ -159,7 +161,42 @@ internal unsafe partial class Module1
         IntPtr elemRef = Marshal.AllocHGlobal(8);
         s_elementData[elemRef] = data;
         s_elementRefs.Add(elemRef);
+        ElementChanged(elemRef, null, 2);
         return elemRef;
+    }
+
+    /// <summary>
+    /// Tells the tasks that an element was deleted (1), added (2) or rewritten (3): the new descriptor (none for a
+    /// delete) names the element as it now is, the old one (none for an add) holds the element as it was.
+    /// </summary>
+    internal static void ElementChanged(IntPtr elemRef, ElementData old, int change)
+    {
+        var functions = Registered<Bentley.Internal.MicroStation.ElementChangedDelegateUnsafe>(SYSTEM_ELEMENT_CHANGED);
+        if (0 == functions.Count)
+            return;
+        msElementDescr* newDescr = 1 == change ? null : ChangeDescriptor(elemRef, s_elementData[elemRef]);
+        msElementDescr* oldDescr = 2 == change ? null : ChangeDescriptor(elemRef, old);
+        changeTrackInfo info = new changeTrackInfo { changeType = change };
+        int cannotBeUndone = 0;
+        foreach (var function in functions)
+            function(newDescr, oldDescr, &info, &cannotBeUndone);
+        foreach (IntPtr descr in new[] { (IntPtr)newDescr, (IntPtr)oldDescr })
+            if (IntPtr.Zero != descr)
+            {
+                s_elementData.Remove(descr);
+                Marshal.FreeHGlobal(descr);
+            }
+    }
+
+    static msElementDescr* ChangeDescriptor(IntPtr elemRef, ElementData data)
+    {
+        msElementDescr* descr = (msElementDescr*)Marshal.AllocHGlobal(sizeof(msElementDescr));
+        *descr = new msElementDescr();
+        descr->h.elementRef = (Bentley.IElementRef*)elemRef;
+        descr->h.dgnModelRef = s_activeModel;
+        descr->ElementID = (long)data.Id;
+        s_elementData[(IntPtr)descr] = data;
+        return descr;
     }
 
     // ---- element geometry, read from a ref or an edit descriptor, written to an edit descriptor

@@ -41,5 +41,14 @@ namespace TestAddIn
             TestAddIn.Log.Add("echo " + unparsed + " " + addIn.MdlTaskId);
             addIn.MessageCenter.ShowInfoMessage("echo " + unparsed, null, false);
         }
+
+        /// <summary>Subscribes to the design-file events the host raises: element, level and model changes.</summary>
+        public static void Watch(string unparsed)
+        {
+            AddIn addIn = AddIn.FindAddInByTaskId("TESTADDIN");
+            addIn.ElementChangedEvent += (s, e) => TestAddIn.Log.Add("element " + e.Change + " " + e.NewElement?.GetType().Name);
+            addIn.LevelChangeEvent += (s, e) => TestAddIn.Log.Add("level " + e.Change + " " + (uint)e.Level.Number);
+            addIn.ModelChangedEvent += (s, e) => TestAddIn.Log.Add("model " + e.Change);
+        }
     }
 }

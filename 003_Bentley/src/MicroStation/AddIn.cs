@@ -723,6 +723,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnChildTerminatedGeneratorDelegate)
                 {
                     m_OnChildTerminatedGeneratorDelegate = new MdlChildTerminatedDelegate(generateChildTerminatedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_CHILD_TERMINATED, m_OnChildTerminatedGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnChildTerminatedGeneratorDelegate, value);
             }
@@ -759,6 +760,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnExitDesignFileStateGeneratorDelegate)
                 {
                     m_OnExitDesignFileStateGeneratorDelegate = new SimpleDelegate(generateExitDesignFileStateEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_EXIT_DESIGN_FILE_STATE, m_OnExitDesignFileStateGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnExitDesignFileStateGeneratorDelegate, value);
             }
@@ -787,6 +789,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnCompressDesignFileGeneratorDelegate)
                 {
                     m_OnCompressDesignFileGeneratorDelegate = new MdlCompressDesignFileDelegate(generateCompressDesignFileEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_COMPRESS_DESIGN_FILE, m_OnCompressDesignFileGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnCompressDesignFileGeneratorDelegate, value);
             }
@@ -840,6 +843,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnBeforeNewDesignFileGeneratorDelegate)
                 {
                     m_OnBeforeNewDesignFileGeneratorDelegate = new MdlBeforeNewDesignFileDelegate(generateBeforeNewDesignFileEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_BEFORE_NEW_DESIGN_FILE, m_OnBeforeNewDesignFileGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnBeforeNewDesignFileGeneratorDelegate, value);
             }
@@ -933,6 +937,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnExportDesignFileGeneratorDelegate)
                 {
                     m_OnExportDesignFileGeneratorDelegate = new MdlExportDesignFileDelegate(generateExportDesignFileEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_EXPORT_DESIGN_FILE, m_OnExportDesignFileGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnExportDesignFileGeneratorDelegate, value);
             }
@@ -970,6 +975,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnDgnCacheUnloadingGeneratorDelegate)
                 {
                     m_OnDgnCacheUnloadingGeneratorDelegate = new DgnCacheUnloadingDelegateUnsafe(generateDgnCacheUnloadingEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_DGN_CACHE_UNLOADING, m_OnDgnCacheUnloadingGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnDgnCacheUnloadingGeneratorDelegate, value);
             }
@@ -1007,6 +1013,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnFileSaveGeneratorDelegate)
                 {
                     m_OnFileSaveGeneratorDelegate = new FileSaveDelegateUnsafe(generateFileSaveEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_FILE_SAVE, m_OnFileSaveGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnFileSaveGeneratorDelegate, value);
             }
@@ -1046,6 +1053,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnFileSaveAsGeneratorDelegate)
                 {
                     m_OnFileSaveAsGeneratorDelegate = new FileSaveAsDelegateUnsafe(generateFileSaveAsEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_FILE_SAVE_AS, m_OnFileSaveAsGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnFileSaveAsGeneratorDelegate, value);
             }
@@ -1108,6 +1116,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnElementChangedGeneratorDelegate)
                 {
                     m_OnElementChangedGeneratorDelegate = new ElementChangedDelegateUnsafe(generateElementChangedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_ELEMENT_CHANGED, m_OnElementChangedGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnElementChangedGeneratorDelegate, value);
             }
@@ -1119,6 +1128,7 @@ namespace Bentley.MicroStation
                     if (null == m_eventSet[m_OnElementChangedGeneratorDelegate])
                     {
                         //Allow the mdl layer garbage collector to collect m_OnElementChangedGeneratorDelegate.
+                        mdlSystem_setFunction(m_mdlDesc, SYSTEM_ELEMENT_CHANGED, null);
                         m_OnElementChangedGeneratorDelegate = null;
                     }
                 }
@@ -1160,6 +1170,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnElementUndoRedoGeneratorDelegate)
                 {
                     m_OnElementUndoRedoGeneratorDelegate = new ElementUndoRedoDelegateUnsafe(generateElementUndoRedoEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_ELEMENT_UNDO_REDO, m_OnElementUndoRedoGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnElementUndoRedoGeneratorDelegate, value);
             }
@@ -1171,6 +1182,7 @@ namespace Bentley.MicroStation
                     if (null == m_eventSet[m_OnElementUndoRedoGeneratorDelegate])
                     {
                         //Allow the mdl layer garbage collector to collect m_OnElementUndoRedoGeneratorDelegate.
+                        mdlSystem_setFunction(m_mdlDesc, SYSTEM_ELEMENT_UNDO_REDO, null);
                         m_OnElementUndoRedoGeneratorDelegate = null;
                     }
                 }
@@ -1208,6 +1220,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnXAttributeChangedGeneratorDelegate)
                 {
                     m_OnXAttributeChangedGeneratorDelegate = new XAttributeChangedDelegateUnsafe(generateXAttributeChangedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_XATTRIBUTE_CHANGED, m_OnXAttributeChangedGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnXAttributeChangedGeneratorDelegate, value);
             }
@@ -1219,6 +1232,7 @@ namespace Bentley.MicroStation
                     if (null == m_eventSet[m_OnXAttributeChangedGeneratorDelegate])
                     {
                         //Allow the mdl layer garbage collector to collect m_OnXAttributeChangedGeneratorDelegate.
+                        mdlSystem_setFunction(m_mdlDesc, SYSTEM_XATTRIBUTE_CHANGED, null);
                         m_OnXAttributeChangedGeneratorDelegate = null;
                     }
                 }
@@ -1257,6 +1271,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnXAttributeUndoRedoGeneratorDelegate)
                 {
                     m_OnXAttributeUndoRedoGeneratorDelegate = new XAttributeUndoRedoDelegateUnsafe(generateXAttributeUndoRedoEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_XATTRIBUTE_UNDO_REDO, m_OnXAttributeUndoRedoGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnXAttributeUndoRedoGeneratorDelegate, value);
             }
@@ -1268,6 +1283,7 @@ namespace Bentley.MicroStation
                     if (null == m_eventSet[m_OnXAttributeUndoRedoGeneratorDelegate])
                     {
                         //Allow the mdl layer garbage collector to collect m_OnXAttributeUndoRedoGeneratorDelegate.
+                        mdlSystem_setFunction(m_mdlDesc, SYSTEM_XATTRIBUTE_UNDO_REDO, null);
                         m_OnXAttributeUndoRedoGeneratorDelegate = null;
                     }
                 }
@@ -1352,6 +1368,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnReferenceAttachedGeneratorDelegate)
                 {
                     m_OnReferenceAttachedGeneratorDelegate = new MdlReferenceAttachedDelegate(generateReferenceAttachedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_REFERENCE_ATTACHED, m_OnReferenceAttachedGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnReferenceAttachedGeneratorDelegate, value);
             }
@@ -1389,6 +1406,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnReferenceDetachedGeneratorDelegate)
                 {
                     m_OnReferenceDetachedGeneratorDelegate = new MdlReferenceDetachedDelegate(generateReferenceDetachedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_REFERENCE_DETACHED, m_OnReferenceDetachedGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnReferenceDetachedGeneratorDelegate, value);
             }
@@ -1431,6 +1449,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnReferenceModifiedGeneratorDelegate)
                 {
                     m_OnReferenceModifiedGeneratorDelegate = new MdlReferenceModifiedDelegate(generateReferenceModifiedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_REFERENCE_MODIFIED, m_OnReferenceModifiedGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnReferenceModifiedGeneratorDelegate, value);
             }
@@ -1466,6 +1485,7 @@ namespace Bentley.MicroStation
                 if (null == m_OnModelChangedGeneratorDelegate)
                 {
                     m_OnModelChangedGeneratorDelegate = new MdlModelChangedDelegate(generateModelChangedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_MODEL_CHANGED, m_OnModelChangedGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_OnModelChangedGeneratorDelegate, value);
             }
@@ -1502,6 +1522,7 @@ namespace Bentley.MicroStation
                 if (null == m_onLevelChangeGeneratorDelegate)
                 {
                     m_onLevelChangeGeneratorDelegate = new MdlLevelChangeDelegate(generateLevelChangeEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_LEVEL_CHANGED, m_onLevelChangeGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_onLevelChangeGeneratorDelegate, value);
             }
@@ -1537,6 +1558,7 @@ namespace Bentley.MicroStation
                 if (null == m_onSelectedViewChangeGeneratorDelegate)
                 {
                     m_onSelectedViewChangeGeneratorDelegate = new MdlSelectedViewChangeDelegate(generateSelectedViewChangeEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_SELECTED_VIEW_CHANGED, m_onSelectedViewChangeGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_onSelectedViewChangeGeneratorDelegate, value);
             }
@@ -1570,6 +1592,7 @@ namespace Bentley.MicroStation
                 if (null == m_onModelRefDestroyed)
                 {
                     m_onModelRefDestroyed = new MdlModelRefDestroyedDelegate(generateModelRefDestroyedEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_MODEL_REF_DESTROYED, m_onModelRefDestroyed);
                 }
                 m_eventSet.AddHandler(m_onModelRefDestroyed, value);
             }
@@ -1603,6 +1626,7 @@ namespace Bentley.MicroStation
                 if (null == m_onDimStyleChangeGeneratorDelegate)
                 {
                     m_onDimStyleChangeGeneratorDelegate = new MdlDimStyleChangeDelegate(generateDimensionStyleChangeEvent);
+                    mdlSystem_setFunction(m_mdlDesc, SYSTEM_DIMENSION_STYLE_CHANGED, m_onDimStyleChangeGeneratorDelegate);
                 }
                 m_eventSet.AddHandler(m_onDimStyleChangeGeneratorDelegate, value);
             }

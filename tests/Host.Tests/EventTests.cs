@@ -1,0 +1,38 @@
+using System.Linq;
+using CadHost;
+using Xunit;
+using Com = Bentley.Interop.MicroStationDGN;
+using Log = TestAddIn.TestAddIn;
+
+// The design-file events the host raises reach an add-in that subscribed (key-in "testaddin watch").
+public class EventTests
+{
+    [Fact]
+    public void ComElementAndLevelChangesReachTheAddIn()
+    {
+        Host.Start();
+        Host.Keyin("mdl load TestAddIn");
+        Host.Keyin("testaddin watch");
+        Log.Log.Clear();
+        try
+        {
+            Com.Application app = Bentley.MicroStation.InteropServices.Utilities.ComApp;
+            Com.Level level = app.ActiveDesignFile.AddNewLevel("Watched");
+            level.ElementColor = 3;
+            Com.Point3d[] points = { new Com.Point3d(), new Com.Point3d { X = 5 } };
+            Com.LineElement line = app.CreateLineElement1(null, ref points);
+            app.ActiveModelReference.AddElement(line);
+            line.Rewrite();
+            app.ActiveModelReference.RemoveElement(line);
+            app.ActiveDesignFile.DeleteLevel(level);
+
+            string id = Log.Log[0].Split(' ')[2];
+            Assert.Equal(new[] { "level Create " + id, "level ChangeAttribute " + id, "element Add Line", "element Modify Line",
+                "element Delete ", "level Delete " + id }, Log.Log);
+        }
+        finally
+        {
+            Host.Keyin("mdl unload TestAddIn");
+        }
+    }
+}
