@@ -30,7 +30,13 @@ internal unsafe partial class Module1
     // ---- session
     internal static void* blf() { return s_activeDgnFile; }
     internal static int mdlSystem_compressDgnFile() { return 0; }
-    internal static int mdlSystem_closeDesignFile() { SetActiveDesignFile(null); return 0; }
+    internal static int mdlSystem_closeDesignFile()
+    {
+        foreach (var function in Registered<Bentley.Internal.MicroStation.SimpleDelegate>(SYSTEM_EXIT_DESIGN_FILE_STATE))
+            function();
+        SetActiveDesignFile(null);
+        return 0;
+    }
     static char* s_commandName = (char*)Marshal.StringToHGlobalUni("");
     internal static char* mdlState_getCurrentCommandName() { return s_commandName; }
     internal static int mdlState_restartCurrentCommand() { return 0; }
@@ -91,8 +97,9 @@ internal unsafe partial class Module1
     internal static int dgnCache_isDrawing(void* cache) { return (s_modelFlags >> 8) & 1; }
 
     // ---- host events: the other kinds of callback a task registers with mdlSystem_setFunction (the first four
-    // are in Module1.Native.cs). The element store, the level table and model activation raise theirs; the
-    // stand-in has no undo, save, compress, export, references or dimension styles, so those are only held.
+    // are in Module1.Native.cs). The element store, the level table, opening and closing a design file and model
+    // activation raise theirs; the stand-in has no undo, save, compress, export, XAttribute changes, references,
+    // selected-view changes or dimension styles, so those are only held.
     internal const int SYSTEM_CHILD_TERMINATED = 10;
     internal const int SYSTEM_EXIT_DESIGN_FILE_STATE = 11;
     internal const int SYSTEM_COMPRESS_DESIGN_FILE = 12;
@@ -133,6 +140,14 @@ internal unsafe partial class Module1
         foreach (var function in Registered<Bentley.Internal.MicroStation.MdlLevelChangeDelegate>(SYSTEM_LEVEL_CHANGED))
             function(s_activeModel, id, change);
         return 0;
+    }
+
+    /// <summary>Tells the tasks that the design file of that name is about to be opened.</summary>
+    internal static void BeforeNewDesignFile(string name)
+    {
+        fixed (char* p = name)
+            foreach (var function in Registered<Bentley.Internal.MicroStation.MdlBeforeNewDesignFileDelegate>(SYSTEM_BEFORE_NEW_DESIGN_FILE))
+                function(p);
     }
 
     /// <summary>Tells the tasks that the active model changed in that way (5: it became the active one).</summary>

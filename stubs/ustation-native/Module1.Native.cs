@@ -186,6 +186,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetActiveDesignFile(string name)
     {
+        if (null != name)
+            BeforeNewDesignFile(name);
         var oldModel = (Bentley.DgnPlatform.DgnModelRef*)feb();
         if (null != s_activeFile)
             OnMasterFileChangingOrStop(null, (Bentley.DgnPlatform.DgnFile*)s_activeFileName, null != name);

@@ -35,4 +35,23 @@ public class EventTests
             Host.Keyin("mdl unload TestAddIn");
         }
     }
+
+    [Fact]
+    public void OpeningAndClosingADesignFileReachTheAddIn()
+    {
+        Host.Start();
+        Host.Keyin("mdl load TestAddIn");
+        Host.Keyin("testaddin watch");
+        Log.Log.Clear();
+        try
+        {
+            Host.Keyin("newfile watched.dgn");
+            Bentley.Internal.MicroStation.Session.Instance.CloseDesignFile();
+            Assert.Equal(new[] { "opening watched.dgn", "model Active", "exit design file" }, Log.Log.Where(l => !l.StartsWith("newfile")));
+        }
+        finally
+        {
+            Host.Keyin("mdl unload TestAddIn");
+        }
+    }
 }

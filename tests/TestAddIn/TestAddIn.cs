@@ -42,13 +42,15 @@ namespace TestAddIn
             addIn.MessageCenter.ShowInfoMessage("echo " + unparsed, null, false);
         }
 
-        /// <summary>Subscribes to the design-file events the host raises: element, level and model changes.</summary>
+        /// <summary>Subscribes to the design-file events the host raises: element, level and model changes, opening and closing.</summary>
         public static void Watch(string unparsed)
         {
             AddIn addIn = AddIn.FindAddInByTaskId("TESTADDIN");
             addIn.ElementChangedEvent += (s, e) => TestAddIn.Log.Add("element " + e.Change + " " + e.NewElement?.GetType().Name);
             addIn.LevelChangeEvent += (s, e) => TestAddIn.Log.Add("level " + e.Change + " " + (uint)e.Level.Number);
             addIn.ModelChangedEvent += (s, e) => TestAddIn.Log.Add("model " + e.Change);
+            addIn.BeforeNewDesignFileEvent += (s, e) => TestAddIn.Log.Add("opening " + e.Name);
+            addIn.ExitDesignFileStateEvent += (s, e) => TestAddIn.Log.Add("exit design file");
         }
     }
 }
