@@ -186,6 +186,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetActiveDesignFile(string name)
     {
+        if (null != name)
+            BeforeNewDesignFile(name);
         var oldModel = (Bentley.DgnPlatform.DgnModelRef*)feb();
         if (null != s_activeFile)
             OnMasterFileChangingOrStop(null, (Bentley.DgnPlatform.DgnFile*)s_activeFileName, null != name);
@@ -201,6 +203,7 @@ internal partial class Module1
         OnModelRefPreActivate(null, newModel);
         OnModelRefActivate(null, newModel, oldModel);
         OnModelRefActivated(null, newModel, oldModel);
+        ModelChanged(5);    // the model became the active one
     }
 
     // ---- output
