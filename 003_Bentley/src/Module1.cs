@@ -738,8 +738,8 @@ internal partial class Module1
     /// </summary>
     internal static object dpa(string taskId)
     {
-        object addIn = Bentley.Internal.MicroStation.DotNetShim.AppManager.FindAddInByTaskId(taskId);
-        return addIn as Bentley.MstnPlatformNET.AddIn;
+        Bentley.Internal.MicroStation.DotNetShim.Launcher launcher = Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance._FindLauncherByTaskId(taskId);
+        return null == launcher ? null : launcher.NewerAddIn;
     }
 
     /// <summary>

@@ -198,15 +198,20 @@ namespace CadHost
                 Module1.WriteMessage(string.Format("Application {0} is not loaded", taskId));
                 return;
             }
-            var reload = (MdlReloadProgramDelegate)Module1.GetFunction(desc, Module1.SYSTEM_RELOAD_PROGRAM);
+            Delegate reload = Module1.GetFunction(desc, Module1.SYSTEM_RELOAD_PROGRAM);
             if (null == reload)
                 return;
+            // the older generation's hook takes narrow strings, the newer one's wide strings
+            var newerReload = reload as Bentley.Internal.MstnPlatformNET.MdlReloadProgramDelegate;
             string[] args = (taskId + " " + arguments).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             IntPtr[] argv = new IntPtr[args.Length];
             for (int i = 0; i < args.Length; i++)
-                argv[i] = Marshal.StringToHGlobalAnsi(args[i]);
+                argv[i] = null != newerReload ? Marshal.StringToHGlobalUni(args[i]) : Marshal.StringToHGlobalAnsi(args[i]);
             fixed (IntPtr* p = argv)
-                reload(args.Length, (sbyte**)p);
+                if (null != newerReload)
+                    newerReload(args.Length, (char**)p);
+                else
+                    ((MdlReloadProgramDelegate)reload)(args.Length, (sbyte**)p);
             foreach (IntPtr a in argv)
                 Marshal.FreeHGlobal(a);
         }

@@ -156,7 +156,6 @@ internal unsafe partial class Module1
     }
 
     // ---- input queue: key-ins queued by the managed side, read by the host's command loop
-    internal static readonly Queue<string> KeyinQueue = new Queue<string>();
     internal static int mdlInput_sendKeyin(char* keyin, int literal, int position, char* taskId)
     {
         lock (KeyinQueue)

@@ -64,6 +64,8 @@ internal unsafe partial class Module1
     internal static int mdlSystem_setMdlAppClass(char* taskId, MdlApplicationClass appClass)
     {
         string id = new string(taskId);
+        if (null != Remote)
+            return Remote.SetMdlAppClass(id, appClass);
         if (MdlApplicationClass.Query != appClass)
             s_appClassesByTask[id] = appClass;
         MdlApplicationClass current;
@@ -112,6 +114,11 @@ internal unsafe partial class Module1
     internal static readonly Dictionary<string, List<string>> CommandTableKeyins = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
     internal static void mdlParse_addCommandTableKeyin(string application, string keyin)
     {
+        if (null != Remote)
+        {
+            Remote.AddCommandTableKeyin(application, keyin);
+            return;
+        }
         List<string> keyins;
         if (!CommandTableKeyins.TryGetValue(application, out keyins))
             CommandTableKeyins[application] = keyins = new List<string>();

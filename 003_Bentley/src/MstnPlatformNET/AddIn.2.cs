@@ -418,6 +418,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnReloadGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnReloadGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlReloadProgramDelegate (generateReloadEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_RELOAD_PROGRAM, m_OnReloadGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnReloadGeneratorDelegate, value);
          } // of add ReloadEvent
          remove
          {

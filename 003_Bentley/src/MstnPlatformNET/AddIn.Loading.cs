@@ -1,6 +1,7 @@
 /*
  * The add-in members the newer generation's AddIn file calls that it does not hold: its command table
- * read from the add-in assembly, the unload hook that lets the host ask the add-in before it goes,
+ * read from the add-in assembly (each key-in bound to its handler in the host's key-in table, as the
+ * older generation's CommandTables does), the launch step (construct with the descriptor, then Run), the unload hook that lets the host ask the add-in before it goes,
  * loading through the host, the model-changed raise, and the constructors of the event arguments
  * built from the host's records.
  */
@@ -13,17 +14,23 @@ namespace Bentley.MstnPlatformNET
 {
     public abstract partial class AddIn
     {
-        /// <summary>Reads the command table of this add-in's assembly into the host.</summary>
+        /// <summary>Reads the command table of this add-in's assembly into the host, with its handlers.</summary>
         private void LoadCommandTable ()
         {
-            ReadCommandTable (GetType ().Assembly, 0, 0);
+            ReadCommandTable (GetType ().Assembly, this);
+        }
+
+        private static int ReadCommandTable (Assembly assembly, int firstCommandNumber, int commandClass)
+        {
+            return ReadCommandTable (assembly, null);
         }
 
         /// <summary>
         /// Reads the key-in tree resources ("*.commands.xml") of an assembly and tells the host their
-        /// key-ins; returns how many it read.
+        /// key-ins; for a loaded add-in, each key-in's Function (Namespace.Class.Method, a public static
+        /// method taking the rest of the key-in) becomes its handler. Returns how many it read.
         /// </summary>
-        private static int ReadCommandTable (Assembly assembly, int firstCommandNumber, int commandClass)
+        private static int ReadCommandTable (Assembly assembly, AddIn addIn)
         {
             int count = 0;
             if (assembly.IsDynamic)
@@ -37,11 +44,30 @@ namespace Bentley.MstnPlatformNET
                     doc.Load (stream);
                 foreach (XmlElement handler in doc.SelectNodes ("//KeyinHandler"))
                 {
-                    Module1.mdlParse_addCommandTableKeyin (assembly.GetName ().Name, handler.GetAttribute ("Keyin"));
+                    string keyin = handler.GetAttribute ("Keyin");
+                    Module1.mdlParse_addCommandTableKeyin (assembly.GetName ().Name, keyin);
                     count++;
+                    if (null == addIn)
+                        continue;
+                    string function = handler.GetAttribute ("Function");
+                    Bentley.Internal.MstnPlatformNET.MstnCmdDelegate cmd = addIn.Hooks.GetCmdDelegateFromStaticMethodName (function, assembly);
+                    if (null == cmd)
+                        throw new InvalidOperationException (string.Format ("Key-in \"{0}\": no public static method {1}(string)", keyin, function));
+                    addIn.Hooks.RetainReferenceToPreventCollection (cmd);
+                    Bentley.Internal.MicroStation.CommandTables.AddKeyin (addIn.MdlTaskId, keyin,
+                        (Bentley.Internal.MicroStation.MstnCmdDelegate) Delegate.CreateDelegate (typeof (Bentley.Internal.MicroStation.MstnCmdDelegate), cmd.Method));
                 }
             }
             return count;
+        }
+
+        /// <summary>Constructs the add-in type with its descriptor, hands it to the launcher, and runs it.</summary>
+        internal static int Launch (Type addInType, IntPtr mdlDescriptor, string[] commandLine)
+        {
+            AddIn addIn = (AddIn) Activator.CreateInstance (addInType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                null, new object[] { mdlDescriptor }, null);
+            addIn.SetAddInInstanceInLauncher ();
+            return addIn.Run (commandLine);
         }
 
         private unsafe void SetUnloadHook ()

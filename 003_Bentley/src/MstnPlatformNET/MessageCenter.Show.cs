@@ -1,6 +1,6 @@
 /*
  * The message kinds and alert choices of MessageCenter, and ShowMessage, which writes the message to
- * the host's message output (an alert also reaches the host's status output).
+ * the host's message output and, with an alert box asked for, shows it in the host's alert box.
  */
 namespace Bentley.MstnPlatformNET
 {
@@ -25,7 +25,11 @@ namespace Bentley.MstnPlatformNET
             string text = string.IsNullOrEmpty(detailedMessage) ? string.Format("{0}: {1}", messageType, briefMessage)
                                                                 : string.Format("{0}: {1} ({2})", messageType, briefMessage, detailedMessage);
             fixed (char* p = text)
+            {
                 Module1.mdlOutput_statusU(p);
+                if (MessageAlert.ActivityLogAlertBox == alertType)
+                    Module1.mdlDialog_openAlert(p);
+            }
         }
     }
 }

@@ -10,7 +10,9 @@
  *
  * Keyin is the key-in words (matched whole-word, case-insensitively); Function is the
  * Namespace.Class.Method of a public static void method taking the rest of the key-in as a string.
- * A key-in goes to the handler with the longest matching words.
+ * Each key-in goes into the host's key-in table, one per process, under the add-in's task: the host
+ * runs the handler with the longest matching words, in the add-in's own app domain, and drops a
+ * task's key-ins when it unloads.
  */
 using System;
 using System.Collections;
@@ -23,14 +25,16 @@ namespace Bentley.Internal.MicroStation
 {
     public static class CommandTables
         {
+        /// <summary>Runs a key-in's handler under the managed exception handler, as the host calls it.</summary>
         class Entry
             {
-            internal string[] Words;
             internal MstnCmdDelegate Handler;
-            internal AddIn Owner;
-            }
 
-        static ArrayList s_entries = new ArrayList ();
+            internal unsafe void Run (char* unparsed)
+                {
+                CoreHook.get_InstanceDelegate (CoreHook.IsExceptionHandlerOn) (Handler, new string (unparsed));
+                }
+            }
 
         /// <summary>Reads the key-in tree of an add-in and records its handlers; a missing tree loads nothing.</summary>
         public static void LoadKeyinTables (string keyinTreeFqn, AddIn addIn)
@@ -53,62 +57,28 @@ namespace Bentley.Internal.MicroStation
                 if (null == cmd)
                     throw new InvalidOperationException (string.Format ("Key-in \"{0}\": no public static method {1}(string)", keyin, function));
                 addIn.Hooks.RetainReferenceToPreventCollection (cmd);
-                Entry entry = new Entry ();
-                entry.Words = SplitWords (keyin);
-                entry.Handler = cmd;
-                entry.Owner = addIn;
-                lock (s_entries)
-                    s_entries.Add (entry);
+                AddKeyin (addIn.MdlTaskId, keyin, cmd);
                 }
-            addIn.UnloadedEvent += new AddIn.UnloadedEventHandler (OnAddInUnloaded);
             }
 
-        static void OnAddInUnloaded (AddIn sender, AddIn.UnloadedEventArgs eventArgs)
+        /// <summary>Gives a key-in of a task and its handler to the host's key-in table.</summary>
+        internal static unsafe void AddKeyin (string taskId, string keyin, MstnCmdDelegate handler)
             {
-            lock (s_entries)
-                for (int i = s_entries.Count - 1; i >= 0; i--)
-                    if (((Entry)s_entries[i]).Owner == sender)
-                        s_entries.RemoveAt (i);
+            Entry entry = new Entry ();
+            entry.Handler = handler;
+            global::Module1.AddKeyin (taskId, keyin, new Bentley.Internal.MstnPlatformNET.MstnCmdDelegateUnsafe (entry.Run));
             }
 
-        static string[] SplitWords (string text)
+        /// <summary>The key-ins of a task, as its key-in tree gives them.</summary>
+        public static string[] GetKeyins (string taskId)
             {
-            return text.Split (new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-            }
-
-        /// <summary>The key-ins of an add-in, as its key-in tree gives them.</summary>
-        public static string[] GetKeyins (AddIn addIn)
-            {
-            ArrayList keyins = new ArrayList ();
-            lock (s_entries)
-                foreach (Entry entry in s_entries)
-                    if (entry.Owner == addIn)
-                        keyins.Add (string.Join (" ", entry.Words));
-            return (string[])keyins.ToArray (typeof (string));
+            return global::Module1.GetKeyins (taskId);
             }
 
         /// <summary>Runs the handler of a key-in; false when no loaded add-in has it.</summary>
         public static bool Dispatch (string keyin)
             {
-            string[] words = SplitWords (keyin);
-            Entry best = null;
-            lock (s_entries)
-                foreach (Entry entry in s_entries)
-                    {
-                    if (entry.Words.Length > words.Length || (null != best && best.Words.Length >= entry.Words.Length))
-                        continue;
-                    bool match = true;
-                    for (int i = 0; i < entry.Words.Length && match; i++)
-                        match = 0 == string.Compare (entry.Words[i], words[i], StringComparison.OrdinalIgnoreCase);
-                    if (match)
-                        best = entry;
-                    }
-            if (null == best)
-                return false;
-
-            string unparsed = string.Join (" ", words, best.Words.Length, words.Length - best.Words.Length);
-            CoreHook.get_InstanceDelegate (CoreHook.IsExceptionHandlerOn) (best.Handler, unparsed);
-            return true;
+            return global::Module1.DispatchKeyin (keyin);
             }
         }
 }

@@ -24,7 +24,7 @@ this class gets unloaded if it is inside an AppDomain that got unloaded.
         static bool s_IsPrimordialAppDomain = false;
         static string AppManagerSingletonKey = "AppManager.MicroStation";
         string    m_mdlTaskId;
-        Bentley.MicroStation.AddIn m_addIn;
+        MarshalByRefObject m_addIn;     // the add-in of either generation
 
         const int StatusSuccess = 0;
         const int StatusMdlNotFound = -113;
@@ -37,7 +37,12 @@ this class gets unloaded if it is inside an AppDomain that got unloaded.
 
         internal Bentley.MicroStation.AddIn AddIn
             {
-            get {return m_addIn;}
+            get {return m_addIn as Bentley.MicroStation.AddIn;}
+            }
+
+        internal Bentley.MstnPlatformNET.AddIn NewerAddIn
+            {
+            get {return m_addIn as Bentley.MstnPlatformNET.AddIn;}
             }
 
         internal AppDomain GetAppDomain()
@@ -309,6 +314,11 @@ AppDomain appDomain
             m_addIn = addIn;
             }
 
+        private void SetAddInInstance(Bentley.MstnPlatformNET.AddIn addIn)
+            {
+            m_addIn = addIn;
+            }
+
         /*---------------------------------------------------------------------------------**//**
         * Strip the directory and an optional ".ma" extension from the given file name.
         +---------------+---------------+---------------+---------------+---------------+------*/
@@ -388,10 +398,11 @@ AppDomain appDomain
             string candidateTaskId = null;
             System.Type noTaskIdCandidateType = null;
             //
-            // Find the types in this assembly which are subclasses of the class given above.
+            // Find the types in this assembly which are subclasses of the classes given above (either generation's AddIn).
             // Abstract classes are not considered real subclasses.
             //
             System.Type addInTypeClass = typeof (Bentley.MicroStation.AddIn);
+            System.Type newerAddInTypeClass = typeof (Bentley.MstnPlatformNET.AddIn);
 
             System.Type [] duplicateArgTypes = new System.Type [1];
             duplicateArgTypes[0] = typeof (System.IntPtr);
@@ -401,7 +412,7 @@ AppDomain appDomain
 
             foreach (System.Type candType in types)
                 {
-                if (!candType.IsSubclassOf(addInTypeClass) || candType.IsAbstract)
+                if (!(candType.IsSubclassOf(addInTypeClass) || candType.IsSubclassOf(newerAddInTypeClass)) || candType.IsAbstract)
                     {
                     continue;
                     }
@@ -479,8 +490,9 @@ AppDomain appDomain
 
         private Type[] GetAddInTypesFromAssemblyAttribute(Assembly assembly)
             {
-            object[] attribs = assembly.GetCustomAttributes(typeof(Bentley.MicroStation.AddInClassAttribute), false);
-            if (attribs.Length == 0)
+            System.Collections.ArrayList attribs = new System.Collections.ArrayList(assembly.GetCustomAttributes(typeof(Bentley.MicroStation.AddInClassAttribute), false));
+            attribs.AddRange(assembly.GetCustomAttributes(typeof(Bentley.MstnPlatformNET.AddInClassAttribute), false));
+            if (attribs.Count == 0)
                 return null;
 
             System.Collections.ArrayList types = new System.Collections.ArrayList();
@@ -488,11 +500,12 @@ AppDomain appDomain
             foreach (object attrib in attribs)
             {
             Bentley.MicroStation.AddInClassAttribute addInClassAttrib = attrib as Bentley.MicroStation.AddInClassAttribute;
-            if (null != addInClassAttrib)
+            Bentley.MstnPlatformNET.AddInClassAttribute newerAddInClassAttrib = attrib as Bentley.MstnPlatformNET.AddInClassAttribute;
+            if (null != addInClassAttrib || null != newerAddInClassAttrib)
                 {
                 try
                     {
-                    Type type = assembly.GetType(addInClassAttrib.ClassName);
+                    Type type = assembly.GetType(null != addInClassAttrib ? addInClassAttrib.ClassName : newerAddInClassAttrib.ClassName);
                     types.Add(type);
                     }
                 catch (Exception)
@@ -521,7 +534,7 @@ AppDomain appDomain
                 {
                 return attrib.MdlTaskID;
                 }
-            return null;
+            return Bentley.MstnPlatformNET.AddIn.GetMdlTaskID ((Bentley.MstnPlatformNET.AddInAttribute)System.Attribute.GetCustomAttribute(addInType, typeof(Bentley.MstnPlatformNET.AddInAttribute)));
             }
 
         public string MdlTaskId

@@ -1,6 +1,6 @@
 /*
- * The loader steps the DotNetShim files call but do not hold: the launcher finds the add-in type,
- * has the host fork a task for it and launches it; unloading drops it; and the add-in manager's
+ * The loader steps the DotNetShim files call but do not hold: the launcher finds the add-in type (of
+ * either generation), has the host fork a task for it and launches it; unloading drops it; and the add-in manager's
  * load, configuration-list and GC key-in commands and the dialog's Details, app Unload and Key-ins buttons.
  */
 using System;
@@ -39,6 +39,13 @@ namespace Bentley.Internal.MicroStation.DotNetShim
             string arguments = IntPtr.Zero == forkParams->loadInfoP ? "" : Marshal.PtrToStringAnsi (forkParams->loadInfoP);
             string[] commandLine = (assemblyRootName + " " + arguments).Split (new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
+            if (addInType.IsSubclassOf (typeof (Bentley.MstnPlatformNET.AddIn)))
+                {
+                Bentley.MstnPlatformNET.AddIn.set_AddInTypeToInstance (m_mdlTaskId, addInType);
+                Bentley.MstnPlatformNET.AddIn.set_AddInReceiverDelegate (m_mdlTaskId, new Bentley.MstnPlatformNET.AddIn.ReceiverDelegate (SetAddInInstance));
+                *statusCodeP = Bentley.MstnPlatformNET.AddIn.Launch (addInType, (IntPtr)desc, commandLine);
+                return (IntPtr)desc;
+                }
             Bentley.MicroStation.AddIn.set_AddInTypeToInstance (m_mdlTaskId, addInType);
             Bentley.MicroStation.AddIn.set_AddInReceiverDelegate (m_mdlTaskId, new Bentley.MicroStation.AddIn.ReceiverDelegate (SetAddInInstance));
             *statusCodeP = Bentley.MicroStation.AddIn.Launch (addInType, (IntPtr)desc, commandLine);
@@ -48,6 +55,12 @@ namespace Bentley.Internal.MicroStation.DotNetShim
         internal void UnloadMdlProgram (int keepStub)
             {
             m_addIn = null;
+            }
+
+        /// <summary>Where the add-in's assembly was loaded from (asked in the add-in's own domain).</summary>
+        internal string AddInAssemblyLocation
+            {
+            get {return null == m_addIn ? null : m_addIn.GetType ().Assembly.Location;}
             }
 
         /// <summary>The folders named by a search configuration variable (';'-separated), or none.</summary>
@@ -82,10 +95,23 @@ namespace Bentley.Internal.MicroStation.DotNetShim
             Bentley.MicroStation.AddIn.LoadLibraryAddIn (names[0], names.Length > 1 ? names[1] : null, names.Length > 2 ? names[2] : null, parts.Length > 1 ? parts[1] : null);
             }
 
-        /// <summary>Loads each add-in named in a configuration list file (one NAME[,TASKID[,DOMAIN]] a line).</summary>
-        static void LoadConfigListCmd (string unparsed)
+        /// <summary>Loads each add-in named in a configuration list file (one NAME[,TASKID[,DOMAIN]] a line); a file that can't be read is reported.</summary>
+        static unsafe void LoadConfigListCmd (string unparsed)
             {
-            foreach (string line in System.IO.File.ReadAllLines (unparsed.Trim ()))
+            string[] lines;
+            try
+                {
+                lines = System.IO.File.ReadAllLines (unparsed.Trim ());
+                }
+            catch (Exception e)
+                {
+                if (!(e is System.IO.IOException || e is ArgumentException || e is UnauthorizedAccessException))
+                    throw;
+                fixed (char* text = e.Message)
+                    global::Module1.mdlOutput_statusU (text);
+                return;
+                }
+            foreach (string line in lines)
                 if (0 != line.Trim ().Length && !line.TrimStart ().StartsWith ("#"))
                     LoadAddInCmd (line);
             }
@@ -145,7 +171,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
             if (null == mdlApp)
                 return;
             System.Windows.Forms.MessageBox.Show (this, String.Format ("Application: {0}\nTask id: {1}\nAssembly: {2}\nApplication domain: {3}",
-                mdlApp.Name, mdlApp.MdlTaskId, mdlApp.AddIn.GetType ().Assembly.Location, mdlApp.Domain.DisplayMember), "Details");
+                mdlApp.Name, mdlApp.MdlTaskId, mdlApp.Launcher.AddInAssemblyLocation, mdlApp.Domain.DisplayMember), "Details");
             }
 
         void AppKeyInsButton_Click (object sender, System.EventArgs e)
@@ -153,7 +179,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
             MdlApp mdlApp = AppsListBox.SelectedItem as MdlApp;
             if (null == mdlApp)
                 return;
-            System.Windows.Forms.MessageBox.Show (this, String.Join ("\n", CommandTables.GetKeyins (mdlApp.AddIn)), "Key-ins");
+            System.Windows.Forms.MessageBox.Show (this, String.Join ("\n", CommandTables.GetKeyins (mdlApp.MdlTaskId)), "Key-ins");
             }
 
         void AppUnloadButton_Click (object sender, System.EventArgs e)
