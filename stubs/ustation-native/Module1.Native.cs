@@ -14,6 +14,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
 
 [assembly: InternalsVisibleTo("CadHost")]
+[assembly: InternalsVisibleTo("Host.Tests")]
 
 internal partial class Module1
 {

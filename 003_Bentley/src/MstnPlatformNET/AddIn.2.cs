@@ -1361,7 +1361,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 			public Response ResponseCode;
 			public UnloadingEventArgs (UnloadReasons reasonCode) : base (reasonCode)
 			{
-				ResponseCode = Response.UnloadAbort;
+				ResponseCode = Response.UnloadProceed;
 			} // of ctor
 
 			#region class Response
