@@ -15,7 +15,6 @@
  * task's key-ins when it unloads.
  */
 using System;
-using System.Collections;
 using System.IO;
 using System.Xml;
 
