@@ -1,9 +1,9 @@
 /*
  * The add-in members the newer generation's AddIn file calls that it does not hold: its command table
  * read from the add-in assembly (each key-in bound to its handler in the host's key-in table, as the
- * older generation's CommandTables does), the launch step (construct with the descriptor, then Run), the unload hook that lets the host ask the add-in before it goes,
- * loading through the host, the model-changed raise, and the constructors of the event arguments
- * built from the host's records.
+ * older generation's CommandTables does), the launch step (construct with the descriptor, then Run),
+ * the unload hook that lets the host ask the add-in before it goes, loading through the host, the
+ * model-changed raise, and the constructors of the event arguments built from the host's records.
  */
 using System;
 using System.IO;

@@ -1,7 +1,8 @@
 /*
  * The loader steps the DotNetShim files call but do not hold: the launcher finds the add-in type (of
- * either generation), has the host fork a task for it and launches it; unloading drops it; and the add-in manager's
- * load, configuration-list and GC key-in commands and the dialog's Details, app Unload and Key-ins buttons.
+ * either generation), has the host fork a task for it and launches it; unloading drops it; and the
+ * add-in manager's load, configuration-list and GC key-in commands and the dialog's Details, app
+ * Unload and Key-ins buttons.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -103,10 +104,8 @@ namespace Bentley.Internal.MicroStation.DotNetShim
                 {
                 lines = System.IO.File.ReadAllLines (unparsed.Trim ());
                 }
-            catch (Exception e)
+            catch (Exception e) when (e is System.IO.IOException || e is ArgumentException || e is UnauthorizedAccessException)
                 {
-                if (!(e is System.IO.IOException || e is ArgumentException || e is UnauthorizedAccessException))
-                    throw;
                 fixed (char* text = e.Message)
                     global::Module1.mdlOutput_statusU (text);
                 return;
