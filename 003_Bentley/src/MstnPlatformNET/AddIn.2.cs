@@ -418,6 +418,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnReloadGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnReloadGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlReloadProgramDelegate (generateReloadEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_RELOAD_PROGRAM, m_OnReloadGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnReloadGeneratorDelegate, value);
          } // of add ReloadEvent
          remove
          {
@@ -1352,7 +1361,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 			public Response ResponseCode;
 			public UnloadingEventArgs (UnloadReasons reasonCode) : base (reasonCode)
 			{
-				ResponseCode = Response.UnloadAbort;
+				ResponseCode = Response.UnloadProceed;
 			} // of ctor
 
 			#region class Response
