@@ -219,6 +219,8 @@ namespace Bentley.Interop.MicroStationDGN
     {
         public bool FenceClip { get; set; }
         public bool FenceOverlap { get; set; }
+        /// <summary>The level new elements are placed on.</summary>
+        public Level Level { get; set; }
     }
 }
 

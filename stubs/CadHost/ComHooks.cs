@@ -10,11 +10,13 @@ namespace CadHost
 {
     public static class ComHooks
     {
-        /// <summary>Docks add-in forms into the main window and takes "xy=X,Y[,Z]" as a data point and "reset" as a reset.</summary>
+        /// <summary>Docks add-in forms into the main window, takes "xy=X,Y[,Z]" as a data point and "reset" as a reset,
+        /// and adds the host's own commands over the design file (DesignKeyins).</summary>
         public static void Join()
         {
             WindowManager.DockRequested = w => HostWindow.Dock(w.Content, ToDockStyle(w.Location));
             Host.KeyinHandlers.Add(DataPointOrReset);
+            Host.KeyinHandlers.Add(DesignKeyins.Run);
             Bentley.Interop.MicroStationDGN.Application app = ComUtilities.ComApp;
             string shown = "";
             app.MessagesChanged += () =>
@@ -37,23 +39,46 @@ namespace CadHost
             }
         }
 
+        /// <summary>A data point and a reset go to the add-in waiting for input, else to the host's own command
+        /// (placing an element, or else picking the element under the point); a malformed point is refused.</summary>
         static bool DataPointOrReset(string keyin)
         {
             string text = keyin.Trim();
+            CadInputQueue queue = ComUtilities.ComApp.CadInputQueue;
             if (string.Equals(text, "reset", System.StringComparison.OrdinalIgnoreCase))
             {
-                ComUtilities.ComApp.CadInputQueue.SendReset();
+                if (queue.IsWaiting || !DesignKeyins.Reset())
+                    queue.SendReset();
                 return true;
             }
             if (!text.StartsWith("xy=", System.StringComparison.OrdinalIgnoreCase))
                 return false;
+            Point3d point;
+            if (!TryParsePoint(text, out point))
+                Module1.WriteMessage("Invalid point");
+            else if (queue.IsWaiting)
+                queue.SendDataPoint(point);
+            else
+                DesignKeyins.DataPoint(point);
+            return true;
+        }
+
+        /// <summary>Reads "xy=X,Y[,Z]".</summary>
+        internal static bool TryParsePoint(string text, out Point3d point)
+        {
+            point = new Point3d();
+            if (!text.StartsWith("xy=", System.StringComparison.OrdinalIgnoreCase))
+                return false;
             string[] parts = text.Substring(3).Split(',');
-            Point3d point = new Point3d();
-            point.X = double.Parse(parts[0], CultureInfo.InvariantCulture);
-            point.Y = double.Parse(parts[1], CultureInfo.InvariantCulture);
-            if (parts.Length > 2)
-                point.Z = double.Parse(parts[2], CultureInfo.InvariantCulture);
-            ComUtilities.ComApp.CadInputQueue.SendDataPoint(point);
+            double x, y, z = 0;
+            if (parts.Length < 2 || parts.Length > 3
+                || !double.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                || !double.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y)
+                || (parts.Length > 2 && !double.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out z)))
+                return false;
+            point.X = x;
+            point.Y = y;
+            point.Z = z;
             return true;
         }
     }
