@@ -1,5 +1,5 @@
 // Stand-in for the CAD host maker's EC objects library: the expression evaluator and symbol provider
-// registry the newer generation's named expressions use (the evaluator itself is set by its owner).
+// registry the newer generation's named expressions use (the evaluator itself is in Expressions.cs; the host sets it).
 using System.Collections.Generic;
 using System.Collections.Specialized;
 

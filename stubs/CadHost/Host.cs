@@ -49,6 +49,12 @@ namespace CadHost
                 Module1.WriteMessage("The managed layer did not start");
                 return;
             }
+            // the user's special folders (both generations): the product's file locations replace the temporary ones
+            Module1.CreateSpecialFolders();
+            Module1.CreateSessionFolders();
+            // the named expressions' evaluator (both generations), their symbol sets, and the expression key-ins
+            ExpressionKeyins.Join();
+            KeyinHandlers.Add(ExpressionKeyins.Run);
             // system add-in
             Module1.CreateSystemAddIn(Module1.mdlSystem_getUstnMdlDesc());
             // the newer generation's system add-in, on the same host descriptor

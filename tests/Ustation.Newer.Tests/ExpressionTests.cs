@@ -1,29 +1,15 @@
 using System;
 using System.Collections.Specialized;
 using System.Xml;
-using Bentley.ECObjects.Expressions;
 using Bentley.Internal.MstnPlatformNET;
 using Xunit;
 
-// Named expressions of the newer generation: kept in the master design file, evaluated by the evaluator its owner sets.
+// Named expressions of the newer generation: kept in the master design file, evaluated by the evaluator the host sets.
 public class ExpressionTests
 {
-    // evaluates "true"/"false" and integer literals (the expression language itself is outside code)
-    class LiteralEvaluator : IExpressionEvaluator
-    {
-        public object EvaluateExpression(string expression, object contextObject, StringCollection requiredSymbolSets)
-        {
-            bool b;
-            int i;
-            return bool.TryParse(expression.Trim(), out b) ? (object)b : int.TryParse(expression.Trim(), out i) ? (object)i : null;
-        }
-        public object ProcessAssignmentExpression(string expression, object contextObject, StringCollection requiredSymbolSets) { return null; }
-    }
-
     public ExpressionTests()
     {
         CadHost.Host.Start();
-        NamedExpressionManager.ExpressionEvaluator = new LiteralEvaluator();
     }
 
     [Fact]
