@@ -76,7 +76,7 @@ public class HostTests
         Keyin("mdl reload TestAddIn again");
         Keyin("mdl unload TestAddIn");
         Assert.Equal(new[] { "newfile AfterDesignFileOpen one.dgn", "newfile BeforeDesignFileClose one.dgn",
-                             "newfile AfterDesignFileOpen two.dgn", "reload TestAddIn again" }, Log.Log.Skip(1).Take(4));
+                             "newfile AfterDesignFileOpen two.dgn", "reload TestAddIn again" }, Log.Log.SkipWhile(line => !line.EndsWith(" one.dgn")).Take(4));
     }
 
     [Fact]
