@@ -101,9 +101,9 @@ internal unsafe partial class Module1
     internal static int dgnCache_isDrawing(void* cache) { return (s_modelFlags >> 8) & 1; }
 
     // ---- host events: the other kinds of callback a task registers with mdlSystem_setFunction (the first four
-    // are in Module1.Native.cs). The element store, the level table, opening and closing a design file and model
-    // activation raise theirs; the stand-in has no undo, save, compress, export, XAttribute changes, references,
-    // selected-view changes or dimension styles, so those are only held.
+    // are in Module1.Native.cs). The element store, the level table, opening and closing a design file, model
+    // activation and attaching a reference raise theirs; the stand-in has no undo, save, compress, export, XAttribute
+    // changes, reference detaching or changes, selected-view changes or dimension styles, so those are only held.
     internal const int SYSTEM_CHILD_TERMINATED = 10;
     internal const int SYSTEM_EXIT_DESIGN_FILE_STATE = 11;
     internal const int SYSTEM_COMPRESS_DESIGN_FILE = 12;

@@ -212,6 +212,8 @@ internal unsafe partial class Module1
         s_referenceFiles[modelRef] = file;
         s_referenceFileNames[file] = Marshal.StringToHGlobalUni(fileName);
         References.Add(modelRef);
+        foreach (var function in Registered<Bentley.Internal.MicroStation.MdlReferenceAttachedDelegate>(SYSTEM_REFERENCE_ATTACHED))
+            function((Bentley.Ustn.DgnModelRef*)modelRef, 0);  // a new attachment
         return (Bentley.Ustn.DgnModelRef*)modelRef;
     }
     internal static bool IsReference(void* modelRef) { return References.Contains((IntPtr)modelRef); }

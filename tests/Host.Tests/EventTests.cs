@@ -46,8 +46,9 @@ public class EventTests
         try
         {
             Host.Keyin("newfile watched.dgn");
+            Host.Keyin("reference attach other.dgn");
             Bentley.Internal.MicroStation.Session.Instance.CloseDesignFile();
-            Assert.Equal(new[] { "opening watched.dgn", "model Active", "exit design file" }, Log.Log.Where(l => !l.StartsWith("newfile")));
+            Assert.Equal(new[] { "opening watched.dgn", "model Active", "reference New", "exit design file" }, Log.Log.Where(l => !l.StartsWith("newfile")));
         }
         finally
         {

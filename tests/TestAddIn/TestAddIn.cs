@@ -51,6 +51,7 @@ namespace TestAddIn
             addIn.ModelChangedEvent += (s, e) => TestAddIn.Log.Add("model " + e.Change);
             addIn.BeforeNewDesignFileEvent += (s, e) => TestAddIn.Log.Add("opening " + e.Name);
             addIn.ExitDesignFileStateEvent += (s, e) => TestAddIn.Log.Add("exit design file");
+            addIn.ReferenceAttachedEvent += (s, e) => TestAddIn.Log.Add("reference " + e.Cause);
         }
     }
 }
