@@ -52,7 +52,7 @@ public class NatAttributesReceiver : IDisposable {
   }
 
   private void SwigDirectorSetAttribute(string attributeName, int type, string valuesarray) {
-    SetAttribute(attributeName, (BLvarianttype)type, valuesarray);
+    NatBSDKPINVOKE.SwigDirectorCall(() => SetAttribute(attributeName, (BLvarianttype)type, valuesarray));
   }
 
   public delegate void SwigDelegateNatAttributesReceiver_0(string attributeName, int type, string valuesarray);

@@ -66,15 +66,15 @@ public class NatBDTMGrid : IDisposable {
   }
 
   private void SwigDirectorInitialize(int resolution, int dtmCovering) {
-    Initialize(resolution, dtmCovering);
+    NatBSDKPINVOKE.SwigDirectorCall(() => Initialize(resolution, dtmCovering));
   }
 
   private IntPtr SwigDirectorGetWritableDTMRow() {
-    return SWIGTYPE_p___int32.getCPtr(GetWritableDTMRow()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => SWIGTYPE_p___int32.getCPtr(GetWritableDTMRow()).Handle);
   }
 
   private void SwigDirectorProcessDTMRow() {
-    ProcessDTMRow();
+    NatBSDKPINVOKE.SwigDirectorCall(() => ProcessDTMRow());
   }
 
   public delegate void SwigDelegateNatBDTMGrid_0(int resolution, int dtmCovering);

@@ -3,12 +3,26 @@ using System.Runtime.InteropServices;
 
 internal partial class NatBSDKPINVOKE {
 
-  // The module exports no SWIG exception or string callbacks to register, so these helpers hold nothing
-  // and SWIGPendingException.Pending stays false unless managed code sets an exception.
+  // The module exports no SWIG exception or string callbacks to register, so these helpers hold nothing;
+  // SWIGPendingException holds what a director's managed override threw (see SwigDirectorCall).
   protected class SWIGExceptionHelper {
   }
 
   protected class SWIGStringHelper {
+  }
+
+  // Every director shim calls its override through these: an exception must not unwind through the native frames
+  // (their lock would stay held), so it is kept pending, the native call returns normally and its wrapper throws it.
+  // Once one is pending, the call's further callbacks are skipped (their results are the defaults).
+  internal static void SwigDirectorCall(Action call) {
+    if (!SWIGPendingException.Pending)
+      try { call(); } catch (Exception e) { SWIGPendingException.Set(e); }
+  }
+
+  internal static T SwigDirectorCall<T>(Func<T> call) {
+    if (!SWIGPendingException.Pending)
+      try { return call(); } catch (Exception e) { SWIGPendingException.Set(e); }
+    return default(T);
   }
 
   public class SWIGPendingException {

@@ -58,11 +58,11 @@ public class NatBitmapSerializer : IDisposable {
   }
 
   private void SwigDirectorInitialize(int imageFormat, int width, int height) {
-    Initialize(imageFormat, width, height);
+    NatBSDKPINVOKE.SwigDirectorCall(() => Initialize(imageFormat, width, height));
   }
 
   private void SwigDirectorSetLine(int lineNumber, IntPtr line) {
-    SetLine(lineNumber, (line == IntPtr.Zero) ? null : new SWIGTYPE_p_unsigned_char(line, false));
+    NatBSDKPINVOKE.SwigDirectorCall(() => SetLine(lineNumber, (line == IntPtr.Zero) ? null : new SWIGTYPE_p_unsigned_char(line, false)));
   }
 
   public delegate void SwigDelegateNatBitmapSerializer_0(int imageFormat, int width, int height);

@@ -66,15 +66,15 @@ public class NatMeshReceiver : IDisposable {
   }
 
   private void SwigDirectorInitialize(int shapesCount, IntPtr textureLoader) {
-    Initialize(shapesCount, (textureLoader == IntPtr.Zero) ? null : new NatTextureLoaderReceiver(textureLoader, false));
+    NatBSDKPINVOKE.SwigDirectorCall(() => Initialize(shapesCount, (textureLoader == IntPtr.Zero) ? null : new NatTextureLoaderReceiver(textureLoader, false)));
   }
 
   private IntPtr SwigDirectorGetWritableShape() {
-    return NatShapeReceiver.getCPtr(GetWritableShape()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => NatShapeReceiver.getCPtr(GetWritableShape()).Handle);
   }
 
   private void SwigDirectorProcessShape() {
-    ProcessShape();
+    NatBSDKPINVOKE.SwigDirectorCall(() => ProcessShape());
   }
 
   public delegate void SwigDelegateNatMeshReceiver_0(int shapesCount, IntPtr textureLoader);

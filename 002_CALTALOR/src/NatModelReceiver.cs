@@ -100,35 +100,35 @@ public class NatModelReceiver : IDisposable {
   }
 
   private void SwigDirectorInitialize(int meshesCount, int vertexCount, string vertexOffset) {
-    Initialize(meshesCount, vertexCount, vertexOffset);
+    NatBSDKPINVOKE.SwigDirectorCall(() => Initialize(meshesCount, vertexCount, vertexOffset));
   }
 
   private void SwigDirectorSetAttribute(int attributeName, int type, string valuesarray) {
-    SetAttribute((PrilaZoModel.BLmodelattr)attributeName, (BLvarianttype)type, valuesarray);
+    NatBSDKPINVOKE.SwigDirectorCall(() => SetAttribute((PrilaZoModel.BLmodelattr)attributeName, (BLvarianttype)type, valuesarray));
   }
 
   private IntPtr SwigDirectorGetWritableVertexArray() {
-    return SWIGTYPE_p___int32.getCPtr(GetWritableVertexArray()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => SWIGTYPE_p___int32.getCPtr(GetWritableVertexArray()).Handle);
   }
 
   private void SwigDirectorProcessVertexArray() {
-    ProcessVertexArray();
+    NatBSDKPINVOKE.SwigDirectorCall(() => ProcessVertexArray());
   }
 
   private IntPtr SwigDirectorGetWritableTexCoordsArray() {
-    return SWIGTYPE_p___int32.getCPtr(GetWritableTexCoordsArray()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => SWIGTYPE_p___int32.getCPtr(GetWritableTexCoordsArray()).Handle);
   }
 
   private void SwigDirectorProcessTexCoordsArray() {
-    ProcessTexCoordsArray();
+    NatBSDKPINVOKE.SwigDirectorCall(() => ProcessTexCoordsArray());
   }
 
   private IntPtr SwigDirectorGetWritableMesh() {
-    return NatMeshReceiver.getCPtr(GetWritableMesh()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => NatMeshReceiver.getCPtr(GetWritableMesh()).Handle);
   }
 
   private void SwigDirectorProcessMesh() {
-    ProcessMesh();
+    NatBSDKPINVOKE.SwigDirectorCall(() => ProcessMesh());
   }
 
   public delegate void SwigDelegateNatModelReceiver_0(int meshesCount, int vertexCount, string vertexOffset);

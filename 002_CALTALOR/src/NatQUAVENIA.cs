@@ -58,6 +58,7 @@ public class NatQUAVENIA {
 
   public static BLerror Release() {
     BLerror ret = (BLerror)NatBSDKPINVOKE.Release();
+    if (NatBSDKPINVOKE.SWIGPendingException.Pending) throw NatBSDKPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
@@ -535,6 +536,7 @@ public class NatQUAVENIA {
 
   public static BLerror BDataLoader_AddDataSource(int dataLoaderID, int priority, string name) {
     BLerror ret = (BLerror)NatBSDKPINVOKE.BDataLoader_AddDataSource(dataLoaderID, priority, name);
+    if (NatBSDKPINVOKE.SWIGPendingException.Pending) throw NatBSDKPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 

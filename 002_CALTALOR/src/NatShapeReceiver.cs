@@ -66,15 +66,15 @@ public class NatShapeReceiver : IDisposable {
   }
 
   private void SwigDirectorInitialize(int shapeType, int vertexCount, string colorComponents) {
-    Initialize((PrilaZoShape.BLshapetype)shapeType, vertexCount, colorComponents);
+    NatBSDKPINVOKE.SwigDirectorCall(() => Initialize((PrilaZoShape.BLshapetype)shapeType, vertexCount, colorComponents));
   }
 
   private void SwigDirectorSetAttribute(int attributeName, int type, string valuesarray) {
-    SetAttribute((PrilaZoShape.BLshapeattr)attributeName, (BLvarianttype)type, valuesarray);
+    NatBSDKPINVOKE.SwigDirectorCall(() => SetAttribute((PrilaZoShape.BLshapeattr)attributeName, (BLvarianttype)type, valuesarray));
   }
 
   private IntPtr SwigDirectorGetWritableVertexesIndexes() {
-    return SWIGTYPE_p_signed___int32.getCPtr(GetWritableVertexesIndexes()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => SWIGTYPE_p_signed___int32.getCPtr(GetWritableVertexesIndexes()).Handle);
   }
 
   public delegate void SwigDelegateNatShapeReceiver_0(int shapeType, int vertexCount, string colorComponents);

@@ -52,7 +52,7 @@ public class NatStringReceiver : IDisposable {
   }
 
   private void SwigDirectorLoadStringParameter(string value) {
-    LoadStringParameter(value);
+    NatBSDKPINVOKE.SwigDirectorCall(() => LoadStringParameter(value));
   }
 
   public delegate void SwigDelegateNatStringReceiver_0(string value);

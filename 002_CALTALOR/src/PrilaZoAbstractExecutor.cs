@@ -58,11 +58,11 @@ public class PrilaZoAbstractExecutor : IDisposable {
   }
 
   private void SwigDirectorExecute(IntPtr task) {
-    Execute((task == IntPtr.Zero) ? null : new PrilaZoTask(task, true));
+    NatBSDKPINVOKE.SwigDirectorCall(() => Execute((task == IntPtr.Zero) ? null : new PrilaZoTask(task, true)));
   }
 
   private void SwigDirectorCancelAllTasks() {
-    CancelAllTasks();
+    NatBSDKPINVOKE.SwigDirectorCall(() => CancelAllTasks());
   }
 
   public delegate void SwigDelegatePrilaZoAbstractExecutor_0(IntPtr task);

@@ -53,7 +53,7 @@ public class PrilaZoDiscreteImageListW : IDisposable {
   }
 
   private int SwigDirectorAddDiscreteImage(int discreteImage) {
-    return AddDiscreteImage(discreteImage);
+    return NatBSDKPINVOKE.SwigDirectorCall(() => AddDiscreteImage(discreteImage));
   }
 
   public PrilaZoDiscreteImageListW() : this(NatBSDKPINVOKE.new_PrilaZoDiscreteImageListW(), true) {

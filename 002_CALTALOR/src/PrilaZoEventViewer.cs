@@ -73,11 +73,11 @@ public class PrilaZoEventViewer : IDisposable {
   }
 
   private bool SwigDirectorIsEventTypeEnabled(int eventType) {
-    return IsEventTypeEnabled((PrilaZoEventViewer.BLeventtype)eventType);
+    return NatBSDKPINVOKE.SwigDirectorCall(() => IsEventTypeEnabled((PrilaZoEventViewer.BLeventtype)eventType));
   }
 
   private void SwigDirectorNotifyEvent(int eventType, int eventCode, string message) {
-    NotifyEvent((PrilaZoEventViewer.BLeventtype)eventType, (PrilaZoEventViewer.BLeventcode)eventCode, message);
+    NatBSDKPINVOKE.SwigDirectorCall(() => NotifyEvent((PrilaZoEventViewer.BLeventtype)eventType, (PrilaZoEventViewer.BLeventcode)eventCode, message));
   }
 
   public delegate bool SwigDelegatePrilaZoEventViewer_0(int eventType);

@@ -80,15 +80,15 @@ public class PrilaZoImage : IDisposable {
   }
 
   private void SwigDirectorInitialize(int components, int width, int height) {
-    Initialize((PrilaZoImage.BLimageformat)components, width, height);
+    NatBSDKPINVOKE.SwigDirectorCall(() => Initialize((PrilaZoImage.BLimageformat)components, width, height));
   }
 
   private IntPtr SwigDirectorGetWritableLine(int lineNumber) {
-    return SWIGTYPE_p_unsigned_char.getCPtr(GetWritableLine(lineNumber)).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => SWIGTYPE_p_unsigned_char.getCPtr(GetWritableLine(lineNumber)).Handle);
   }
 
   private void SwigDirectorScanLine(int lineNumber) {
-    ScanLine(lineNumber);
+    NatBSDKPINVOKE.SwigDirectorCall(() => ScanLine(lineNumber));
   }
 
   // parameter list the director would use to look up a C# override

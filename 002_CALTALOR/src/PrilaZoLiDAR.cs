@@ -53,7 +53,7 @@ public class PrilaZoLiDAR : IDisposable {
   }
 
   private void SwigDirectorAddLiDARPoint(IntPtr point) {
-    AddLiDARPoint(new PrilaZoLiDARPoint(point, false));
+    NatBSDKPINVOKE.SwigDirectorCall(() => AddLiDARPoint(new PrilaZoLiDARPoint(point, false)));
   }
 
   public delegate void SwigDelegatePrilaZoLiDAR_0(IntPtr point);

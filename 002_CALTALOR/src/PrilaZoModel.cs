@@ -140,35 +140,35 @@ public class PrilaZoModel : IDisposable {
   }
 
   private void SwigDirectorInitialize(int meshesCount, int vertexCount, IntPtr vertexOffset) {
-    Initialize(meshesCount, vertexCount, (vertexOffset == IntPtr.Zero) ? null : new SWIGTYPE_p_double(vertexOffset, false));
+    NatBSDKPINVOKE.SwigDirectorCall(() => Initialize(meshesCount, vertexCount, (vertexOffset == IntPtr.Zero) ? null : new SWIGTYPE_p_double(vertexOffset, false)));
   }
 
   private void SwigDirectorSetAttribute(int attributeName, int type, IntPtr attrCount, IntPtr values) {
-    SetAttribute((PrilaZoModel.BLmodelattr)attributeName, (BLvarianttype)type, new SWIGTYPE_p_signed___int32(attrCount, false), (values == IntPtr.Zero) ? null : new BLvariant(values, false));
+    NatBSDKPINVOKE.SwigDirectorCall(() => SetAttribute((PrilaZoModel.BLmodelattr)attributeName, (BLvarianttype)type, new SWIGTYPE_p_signed___int32(attrCount, false), (values == IntPtr.Zero) ? null : new BLvariant(values, false)));
   }
 
   private IntPtr SwigDirectorGetWritableVertexArray() {
-    return SWIGTYPE_p___int32.getCPtr(GetWritableVertexArray()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => SWIGTYPE_p___int32.getCPtr(GetWritableVertexArray()).Handle);
   }
 
   private void SwigDirectorProcessVertexArray() {
-    ProcessVertexArray();
+    NatBSDKPINVOKE.SwigDirectorCall(() => ProcessVertexArray());
   }
 
   private IntPtr SwigDirectorGetWritableTexCoordsArray() {
-    return SWIGTYPE_p___int32.getCPtr(GetWritableTexCoordsArray()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => SWIGTYPE_p___int32.getCPtr(GetWritableTexCoordsArray()).Handle);
   }
 
   private void SwigDirectorProcessTexCoordsArray() {
-    ProcessTexCoordsArray();
+    NatBSDKPINVOKE.SwigDirectorCall(() => ProcessTexCoordsArray());
   }
 
   private IntPtr SwigDirectorGetWritableMesh() {
-    return PrilaZoMesh.getCPtr(GetWritableMesh()).Handle;
+    return NatBSDKPINVOKE.SwigDirectorCall(() => PrilaZoMesh.getCPtr(GetWritableMesh()).Handle);
   }
 
   private void SwigDirectorProcessMesh() {
-    ProcessMesh();
+    NatBSDKPINVOKE.SwigDirectorCall(() => ProcessMesh());
   }
 
   private static Type[] swigMethodTypes0 = new Type[]{ typeof(int), typeof(int), typeof(SWIGTYPE_p_double) };

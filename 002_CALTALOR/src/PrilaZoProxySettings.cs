@@ -69,11 +69,11 @@ public class PrilaZoProxySettings : IDisposable {
   }
 
   private string SwigDirectorGetProxyServer() {
-    return GetProxyServer();
+    return NatBSDKPINVOKE.SwigDirectorCall(() => GetProxyServer());
   }
 
   private string SwigDirectorGetProxyAuthorization(int scheme, string realm) {
-    return GetProxyAuthorization((PrilaZoProxySettings.BLAuthenticationScheme)scheme, realm);
+    return NatBSDKPINVOKE.SwigDirectorCall(() => GetProxyAuthorization((PrilaZoProxySettings.BLAuthenticationScheme)scheme, realm));
   }
 
   public delegate string SwigDelegatePrilaZoProxySettings_0();
