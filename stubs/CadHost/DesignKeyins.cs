@@ -1,5 +1,6 @@
 // Part of the CAD host stand-in: the host's own commands over the COM API's one design file, which the add-ins see
-// (tag sets, placing lines, line strings and shapes on the active level, levels, selection, view 1's centre, a listing).
+// (tag sets, placing lines, line strings and shapes on the active level, levels, selection, view 1's centre, the selected
+// view's display flags, a listing).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,7 +20,7 @@ namespace CadHost
 
         /// <summary>
         /// tagset NAME DEF1 DEF2 ... | place line|linestring|shape | active level NAME [COLOUR WEIGHT] |
-        /// level display NAME on|off | select all|none | view center xy=X,Y | list
+        /// level display NAME on|off | select all|none | view center xy=X,Y | set FLAG on|off | list
         /// </summary>
         public static bool Run(string keyin)
         {
@@ -83,6 +84,12 @@ namespace CadHost
                 View view = File.Views[1];
                 view.Center = point;
                 view.Redraw();
+            }
+            else if ("set" == first && 3 == words.Length && ("on" == words[2].ToLowerInvariant() || "off" == words[2].ToLowerInvariant()))
+            {
+                // a display flag of the selected view (the flag names of the native core's ViewFlags: fill, grid, text, tags, ...)
+                if (!Module1.SetSelectedViewFlag(words[1], "on" == words[2].ToLowerInvariant()))
+                    Module1.WriteMessage("No view flag " + words[1]);
             }
             else if ("list" == first && 1 == words.Length)
             {

@@ -41,6 +41,8 @@ namespace CadHost
             System.Environment.SetEnvironmentVariable("MS_ADDINPATH", addInPath);
             System.Environment.SetEnvironmentVariable("MS_ADDIN_DEPENDENCYPATH", addInPath);
 
+            // view 1 is on and selected (the view the older generation's view symbols read)
+            Module1.mdlView_turnOn(0);
             // one design file for the COM API and the managed layer: the native core's levels and elements
             Bentley.Interop.MicroStationDGN.DesignFile.Store = new Module1.ComDesignFile();
             // managed runtime, primordial app domain and add-in manager (both generations' start-up)

@@ -1,4 +1,4 @@
-// Stand-in for the CAD host's native core: the functions the newer generation's session, view, clipboard and
+// Stand-in for the CAD host's native core: the functions the newer generation's session, view, clipboard, workspace and
 // design history symbols (the Session.X, ActiveView.X... symbols of named expressions) read, and the licence client. The licence client stands in for the
 // licence server: it always refuses, so no product counts as licensed.
 using System;
@@ -104,6 +104,8 @@ internal static unsafe class Mdlcadwsp
     {
         return !mdlDgnLib_isActiveWorkSetNoWorkSet(workSet) && null != Module1.s_connectedProjectGuid;
     }
+    /// <summary>The work set's name; empty for none.</summary>
+    internal static string mdlDgnLib_getWorkSetName(Bentley.DgnPlatform.DgnWorkSet* workSet) { return null == workSet ? string.Empty : new string((char*)workSet); }
     internal static bool mdlDgnLib_isActiveWorkSetAssociatedWithCONNECTProject(Bentley.DgnPlatform.DgnWorkSet* workSet) { return mdlDgnLib_isWorkSetAssociatedWithCONNECTProject(workSet); }
 }
 
@@ -125,6 +127,19 @@ internal unsafe partial class Module1
         value = 0;
         return (int)Bentley.BentleyStatus.ERROR;
     }
+    internal static int mdlCExpression_getDoubleValue(out double value, string expression, string taskId)
+    {
+        value = 0;
+        return (int)Bentley.BentleyStatus.ERROR;
+    }
+    internal static int mdlCExpression_getStringValue(out string value, string expression, string taskId)
+    {
+        value = null;
+        return (int)Bentley.BentleyStatus.ERROR;
+    }
+
+    /// <summary>The loaded MDL application of that task id, or null.</summary>
+    internal static mdlDesc* mdlSystem_findMdlDesc(string taskId) { return FindTask(taskId); }
 
     /// <summary>The host's one model is annotated at full scale.</summary>
     internal static double mdlModelRef_getAnnotationScale(void* modelRef) { return 1.0; }
@@ -134,6 +149,7 @@ public partial struct ActiveSettings
 {
     /// <summary>Sets the active text node justification.</summary>
     internal static void SetTextNodeJustification(uint justification) { Module1.mossSettings_setUInt32(justification, ActiveUInt32Params.NODE_TEXT_JUST); }
+    internal static uint GetTextNodeJustification() { return Module1.mossSettings_getUInt32(ActiveUInt32Params.NODE_TEXT_JUST); }
 }
 
 namespace Bentley.Windowing
@@ -150,18 +166,50 @@ namespace Bentley.Windowing
 
 namespace Bentley.DgnPlatform
 {
-    /// <summary>The display flags of a view.</summary>
-    public partial struct ViewFlags { }
+    /// <summary>The display flags of a view, one for each ActiveView symbol (the host's key-in "set NAME on|off" sets them).</summary>
+    public partial struct ViewFlags
+    {
+        public bool camera, fill, acs, background, boundary, clipBack, clipFront, clipVolume, constructions, dimensions,
+                    dataFields, fastCells, fastCurves, grid, levelOverrides, lineStyles, lineWeights, patterns,
+                    defaultLighting, tags, text, textNodes, transparency, clipVolumeElement;
+    }
 }
 
 internal unsafe partial class Module1
 {
     internal static int mdlWindow_getSelectedViewIndex() { return s_selectedView; }
 
+    /// <summary>Each view's display flags: a new view shows fill, text, tags, dimensions, constructions, patterns, line
+    /// styles, line weights, data fields and the grid.</summary>
+    static readonly Bentley.DgnPlatform.ViewFlags[] s_viewFlags = NewViewFlags();
+    static Bentley.DgnPlatform.ViewFlags[] NewViewFlags()
+    {
+        Bentley.DgnPlatform.ViewFlags[] flags = new Bentley.DgnPlatform.ViewFlags[MAX_VIEWS];
+        for (int i = 0; i < flags.Length; i++)
+            flags[i] = new Bentley.DgnPlatform.ViewFlags { fill = true, text = true, tags = true, dimensions = true, constructions = true,
+                                                           patterns = true, lineStyles = true, lineWeights = true, dataFields = true, grid = true };
+        return flags;
+    }
+
     /// <summary>The flags of a view that is on (SUCCESS); ERROR for a view that is off.</summary>
     internal static int mdlView_getFlags(Bentley.DgnPlatform.ViewFlags* viewFlags, int viewIndex)
     {
-        return Mdlview.mdlView_isActive(viewIndex) ? 0 : (int)Bentley.BentleyStatus.ERROR;
+        if (!Mdlview.mdlView_isActive(viewIndex))
+            return (int)Bentley.BentleyStatus.ERROR;
+        *viewFlags = s_viewFlags[viewIndex];
+        return 0;
+    }
+
+    /// <summary>Turns the named display flag of the selected view on or off; false for an unknown name or no view on.</summary>
+    internal static bool SetSelectedViewFlag(string name, bool on)
+    {
+        System.Reflection.FieldInfo field = typeof(Bentley.DgnPlatform.ViewFlags).GetField(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
+        if (null == field || !Mdlview.mdlView_isActive(s_selectedView))
+            return false;
+        object flags = s_viewFlags[s_selectedView];
+        field.SetValue(flags, on);
+        s_viewFlags[s_selectedView] = (Bentley.DgnPlatform.ViewFlags)flags;
+        return true;
     }
 
     /// <summary>Copy and cut act on the selected elements.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: the active gradient settings, dynamic view settings records, the
-// host's display styles and views, the size of its selection, its HUD marker tree (the host has no HUD markers), dimension
+// host's display styles and views, its selection (size and elements), its HUD marker tree (the host has no HUD markers), dimension
 // styles and drawing property collectors.
 using System;
 using System.Collections.Generic;
@@ -171,6 +171,16 @@ internal unsafe partial class Module1
 {
     // ---- selection: the host's selection set (the COM API's, see Module1.Design.cs)
     internal static int mdlSelect_numSelected() { return SelectedElementRefs().Count; }
+    /// <summary>The selected element at the index and its model (the active one); ERROR past the last.</summary>
+    internal static int mdlSelect_getElement(int index, void** elemRef, void** modelRef)
+    {
+        List<IntPtr> selected = SelectedElementRefs();
+        if (index < 0 || index >= selected.Count)
+            return (int)Bentley.BentleyStatus.ERROR;
+        *elemRef = (void*)selected[index];
+        *modelRef = s_activeModel;
+        return 0;
+    }
     internal static int dgnFileObj_isOverlay(Bentley.DgnFile* file) { return 0; }
 }
 

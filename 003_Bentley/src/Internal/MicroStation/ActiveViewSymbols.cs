@@ -7,7 +7,7 @@ namespace Bentley.Internal.MicroStation
     /// <summary>
     /// Expression symbols that describe the selected view.
     /// </summary>
-    public class ActiveViewSymbols 
+    public partial class ActiveViewSymbols
         {
         /// <summary>
         /// Get the name of the display style used by the selected view.

@@ -5,7 +5,7 @@ using Bentley.ECObjects.Expressions;
 
 namespace Bentley.Internal.MicroStation
 {
-public class SelectionSetSymbols
+public partial class SelectionSetSymbols
 {
     [return: MarshalAs (UnmanagedType.U1)]
     public static bool IsSelectionActive ()

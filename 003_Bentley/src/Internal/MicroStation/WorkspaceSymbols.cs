@@ -5,7 +5,7 @@ using Bentley.ECObjects.Expressions;
 
 namespace Bentley.Internal.MicroStation
 {
-public class WorkspaceSymbols
+public partial class WorkspaceSymbols
 {
     public static void PublishSymbols(ref ECContext globalContext)
     {

@@ -12,7 +12,7 @@ using Bentley.ECObjects.Expressions;
 
 namespace Bentley.Internal.MstnPlatformNET
 {
-    public class WorkspaceSymbols
+    public partial class WorkspaceSymbols
     {
         public static void PublishSymbols(ref ECContext globalContext)
             {
