@@ -45,6 +45,8 @@ namespace CadHost
             Module1.mdlView_turnOn(0);
             // one design file for the COM API and the managed layer: the native core's levels and elements
             Bentley.Interop.MicroStationDGN.DesignFile.Store = new Module1.ComDesignFile();
+            // a view change records a view group state (the view group history's back and forward lists)
+            Module1.RecordViewChanges(Bentley.MicroStation.InteropServices.Utilities.ComApp);
             // managed runtime, primordial app domain and add-in manager (both generations' start-up)
             if (!Module1.MicroStationDLLs_Attach() || !Module1.ustationDLL_initializeManaged())
             {
@@ -65,6 +67,7 @@ namespace CadHost
             DockingDialogManager.Join();
             // the XDataTree session manager: every data tree processor under its handler id
             Module1.ecxDataTreeMgr_Initialize();
+            KeyinHandlers.Add(DataTreeKeyins.Run);
             // the index query handler, registered with the index manager
             Bentley.DgnIndexer.MstnInteropQueryHandler.GetInstance().InitIndexManager();
             KeyinHandlers.Add(IndexSearch.Keyin);
@@ -87,6 +90,7 @@ namespace CadHost
                 Module1.WriteMessage("Command not allowed: " + text);
                 return false;
             }
+            Module1.JournalInput(text);
             bool known = Run(text);
             if (!known)
                 Module1.WriteMessage("Unknown command: " + text);

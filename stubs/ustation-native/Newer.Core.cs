@@ -2,6 +2,7 @@
 // (locks, the platform host, input journal, view group history, legacy configuration converter). The
 // host stand-in keeps the state a wrapper reads back or that the host itself acts on.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -42,9 +43,70 @@ internal unsafe partial class Module1
     }
     internal static void ecw() { InputJournalFileNumber++; }
 
-    // ---- view group history of the active view group: views applied earlier (back) and undone (forward)
+    // ---- view group history of the active view group: views applied earlier (back) and undone (forward).
+    // A state is the centre and extents of views 1..8 of the COM design file, recorded when a redrawn view
+    // no longer shows the state applied; applying a state sets the views back and redraws those it changes.
     internal static readonly List<int>[] ViewGroupHistoryLists = { new List<int>(), new List<int>() };
     internal static int AppliedViewGroupState;
+    static readonly Dictionary<int, Bentley.Interop.MicroStationDGN.Point3d[]> s_viewGroupStates = new Dictionary<int, Bentley.Interop.MicroStationDGN.Point3d[]>();
+    static int s_lastViewGroupState;
+
+    /// <summary>Records the views as the state applied, and again each time a view is redrawn.</summary>
+    internal static void RecordViewChanges(Bentley.Interop.MicroStationDGN.Application app)
+    {
+        RecordViewGroupState();
+        app.ViewRedrawn += view => RecordViewGroupState();
+    }
+
+    static Bentley.Interop.MicroStationDGN.Point3d[] ViewGroupSetup()
+    {
+        var setup = new Bentley.Interop.MicroStationDGN.Point3d[16];
+        Bentley.Interop.MicroStationDGN.Views views = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile.Views;
+        for (int i = 0; i < 8; i++)
+        {
+            setup[2 * i] = views[i + 1].Center;
+            setup[2 * i + 1] = views[i + 1].Extents;
+        }
+        return setup;
+    }
+
+    /// <summary>
+    /// When the views differ from the state applied, that state goes on the back list, the forward list
+    /// empties, the views become the state applied, and the view group history is told (OnSynchronize).
+    /// </summary>
+    static void RecordViewGroupState()
+    {
+        Bentley.Interop.MicroStationDGN.Point3d[] setup = ViewGroupSetup(), applied;
+        bool known = s_viewGroupStates.TryGetValue(AppliedViewGroupState, out applied);
+        if (known && ((IStructuralEquatable)applied).Equals(setup, EqualityComparer<Bentley.Interop.MicroStationDGN.Point3d>.Default))
+            return;
+        if (known)
+            ViewGroupHistoryLists[0].Add(AppliedViewGroupState);
+        ViewGroupHistoryLists[1].Clear();
+        AppliedViewGroupState = ++s_lastViewGroupState;
+        s_viewGroupStates[AppliedViewGroupState] = setup;
+        Bentley.MstnPlatformNET.ViewGroupHistory.Instance.RaiseSynchronizeEvent();
+    }
+
+    /// <summary>Makes a state the one applied: the views take its centre and extents, and those changed are redrawn.</summary>
+    static void ApplyViewGroupState(int state)
+    {
+        AppliedViewGroupState = state;
+        Bentley.Interop.MicroStationDGN.Point3d[] setup;
+        if (!s_viewGroupStates.TryGetValue(state, out setup))
+            return;
+        Bentley.Interop.MicroStationDGN.Point3d[] before = ViewGroupSetup();
+        Bentley.Interop.MicroStationDGN.Views views = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveDesignFile.Views;
+        for (int i = 0; i < 8; i++)
+        {
+            views[i + 1].Center = setup[2 * i];
+            views[i + 1].Extents = setup[2 * i + 1];
+        }
+        for (int i = 0; i < 8; i++)
+            if (!before[2 * i].Equals(setup[2 * i]) || !before[2 * i + 1].Equals(setup[2 * i + 1]))
+                views[i + 1].Redraw();
+    }
+
     internal static void fno(Bentley.MstnPlatform.ViewGroupHistory* history, bool back, Bentley.MstnPlatform.ViewSetup viewSetup)
     {
         List<int> from = ViewGroupHistoryLists[back ? 0 : 1];
@@ -60,7 +122,7 @@ internal unsafe partial class Module1
         int state = from[(int)index];
         from.RemoveAt((int)index);
         ViewGroupHistoryLists[1 - (int)list].Add(AppliedViewGroupState);
-        AppliedViewGroupState = state;
+        ApplyViewGroupState(state);
     }
     internal static bool fnk(Bentley.MstnPlatform.ViewGroupHistory* history, Bentley.MstnPlatform.HistoryList list)
     {

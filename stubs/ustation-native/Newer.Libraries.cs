@@ -1,6 +1,7 @@
 // Stand-in for the CAD host's native core: its cell library scan and DGN library lists. The cell
 // libraries are the files the configuration variable MS_CELLLIST names (files, or folders with a
-// file pattern such as dir/*.cel); the DGN libraries are the existing files MS_DGNLIBLIST names.
+// file pattern such as dir/*.cel); the DGN libraries are the existing files MS_DGNLIBLIST names (their data
+// trees are read from them in NewerUi.XDataTree.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;

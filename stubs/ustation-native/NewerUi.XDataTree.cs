@@ -2,12 +2,15 @@
 // XDataTree menu data names (a menu item's icon kind; none until set), and the host's XDataTrees: the
 // data tree processors (one handler id each), the root nodes each design file (or reserved name) holds
 // for a handler, lookups by path and by element id, and the element, lock and model queries the
-// XDataTree session manager makes. Files are named by their native pointer (the UTF-16 name).
+// XDataTree session manager makes. Files are named by their native pointer (the UTF-16 name). A DGN
+// library's trees are read from the library file, which is text: one node a line (see ReadLibraryTrees).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Bentley.DgnPlatformNET.XDataTree;
+using Bentley.ECObjects.Instance;
 using Bentley.MstnPlatform;
 
 [assembly: InternalsVisibleTo("Ustation.NewerUi.Tests")]
@@ -88,25 +91,77 @@ internal unsafe partial class Module1
             AssignElementIds(child);
     }
 
-    /// <summary>Forgets every file's trees.</summary>
-    internal static void xDataTree_clear() { s_dataTrees.Clear(); }
+    /// <summary>The last write time of each DGN library when its trees were read.</summary>
+    static readonly Dictionary<string, DateTime> s_libraryTreesRead = new Dictionary<string, DateTime>(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>
+    /// Reads a DGN library's data trees (again once the file has changed). The library is text, one node a
+    /// line: "TREE | PATH | KIND [| ACCESS=VALUE]...": the tree (an XDataTreeKind name, such as Task or
+    /// ToolBox), the node's path (names separated by backslashes; a parent's line comes before its
+    /// children's), its kind (the UIType of its user-interface instance) and values of that instance by
+    /// access string (such as NamedTool.Dimension=1). Blank lines, lines starting with '#', and lines of an
+    /// unknown tree or without their parent are skipped. The nodes are read-only: nothing is written back.
+    /// </summary>
+    static void ReadLibraryTrees(string fileName)
+    {
+        DateTime written = File.GetLastWriteTimeUtc(fileName), read;
+        if (s_libraryTreesRead.TryGetValue(fileName, out read) && read == written)
+            return;
+        s_libraryTreesRead[fileName] = written;
+        s_dataTrees.Remove(fileName);
+        var owner = new ECIXDataTreeOwner(Bentley.DgnPlatformNET.DgnModelRef.GetModelRef(LibraryName(fileName)).GetDgnModel()) { IsReadOnly = true };
+        var nodes = new Dictionary<string, XDataTreeNode>(StringComparer.OrdinalIgnoreCase);
+        var roots = new List<XDataTreeNode>();
+        foreach (string line in File.ReadAllLines(fileName))
+        {
+            string[] fields = line.Split('|');
+            XDataTreeKind tree;
+            if (fields.Length < 3 || line.TrimStart().StartsWith("#") || !Enum.TryParse(fields[0].Trim(), true, out tree))
+                continue;
+            string path = fields[1].Trim().Trim('\\');
+            int cut = path.LastIndexOf('\\');
+            XDataTreeNode parent = null;
+            if (cut >= 0 && !nodes.TryGetValue(tree + "\\" + path.Substring(0, cut), out parent))
+                continue;
+            var node = new XDataTreeNode(path.Substring(cut + 1), (uint)tree, true) { Owner = owner };
+            IECInstance instance = DgnlibUserInterfaceManager.BaseSchema.GetClass(DgnlibUserInterfaceManager.BaseClassName).CreateInstance();
+            instance["UIType"].StringValue = fields[2].Trim();
+            for (int i = 3; i < fields.Length; i++)
+            {
+                int equals = fields[i].IndexOf('=');
+                if (equals > 0)
+                    instance[fields[i].Substring(0, equals).Trim()].StringValue = fields[i].Substring(equals + 1).Trim();
+            }
+            node.OriginalECInstanceList.Add(instance);
+            nodes[tree + "\\" + path] = node;
+            if (null == parent)
+                roots.Add(node);
+            else
+                parent.ChildNodes.Add(node);
+        }
+        foreach (XDataTreeNode root in roots)
+            xDataTree_addRootNode(fileName, root);
+    }
 
     static string FileName(void* file) { return null == file ? null : new string((char*)file); }
 
-    /// <summary>The root nodes for a handler in one file, or (no file) in the active file and then the DGN libraries.</summary>
+    /// <summary>The root nodes for a handler in one file, or (no file) in the active file and then the DGN libraries (read from their files).</summary>
     static List<XDataTreeNode> RootNodes(string fileName, ushort handlerId)
     {
         List<XDataTreeNode> nodes = new List<XDataTreeNode>();
         List<string> files = new List<string>();
+        if (null == fileName && null != s_activeFile)
+            files.Add(s_activeFile);
+        foreach (IntPtr library in mdlDgnLib_getList(default(Bentley.DgnPlatformNET.DgnLibSelector)))
+        {
+            string name = new string((char*)library);
+            if (null == fileName || string.Equals(name, fileName, StringComparison.OrdinalIgnoreCase))
+                ReadLibraryTrees(name);
+            if (null == fileName)
+                files.Add(name);
+        }
         if (null != fileName)
             files.Add(fileName);
-        else
-        {
-            if (null != s_activeFile)
-                files.Add(s_activeFile);
-            foreach (IntPtr library in mdlDgnLib_getList(default(Bentley.DgnPlatformNET.DgnLibSelector)))
-                files.Add(new string((char*)library));
-        }
         foreach (string name in files)
         {
             Dictionary<ushort, List<XDataTreeNode>> trees;

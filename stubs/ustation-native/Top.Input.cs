@@ -2,8 +2,11 @@
 // command authority that tells which commands this product allows (MdlCommands). The commands not
 // allowed are the host's configuration variable MS_DISALLOWED_KEYINS (';'-separated key-ins; a command
 // is not allowed when it is one of them or starts with one of them followed by a blank). Also the
-// application class of a task (kept per task) and the undo entry's copy and destroy.
+// application class of a task (kept per task), the undo entry's copy and destroy, and the input journal:
+// while recording is on, each input the host runs is written, one a line as typed, into the journal file
+// InputJournal<N>.txt of the session's temporary folder (N: the file number, one up at each reset).
 using System;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -81,4 +84,29 @@ internal partial class Module1
     // the undo entry's copy and destroy (a 4-byte native record)
     internal static unsafe void brw(Bentley.UndoEntry* entry, Bentley.UndoEntry* other) { *entry = *other; }
     internal static unsafe void brx(Bentley.UndoEntry* entry) { *entry = default(Bentley.UndoEntry); }
+}
+
+internal partial class Module1
+{
+    static string s_inputJournalStarted;
+
+    /// <summary>The file the input journal is written into now.</summary>
+    internal static string InputJournalPath
+    {
+        get { return Path.Combine(Bentley.General.Switchboard.StandardFileLocations.LocalUserTemporaryPath, "InputJournal" + InputJournalFileNumber + ".txt"); }
+    }
+
+    /// <summary>Writes an input the host runs (a key-in, a data point "xy=X,Y[,Z]", a reset) into the journal while recording is on; a new file starts empty.</summary>
+    internal static void JournalInput(string input)
+    {
+        if (!fgi())
+            return;
+        string path = InputJournalPath;
+        if (path != s_inputJournalStarted)
+        {
+            File.WriteAllText(path, "");
+            s_inputJournalStarted = path;
+        }
+        File.AppendAllText(path, input + Environment.NewLine);
+    }
 }

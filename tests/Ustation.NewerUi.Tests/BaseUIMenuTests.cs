@@ -100,6 +100,15 @@ public class BaseUIMenuTests
     }
 
     [Fact]
+    public void TheSessionCollectsTheEntriesOfTheRegisteredProviders()
+    {
+        m_grid.SetDataToEdit(new ArrayList { Node("Place Line", "NamedTool", XDataTreeSessionMgr.ToolBoxDataTrees) });
+        var menu = new System.Windows.Forms.ContextMenu();
+        XDataTreeSessionMgr.CollectContextMenuEntries(menu.MenuItems, "ToolBox_Editor", m_grid);
+        Assert.Equal(new[] { "Add" }, menu.MenuItems.Cast<System.Windows.Forms.MenuItem>().Select(item => item.Text));
+    }
+
+    [Fact]
     public void TheMenuIsRefusedUnlessEveryNodeIsAnEditableUserInterfaceItemOfOneType()
     {
         XDataTreeNode tool = Node("Place Line", "NamedTool", XDataTreeSessionMgr.ToolBoxDataTrees);
@@ -114,10 +123,7 @@ public class BaseUIMenuTests
     [Fact]
     public void AToolReferenceNavigatesTheEditDialogsToItsTool()
     {
-        var main = new XDataTreeNode("Main", XDataTreeSessionMgr.ToolBoxDataTrees.HandlerID, true);
-        var line = new XDataTreeNode("Place Line", XDataTreeSessionMgr.ToolBoxDataTrees.HandlerID, false);
-        main.ChildNodes.Add(line);
-        Module1.xDataTree_addRootNode("customize.dgn", main);
+        UserInterfaceTests.ListLibrary("ToolBox | Main | ToolContainer", @"ToolBox | Main\Place Line | NamedTool");
         XDataTreeNode reference = Node("Line", "NamedToolRef", XDataTreeSessionMgr.ToolBoxDataTrees);
         Instance(reference)["NamedToolRef.ToolPath"].StringValue = "Main\\Place Line";
         var dialog = new EditDialog();
@@ -125,10 +131,11 @@ public class BaseUIMenuTests
         try
         {
             Menu(s_category, Instance(reference)["NamedToolRef.ToolPath"], "ToolReference", nodes: reference).Single(e => e.Name == "ProcessingData_ToolPath").Activated();
-            Assert.Same(line, dialog.Selected.Single());
+            Assert.Equal("Place Line", dialog.Selected.Single().Name);
         }
         finally
         {
+            System.Environment.SetEnvironmentVariable("MS_DGNLIBLIST", null);
             XDataTreeSessionMgr.XDataTreeEditDialogs.Remove(dialog);
         }
     }

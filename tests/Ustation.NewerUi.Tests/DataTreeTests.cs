@@ -21,24 +21,26 @@ public class DataTreeTests
     }
 
     [Fact]
-    public void ToolBoxTreesOfTheActiveFileAreListedAndFoundByPath()
+    public void ToolBoxTreesOfTheListedLibrariesAreListedAndFoundByPath()
     {
         DataTreesProcessor toolBoxes = XDataTreeSessionMgr.ToolBoxDataTrees;
         Assert.Same(toolBoxes, XDataTreeSessionMgr.GetDataTreesProcessor(toolBoxes.HandlerID));
         Host.NewDesignFile("tools.dgn");
-        var main = new XDataTreeNode("Main", toolBoxes.HandlerID, true);
-        var line = new XDataTreeNode("Place Line", toolBoxes.HandlerID, false);
-        main.ChildNodes.Add(line);
-        Module1.xDataTree_addRootNode("tools.dgn", main);
-        Module1.xDataTree_addRootNode("tools.dgn", new XDataTreeNode("Drawing", XDataTreeSessionMgr.TaskDataTrees.HandlerID, true));
+        UserInterfaceTests.ListLibrary("ToolBox | Main | ToolContainer", @"ToolBox | Main\Place Line | NamedTool", "Task | Drawing | ToolContainer");
+        try
+        {
+            using (XDataTreeRootNodesCollection roots = toolBoxes.GetRootNodeCollection())
+                Assert.Equal(new[] { "Main" }, roots.Select(node => node.Name));
+            Assert.Equal("Place Line", toolBoxes.FindNodeByPath("main\\PLACE LINE", (DgnFile)null).Name);
 
-        using (XDataTreeRootNodesCollection roots = toolBoxes.GetRootNodeCollection())
-            Assert.Equal(new[] { "Main" }, roots.Select(node => node.Name));
-        Assert.Same(line, toolBoxes.FindNodeByPath("main\\PLACE LINE", (DgnFile)null));
-
-        // A wrong last part, or element id 0, finds nothing.
-        Assert.Null(toolBoxes.FindNodeByPath("Main\\Place Arc", (DgnFile)null));
-        Assert.Null(toolBoxes.FindNodeByElementID(0, DgnFile.GetDgnFile(Marshal.StringToHGlobalUni("tools.dgn"))));
+            // A wrong last part, or element id 0, finds nothing.
+            Assert.Null(toolBoxes.FindNodeByPath("Main\\Place Arc", (DgnFile)null));
+            Assert.Null(toolBoxes.FindNodeByElementID(0, DgnFile.GetDgnFile(Marshal.StringToHGlobalUni("tools.dgn"))));
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("MS_DGNLIBLIST", null);
+        }
     }
 
     [Fact]
@@ -78,21 +80,6 @@ public class DataTreeTests
         }
     }
 
-    [Fact]
-    public void ContextMenuEntriesOfTheProvidersBecomeMenuItems()
-    {
-        var provider = new MenuProvider();
-        XDataTreeSessionMgr.AddContextMenuProvider(provider);
-        XDataTreeSessionMgr.AddContextMenuProvider(new MenuProvider { Silent = true });
-        var menu = new ContextMenu();
-        XDataTreeSessionMgr.CollectContextMenuEntries(menu.MenuItems, "Customize", null);
-
-        MenuItem add = menu.MenuItems.Cast<MenuItem>().Single(item => "Add" == item.Text);
-        Assert.Equal(new[] { "Tool Box" }, add.MenuItems.Cast<MenuItem>().Select(item => item.Text));
-        add.MenuItems[0].PerformClick();
-        Assert.Equal(1, provider.Activations);
-    }
-
     class Extender : IUIExtender
     {
         public readonly List<string> Events = new List<string>();
@@ -112,27 +99,5 @@ public class DataTreeTests
         public void RefreshTreeData(DataTreesProcessor processor) { Events.Add("refresh " + Kind(processor)); }
         public void RefreshPropertyGridData(DataTreesProcessor processor) { Events.Add("grid " + Kind(processor)); }
         public void SelectNodeToEdit(XDataTreeNode node) { Events.Add("select " + node.Name); }
-    }
-
-    class MenuProvider : IECContextMenuProvider
-    {
-        public bool Silent;
-        public int Activations;
-        public IECContextMenuEntry[] GetMenuItems(string requestor, string controlType, bool isEditingValue, string category,
-            System.ComponentModel.ICustomTypeDescriptor typeDescriptor, Bentley.ECObjects.Instance.IECPropertyValue firstPropertyValue,
-            ECEnumerablePropertyDescriptor propertyDescriptor, object control, ContextMenuEntryArray menuCollection)
-        {
-            if (Silent)
-                return null;
-            var add = new ECContextMenuEntry("MENU_Add", "Add", 1, true, false, false, null);
-            return new IECContextMenuEntry[] { add, new Entry(this, add) };
-        }
-    }
-
-    class Entry : ECContextMenuEntry
-    {
-        readonly MenuProvider m_provider;
-        public Entry(MenuProvider provider, IECContextMenuEntry parent) : base("AddToolBox", "Tool Box", 2, true, false, false, parent) { m_provider = provider; }
-        public override void Activated() { m_provider.Activations++; }
     }
 }

@@ -1,54 +1,43 @@
-using System.Collections.Generic;
-using Bentley.DgnPlatformNET.XDataTree;
-using Bentley.ECObjects.Instance;
-using Bentley.ECObjects.Schema;
-using Bentley.MstnPlatformNET.UserInterface;
-using Bentley.MstnPlatformNET.XDataTree;
+using System;
+using System.IO;
+using System.Linq;
 using Host = CadHost.Host;
 using Xunit;
 
-// Tasks and tools of the host's data trees activated by path through the user-interface manager.
+// Tasks and tools of a listed DGN library's data trees, listed and activated by path through the host's key-ins.
 public class UserInterfaceTests
 {
-    static XDataTreeNode Node(string name, uint handlerId, string uiType, string dimension = null)
+    /// <summary>Lists a DGN library (the host's text form: TREE | PATH | KIND [| ACCESS=VALUE]...) of those lines.</summary>
+    internal static void ListLibrary(params string[] lines)
     {
-        var instance = new ECInstance { ClassDefinition = new ECClass(DgnlibUserInterfaceManager.BaseClassName, new string[0]) };
-        instance["UIType"].StringValue = uiType;
-        if (null != dimension)
-            instance[uiType + ".Dimension"].IntValue = (int)System.Enum.Parse(typeof(UserInterfaceDimensionType), dimension);
-        var node = new XDataTreeNode(name, handlerId, true);
-        node.OriginalECInstanceList.Add(instance);
-        return node;
+        string library = Path.Combine(Path.GetTempPath(), "ui" + Guid.NewGuid().ToString("N") + ".dgnlib");
+        File.WriteAllLines(library, lines);
+        Environment.SetEnvironmentVariable("MS_DGNLIBLIST", library);
     }
 
     [Fact]
-    public void PathsActivateTheirTaskOrToolUnlessTheToolNeedsAnotherDimension()
+    public void ALibrarysTasksAndToolsAreListedAndActivatedUnlessTheToolNeedsAnotherDimension()
     {
         Host.Start();
         Host.NewDesignFile("ui.dgn");
-        uint toolBoxes = XDataTreeSessionMgr.ToolBoxDataTrees.HandlerID;
-        XDataTreeNode main = Node("Main", toolBoxes, "ToolContainer");
-        main.ChildNodes.Add(Node("Place Line", toolBoxes, "NamedTool", "TwoD"));
-        main.ChildNodes.Add(Node("Place Slab", toolBoxes, "NamedTool", "ThreeD"));
-        Module1.xDataTree_addRootNode("ui.dgn", main);
-        Module1.xDataTree_addRootNode("ui.dgn", Node("Drawing", XDataTreeSessionMgr.TaskDataTrees.HandlerID, "ToolContainer"));
-
-        var activated = new List<string>();
-        TaskActivatedEventHandler task = path => activated.Add("task " + path);
-        ToolActivatedEventHandler tool = (path, how) => activated.Add("tool " + path);
-        UserInterfaceMgr.OnActivateTask += task;
-        UserInterfaceMgr.OnActivateTool += tool;
+        ListLibrary("# a task and a tool box", "Task | Drawing | ToolContainer", "ToolBox | Main | ToolContainer",
+            @"ToolBox | Main\Place Line | NamedTool | NamedTool.Dimension=1", @"ToolBox | Main\Place Slab | NamedTool | NamedTool.Dimension=2",
+            @"ToolBox | Missing\Orphan | NamedTool");
         try
         {
-            UserInterfaceMgr.ActivateToolByPath("/Drawing");
-            UserInterfaceMgr.ActivateToolByPath("Main\\Place Line");
-            UserInterfaceMgr.ActivateToolByPath("Main\\Place Slab");
+            Host.Messages.Clear();
+            Host.Keyin("datatree list");
+            Assert.Equal(new[] { "ToolBox: Main (ToolContainer)", @"ToolBox: Main\Place Line (NamedTool)", @"ToolBox: Main\Place Slab (NamedTool)",
+                "Task: /Drawing (ToolContainer)" }, Host.Messages);
+            Host.Keyin("datatree activate /Drawing");
+            Host.Keyin(@"datatree activate Main\Place Line");
+            Host.Keyin(@"datatree activate Main\Place Slab");
+            Assert.Equal(new[] { "Task activated: /Drawing", @"Tool activated: Main\Place Line", @"No task or tool activated: Main\Place Slab" },
+                Host.Messages.Where(m => m.Contains("activated")));
         }
         finally
         {
-            UserInterfaceMgr.OnActivateTask -= task;
-            UserInterfaceMgr.OnActivateTool -= tool;
+            Environment.SetEnvironmentVariable("MS_DGNLIBLIST", null);
         }
-        Assert.Equal(new[] { "task /Drawing", "tool Main\\Place Line" }, activated);
     }
 }

@@ -1,6 +1,7 @@
 /*
  * Members the XDataTree session manager's callers use that its file does not hold: starting it
- * (every processor registered under its handler id), refreshing the data of some handlers, and the
+ * (every processor registered under its handler id, and the customization and detailing symbol style
+ * context menu providers registered), refreshing the data of some handlers, and the
  * interface of the dialogs that edit data trees.
  */
 using System.Collections.Generic;
@@ -10,7 +11,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
 {
     public partial class XDataTreeSessionMgr
     {
-        /// <summary>Registers every data tree processor under its handler id.</summary>
+        /// <summary>Registers every data tree processor under its handler id, and the context menu providers of the customization and style grids.</summary>
         public static void Initialize()
         {
             DataTreesProcessor[] processors = { s_TemplateDataTrees, s_ToolBoxDataTrees, s_TaskDataTrees, s_MainTaskDataTrees, s_MenuDataTrees,
@@ -18,6 +19,8 @@ namespace Bentley.MstnPlatformNET.XDataTree
                 s_ViewPopupMenuDataTrees, s_TentativePopupMenuDataTrees, s_ECReportDataTrees };
             foreach (DataTreesProcessor processor in processors)
                 s_DataTreesProcessors[processor.HandlerID] = processor;
+            AddContextMenuProvider(new BaseUIMenuProvider());
+            AddContextMenuProvider(new DetailSymbolMenuProvider());
             s_Initialized = true;
         }
 
