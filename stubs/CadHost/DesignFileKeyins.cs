@@ -1,8 +1,9 @@
-// Part of the CAD host stand-in: the host's key-ins that change the design file's named groups, design history and
-// level line styles (kept by the native core stand-in):
+// Part of the CAD host stand-in: the host's key-ins that change the design file's named groups, design history,
+// level line styles and reference attachments (kept by the native core stand-in):
 //   group add NAME          the selected elements become members of the named group NAME (made when there is none)
 //   history commit NOTE     commits a revision of the active design file's design history (made on the first commit)
 //   level style LEVEL STYLE gives the level its line style (a number, or a name of the host's line style list)
+//   reference attach FILE   attaches the design file FILE to the active model
 using System;
 using System.Globalization;
 
@@ -17,6 +18,12 @@ namespace CadHost
             if (words.Length < 3)
                 return false;
             string argument = words[2].Trim();
+            if (Is(words[0], "reference") && Is(words[1], "attach"))
+            {
+                Module1.AttachReference(argument);
+                Module1.WriteMessage("Reference attached: " + argument);
+                return true;
+            }
             if (Is(words[0], "group") && Is(words[1], "add"))
             {
                 var members = Module1.SelectedElementRefs();

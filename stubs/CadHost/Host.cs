@@ -72,7 +72,6 @@ namespace CadHost
             Bentley.DgnIndexer.MstnInteropQueryHandler.GetInstance().InitIndexManager();
             KeyinHandlers.Add(IndexSearch.Keyin);
             // the host's reference and design-file key-ins
-            KeyinHandlers.Add(ReferenceKeyins.Run);
             KeyinHandlers.Add(DesignFileKeyins.Run);
             // the command filter add-in, when the configuration names key-ins this product does not allow
             if (!string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("MS_DISALLOWED_KEYINS")))
