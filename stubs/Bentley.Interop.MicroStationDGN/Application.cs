@@ -25,11 +25,18 @@ namespace Bentley.Interop.MicroStationDGN
         msdFillModeFilled = 1,
     }
 
+    [Serializable]
     public struct Point3d
     {
         public double X;
         public double Y;
         public double Z;
+    }
+
+    /// <summary>A COM object: one per process, reached from every app domain (an add-in in another app domain works on the host's).</summary>
+    public abstract class ComObject : MarshalByRefObject
+    {
+        public override object InitializeLifetimeService() { return null; }
     }
 
     public interface IViewUpdateEvents
@@ -38,7 +45,7 @@ namespace Bentley.Interop.MicroStationDGN
         void AfterRedraw(ref View[] TheViews, ref ModelReference[] TheModels, MsdDrawingMode DrawMode);
     }
 
-    public class Application
+    public class Application : ComObject
     {
         private readonly List<IViewUpdateEvents> m_viewHandlers = new List<IViewUpdateEvents>();
         private DesignFile m_designFile;
@@ -122,7 +129,7 @@ namespace Bentley.Interop.MicroStationDGN
         public int ByLevelColor() { return Element.ByLevel; }
     }
 
-    public class CadInputMessage
+    public class CadInputMessage : ComObject
     {
         internal CadInputMessage(MsdCadInputType type, Point3d point)
         {
@@ -135,7 +142,7 @@ namespace Bentley.Interop.MicroStationDGN
     }
 
     /// <summary>The input the user gives the host (data points, resets), taken one at a time by GetInput.</summary>
-    public class CadInputQueue
+    public class CadInputQueue : ComObject
     {
         private readonly Queue<CadInputMessage> m_queue = new Queue<CadInputMessage>();
         private readonly AutoResetEvent m_arrived = new AutoResetEvent(false);
@@ -199,7 +206,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class CommandState
+    public class CommandState : ComObject
     {
         private readonly Application m_app;
 
@@ -215,7 +222,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class Settings
+    public class Settings : ComObject
     {
         public bool FenceClip { get; set; }
         public bool FenceOverlap { get; set; }
@@ -226,7 +233,8 @@ namespace Bentley.Interop.MicroStationDGN
 
 namespace Bentley.MicroStation.InteropServices
 {
-    // Stand-in for the CAD host's managed interop utilities: the one COM application object of the session.
+    // Stand-in for the CAD host's managed interop utilities: the one COM application object of the session (of the
+    // process: kept in the process-wide singleton map, so an add-in in another app domain works on the host's).
     public static class Utilities
     {
         private static Bentley.Interop.MicroStationDGN.Application s_comApp;
@@ -236,7 +244,12 @@ namespace Bentley.MicroStation.InteropServices
             get
             {
                 if (s_comApp == null)
-                    s_comApp = new Bentley.Interop.MicroStationDGN.Application();
+                {
+                    Bentley.General.ISingletonMap map = Bentley.General.Switchboard.SingletonMap;
+                    s_comApp = map.GetData(typeof(Bentley.Interop.MicroStationDGN.Application).FullName) as Bentley.Interop.MicroStationDGN.Application;
+                    if (s_comApp == null)
+                        map.SetData(typeof(Bentley.Interop.MicroStationDGN.Application).FullName, s_comApp = new Bentley.Interop.MicroStationDGN.Application());
+                }
                 return s_comApp;
             }
         }

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Bentley.Interop.MicroStationDGN
 {
-    public class DesignFile
+    public class DesignFile : ComObject
     {
         private readonly Dictionary<uint, Level> m_levels = new Dictionary<uint, Level>();
 
@@ -62,7 +62,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class Level
+    public class Level : ComObject
     {
         internal Level(uint id)
         {
@@ -88,7 +88,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class Levels : IEnumerable
+    public class Levels : ComObject, IEnumerable
     {
         private readonly DesignFile m_file;
 
@@ -115,7 +115,7 @@ namespace Bentley.Interop.MicroStationDGN
     }
 
     /// <summary>Colour table: COLORREF values (0x00BBGGRR) by colour index, as the add-ins name them (1 red, 3 green).</summary>
-    public class ColorTable
+    public class ColorTable : ComObject
     {
         private static readonly int[] s_first = { 0xFFFFFF, 0x0000FF, 0x00FFFF, 0x00FF00, 0xFFFF00, 0xFF0000, 0xFF00FF, 0x808080 };
 
@@ -128,7 +128,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class TagDefinition
+    public class TagDefinition : ComObject
     {
         internal TagDefinition(string name)
         {
@@ -138,7 +138,7 @@ namespace Bentley.Interop.MicroStationDGN
         public string Name { get; }
     }
 
-    public class TagDefinitions : IEnumerable
+    public class TagDefinitions : ComObject, IEnumerable
     {
         private readonly List<TagDefinition> m_defs = new List<TagDefinition>();
 
@@ -167,7 +167,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class TagSet
+    public class TagSet : ComObject
     {
         internal TagSet(string name)
         {
@@ -179,7 +179,7 @@ namespace Bentley.Interop.MicroStationDGN
         public TagDefinitions TagDefinitions { get; }
     }
 
-    public class TagSets : IEnumerable
+    public class TagSets : ComObject, IEnumerable
     {
         private readonly List<TagSet> m_sets = new List<TagSet>();
 
@@ -208,7 +208,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class View
+    public class View : ComObject
     {
         internal View(DesignFile file, int index)
         {
@@ -233,7 +233,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class Views
+    public class Views : ComObject
     {
         private readonly View[] m_views = new View[8];
 
@@ -248,7 +248,7 @@ namespace Bentley.Interop.MicroStationDGN
 
     }
 
-    public class Fence
+    public class Fence : ComObject
     {
         private readonly DesignFile m_file;
         private Point3d[] m_polygon;
@@ -331,7 +331,7 @@ namespace Bentley.Interop.MicroStationDGN
     }
 
     /// <summary>Scan criteria: all levels, unless levels are excluded and some included again.</summary>
-    public class ElementScanCriteriaClass : ElementScanCriteria
+    public class ElementScanCriteriaClass : ComObject, ElementScanCriteria
     {
         private HashSet<Level> m_levels;
 
@@ -353,7 +353,7 @@ namespace Bentley.Interop.MicroStationDGN
     }
 
     /// <summary>Enumerates a snapshot, so elements may be removed while enumerating.</summary>
-    public class ElementEnumerator
+    public class ElementEnumerator : ComObject
     {
         private readonly Element[] m_elements;
         private int m_index = -1;
@@ -371,7 +371,7 @@ namespace Bentley.Interop.MicroStationDGN
         public Element Current { get { return m_elements[m_index]; } }
     }
 
-    public class ModelReference
+    public class ModelReference : ComObject
     {
         private readonly List<Element> m_selected = new List<Element>();
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Bentley.Interop.MicroStationDGN
 {
-    public class LineStyle
+    public class LineStyle : ComObject
     {
         internal static readonly LineStyle ByLevel = new LineStyle("ByLevel");
 
@@ -28,7 +28,7 @@ namespace Bentley.Interop.MicroStationDGN
         ElementEnumerator GetSubElements();
     }
 
-    public class Element
+    public class Element : ComObject
     {
         /// <summary>The colour or weight value that means "as the element's level says".</summary>
         internal const int ByLevel = -1;

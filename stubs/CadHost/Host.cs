@@ -43,16 +43,19 @@ namespace CadHost
 
             // view 1 is on and selected (the view the older generation's view symbols read)
             Module1.mdlView_turnOn(0);
-            // one design file for the COM API and the managed layer: the native core's levels and elements
-            Bentley.Interop.MicroStationDGN.DesignFile.Store = new Module1.ComDesignFile();
-            // a view change records a view group state (the view group history's back and forward lists)
-            Module1.RecordViewChanges(Bentley.MicroStation.InteropServices.Utilities.ComApp);
             // managed runtime, primordial app domain and add-in manager (both generations' start-up)
             if (!Module1.MicroStationDLLs_Attach() || !Module1.ustationDLL_initializeManaged())
             {
                 Module1.WriteMessage("The managed layer did not start");
                 return;
             }
+            // one design file for the COM API (kept in the process-wide singleton map, so
+            // one for every app domain) and the managed layer: the native core's levels and elements
+            Bentley.Interop.MicroStationDGN.DesignFile.Store = new Module1.ComDesignFile();
+            // a view change records a view group state (the view group history's back and forward lists)
+            Module1.RecordViewChanges(Bentley.MicroStation.InteropServices.Utilities.ComApp);
+            // the session object, one per process: made in the host's domain, so that add-ins in other domains reach it here
+            GC.KeepAlive(Session.Instance);
             // the user's special folders (both generations): the product's file locations replace the temporary ones
             Module1.CreateSpecialFolders();
             Module1.CreateSessionFolders();

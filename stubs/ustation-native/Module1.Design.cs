@@ -3,6 +3,7 @@
 // file with one (2D, read-write, active) model; state is kept where a wrapper reads back
 // what it set (capabilities, level settings, display sets).
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
@@ -23,12 +24,12 @@ internal unsafe partial class Module1
         t->dimension = 2;
         return t;
     }
-    internal static TerminalControlBlock* tcb { get { return s_tcb; } }
+    internal static TerminalControlBlock* tcb { get { if (null != Remote) return (TerminalControlBlock*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod()); return s_tcb; } }
 
     static readonly HashSet<uint> s_disabledCapabilities = new HashSet<uint>();
 
     // ---- session
-    internal static void* blf() { return s_activeDgnFile; }
+    internal static void* blf() { if (null != Remote) return (void*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod()); return s_activeDgnFile; }
     internal static int mdlSystem_compressDgnFile() { return 0; }
     internal static int mdlSystem_closeDesignFile()
     {
@@ -38,7 +39,7 @@ internal unsafe partial class Module1
         return 0;
     }
     static char* s_commandName = (char*)Marshal.StringToHGlobalUni("");
-    internal static char* mdlState_getCurrentCommandName() { return s_commandName; }
+    internal static char* mdlState_getCurrentCommandName() { if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod()); return s_commandName; }
     internal static int mdlState_restartCurrentCommand() { return 0; }
     internal static int mdlUndo_mark() { return 0; }
     internal static int mdlUndo_startGroup() { return 0; }
@@ -46,9 +47,10 @@ internal unsafe partial class Module1
     internal static int mdlDependency_processAffected() { return 0; }
     internal static int mdlActiveModel_isReadonly() { return 0; }
     internal static int mdlSelect_isActive() { return 0 != SelectedElementRefs().Count ? 1 : 0; }
-    internal static int mdlCapability_isEnabled(uint capability) { return s_disabledCapabilities.Contains(capability) ? 0 : 1; }
+    internal static int mdlCapability_isEnabled(uint capability) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), capability); return s_disabledCapabilities.Contains(capability) ? 0 : 1; }
     internal static int mdlCapability_set(uint capability, int enabled)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), capability, enabled);
         if (0 != enabled) s_disabledCapabilities.Remove(capability); else s_disabledCapabilities.Add(capability);
         return 0;
     }
@@ -60,22 +62,23 @@ internal unsafe partial class Module1
     internal static int ustationDLL_terminate() { return 0; }
 
     // ---- design file and model
-    internal static Bentley.DgnFile* dgnFileObj_getActive() { return s_activeDgnFile; }
+    internal static Bentley.DgnFile* dgnFileObj_getActive() { if (null != Remote) return (Bentley.DgnFile*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod()); return s_activeDgnFile; }
     internal static char* dgnFileObj_wGetName(void* file)
     {
+        if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file);
         IntPtr name;
         return s_referenceFileNames.TryGetValue((IntPtr)file, out name) ? (char*)name : null == s_activeFile ? s_commandName : (char*)s_activeFileName;
     }
-    internal static Bentley.Ustn.DgnModelRef* msDgnFile_getFirstModelRef(void* file) { return s_activeModel; }
+    internal static Bentley.Ustn.DgnModelRef* msDgnFile_getFirstModelRef(void* file) { if (null != Remote) return (Bentley.Ustn.DgnModelRef*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file); return s_activeModel; }
     static char* s_fileExt = (char*)Marshal.StringToHGlobalUni("dgn");
-    internal static char* msDgnFile_getFileExt(void* file) { return s_fileExt; }
-    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getActive() { return s_activeModel; }
-    internal static Bentley.DgnCache* mdlModelRef_getCache(void* modelRef) { return s_activeCache; }
-    internal static Bentley.DgnFile* mdlModelRef_getDgnFile(void* modelRef) { IntPtr file; return s_referenceFiles.TryGetValue((IntPtr)modelRef, out file) ? (Bentley.DgnFile*)file : s_activeDgnFile; }
-    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getParent(void* modelRef) { return IsReference(modelRef) ? s_activeModel : null; }
+    internal static char* msDgnFile_getFileExt(void* file) { if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file); return s_fileExt; }
+    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getActive() { if (null != Remote) return (Bentley.Ustn.DgnModelRef*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod()); return s_activeModel; }
+    internal static Bentley.DgnCache* mdlModelRef_getCache(void* modelRef) { if (null != Remote) return (Bentley.DgnCache*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef); return s_activeCache; }
+    internal static Bentley.DgnFile* mdlModelRef_getDgnFile(void* modelRef) { if (null != Remote) return (Bentley.DgnFile*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef); IntPtr file; return s_referenceFiles.TryGetValue((IntPtr)modelRef, out file) ? (Bentley.DgnFile*)file : s_activeDgnFile; }
+    internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getParent(void* modelRef) { if (null != Remote) return (Bentley.Ustn.DgnModelRef*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef); return IsReference(modelRef) ? s_activeModel : null; }
     internal static int mdlModelRef_isReference(void* modelRef) { return IsReference(modelRef) ? 1 : 0; }
     internal static int mdlModelRef_isReadOnly(void* modelRef) { return 0; }
-    internal static int mdlModelRef_isActiveModel(void* modelRef) { return modelRef == s_activeModel ? 1 : 0; }
+    internal static int mdlModelRef_isActiveModel(void* modelRef) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef); return modelRef == s_activeModel ? 1 : 0; }
     internal static int mdlModelRef_is3D(void* modelRef) { return 0; }
     internal static int mdlModelRef_treatAs3D(void* modelRef) { return 0; }
     internal static int mdlModelRef_inMasterFile(void* modelRef) { return IsReference(modelRef) ? 0 : 1; }
@@ -83,13 +86,14 @@ internal unsafe partial class Module1
     internal static double mdlModelRef_getUorPerMeter(void* modelRef) { return 10000.0; }
     internal static double mdlModelRef_getUorPerMaster(void* modelRef) { return 10000.0; }
     static int s_modelType, s_modelFlags;
-    internal static int mdlModelRef_getModelType(void* modelRef) { return s_modelType; }
-    internal static int mdlModelRef_setModelType(void* modelRef, int type) { s_modelType = type; return 0; }
-    internal static int mdlModelRef_getExtendedModelType(void* modelRef) { return 0 != dgnCache_isDrawing(null) ? 3 : s_modelType; }
+    internal static int mdlModelRef_getModelType(void* modelRef) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef); return s_modelType; }
+    internal static int mdlModelRef_setModelType(void* modelRef, int type) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, type); s_modelType = type; return 0; }
+    internal static int mdlModelRef_getExtendedModelType(void* modelRef) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef); return 0 != dgnCache_isDrawing(null) ? 3 : s_modelType; }
     internal static int mdlModelRef_getModelID(void* modelRef) { return 0; }
-    internal static int mdlModelRef_getModelFlag(void* modelRef, int flag) { return (s_modelFlags >> flag) & 1; }
+    internal static int mdlModelRef_getModelFlag(void* modelRef, int flag) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, flag); return (s_modelFlags >> flag) & 1; }
     internal static int mdlModelRef_setModelFlag(void* modelRef, int flag, int value)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, flag, value);
         s_modelFlags = 0 != value ? s_modelFlags | (1 << flag) : s_modelFlags & ~(1 << flag);
         return 0;
     }
@@ -98,7 +102,7 @@ internal unsafe partial class Module1
     internal static int mdlRefFile_isSelfAttachment(void* modelRef) { return 0; }
     internal static referenceFile* mdlRefFile_getInfo(void* modelRef) { return null; }
     internal static int dgnCache_isNonModel(void* cache) { return 0; }
-    internal static int dgnCache_isDrawing(void* cache) { return (s_modelFlags >> 8) & 1; }
+    internal static int dgnCache_isDrawing(void* cache) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)cache); return (s_modelFlags >> 8) & 1; }
 
     // ---- host events: the other kinds of callback a task registers with mdlSystem_setFunction (the first four
     // are in Module1.Native.cs). The element store, the level table, opening and closing a design file, model
@@ -141,6 +145,7 @@ internal unsafe partial class Module1
     /// <summary>Tells the tasks that a level of the active model was created, changed or deleted (the change kind).</summary>
     static int LevelChanged(uint id, int change)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), id, change);
         foreach (var function in Registered<Bentley.Internal.MicroStation.MdlLevelChangeDelegate>(SYSTEM_LEVEL_CHANGED))
             function(s_activeModel, id, change);
         return 0;
@@ -157,6 +162,7 @@ internal unsafe partial class Module1
     /// <summary>Tells the tasks that the active model changed in that way (5: it became the active one).</summary>
     internal static void ModelChanged(int change)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), change); return; }
         foreach (var function in Registered<Bentley.Internal.MicroStation.MdlModelChangedDelegate>(SYSTEM_MODEL_CHANGED))
             function(s_activeModel, change);
     }
@@ -167,6 +173,7 @@ internal unsafe partial class Module1
     /// <summary>The selected elements, in the order they were selected.</summary>
     internal static List<IntPtr> SelectedElementRefs()
     {
+        if (null != Remote) return (List<IntPtr>)InHostDomain(MethodBase.GetCurrentMethod());
         List<IntPtr> refs = new List<IntPtr>();
         Bentley.Interop.MicroStationDGN.ModelReference model = Bentley.MicroStation.InteropServices.Utilities.ComApp.ActiveModelReference;
         for (Bentley.Interop.MicroStationDGN.ElementEnumerator selected = model.GetSelectedElements(); selected.MoveNext(); )
@@ -201,21 +208,22 @@ internal unsafe partial class Module1
             s_levels[id] = l = new LevelState();
         return l;
     }
-    internal static int mdlLevel_setCode(void* modelRef, uint id, uint code) { Level(id).Code = code; return LevelChanged(id, 5); }
-    internal static int mdlLevel_setElementColor(void* modelRef, uint id, uint color) { Level(id).Color = color; return LevelChanged(id, 8); }
+    internal static int mdlLevel_setCode(void* modelRef, uint id, uint code) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, id, code); Level(id).Code = code; return LevelChanged(id, 5); }
+    internal static int mdlLevel_setElementColor(void* modelRef, uint id, uint color) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, id, color); Level(id).Color = color; return LevelChanged(id, 8); }
     internal static int mdlLevel_setColorBookFromMaster(void* modelRef, uint id, int fromMaster) { return 0; }
-    internal static int mdlLevel_setElementWeight(void* modelRef, uint id, uint weight) { Level(id).Weight = weight; return LevelChanged(id, 8); }
-    internal static int mdlLevel_isElementLocked(void* modelRef, uint id) { return 0 != Level(id).Access ? 1 : 0; }
-    internal static int mdlLevel_setElementAccess(void* modelRef, uint id, ushort access) { Level(id).Access = access; return LevelChanged(id, 8); }
-    internal static int mdlLevel_setDisplay(void* modelRef, uint id, int on) { Level(id).Display = on; return LevelChanged(id, 7); }
-    internal static int mdlLevel_setFrozen(void* modelRef, uint id, int kind, int on) { Level(id).Frozen = on; return LevelChanged(id, 7); }
-    internal static int mdlLevel_setDisplayOn(int a, int b, int c, void* modelRef, uint id) { Level(id).Display = 1; return LevelChanged(id, 7); }
-    internal static int mdlLevel_setPlot(void* modelRef, uint id, int on) { Level(id).Plot = on; return LevelChanged(id, 8); }
+    internal static int mdlLevel_setElementWeight(void* modelRef, uint id, uint weight) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, id, weight); Level(id).Weight = weight; return LevelChanged(id, 8); }
+    internal static int mdlLevel_isElementLocked(void* modelRef, uint id) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, id); return 0 != Level(id).Access ? 1 : 0; }
+    internal static int mdlLevel_setElementAccess(void* modelRef, uint id, ushort access) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, id, access); Level(id).Access = access; return LevelChanged(id, 8); }
+    internal static int mdlLevel_setDisplay(void* modelRef, uint id, int on) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, id, on); Level(id).Display = on; return LevelChanged(id, 7); }
+    internal static int mdlLevel_setFrozen(void* modelRef, uint id, int kind, int on) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, id, kind, on); Level(id).Frozen = on; return LevelChanged(id, 7); }
+    internal static int mdlLevel_setDisplayOn(int a, int b, int c, void* modelRef, uint id) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), a, b, c, (IntPtr)modelRef, id); Level(id).Display = 1; return LevelChanged(id, 7); }
+    internal static int mdlLevel_setPlot(void* modelRef, uint id, int on) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, id, on); Level(id).Plot = on; return LevelChanged(id, 8); }
     internal static int mdlLevelTable_rewrite(void* modelRef) { return 0; }
     static readonly Dictionary<string, uint> s_levelNames = new Dictionary<string, uint>(StringComparer.OrdinalIgnoreCase) { { "Default", 64 } };
     /// <summary>The id of a named level of the model (0 when it has none of that name).</summary>
     internal static uint mdlLevel_getIdFromName(void* modelRef, string name)
     {
+        if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, name);
         uint id;
         return null != name && s_levelNames.TryGetValue(name, out id) ? id : 0;
     }
@@ -224,6 +232,7 @@ internal unsafe partial class Module1
     internal static uint mdlLevelIterator_getFirst(void* iterator) { *(int*)iterator = 0; return mdlLevelIterator_getNext(iterator); }
     internal static uint mdlLevelIterator_getNext(void* iterator)
     {
+        if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator);
         List<uint> ids = new List<uint>(s_levelNames.Values);
         ids.Sort();
         int next = (*(int*)iterator)++;
@@ -242,6 +251,7 @@ internal unsafe partial class Module1
     static readonly Dictionary<IntPtr, string> s_materials = new Dictionary<IntPtr, string>();
     internal static int mdlMaterial_setElementMaterial(void* elemRef, void* modelRef, string material, string palette, ulong flags)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef, (IntPtr)modelRef, material, palette, flags);
         if (null == elemRef)
             return 32768;
         s_materials[(IntPtr)elemRef] = palette + ";" + material;
@@ -312,14 +322,14 @@ internal static unsafe class Utilities
     static readonly Dictionary<int, double> s_doubles = new Dictionary<int, double>();
     static readonly Dictionary<int, int> s_locks = new Dictionary<int, int>();
     static int s_locateTolerance = 10;
-    internal static void mossSettings_setInt(int value, int id) { s_ints[id] = value; }
-    internal static int mossSettings_getInt(int id) { int v; return s_ints.TryGetValue(id, out v) ? v : 0; }
-    internal static void mossSettings_setDouble(double value, int id) { s_doubles[id] = value; }
-    internal static void mossSettings_setCGGroup(int value) { s_ints[-1] = value; }
-    internal static int mossSettings_getLocateTolerance() { return s_locateTolerance; }
-    internal static void mossSettings_setLocateTolerance(int value) { s_locateTolerance = value; }
-    internal static int mdlParams_getLock(int id) { int v; return s_locks.TryGetValue(id, out v) ? v : 0; }
-    internal static void mdlParams_setLock(int value, int id) { s_locks[id] = value; }
+    internal static void mossSettings_setInt(int value, int id) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), value, id); return; } s_ints[id] = value; }
+    internal static int mossSettings_getInt(int id) { if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), id); int v; return s_ints.TryGetValue(id, out v) ? v : 0; }
+    internal static void mossSettings_setDouble(double value, int id) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), value, id); return; } s_doubles[id] = value; }
+    internal static void mossSettings_setCGGroup(int value) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), value); return; } s_ints[-1] = value; }
+    internal static int mossSettings_getLocateTolerance() { if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod()); return s_locateTolerance; }
+    internal static void mossSettings_setLocateTolerance(int value) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), value); return; } s_locateTolerance = value; }
+    internal static int mdlParams_getLock(int id) { if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), id); int v; return s_locks.TryGetValue(id, out v) ? v : 0; }
+    internal static void mdlParams_setLock(int value, int id) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), value, id); return; } s_locks[id] = value; }
     internal static double mdlText_getSpacingToUors(TextStyleProperty property) { return 0; }
     internal static bool mdlText_isActiveTermProperty(TextStyleProperty property) { return false; }
 }
@@ -337,18 +347,18 @@ internal static unsafe partial class RefUtil
     internal static Bentley.Ustn.DgnModelRef* mdlModelRef_getActive() { return Module1.mdlModelRef_getActive(); }
     internal static double mdlModelRef_getUorPerMaster(void* modelRef) { return Module1.mdlModelRef_getUorPerMaster(modelRef); }
     internal static int mdlCapability_isEnabled(uint capability) { return Module1.mdlCapability_isEnabled(capability); }
-    internal static int mdlLevel_setActive(uint levelId) { s_activeLevel = levelId; return 0; }
+    internal static int mdlLevel_setActive(uint levelId) { if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), levelId); s_activeLevel = levelId; return 0; }
     internal static int mdlParams_setActive(int value, int id) { Utilities.mossSettings_setInt(value, id); return 0; }
     internal static void mdlDialog_synonymsSynch(uint a, int id, uint b) { }
-    internal static char* mdlMlineStyle_getName() { return s_mlineStyle; }
+    internal static char* mdlMlineStyle_getName() { if (null != global::Module1.Remote) return (char*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod()); return s_mlineStyle; }
     internal static void dirFormat_setMode(int* format, int mode) { *format = mode; }
     internal static int dirFormat_getMode(int* format) { return *format; }
     internal static void* getElementTransparencyCache(void* settings) { return settings; }
     internal static void* getElementPriorityCache(void* settings) { return settings; }
-    internal static void mdlPScanCacheP_setActiveElemTransparency(void* cache, double value) { s_transparency = value; }
-    internal static double mdlPScanCacheP_getActiveElemTransparency(void* cache) { return s_transparency; }
-    internal static void mdlPScanCacheP_setActiveElemPriority(void* cache, int value) { s_priority = value; }
-    internal static int mdlPScanCacheP_getActiveElemPriority(void* cache) { return s_priority; }
+    internal static void mdlPScanCacheP_setActiveElemTransparency(void* cache, double value) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)cache, value); return; } s_transparency = value; }
+    internal static double mdlPScanCacheP_getActiveElemTransparency(void* cache) { if (null != global::Module1.Remote) return (double)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)cache); return s_transparency; }
+    internal static void mdlPScanCacheP_setActiveElemPriority(void* cache, int value) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)cache, value); return; } s_priority = value; }
+    internal static int mdlPScanCacheP_getActiveElemPriority(void* cache) { if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)cache); return s_priority; }
 }
 
 internal unsafe partial class Module1

@@ -1,10 +1,12 @@
 // Stand-in for the CAD host's native core: the native half of Module1 (the functions and globals that the
 // managed layer calls), plain C#. It keeps the state a job reads back: the loaded tasks and their
 // descriptors, the callbacks each task registered, the key-in tables, the active design file and the
-// status messages. The native core is one per process: its tasks, callbacks, key-in tables, messages and
-// key-in queue are kept in the app domain that first asks for them (the host's), and a call made in any
-// other app domain goes there through NativeCore, found in the process-wide singleton map. Callbacks are
-// held as the function pointers native code calls, so each runs in the domain that registered it.
+// status messages. The native core is one per process: its tasks, callbacks, key-in tables, messages,
+// key-in queue and design file (elements, levels, references, selection, named groups, history, document
+// properties, settings) are kept in the app domain that first asks for them (the host's), and a call made in
+// any other app domain goes there through NativeCore, found in the process-wide singleton map (a design-file
+// function runs itself there through InHostDomain). Callbacks are held as the function pointers native code
+// calls, so each runs in the domain that registered it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -15,6 +17,7 @@ using System.Runtime.Remoting;
 
 [assembly: InternalsVisibleTo("CadHost")]
 [assembly: InternalsVisibleTo("Host.Tests")]
+[assembly: InternalsVisibleTo("TestAddIn")]
 
 internal partial class Module1
 {
@@ -36,14 +39,17 @@ internal partial class Module1
     static NativeCore s_core;
 
     /// <summary>The native core of the domain that holds its state, when this is another app domain; else null.</summary>
-    static NativeCore Remote
+    internal static NativeCore Remote
     {
         get
         {
             if (null == s_core)
             {
-                // the process-wide singleton map: the add-in manager of the host's domain (a proxy in the others)
-                Bentley.General.ISingletonMap map = Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance;
+                // the process-wide singleton map: the add-in manager of the host's domain (a proxy in the others);
+                // before the add-in manager starts, only the host's domain is there
+                var map = (Bentley.General.ISingletonMap)AppDomain.CurrentDomain.GetData("AppManager.MicroStation");
+                if (null == map)
+                    return null;
                 s_core = (NativeCore)map.GetData(typeof(NativeCore).FullName);
                 if (null == s_core)
                     map.SetData(typeof(NativeCore).FullName, s_core = new NativeCore());
@@ -423,6 +429,65 @@ internal partial class Module1
             OpenAlert(s);
     }
 
+    /// <summary>
+    /// In another app domain: runs the calling native-core function (by its metadata token) in the host's domain and
+    /// gives its result. Pointers go as IntPtr, callbacks as their function pointers; out and ref values come back in args.
+    /// </summary>
+    internal static object InHostDomain(MethodBase function, params object[] args)
+    {
+        for (int i = 0; i < args.Length; i++)
+            if (args[i] is Delegate)
+                args[i] = ToNative((Delegate)args[i]);
+        object[] results = Remote.Call(function.MetadataToken, args);
+        Array.Copy(results, 1, args, 0, args.Length);
+        return results[0];
+    }
+
+    /// <summary>Calls a native-core function with its arguments as objects (pointers as IntPtr), as reflection cannot pass pointers everywhere.</summary>
+    static Func<object[], object> Invoker(MethodInfo function)
+    {
+        ParameterInfo[] parameters = function.GetParameters();
+        DynamicMethod method = new DynamicMethod("InHostDomain", typeof(object), new[] { typeof(object[]) }, typeof(Module1).Module, true);
+        ILGenerator il = method.GetILGenerator();
+        LocalBuilder[] byRef = new LocalBuilder[parameters.Length];
+        for (int i = 0; i < parameters.Length; i++)
+        {
+            Type type = parameters[i].ParameterType.IsByRef ? parameters[i].ParameterType.GetElementType() : parameters[i].ParameterType;
+            Type boxed = type.IsPointer ? typeof(IntPtr) : type;
+            if (parameters[i].ParameterType.IsByRef)
+                byRef[i] = il.DeclareLocal(boxed);
+            if (!parameters[i].IsOut)
+            {
+                il.Emit(OpCodes.Ldarg_0);
+                il.Emit(OpCodes.Ldc_I4, i);
+                il.Emit(OpCodes.Ldelem_Ref);
+                il.Emit(OpCodes.Unbox_Any, boxed);
+                if (null != byRef[i])
+                    il.Emit(OpCodes.Stloc, byRef[i]);
+            }
+            if (null != byRef[i])
+                il.Emit(OpCodes.Ldloca, byRef[i]);
+        }
+        il.Emit(OpCodes.Call, function);
+        if (typeof(void) == function.ReturnType)
+            il.Emit(OpCodes.Ldnull);
+        else
+            il.Emit(OpCodes.Box, function.ReturnType.IsPointer ? typeof(IntPtr) : function.ReturnType);
+        for (int i = 0; i < parameters.Length; i++)
+            if (null != byRef[i])
+            {
+                il.Emit(OpCodes.Ldarg_0);
+                il.Emit(OpCodes.Ldc_I4, i);
+                il.Emit(OpCodes.Ldloc, byRef[i]);
+                il.Emit(OpCodes.Box, byRef[i].LocalType);
+                il.Emit(OpCodes.Stelem_Ref);
+            }
+        il.Emit(OpCodes.Ret);
+        return (Func<object[], object>)method.CreateDelegate(typeof(Func<object[], object>));
+    }
+
+    static readonly Dictionary<int, Func<object[], object>> s_invokers = new Dictionary<int, Func<object[], object>>();
+
     /// <summary>The native core's entry points as the other app domains reach them: each runs here, where the state is.</summary>
     internal sealed unsafe class NativeCore : MarshalByRefObject
     {
@@ -445,6 +510,24 @@ internal partial class Module1
         public void OpenAlert(string text) { Module1.OpenAlert(text); }
         public void AddCommandTableKeyin(string application, string keyin) { Module1.mdlParse_addCommandTableKeyin(application, keyin); }
         public int SetMdlAppClass(string taskId, MdlApplicationClass appClass) { fixed (char* id = taskId) return Module1.mdlSystem_setMdlAppClass(id, appClass); }
+
+        /// <summary>Runs the native-core function of that metadata token here; gives its result, then the arguments (out and ref values set).</summary>
+        public object[] Call(int token, object[] args)
+        {
+            for (int i = 0; i < args.Length; i++)
+                if (args[i] is NativeFunction)
+                    args[i] = FromNative((NativeFunction)args[i]);
+            Func<object[], object> invoke;
+            lock (s_invokers)
+                if (!s_invokers.TryGetValue(token, out invoke))
+                    s_invokers[token] = invoke = Invoker((MethodInfo)typeof(Module1).Module.ResolveMethod(token));
+            object result = invoke(args);
+            object[] results = new object[args.Length + 1];
+            results[0] = result;
+            for (int i = 0; i < args.Length; i++)
+                results[i + 1] = args[i] is Delegate ? null : args[i];
+            return results;
+        }
     }
 
     internal static unsafe void WriteMessage(string text)
@@ -459,6 +542,8 @@ internal partial class Module1
 
     internal static unsafe MSDgnFile* mdlDesign_getActiveFile()
     {
+        if (null != Remote)
+            return (MSDgnFile*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod());
         return null == s_activeFile ? null : (MSDgnFile*)s_activeFileName;
     }
 
@@ -469,6 +554,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetActiveDesignFile(string name)
     {
+        if (null != Remote)
+        {
+            InHostDomain(MethodBase.GetCurrentMethod(), name);
+            return;
+        }
         if (null != name)
             BeforeNewDesignFile(name);
         var oldModel = (Bentley.DgnPlatform.DgnModelRef*)feb();

@@ -1,6 +1,7 @@
 // Stand-in for the CAD host's native core: the functions the older-generation wrappers reach as
 // NativeMethods.X (design file objects, model iterators, named tables, document properties of each design file).
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
@@ -38,6 +39,7 @@ namespace Bentley.Internal.MicroStation
         static readonly Dictionary<IntPtr, object[]> s_tableItems = new Dictionary<IntPtr, object[]>();
         internal static DgnIndexIterator* dgnFileObj_createIndexIterator(void* file, DgnIndexTable table)
         {
+            if (null != global::Module1.Remote) return (DgnIndexIterator*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file, table);
             DgnIndexIterator* iterator = NewIterator(0);
             s_tableIterators[(IntPtr)iterator] = new Queue<object[]>(global::Module1.TableEntries(table));
             return iterator;
@@ -45,6 +47,7 @@ namespace Bentley.Internal.MicroStation
         internal static DgnIndexIterator* dgnFileObj_createSharedCellDefIterator(void* file) { return NewIterator(0); }
         internal static DgnIndexItem* dgnIndexIterator_getNext(void* iterator)
         {
+            if (null != global::Module1.Remote) return (DgnIndexItem*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator);
             Queue<object[]> entries;
             if (s_tableIterators.TryGetValue((IntPtr)iterator, out entries))
             {
@@ -61,15 +64,16 @@ namespace Bentley.Internal.MicroStation
         }
         internal static void dgnIndexIterator_free(void* iterator)
         {
+            if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator); return; }
             s_tableIterators.Remove((IntPtr)iterator);
             s_tableItems.Remove((IntPtr)iterator);
             Marshal.FreeHGlobal((IntPtr)iterator);
         }
         static char* s_empty = (char*)Marshal.StringToHGlobalUni("");
-        static object[] Item(void* item) { object[] entry; return s_tableItems.TryGetValue((IntPtr)item, out entry) ? entry : null; }
-        internal static char* dgnIndexItem_getName(void* item) { object[] e = Item(item); return null == e ? s_empty : (char*)Marshal.StringToHGlobalUni((string)e[0]); }
-        internal static char* dgnIndexItem_getDescription(void* item) { object[] e = Item(item); return null == e ? s_empty : (char*)Marshal.StringToHGlobalUni((string)e[1]); }
-        internal static ulong dgnIndexItem_getElementId(void* item) { object[] e = Item(item); return null == e ? 0 : (ulong)e[2]; }
+        static object[] Item(void* item) { if (null != global::Module1.Remote) return (object[])global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)item); object[] entry; return s_tableItems.TryGetValue((IntPtr)item, out entry) ? entry : null; }
+        internal static char* dgnIndexItem_getName(void* item) { if (null != global::Module1.Remote) return (char*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)item); object[] e = Item(item); return null == e ? s_empty : (char*)Marshal.StringToHGlobalUni((string)e[0]); }
+        internal static char* dgnIndexItem_getDescription(void* item) { if (null != global::Module1.Remote) return (char*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)item); object[] e = Item(item); return null == e ? s_empty : (char*)Marshal.StringToHGlobalUni((string)e[1]); }
+        internal static ulong dgnIndexItem_getElementId(void* item) { if (null != global::Module1.Remote) return (ulong)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)item); object[] e = Item(item); return null == e ? 0 : (ulong)e[2]; }
 
         static DgnIndexIterator* NewIterator(int count)
         {
@@ -80,6 +84,7 @@ namespace Bentley.Internal.MicroStation
 
         internal static string dgnFileObj_getDocumentProperty(void* file, DocumentProperty property, DocumentPropertySet set)
         {
+            if (null != global::Module1.Remote) return (string)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file, property, set);
             Dictionary<string, string> properties;
             string value;
             return s_documentProperties.TryGetValue(global::Module1.DesignFileName(file), out properties) && properties.TryGetValue(property.ToString(), out value) ? value : "";
@@ -87,6 +92,7 @@ namespace Bentley.Internal.MicroStation
 
         internal static void dgnFileObj_saveDocumentProperty(void* file, DocumentProperty property, DocumentPropertySet set, string value)
         {
+            if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file, property, set, value); return; }
             string name = global::Module1.DesignFileName(file);
             if (!s_documentProperties.ContainsKey(name))
                 s_documentProperties[name] = new Dictionary<string, string>();

@@ -2,6 +2,8 @@
 // store (whether an element is closed, when it was last written, a mesh's face loops into a growable int array),
 // and giving up an edit the wrapper still holds, a B-spline surface's parameters. The element store holds no meshes
 // and no B-spline surfaces (the host's mesh and surface tools place them).
+using System;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using Bentley.Ustn.Element;
 
@@ -18,7 +20,7 @@ internal unsafe partial class Module1
 
     static double s_lastModified; // the last write's stamp: each write of an element counts one on
 
-    internal static double elementRef_getLastModified(void* element) { ElementData e = ElementOf(element); return null == e ? 0 : e.LastModified; }
+    internal static double elementRef_getLastModified(void* element) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); ElementData e = ElementOf(element); return null == e ? 0 : e.LastModified; }
 
     /// <summary>Gives up the edit of the handle: its working copy is freed, unwritten.</summary>
     internal static void FreeEditHandle(EditElemHandle* handle)

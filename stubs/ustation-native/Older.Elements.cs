@@ -4,6 +4,7 @@
 // an element into a descriptor; rewriting puts the copy back, adding puts a new element into the model. Adding,
 // rewriting and deleting an element raise the tasks' element-changed callbacks.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Bentley.Geometry;
@@ -71,20 +72,20 @@ internal unsafe partial class Module1
         return null;
     }
 
-    internal static Bentley.IElementRef* dgnCache_findElemByFilePos(void* cache, uint filePos, int flag) { return FindElement(e => e.FilePos == filePos); }
-    internal static Bentley.IElementRef* dgnCache_findElemByID(void* cache, ulong elementId) { return FindElement(e => e.Id == elementId); }
-    internal static int elementRef_isElementDeleted(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e || e.Deleted ? 1 : 0; }
-    internal static uint elementRef_getFilePos(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e ? 0 : e.FilePos; }
+    internal static Bentley.IElementRef* dgnCache_findElemByFilePos(void* cache, uint filePos, int flag) { if (null != Remote) return (Bentley.IElementRef*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)cache, filePos, flag); return FindElement(e => e.FilePos == filePos); }
+    internal static Bentley.IElementRef* dgnCache_findElemByID(void* cache, ulong elementId) { if (null != Remote) return (Bentley.IElementRef*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)cache, elementId); return FindElement(e => e.Id == elementId); }
+    internal static int elementRef_isElementDeleted(void* elemRef) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef); ElementData e = ElementOf(elemRef); return null == e || e.Deleted ? 1 : 0; }
+    internal static uint elementRef_getFilePos(void* elemRef) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef); ElementData e = ElementOf(elemRef); return null == e ? 0 : e.FilePos; }
     internal static ElementRefType elementRef_getElementRefType(void* elemRef) { return ElementRefType.cacheBased; }
-    internal static ulong elementRef_getElementId(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Id; }
+    internal static ulong elementRef_getElementId(void* elemRef) { if (null != Remote) return (ulong)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef); ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Id; }
     internal static ulong elementRef_getElemID(void* elemRef) { return elementRef_getElementId(elemRef); }
-    internal static int elementRef_getElementType(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Type; }
-    internal static Bentley.DgnFile* elementRef_getDgnFileObj(void* elemRef) { return s_activeDgnFile; }
-    internal static Bentley.DgnCache* elementRef_getCache(void* elemRef) { return s_activeCache; }
+    internal static int elementRef_getElementType(void* elemRef) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef); ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Type; }
+    internal static Bentley.DgnFile* elementRef_getDgnFileObj(void* elemRef) { if (null != Remote) return (Bentley.DgnFile*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef); return s_activeDgnFile; }
+    internal static Bentley.DgnCache* elementRef_getCache(void* elemRef) { if (null != Remote) return (Bentley.DgnCache*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef); return s_activeCache; }
     internal static void elementRef_setInDisplaySet(void* elemRef, void* modelRef, int inSet) { }
-    internal static uint elementRef_getColor(void* elemRef) { ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Color; }
+    internal static uint elementRef_getColor(void* elemRef) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef); ElementData e = ElementOf(elemRef); return null == e ? 0 : e.Color; }
 
-    internal static string mdlMaterial_getElementMaterial(void* elemRef) { string material; return s_materials.TryGetValue((IntPtr)elemRef, out material) ? material : null; }
+    internal static string mdlMaterial_getElementMaterial(void* elemRef) { if (null != Remote) return (string)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef); string material; return s_materials.TryGetValue((IntPtr)elemRef, out material) ? material : null; }
 
     // ---- edit handles
     static EditElemDescr* NewDescriptor(ElementData data)
@@ -100,6 +101,7 @@ internal unsafe partial class Module1
 
     static void FreeDescriptor(EditElemDescr* descr)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)descr); return; }
         s_elementData.Remove((IntPtr)descr->HeaderElementDescrP);
         Marshal.FreeHGlobal((IntPtr)descr->HeaderElementDescrP);
         descr->HeaderElementDescrP = null;
@@ -108,6 +110,7 @@ internal unsafe partial class Module1
     /// <summary>Opens an element for editing: the handle gets a descriptor holding a working copy.</summary>
     internal static void CreateInEditHandle(EditElemHandle* handle, Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)handle, (IntPtr)elemRef, (IntPtr)modelRef); return; }
         handle->ElementRef = elemRef;
         handle->ModelRef = modelRef;
         handle->ElementDescrPP = NewDescriptor(ElementOf(elemRef).Copy());
@@ -116,6 +119,7 @@ internal unsafe partial class Module1
     /// <summary>An edit handle for a new element of the type (in no model until it is added).</summary>
     internal static EditElemHandle* NewElementEditHandle(int type)
     {
+        if (null != Remote) return (EditElemHandle*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), type);
         EditElemHandle* handle = (EditElemHandle*)Marshal.AllocHGlobal(sizeof(EditElemHandle));
         handle->ElementRef = null;
         handle->ModelRef = s_activeModel;
@@ -126,6 +130,7 @@ internal unsafe partial class Module1
     /// <summary>Writes the working copy of an edited element back over it (a new element waits to be added).</summary>
     internal static int RewriteElement(EditElemHandle* handle)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)handle);
         if (null == handle->ElementRef)
             return 0;
         ElementData stored = ElementOf(handle->ElementRef);
@@ -144,6 +149,7 @@ internal unsafe partial class Module1
     /// <summary>Adds the new element of an edit handle to the model: it gets its ref, id and file position.</summary>
     internal static int AddElementToModel(EditElemHandle* handle)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)handle);
         ElementData data = ElementOf(handle->ElementDescrPP->HeaderElementDescrP);
         if (null == data)
             return 32768;
@@ -200,9 +206,10 @@ internal unsafe partial class Module1
     }
 
     // ---- element geometry, read from a ref or an edit descriptor, written to an edit descriptor
-    internal static int mdlLinear_getPointCount(void* element) { return ElementOf(element).Points.Length; }
+    internal static int mdlLinear_getPointCount(void* element) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).Points.Length; }
     internal static void mdlLinear_extract(DPoint3d* points, int start, int count, void* element)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)points, start, count, (IntPtr)element); return; }
         DPoint3d[] stored = ElementOf(element).Points;
         for (int i = 0; i < count; i++)
             points[i] = stored[start + i];
@@ -210,19 +217,21 @@ internal unsafe partial class Module1
     /// <summary>Writes count points from the source at the destination index, growing the point list as needed.</summary>
     internal static void mdlLinear_setPoints(void* element, DPoint3d* points, int count, int destination)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, (IntPtr)points, count, destination); return; }
         ElementData data = ElementOf(element);
         if (data.Points.Length < destination + count)
             Array.Resize(ref data.Points, destination + count);
         for (int i = 0; i < count; i++)
             data.Points[destination + i] = points[i];
     }
-    internal static DPoint3d mdlArc_getCenter(void* element) { return ElementOf(element).Center; }
-    internal static void mdlArc_setCenter(void* element, DPoint3d center) { ElementOf(element).Center = center; }
-    internal static DMatrix3d mdlArc_getRotation(void* element) { return ElementOf(element).Rotation; }
-    internal static double mdlArc_getAxis(void* element, bool primary) { ElementData e = ElementOf(element); return primary ? e.Primary : e.Secondary; }
+    internal static DPoint3d mdlArc_getCenter(void* element) { if (null != Remote) return (DPoint3d)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).Center; }
+    internal static void mdlArc_setCenter(void* element, DPoint3d center) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, center); return; } ElementOf(element).Center = center; }
+    internal static DMatrix3d mdlArc_getRotation(void* element) { if (null != Remote) return (DMatrix3d)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).Rotation; }
+    internal static double mdlArc_getAxis(void* element, bool primary) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, primary); ElementData e = ElementOf(element); return primary ? e.Primary : e.Secondary; }
     /// <summary>Sets an axis: its direction becomes that rotation column, its length the axis value.</summary>
     internal static void mdlArc_setAxis(void* element, bool primary, DVector3d direction, double length)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, primary, direction, length); return; }
         ElementData e = ElementOf(element);
         e.Rotation.SetColumn(primary ? 0 : 1, ref direction);
         if (primary)
@@ -230,17 +239,18 @@ internal unsafe partial class Module1
         else
             e.Secondary = length;
     }
-    internal static uint elementRef_getLevel(void* element) { return ElementOf(element).Level; }
-    internal static void mdlElement_setLevel(void* element, uint level) { ElementOf(element).Level = level; }
+    internal static uint elementRef_getLevel(void* element) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).Level; }
+    internal static void mdlElement_setLevel(void* element, uint level) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, level); return; } ElementOf(element).Level = level; }
     /// <summary>A parameter of a reference attachment element (by the parameter numbers of the reference functions).</summary>
-    internal static object mdlRefFile_getAttachmentParameter(void* element, int parameter) { object value; return ElementOf(element).Parameters.TryGetValue(parameter, out value) ? value : null; }
-    internal static void mdlRefFile_setAttachmentParameter(void* element, int parameter, object value) { ElementOf(element).Parameters[parameter] = value; }
+    internal static object mdlRefFile_getAttachmentParameter(void* element, int parameter) { if (null != Remote) return InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, parameter); object value; return ElementOf(element).Parameters.TryGetValue(parameter, out value) ? value : null; }
+    internal static void mdlRefFile_setAttachmentParameter(void* element, int parameter, object value) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, parameter, value); return; } ElementOf(element).Parameters[parameter] = value; }
     /// <summary>Whether the element is a standard surface (a surface of projection or revolution).</summary>
-    internal static bool bsf(Bentley.Ustn.Element.ElemHandle* element) { ElementData e = ElementOf(element->ElementRef); return null != e && 18 == e.Type; }
-    internal static string mdlCell_getName(void* element) { return ElementOf(element).Name; }
+    internal static bool bsf(Bentley.Ustn.Element.ElemHandle* element) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); ElementData e = ElementOf(element->ElementRef); return null != e && 18 == e.Type; }
+    internal static string mdlCell_getName(void* element) { if (null != Remote) return (string)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).Name; }
     /// <summary>The materials attached to faces of a solid ("palette;material"), each with the number of faces it is on.</summary>
     internal static List<KeyValuePair<string, int>> mdlBrep_getFaceMaterials(void* element)
     {
+        if (null != Remote) return (List<KeyValuePair<string, int>>)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element);
         List<KeyValuePair<string, int>> attachments = new List<KeyValuePair<string, int>>();
         foreach (string material in ElementOf(element).FaceMaterials)
         {
@@ -252,17 +262,18 @@ internal unsafe partial class Module1
         }
         return attachments;
     }
-    internal static bool elementRef_isSnappable(void* element) { return ElementOf(element).Snappable; }
-    internal static bool elementRef_isViewDependent(void* element) { return ElementOf(element).ViewDependent; }
-    internal static DPoint3d mdlView_getPoint(void* element, int which) { ElementData e = ElementOf(element); return 0 == which ? e.Origin : 1 == which ? e.Delta : e.Camera; }
+    internal static bool elementRef_isSnappable(void* element) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).Snappable; }
+    internal static bool elementRef_isViewDependent(void* element) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).ViewDependent; }
+    internal static DPoint3d mdlView_getPoint(void* element, int which) { if (null != Remote) return (DPoint3d)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, which); ElementData e = ElementOf(element); return 0 == which ? e.Origin : 1 == which ? e.Delta : e.Camera; }
     internal static void mdlView_setPoint(void* element, int which, DPoint3d point)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, which, point); return; }
         ElementData e = ElementOf(element);
         if (0 == which) e.Origin = point; else if (1 == which) e.Delta = point; else e.Camera = point;
     }
-    internal static void mdlView_setRotation(void* element, DMatrix3d rotation) { ElementOf(element).Rotation = rotation; }
-    internal static object mdlTag_getValue(void* element) { return ElementOf(element).TagValue; }
-    internal static object mdlPattern_get(void* element) { return ElementOf(element).Pattern; }
+    internal static void mdlView_setRotation(void* element, DMatrix3d rotation) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, rotation); return; } ElementOf(element).Rotation = rotation; }
+    internal static object mdlTag_getValue(void* element) { if (null != Remote) return InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).TagValue; }
+    internal static object mdlPattern_get(void* element) { if (null != Remote) return InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).Pattern; }
     internal static void mdlPattern_set(void* element, object pattern) { ElementOf(element).Pattern = pattern; }
 }
 
@@ -303,11 +314,12 @@ namespace Bentley.Internal.MicroStation
         // ---- the current transform: a stack of 3x4 transforms (begin pushes a copy, end pops)
         static readonly Stack<double[]> s_currTrans = new Stack<double[]>(new[] { Identity() });
         static double[] Identity() { return new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0 }; }
-        internal static void mdlCurrTrans_begin() { s_currTrans.Push((double[])s_currTrans.Peek().Clone()); }
-        internal static void mdlCurrTrans_end() { if (1 < s_currTrans.Count) s_currTrans.Pop(); }
-        internal static void mdlCurrTrans_identity() { s_currTrans.Pop(); s_currTrans.Push(Identity()); }
+        internal static void mdlCurrTrans_begin() { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod()); return; } s_currTrans.Push((double[])s_currTrans.Peek().Clone()); }
+        internal static void mdlCurrTrans_end() { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod()); return; } if (1 < s_currTrans.Count) s_currTrans.Pop(); }
+        internal static void mdlCurrTrans_identity() { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod()); return; } s_currTrans.Pop(); s_currTrans.Push(Identity()); }
         internal static void mdlCurrTrans_translateOriginWorld(_dPoint3d* origin)
         {
+            if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)origin); return; }
             double[] t = s_currTrans.Peek();
             t[3] = origin->x;
             t[7] = origin->y;

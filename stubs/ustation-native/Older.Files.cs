@@ -2,6 +2,7 @@
 // format and rights of the design file, each design file's design history, the host's history of opened files
 // (file-open dialog lists), its configuration variables and C string helpers.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -50,6 +51,7 @@ internal unsafe partial class Module1
 
     static Bentley.Ustn.Element.XAttributeHandle* NextXAttribute(int from, IntPtr file, ushort majorId)
     {
+        if (null != Remote) return (Bentley.Ustn.Element.XAttributeHandle*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), from, file, majorId);
         for (int i = from; i < s_fileXAttributes.Count; i++)
         {
             XAttribute x = s_xAttributeData[s_fileXAttributes[i]];
@@ -61,12 +63,14 @@ internal unsafe partial class Module1
     internal static Bentley.Ustn.Element.XAttributeHandle* mdlXAttr_findFirst(Bentley.DgnFile* file, ushort majorId) { return NextXAttribute(0, (IntPtr)file, majorId); }
     internal static Bentley.Ustn.Element.XAttributeHandle* mdlXAttr_findNext(Bentley.Ustn.Element.XAttributeHandle* handle)
     {
+        if (null != Remote) return (Bentley.Ustn.Element.XAttributeHandle*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)handle);
         XAttribute x = s_xAttributeData[(IntPtr)handle];
         return NextXAttribute(s_fileXAttributes.IndexOf((IntPtr)handle) + 1, x.File, x.MajorId);
     }
-    internal static string mdlXAttr_getData(Bentley.Ustn.Element.XAttributeHandle* handle) { return s_xAttributeData[(IntPtr)handle].Data; }
+    internal static string mdlXAttr_getData(Bentley.Ustn.Element.XAttributeHandle* handle) { if (null != Remote) return (string)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)handle); return s_xAttributeData[(IntPtr)handle].Data; }
     internal static int mdlXAttr_add(Bentley.DgnFile* file, ushort majorId, string data)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file, majorId, data);
         IntPtr handle = Marshal.AllocHGlobal(8);
         s_xAttributeData[handle] = new XAttribute { File = (IntPtr)file, MajorId = majorId, Data = data };
         s_fileXAttributes.Add(handle);
@@ -74,6 +78,7 @@ internal unsafe partial class Module1
     }
     internal static int mdlXAttr_replace(Bentley.Ustn.Element.XAttributeHandle* handle, string data)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)handle, data);
         s_xAttributeData[(IntPtr)handle].Data = data;
         return 0;
     }
@@ -87,6 +92,7 @@ internal unsafe partial class Module1
     /// <summary>Commits a revision of the active design file's history (made on the first commit): its number.</summary>
     internal static string CommitDesignHistory(string author, string note)
     {
+        if (null != Remote) return (string)InHostDomain(MethodBase.GetCurrentMethod(), author, note);
         List<Revision> revisions = History(s_activeDgnFile);
         if (null == revisions)
             s_designHistory[DesignFileName(s_activeDgnFile)] = revisions = new List<Revision>();
@@ -95,26 +101,28 @@ internal unsafe partial class Module1
         return revision.Number;
     }
     /// <summary>The number of the file's last revision, or null when the file has no history.</summary>
-    internal static string DesignHistoryRevision(void* file) { List<Revision> revisions = History(file); return null == revisions ? null : revisions[revisions.Count - 1].Number; }
-    internal static bool bnq(void* dgnFile) { return null != History(dgnFile); }
+    internal static string DesignHistoryRevision(void* file) { if (null != Remote) return (string)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file); List<Revision> revisions = History(file); return null == revisions ? null : revisions[revisions.Count - 1].Number; }
+    internal static bool bnq(void* dgnFile) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)dgnFile); return null != History(dgnFile); }
     /// <summary>Reads the file's revisions into the vector (in place).</summary>
     internal static RevisionInfoVector* bnp(void* memory, void* dgnFile)
     {
+        if (null != Remote) return (RevisionInfoVector*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)memory, (IntPtr)dgnFile);
         s_revisionVectors[(IntPtr)memory] = new List<Revision>(History(dgnFile) ?? new List<Revision>());
         return (RevisionInfoVector*)memory;
     }
     static Revision RevisionAt(void* vector, int index) { return s_revisionVectors[(IntPtr)vector][index]; }
-    internal static char* bnl(void* vector, int index) { return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Author); }
-    internal static char* bnk(void* vector, int index) { return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Note); }
+    internal static char* bnl(void* vector, int index) { if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Author); }
+    internal static char* bnk(void* vector, int index) { if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Note); }
     /// <summary>The revision's time in milliseconds since 1970 (UTC).</summary>
-    internal static double bnj(void* vector, int index) { return RevisionAt(vector, index).Time; }
-    internal static int bno(void* vector) { return s_revisionVectors[(IntPtr)vector].Count; }
+    internal static double bnj(void* vector, int index) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return RevisionAt(vector, index).Time; }
+    internal static int bno(void* vector) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector); return s_revisionVectors[(IntPtr)vector].Count; }
 
     // ---- file history: design files opened, newest first
     const uint DesignFileHistory = 0xffffff9b;
     static readonly Dictionary<uint, List<string>> s_fileHistory = new Dictionary<uint, List<string>>();
     internal static void RecordFileOpened(uint fileType, string name)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), fileType, name); return; }
         List<string> files;
         if (!s_fileHistory.TryGetValue(fileType, out files))
             s_fileHistory[fileType] = files = new List<string>();
@@ -131,6 +139,7 @@ internal unsafe partial class Module1
     /// <summary>The recent files of the file type, their folders (each once), and no logicals or filters.</summary>
     internal static defaultfileinfo* mdlDialog_getDefaultFileInfo(uint fileType)
     {
+        if (null != Remote) return (defaultfileinfo*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), fileType);
         List<string> files;
         files = s_fileHistory.TryGetValue(fileType, out files) ? files : new List<string>();
         List<string> folders = new List<string>();

@@ -2,6 +2,7 @@
 // of the named group type whose members are element refs, each with its propagation flags; members are
 // visited through display paths. The host's named group tool (key-in "group add NAME") adds the selected elements.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
@@ -34,6 +35,7 @@ internal unsafe partial class Module1
     /// <summary>The named group of a group element, or null when the element is no named group.</summary>
     internal static NamedGroup* mdlNamedGroup_createFromElementRef(Bentley.IElementRef* elemRef, Bentley.Ustn.DgnModelRef* modelRef)
     {
+        if (null != Remote) return (NamedGroup*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)elemRef, (IntPtr)modelRef);
         ElementData element = ElementOf(elemRef);
         if (null == element || NamedGroupHeaderType != element.Type)
             return null;
@@ -45,6 +47,7 @@ internal unsafe partial class Module1
     }
     internal static void mdlNamedGroup_free(NamedGroup* group)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)group); return; }
         s_namedGroups.Remove((IntPtr)group);
         Marshal.FreeHGlobal((IntPtr)group);
     }
@@ -52,6 +55,7 @@ internal unsafe partial class Module1
     /// <summary>Calls the function for each member (for nested groups, their members after them unless only direct members are visited).</summary>
     internal static int mdlNamedGroup_traverse(NamedGroup* group, NamedGroupMemberFunc function, int traverseType, void* userArg)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)group, function, traverseType, (IntPtr)userArg);
         int index = 0;
         return Traverse(Group(group), group, function, 0 != (traverseType & 4), userArg, ref index);
     }
@@ -72,12 +76,13 @@ internal unsafe partial class Module1
         }
         return 0;
     }
-    internal static Bentley.IElementRef* mdlDisplayPath_getElem(DisplayPath* path, int index) { return (Bentley.IElementRef*)s_displayPaths[(IntPtr)path].Key; }
-    internal static Bentley.Ustn.DgnModelRef* mdlDisplayPath_getPathRoot(DisplayPath* path) { return (Bentley.Ustn.DgnModelRef*)s_displayPaths[(IntPtr)path].Value; }
+    internal static Bentley.IElementRef* mdlDisplayPath_getElem(DisplayPath* path, int index) { if (null != Remote) return (Bentley.IElementRef*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)path, index); return (Bentley.IElementRef*)s_displayPaths[(IntPtr)path].Key; }
+    internal static Bentley.Ustn.DgnModelRef* mdlDisplayPath_getPathRoot(DisplayPath* path) { if (null != Remote) return (Bentley.Ustn.DgnModelRef*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)path); return (Bentley.Ustn.DgnModelRef*)s_displayPaths[(IntPtr)path].Value; }
 
     /// <summary>The direct members that are elements and those that are groups.</summary>
     internal static void mdlNamedGroup_countMembers(NamedGroup* group, out int members, out int groups)
     {
+        if (null != Remote) { object[] args = { (IntPtr)group, null, null }; InHostDomain(MethodBase.GetCurrentMethod(), args); members = (int)args[1]; groups = (int)args[2]; return; }
         members = groups = 0;
         foreach (KeyValuePair<IntPtr, uint> member in Group(group).GroupMembers)
         {
@@ -91,6 +96,7 @@ internal unsafe partial class Module1
     /// <summary>The propagation flags of a member (0 when the element is no member).</summary>
     internal static int mdlNamedGroup_getMemberFlags(NamedGroup* group, Bentley.IElementRef* member, out uint flags)
     {
+        if (null != Remote) { object[] args = { (IntPtr)group, (IntPtr)member, null }; object result = InHostDomain(MethodBase.GetCurrentMethod(), args); flags = (uint)args[2]; return (int)result; }
         flags = 0;
         foreach (KeyValuePair<IntPtr, uint> m in Group(group).GroupMembers)
             if (m.Key == (IntPtr)member)
@@ -102,6 +108,7 @@ internal unsafe partial class Module1
     }
     internal static int mdlNamedGroup_setMemberFlags(NamedGroup* group, Bentley.IElementRef* member, uint flags)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)group, (IntPtr)member, flags);
         List<KeyValuePair<IntPtr, uint>> members = Group(group).GroupMembers;
         int i = members.FindIndex(m => m.Key == (IntPtr)member);
         if (i < 0)
@@ -112,6 +119,7 @@ internal unsafe partial class Module1
     /// <summary>The number of named groups of the model that have the element as a member.</summary>
     internal static int mdlNamedGroup_findGroupsContaining(int a, int b, Bentley.IElementRef* elemRef)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), a, b, (IntPtr)elemRef);
         int count = 0;
         foreach (IntPtr element in s_elementRefs)
         {

@@ -2,6 +2,7 @@
 // line styles, fonts and scales that the older generation's enumerators list from them; the design file's named
 // table entries and its levels' line styles; the active model's reference attachments and their iterators.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -36,18 +37,20 @@ internal unsafe partial class Module1
         s_lists[handle] = list;
         return (listModel*)handle;
     }
-    internal static object ListCell(void* row, int index) { return s_rows[(IntPtr)row][index]; }
+    internal static object ListCell(void* row, int index) { if (null != Remote) return InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)row, index); return s_rows[(IntPtr)row][index]; }
 
     internal static listRow* mdlListModel_getNextRow(listModel* model, listRow* row)
     {
+        if (null != Remote) return (listRow*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)model, (IntPtr)row);
         List<IntPtr> rows = s_lists[(IntPtr)model].Rows;
         int next = null == row ? 0 : rows.IndexOf((IntPtr)row) + 1;
         return next < rows.Count ? (listRow*)rows[next] : null;
     }
-    internal static int mdlListModel_getRowIndex(listModel* model, listRow* row) { return s_lists[(IntPtr)model].Rows.IndexOf((IntPtr)row); }
-    internal static int mdlListModel_getRowCount(listModel* model) { return s_lists[(IntPtr)model].Rows.Count; }
+    internal static int mdlListModel_getRowIndex(listModel* model, listRow* row) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)model, (IntPtr)row); return s_lists[(IntPtr)model].Rows.IndexOf((IntPtr)row); }
+    internal static int mdlListModel_getRowCount(listModel* model) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)model); return s_lists[(IntPtr)model].Rows.Count; }
     internal static void mdlListModel_destroy(listModel* model, int freeRows)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)model, freeRows); return; }
         foreach (IntPtr row in s_lists[(IntPtr)model].Rows)
         {
             s_rows.Remove(row);
@@ -67,21 +70,23 @@ internal unsafe partial class Module1
     static readonly Dictionary<IntPtr, object[][]> s_openBooks = new Dictionary<IntPtr, object[][]>();
     internal static ColorBookList* bmf(ColorBookList* list)
     {
+        if (null != Remote) return (ColorBookList*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)list);
         List<object[]> rows = new List<object[]>();
         foreach (string name in ColorBooks.Keys)
             rows.Add(new object[] { name });
         s_colorBookLists[(IntPtr)list] = (IntPtr)NewListModel(rows);
         return list;
     }
-    internal static listModel* bme(ColorBookList* list) { return (listModel*)s_colorBookLists[(IntPtr)list]; }
+    internal static listModel* bme(ColorBookList* list) { if (null != Remote) return (listModel*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)list); return (listModel*)s_colorBookLists[(IntPtr)list]; }
     internal static void bly(ColorBookList* list, int free)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)list, free); return; }
         mdlListModel_destroy(bme(list), 1);
         s_colorBookLists.Remove((IntPtr)list);
         if (0 != free)
             delete(list);
     }
-    internal static object[] ColorBook_entry(ColorBook* book, int index) { return s_openBooks[(IntPtr)book][index]; }
+    internal static object[] ColorBook_entry(ColorBook* book, int index) { if (null != Remote) return (object[])InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)book, index); return s_openBooks[(IntPtr)book][index]; }
     /// <summary>The first colour book entry (book, name) whose colour is the RGB value (0xRRGGBB), or null.</summary>
     internal static string[] ColorBook_findEntry(int rgb)
     {
@@ -91,11 +96,12 @@ internal unsafe partial class Module1
                     return new[] { book.Key, (string)entry[0] };
         return null;
     }
-    internal static int bma(ColorBook* book) { return null == book ? 0 : s_openBooks[(IntPtr)book].Length; }
+    internal static int bma(ColorBook* book) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)book); return null == book ? 0 : s_openBooks[(IntPtr)book].Length; }
     /// <summary>Checks an entry index of a book (0 when it names an entry).</summary>
     internal static int bmb(ColorBook* book, int a, int b, int index) { return index >= 0 && index < bma(book) ? 0 : 1; }
     internal static void blz(ColorBook* book, int free)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)book, free); return; }
         s_openBooks.Remove((IntPtr)book);
         if (0 != free)
             Marshal.FreeHGlobal((IntPtr)book);
@@ -110,6 +116,7 @@ internal unsafe partial class Module1
     };
     internal static listModel* mdlLineStyle_getStyleListModel(void* modelRef, int allowCustom)
     {
+        if (null != Remote) return (listModel*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, allowCustom);
         return NewListModel(LineStyles.FindAll(s => 0 != allowCustom || (int)s[1] < 8));
     }
 
@@ -128,8 +135,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The level's line style number (solid, 0, until one is set).</summary>
-    internal static int mdlLevel_getElementStyle(void* modelRef, uint levelId) { return Level(levelId).Style; }
-    internal static int mdlLevel_setElementStyle(void* modelRef, uint levelId, int style) { Level(levelId).Style = style; return 0; }
+    internal static int mdlLevel_getElementStyle(void* modelRef, uint levelId) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, levelId); return Level(levelId).Style; }
+    internal static int mdlLevel_setElementStyle(void* modelRef, uint levelId, int style) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef, levelId, style); Level(levelId).Style = style; return 0; }
 
     // ---- fonts: (name, type, number, present, hidden); type as MstnFontType
     internal static readonly List<object[]> Fonts = new List<object[]>
@@ -140,16 +147,17 @@ internal unsafe partial class Module1
     static readonly List<IntPtr> s_fonts = new List<IntPtr>();
     internal static Bentley.Ustn.Text.Font* Font(int index)
     {
+        if (null != Remote) return (Bentley.Ustn.Text.Font*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), index);
         while (s_fonts.Count < Fonts.Count)
             s_fonts.Add(Marshal.AllocHGlobal(8));
         return index >= 0 && index < Fonts.Count ? (Bentley.Ustn.Text.Font*)s_fonts[index] : null;
     }
-    static object[] FontData(void* font) { return Fonts[s_fonts.IndexOf((IntPtr)font)]; }
-    internal static std.wstring* font_getNameP(Bentley.Ustn.Text.Font* font) { return (std.wstring*)Marshal.StringToHGlobalUni((string)FontData(font)[0]); }
+    static object[] FontData(void* font) { if (null != Remote) return (object[])InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)font); return Fonts[s_fonts.IndexOf((IntPtr)font)]; }
+    internal static std.wstring* font_getNameP(Bentley.Ustn.Text.Font* font) { if (null != Remote) return (std.wstring*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)font); return (std.wstring*)Marshal.StringToHGlobalUni((string)FontData(font)[0]); }
     internal static char* wstring_c_str(std.wstring* text) { return (char*)text; }
-    internal static bool font_isFacePresent(Bentley.Ustn.Text.Font* font) { return (bool)FontData(font)[3]; }
-    internal static int font_getFontType(Bentley.Ustn.Text.Font* font) { return (int)FontData(font)[1]; }
-    internal static bool font_isHidden(Bentley.Ustn.Text.Font* font) { return (bool)FontData(font)[4]; }
+    internal static bool font_isFacePresent(Bentley.Ustn.Text.Font* font) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)font); return (bool)FontData(font)[3]; }
+    internal static int font_getFontType(Bentley.Ustn.Text.Font* font) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)font); return (int)FontData(font)[1]; }
+    internal static bool font_isHidden(Bentley.Ustn.Text.Font* font) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)font); return (bool)FontData(font)[4]; }
     internal static Bentley.Ustn.Text.Font* font_getFromNumber(ushort number, MSDgnFile* file) { return Font(Fonts.FindIndex(f => (int)f[2] == number)); }
     internal static Bentley.Ustn.Text.Font* font_resolveAbstractFontNumber(ushort number, MSDgnFile* file)
     {
@@ -176,20 +184,23 @@ namespace Bentley.Internal.MicroStation
         static readonly Dictionary<IntPtr, int> s_scaleIterators = new Dictionary<IntPtr, int>();
         internal static scaleiterator* mdlScaleIterator_create()
         {
+            if (null != global::Module1.Remote) return (scaleiterator*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod());
             IntPtr iterator = Marshal.AllocHGlobal(8);
             s_scaleIterators[iterator] = -1;
             return (scaleiterator*)iterator;
         }
-        internal static void mdlScaleIterator_reset(scaleiterator* iterator) { s_scaleIterators[(IntPtr)iterator] = -1; }
+        internal static void mdlScaleIterator_reset(scaleiterator* iterator) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator); return; } s_scaleIterators[(IntPtr)iterator] = -1; }
         /// <summary>Moves to the next scale: its index, or -1 past the end.</summary>
         internal static int mdlScaleIterator_getNext(scaleiterator* iterator)
         {
+            if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator);
             int index = s_scaleIterators[(IntPtr)iterator] + 1;
             s_scaleIterators[(IntPtr)iterator] = index;
             return index < ScaleNames.Length ? index : -1;
         }
         internal static void mdlScaleIterator_free(scaleiterator* iterator)
         {
+            if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator); return; }
             s_scaleIterators.Remove((IntPtr)iterator);
             Marshal.FreeHGlobal((IntPtr)iterator);
         }
@@ -208,6 +219,7 @@ internal unsafe partial class Module1
     /// <summary>Attaches the design file to the active model: the attachment's model ref.</summary>
     internal static Bentley.Ustn.DgnModelRef* AttachReference(string fileName)
     {
+        if (null != Remote) return (Bentley.Ustn.DgnModelRef*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), fileName);
         IntPtr modelRef = Marshal.AllocHGlobal(16), file = Marshal.AllocHGlobal(16);
         s_referenceFiles[modelRef] = file;
         s_referenceFileNames[file] = Marshal.StringToHGlobalUni(fileName);
@@ -216,7 +228,7 @@ internal unsafe partial class Module1
             function((Bentley.Ustn.DgnModelRef*)modelRef, 0);  // a new attachment
         return (Bentley.Ustn.DgnModelRef*)modelRef;
     }
-    internal static bool IsReference(void* modelRef) { return References.Contains((IntPtr)modelRef); }
+    internal static bool IsReference(void* modelRef) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)modelRef); return References.Contains((IntPtr)modelRef); }
     /// <summary>The design file name of a design file: an attached one's, else the active one's ("" with none).</summary>
     internal static string DesignFileName(void* file) { return new string(dgnFileObj_wGetName(file)); }
 }
@@ -229,24 +241,28 @@ namespace Bentley.Internal.MicroStation
         static readonly Dictionary<IntPtr, KeyValuePair<IntPtr, int>> s_modelRefIterators = new Dictionary<IntPtr, KeyValuePair<IntPtr, int>>();
         internal static int mdlModelRefIterator_create(modelRefIterator** iterator, void* modelRef, int iteratorType, int depth)
         {
+            if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator, (IntPtr)modelRef, iteratorType, depth);
             *iterator = (modelRefIterator*)Marshal.AllocHGlobal(8);
             s_modelRefIterators[(IntPtr)(*iterator)] = new KeyValuePair<IntPtr, int>((IntPtr)modelRef, -1);
             return 0;
         }
         internal static Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getNext(modelRefIterator* iterator)
         {
+            if (null != global::Module1.Remote) return (Bentley.Ustn.DgnModelRef*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator);
             KeyValuePair<IntPtr, int> at = s_modelRefIterators[(IntPtr)iterator];
             s_modelRefIterators[(IntPtr)iterator] = new KeyValuePair<IntPtr, int>(at.Key, at.Value + 1);
             return mdlModelRefIterator_getCurrent(iterator);
         }
         internal static Bentley.Ustn.DgnModelRef* mdlModelRefIterator_getCurrent(modelRefIterator* iterator)
         {
+            if (null != global::Module1.Remote) return (Bentley.Ustn.DgnModelRef*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator);
             KeyValuePair<IntPtr, int> at = s_modelRefIterators[(IntPtr)iterator];
             List<IntPtr> references = at.Key == (IntPtr)global::Module1.mdlModelRef_getActive() ? global::Module1.References : new List<IntPtr>();
             return at.Value >= 0 && at.Value < references.Count ? (Bentley.Ustn.DgnModelRef*)references[at.Value] : null;
         }
         internal static void mdlModelRefIterator_free(modelRefIterator** iterator)
         {
+            if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)iterator); return; }
             s_modelRefIterators.Remove((IntPtr)(*iterator));
             Marshal.FreeHGlobal((IntPtr)(*iterator));
             *iterator = null;

@@ -1,11 +1,13 @@
 // Stand-in for the CAD host's native core: multiline caps and profiles. A multiline in the element store keeps its
 // three caps (start, end, joints), each with its line definition bits, flags and angle.
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Bentley.Ustn.Element;
 
 internal unsafe partial class Module1
 {
-    internal sealed class MultilineCap
+    internal sealed class MultilineCap : MarshalByRefObject
     {
         public uint Definition, Flags;
         public double Angle;
@@ -14,6 +16,7 @@ internal unsafe partial class Module1
     /// <summary>The cap (0 start, 1 end, 2 joints) of a multiline, kept in the element's parameters (edits copy them).</summary>
     internal static MultilineCap mdlMline_getCap(void* element, uint cap)
     {
+        if (null != Remote) return (MultilineCap)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, cap);
         ElementData data = ElementOf(element);
         object stored;
         int key = -1000 - (int)cap;

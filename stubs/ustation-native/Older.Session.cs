@@ -1,6 +1,7 @@
 // Stand-in for the CAD host's native core: the session, lock and settings functions that the older
 // generation's Locks and SessionSymbols call. Locks share the settings store that Settings reads back.
 using System;
+using System.Reflection;
 using System.IO;
 using System.Runtime.InteropServices;
 
@@ -18,6 +19,7 @@ internal unsafe partial class Module1
     /// <summary>The format the active file is written in, by its extension: 2 V8 (every .dgn), 3 DWG, 4 DXF.</summary>
     internal static int dgnFileObj_getTargetFormat(void* file)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file);
         string extension = null == s_activeFile ? "" : Path.GetExtension(s_activeFile).ToLowerInvariant();
         return ".dwg" == extension ? 3 : ".dxf" == extension ? 4 : 2;
     }

@@ -2,6 +2,7 @@
 // holds its characters (a carriage return ends a paragraph, a line feed ends a line), the run properties of each
 // character, the properties of each paragraph and its own block properties. Carets are character positions.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -87,9 +88,9 @@ internal unsafe partial class Module1
 
     internal static TextBlockData Block(void* block) { return s_textBlocks[(IntPtr)block]; }
     internal static RunProps Run(void* runProperties) { return s_runProps[(IntPtr)runProperties]; }
-    static int Pos(Caret* caret) { return s_carets[(IntPtr)caret].Value; }
+    static int Pos(Caret* caret) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)caret); return s_carets[(IntPtr)caret].Value; }
     internal static int CaretPos(Caret* caret) { return Pos(caret); }
-    static void SetPos(Caret* caret, int pos) { s_carets[(IntPtr)caret] = new KeyValuePair<IntPtr, int>(s_carets[(IntPtr)caret].Key, pos); }
+    static void SetPos(Caret* caret, int pos) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)caret, pos); return; } s_carets[(IntPtr)caret] = new KeyValuePair<IntPtr, int>(s_carets[(IntPtr)caret].Key, pos); }
 
     /// <summary>The block's run properties equal to the given ones (the active text settings when null), added when new.</summary>
     static IntPtr RunIndex(TextBlockData block, RunProperties* runProperties)
@@ -122,7 +123,7 @@ internal unsafe partial class Module1
         block.Dirty = Math.Min(block.Dirty, pos);
     }
 
-    static void Append(void* block, string text, RunProperties* runProperties) { Insert(Block(block), Block(block).Text.Length, text, runProperties); }
+    static void Append(void* block, string text, RunProperties* runProperties) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)block, text, (IntPtr)runProperties); return; } Insert(Block(block), Block(block).Text.Length, text, runProperties); }
 
     // ---- blocks
     static Bentley.Ustn.Text.TextBlock* NewBlock(Bentley.Ustn.Text.TextBlock* buffer, TextBlockData data)
@@ -132,11 +133,13 @@ internal unsafe partial class Module1
     }
     internal static Bentley.Ustn.Text.TextBlock* brk(Bentley.Ustn.Text.TextBlock* buffer, Bentley.DgnCache* cache)
     {
+        if (null != Remote) return (Bentley.Ustn.Text.TextBlock*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)buffer, (IntPtr)cache);
         return NewBlock(buffer, new TextBlockData { Cache = (IntPtr)cache });
     }
     /// <summary>A block read from a text element.</summary>
     internal static Bentley.Ustn.Text.TextBlock* brk(Bentley.Ustn.Text.TextBlock* buffer, Bentley.Ustn.Element.ElemHandle* elemHandle)
     {
+        if (null != Remote) return (Bentley.Ustn.Text.TextBlock*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)buffer, (IntPtr)elemHandle);
         TextBlockData data = new TextBlockData { Cache = (IntPtr)s_activeCache };
         ElementData element = ElementOf(elemHandle->ElementRef);
         if (null != element && null != element.Text)
@@ -156,12 +159,13 @@ internal unsafe partial class Module1
     }
     /// <summary>The id of the design file's text style of that name: the design file holds no text styles (0, none).</summary>
     internal static uint mdlTextStyle_getIdFromName(Bentley.DgnFile* file, string name) { return 0; }
-    internal static void mdlText_setTextStyleId(void* element, uint textStyleId) { ElementOf(element).TextStyle = textStyleId; }
-    internal static void TextBlock_free(Bentley.Ustn.Text.TextBlock* block) { s_textBlocks.Remove((IntPtr)block); }
+    internal static void mdlText_setTextStyleId(void* element, uint textStyleId) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, textStyleId); return; } ElementOf(element).TextStyle = textStyleId; }
+    internal static void TextBlock_free(Bentley.Ustn.Text.TextBlock* block) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)block); return; } s_textBlocks.Remove((IntPtr)block); }
 
     /// <summary>Writes the block as a new text element (a text node when it has more than one line) into the handle.</summary>
     internal static int bra(Bentley.Ustn.Text.TextBlock* block, Bentley.Ustn.Element.EditElemHandle* handle, Bentley.Ustn.DgnModelRef* modelRef, Bentley.Ustn.Element.ElemHandle* template)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)block, (IntPtr)handle, (IntPtr)modelRef, (IntPtr)template);
         TextBlockData data = Block(block);
         if (0 == data.Text.Length)
             return (int)MSTextError.Error;
@@ -178,7 +182,7 @@ internal unsafe partial class Module1
     }
 
     // ---- block properties
-    static void Set(void* block, string name, object value) { Block(block).Values[name] = value; }
+    static void Set(void* block, string name, object value) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)block, name, value); return; } Block(block).Values[name] = value; }
     internal static void chs(void* b, bool v) { Set(b, "Vertical", v); }
     internal static void chr(void* b, bool v) { Set(b, "VerticalOverride", v); }
     internal static void chq(void* b, double v) { Set(b, "FittedLength", v); }
@@ -203,34 +207,36 @@ internal unsafe partial class Module1
     internal static int cgh(void* b, bool v) { Set(b, "ApplyAnnotationScale", v); return 0; }
     internal static void cgk(void* b, Justification v) { Set(b, "NodeJustification", v); }
     internal static void cgb(void* b, ProcessLevel v) { Set(b, "ProcessLevel", v); }
-    internal static void cge(void* b, RunProperties* v) { Set(b, "NodeProperties", Run(v).Copy()); }
+    internal static void cge(void* b, RunProperties* v) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)v); return; } Set(b, "NodeProperties", Run(v).Copy()); }
     /// <summary>Takes the block properties of another block.</summary>
     internal static void cgg(void* b, TextBlockProperties* properties)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)properties); return; }
         foreach (KeyValuePair<string, object> value in Block(properties).Values)
             Block(b).Values[value.Key] = value.Value;
     }
-    internal static bool cfo(void* b) { return Block(b).Get<bool>("Vertical"); }
-    internal static double cfn(void* b) { return Block(b).Get<double>("FittedLength"); }
-    internal static ushort cfm(void* b) { return Block(b).Get<ushort>("MaxUnitsPerLine"); }
-    internal static double cfl(void* b) { return Block(b).Get<double>("LineBreakLength"); }
-    internal static OriginType cfk(void* b) { return Block(b).Get<OriginType>("OriginType"); }
-    internal static bool cfe(void* b) { return Block(b).Get<bool>("ForceTextNode"); }
-    internal static bool cfb(void* b) { return Block(b).Get<bool>("ViewIndependent"); }
-    internal static uint ced(void* b) { return Block(b).Get<uint>("NodeNumber"); }
-    internal static bool cfa(void* b) { return Block(b).Get<bool>("UpsideDown"); }
-    internal static bool cez(void* b) { return Block(b).Get<bool>("Backwards"); }
-    internal static bool cey(void* b) { return Block(b).Get<bool>("V7Compatible"); }
-    internal static Bentley.Ustn.Text.TextBlock.TextBlockType cex(void* b) { return Block(b).Get<Bentley.Ustn.Text.TextBlock.TextBlockType>("Type"); }
-    internal static double cew(void* b) { object v; return Block(b).Values.TryGetValue("AnnotationScale", out v) ? (double)v : 1.0; }
-    internal static bool cev(void* b) { return Block(b).Get<bool>("ApplyAnnotationScale"); }
-    internal static Justification ceu(void* b) { return Block(b).Get<Justification>("NodeJustification"); }
-    internal static Bentley.DgnCache* ceb(void* b) { return (Bentley.DgnCache*)Block(b).Cache; }
-    internal static int cgd(void* b) { Block(b).Dirty = Block(b).Text.Length; return 0; }
+    internal static bool cfo(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("Vertical"); }
+    internal static double cfn(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<double>("FittedLength"); }
+    internal static ushort cfm(void* b) { if (null != Remote) return (ushort)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<ushort>("MaxUnitsPerLine"); }
+    internal static double cfl(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<double>("LineBreakLength"); }
+    internal static OriginType cfk(void* b) { if (null != Remote) return (OriginType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<OriginType>("OriginType"); }
+    internal static bool cfe(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ForceTextNode"); }
+    internal static bool cfb(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ViewIndependent"); }
+    internal static uint ced(void* b) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<uint>("NodeNumber"); }
+    internal static bool cfa(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("UpsideDown"); }
+    internal static bool cez(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("Backwards"); }
+    internal static bool cey(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("V7Compatible"); }
+    internal static Bentley.Ustn.Text.TextBlock.TextBlockType cex(void* b) { if (null != Remote) return (Bentley.Ustn.Text.TextBlock.TextBlockType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<Bentley.Ustn.Text.TextBlock.TextBlockType>("Type"); }
+    internal static double cew(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); object v; return Block(b).Values.TryGetValue("AnnotationScale", out v) ? (double)v : 1.0; }
+    internal static bool cev(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ApplyAnnotationScale"); }
+    internal static Justification ceu(void* b) { if (null != Remote) return (Justification)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<Justification>("NodeJustification"); }
+    internal static Bentley.DgnCache* ceb(void* b) { if (null != Remote) return (Bentley.DgnCache*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return (Bentley.DgnCache*)Block(b).Cache; }
+    internal static int cgd(void* b) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); Block(b).Dirty = Block(b).Text.Length; return 0; }
     internal static int cgc(void* b) { return cgd(b); }
-    internal static void cfr(void* b) { Block(b).Dirty = 0; }
+    internal static void cfr(void* b) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return; } Block(b).Dirty = 0; }
     internal static void cfq(void* b)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return; }
         TextBlockData block = Block(b);
         block.Text.Clear();
         block.RunOf.Clear();
@@ -238,15 +244,16 @@ internal unsafe partial class Module1
         block.Paragraphs.RemoveRange(1, block.Paragraphs.Count - 1);
         block.Dirty = 0;
     }
-    internal static bool bri(void* b) { return 0 == Block(b).Text.Length; }
+    internal static bool bri(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return 0 == Block(b).Text.Length; }
     /// <summary>Complex: more than one run property set, or breaks and tabs.</summary>
-    internal static bool cfp(void* b) { TextBlockData block = Block(b); return 1 < block.Runs.Count || block.Text.ToString().IndexOfAny(new[] { '\r', '\n', '\t' }) >= 0; }
+    internal static bool cfp(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); TextBlockData block = Block(b); return 1 < block.Runs.Count || block.Text.ToString().IndexOfAny(new[] { '\r', '\n', '\t' }) >= 0; }
 
     // ---- run properties of the block
-    internal static uint cfd(void* b) { return (uint)Block(b).Runs.Count; }
-    internal static RunProperties* bre(void* b, uint index) { return index < Block(b).Runs.Count ? (RunProperties*)Block(b).Runs[(int)index] : null; }
+    internal static uint cfd(void* b) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return (uint)Block(b).Runs.Count; }
+    internal static RunProperties* bre(void* b, uint index) { if (null != Remote) return (RunProperties*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, index); return index < Block(b).Runs.Count ? (RunProperties*)Block(b).Runs[(int)index] : null; }
     internal static int cfc(void* b, RunProperties* properties, uint* index)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)properties, (IntPtr)index);
         TextBlockData block = Block(b);
         if (*index >= block.Runs.Count)
             return (int)MSTextError.Error;
@@ -264,12 +271,14 @@ internal unsafe partial class Module1
     internal static void cfu(void* b, RunProperties* properties, char* field, Bentley.Ustn.DgnModelRef* modelRef, int flags) { Append(b, new string(field), properties); }
     internal static int cfv(void* b, Caret* caret, char* text, int count, LangCodePage codePage, RunProperties* properties)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)caret, (IntPtr)text, count, codePage, (IntPtr)properties);
         Insert(Block(b), Pos(caret), new string(text, 0, count), properties);
         SetPos(caret, Pos(caret) + count);
         return 0;
     }
     internal static void brd(void* b, Caret* start, Caret* end)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)start, (IntPtr)end); return; }
         TextBlockData block = Block(b);
         int from = Pos(start), to = Pos(end);
         int paragraph = block.ParagraphAt(from);
@@ -284,6 +293,7 @@ internal unsafe partial class Module1
     /// <summary>Finds the text between the carets; on success the offset carets enclose the match.</summary>
     internal static int cft(void* b, bool* changeable, Caret* start, Caret* end, char* search, LangCodePage codePage, bool regularExpression, bool wholeWords, bool matchCase, Caret* startOffset, Caret* stopOffset)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)changeable, (IntPtr)start, (IntPtr)end, (IntPtr)search, codePage, regularExpression, wholeWords, matchCase, (IntPtr)startOffset, (IntPtr)stopOffset);
         TextBlockData block = Block(b);
         string pattern = regularExpression ? new string(search) : Regex.Escape(new string(search));
         if (wholeWords)
@@ -301,6 +311,7 @@ internal unsafe partial class Module1
     internal static int ces(void* b, Caret* start, Caret* end) { return Pos(end) - Pos(start); }
     internal static int cet(void* b, Caret* start, Caret* end)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)start, (IntPtr)end);
         TextBlockData block = Block(b);
         int from = null == start ? 0 : Pos(start), to = null == end ? block.Text.Length : Pos(end);
         int lines = 1;
@@ -318,47 +329,50 @@ internal unsafe partial class Module1
             set(block.Paragraphs[i]);
     }
     static ParaProps ParagraphAt(void* b, Caret* caret) { return Block(b).Paragraphs[Block(b).ParagraphAt(Pos(caret))]; }
-    internal static void cgv(void* b, LineSpacingType v, Caret* s, Caret* e) { Paragraphs(b, s, e, p => p.LineSpacingType = (int)v); }
-    internal static void cgt(void* b, bool v, Caret* s, Caret* e) { Paragraphs(b, s, e, p => p.LineSpacingTypeOverride = v); }
-    internal static void cgs(void* b, double v, Caret* s, Caret* e) { Paragraphs(b, s, e, p => p.LineSpacing = v); }
-    internal static void cgr(void* b, bool v, Caret* s, Caret* e) { Paragraphs(b, s, e, p => p.LineSpacingOverride = v); }
-    internal static void cgq(void* b, Justification v, Caret* s, Caret* e) { Paragraphs(b, s, e, p => p.Justification = (int)v); }
-    internal static void cgp(void* b, bool v, Caret* s, Caret* e) { Paragraphs(b, s, e, p => p.JustificationOverride = v); }
-    internal static void cgo(void* b, FullJustificationType v, Caret* s, Caret* e) { Paragraphs(b, s, e, p => p.FullJustification = (int)v); }
-    internal static void cgn(void* b, bool v, Caret* s, Caret* e) { Paragraphs(b, s, e, p => p.FullJustificationOverride = v); }
+    internal static void cgv(void* b, LineSpacingType v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingType = (int)v); }
+    internal static void cgt(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingTypeOverride = v); }
+    internal static void cgs(void* b, double v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacing = v); }
+    internal static void cgr(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingOverride = v); }
+    internal static void cgq(void* b, Justification v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.Justification = (int)v); }
+    internal static void cgp(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.JustificationOverride = v); }
+    internal static void cgo(void* b, FullJustificationType v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.FullJustification = (int)v); }
+    internal static void cgn(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.FullJustificationOverride = v); }
     internal static void cgm(void* b, double first, double indent, int tabCount, double* tabs, Caret* s, Caret* e)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, first, indent, tabCount, (IntPtr)tabs, (IntPtr)s, (IntPtr)e); return; }
         double[] tabStops = new double[tabCount];
         for (int i = 0; i < tabCount; i++)
             tabStops[i] = tabs[i];
         Paragraphs(b, s, e, p => { p.FirstLineIndent = first; p.ParagraphIndent = indent; p.TabStops = tabStops; });
     }
-    internal static void cgl(void* b, double spacing, CharacterSpacingType type, Caret* s, Caret* e) { Paragraphs(b, s, e, p => { p.CharacterSpacing = spacing; p.CharacterSpacingType = (int)type; }); }
+    internal static void cgl(void* b, double spacing, CharacterSpacingType type, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, spacing, type, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => { p.CharacterSpacing = spacing; p.CharacterSpacingType = (int)type; }); }
     /// <summary>Takes the properties of a paragraph (a Paragraph from a caret) for the paragraphs between the carets.</summary>
     internal static void cgf(void* b, ParagraphProperties* properties, Caret* s, Caret* e)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)properties, (IntPtr)s, (IntPtr)e); return; }
         KeyValuePair<IntPtr, int> source = s_paragraphs[(IntPtr)properties];
         ParaProps from = s_textBlocks[source.Key].Paragraphs[source.Value];
         TextBlockData block = Block(b);
         for (int i = block.ParagraphAt(Pos(s)); i <= block.ParagraphAt(Pos(e)); i++)
             block.Paragraphs[i] = from.Copy();
     }
-    internal static Justification cep(void* b, Caret* c) { return (Justification)ParagraphAt(b, c).Justification; }
-    internal static LineSpacingType cer(void* b, Caret* c) { return (LineSpacingType)ParagraphAt(b, c).LineSpacingType; }
-    internal static double ceq(void* b, Caret* c) { return ParagraphAt(b, c).LineSpacing; }
+    internal static Justification cep(void* b, Caret* c) { if (null != Remote) return (Justification)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return (Justification)ParagraphAt(b, c).Justification; }
+    internal static LineSpacingType cer(void* b, Caret* c) { if (null != Remote) return (LineSpacingType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return (LineSpacingType)ParagraphAt(b, c).LineSpacingType; }
+    internal static double ceq(void* b, Caret* c) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return ParagraphAt(b, c).LineSpacing; }
 
     // ---- carets
     static Caret* NewCaret(void* b, Caret* buffer, int pos)
     {
+        if (null != Remote) return (Caret*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)buffer, pos);
         s_carets[(IntPtr)buffer] = new KeyValuePair<IntPtr, int>((IntPtr)b, pos);
         return buffer;
     }
     internal static Caret* brf(void* b, Caret* buffer) { return NewCaret(b, buffer, 0); }
-    internal static Caret* brg(void* b, Caret* buffer) { return NewCaret(b, buffer, Block(b).Text.Length); }
-    internal static Bentley.Ustn.Text.TextBlock* cgu(Caret* caret) { return (Bentley.Ustn.Text.TextBlock*)s_carets[(IntPtr)caret].Key; }
-    internal static void ceo(void* b, Caret* caret) { SetPos(caret, Math.Min(Block(b).Dirty, Block(b).Text.Length)); }
-    internal static void ceh(void* b, Caret* caret) { Block(b).Dirty = Pos(caret); }
-    internal static void Caret_free(Caret* caret) { s_carets.Remove((IntPtr)caret); }
+    internal static Caret* brg(void* b, Caret* buffer) { if (null != Remote) return (Caret*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)buffer); return NewCaret(b, buffer, Block(b).Text.Length); }
+    internal static Bentley.Ustn.Text.TextBlock* cgu(Caret* caret) { if (null != Remote) return (Bentley.Ustn.Text.TextBlock*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)caret); return (Bentley.Ustn.Text.TextBlock*)s_carets[(IntPtr)caret].Key; }
+    internal static void ceo(void* b, Caret* caret) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)caret); return; } SetPos(caret, Math.Min(Block(b).Dirty, Block(b).Text.Length)); }
+    internal static void ceh(void* b, Caret* caret) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)caret); return; } Block(b).Dirty = Pos(caret); }
+    internal static void Caret_free(Caret* caret) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)caret); return; } s_carets.Remove((IntPtr)caret); }
     internal static TextBlockData CaretBlock(Caret* caret) { return s_textBlocks[s_carets[(IntPtr)caret].Key]; }
 
     /// <summary>Moves the caret past the next character that ends a unit (or to the end).</summary>
@@ -373,6 +387,7 @@ internal unsafe partial class Module1
 
     internal static Bentley.Ustn.Text.Paragraph* ParagraphHandle(Caret* caret)
     {
+        if (null != Remote) return (Bentley.Ustn.Text.Paragraph*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)caret);
         TextBlockData block = CaretBlock(caret);
         if (Pos(caret) >= block.Text.Length)
             return null;
@@ -413,30 +428,31 @@ namespace Bentley.MicroStation.Text
         internal static int TextParagraph_getFullJustification(Bentley.Ustn.Text.Paragraph* p) { return Module1.ParagraphOf(p).FullJustification; }
 
         static Module1.RunProps Run(TextStringProperties* p) { return Module1.Run(p); }
-        internal static Font* TextStringProperties_getFont(TextStringProperties* p) { return (Font*)Run(p).Font; }
+        internal static Font* TextStringProperties_getFont(TextStringProperties* p) { if (null != global::Module1.Remote) return (Font*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return (Font*)Run(p).Font; }
         /// <summary>Sets the font given by its pointer value as the font wrapper hands it out (cut to 32 bits).</summary>
         internal static void TextStringProperties_setFont(TextStringProperties* p, uint font)
         {
+            if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, font); return; }
             for (int i = 0; null != Module1.Font(i); i++)
                 if ((uint)(long)Module1.Font(i) == font)
                     Run(p).Font = (IntPtr)Module1.Font(i);
         }
-        internal static bool TextStringProperties_getBold(TextStringProperties* p) { return Run(p).Bold; }
-        internal static void TextStringProperties_setBold(TextStringProperties* p, bool v) { Run(p).Bold = v; }
-        internal static bool TextStringProperties_getSlant(TextStringProperties* p) { return Run(p).Slant; }
-        internal static void TextStringProperties_setSlant(TextStringProperties* p, uint v) { Run(p).Slant = 0 != v; }
-        internal static void TextStringProperties_setSlant(TextStringProperties* p, double angle) { Run(p).SlantAngle = angle; }
-        internal static double TextStringProperties_getSlantAngle(TextStringProperties* p) { return Run(p).SlantAngle; }
-        internal static bool TextStringProperties_getUnderline(TextStringProperties* p) { return Run(p).Underline; }
-        internal static void TextStringProperties_setUnderline(TextStringProperties* p, bool v) { Run(p).Underline = v; }
-        internal static bool TextStringProperties_getOverline(TextStringProperties* p) { return Run(p).Overline; }
-        internal static void TextStringProperties_setOverline(TextStringProperties* p, bool v) { Run(p).Overline = v; }
-        internal static bool TextStringProperties_getVertical(TextStringProperties* p) { return Run(p).Vertical; }
-        internal static void TextStringProperties_setVertical(TextStringProperties* p, bool v) { Run(p).Vertical = v; }
-        internal static uint TextStringProperties_getColor(TextStringProperties* p) { return Run(p).Color; }
-        internal static void TextStringProperties_setColor(TextStringProperties* p, uint v) { Run(p).Color = v; }
-        internal static bool TextStringProperties_getItalics(TextStringProperties* p) { return Run(p).Italics; }
-        internal static void TextStringProperties_setItalics(TextStringProperties* p, bool v) { Run(p).Italics = v; }
+        internal static bool TextStringProperties_getBold(TextStringProperties* p) { if (null != global::Module1.Remote) return (bool)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return Run(p).Bold; }
+        internal static void TextStringProperties_setBold(TextStringProperties* p, bool v) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, v); return; } Run(p).Bold = v; }
+        internal static bool TextStringProperties_getSlant(TextStringProperties* p) { if (null != global::Module1.Remote) return (bool)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return Run(p).Slant; }
+        internal static void TextStringProperties_setSlant(TextStringProperties* p, uint v) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, v); return; } Run(p).Slant = 0 != v; }
+        internal static void TextStringProperties_setSlant(TextStringProperties* p, double angle) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, angle); return; } Run(p).SlantAngle = angle; }
+        internal static double TextStringProperties_getSlantAngle(TextStringProperties* p) { if (null != global::Module1.Remote) return (double)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return Run(p).SlantAngle; }
+        internal static bool TextStringProperties_getUnderline(TextStringProperties* p) { if (null != global::Module1.Remote) return (bool)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return Run(p).Underline; }
+        internal static void TextStringProperties_setUnderline(TextStringProperties* p, bool v) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, v); return; } Run(p).Underline = v; }
+        internal static bool TextStringProperties_getOverline(TextStringProperties* p) { if (null != global::Module1.Remote) return (bool)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return Run(p).Overline; }
+        internal static void TextStringProperties_setOverline(TextStringProperties* p, bool v) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, v); return; } Run(p).Overline = v; }
+        internal static bool TextStringProperties_getVertical(TextStringProperties* p) { if (null != global::Module1.Remote) return (bool)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return Run(p).Vertical; }
+        internal static void TextStringProperties_setVertical(TextStringProperties* p, bool v) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, v); return; } Run(p).Vertical = v; }
+        internal static uint TextStringProperties_getColor(TextStringProperties* p) { if (null != global::Module1.Remote) return (uint)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return Run(p).Color; }
+        internal static void TextStringProperties_setColor(TextStringProperties* p, uint v) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, v); return; } Run(p).Color = v; }
+        internal static bool TextStringProperties_getItalics(TextStringProperties* p) { if (null != global::Module1.Remote) return (bool)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p); return Run(p).Italics; }
+        internal static void TextStringProperties_setItalics(TextStringProperties* p, bool v) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)p, v); return; } Run(p).Italics = v; }
         internal static uint RunProperties_getTextStyleNumber(Bentley.Ustn.Text.RunProperties* p) { return Module1.Run(p).TextStyle; }
     }
 }

@@ -2,6 +2,7 @@
 // host's display styles and views, its selection (size and elements), its HUD marker tree (the host has no HUD markers), dimension
 // styles and drawing property collectors.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
@@ -45,7 +46,7 @@ internal unsafe partial class Module1
         return settings;
     }
     internal static ActiveSettings* g_currSettings { get { return RefUtil.g_currSettings; } }
-    internal static Bentley.Ustn.GradientSettings* bmt(ActiveSettings* settings) { return s_activeGradient; }
+    internal static Bentley.Ustn.GradientSettings* bmt(ActiveSettings* settings) { if (null != Remote) return (Bentley.Ustn.GradientSettings*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)settings); return s_activeGradient; }
     internal static bool bms(GradientSymb* g) { return 0 != g->active; }
     internal static void bmr(GradientSymb* g, bool active) { g->active = active ? 1 : 0; }
     internal static int bmq(GradientSymb* g) { return g->keyCount; }
@@ -98,8 +99,8 @@ namespace Bentley.Internal.MicroStation
         // ---- HUD markers: the tree has its root category and no markers
         static readonly HUDManager* s_hudManager = (HUDManager*)Marshal.AllocHGlobal(8);
         static readonly HUDMarkerTreeRoot* s_markerRoot = (HUDMarkerTreeRoot*)Marshal.AllocHGlobal(8);
-        internal static HUDManager* GetHUDManager() { return s_hudManager; }
-        internal static HUDMarkerTreeRoot* GetMarkerTreeRoot(HUDManager* manager) { return s_markerRoot; }
+        internal static HUDManager* GetHUDManager() { if (null != global::Module1.Remote) return (HUDManager*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod()); return s_hudManager; }
+        internal static HUDMarkerTreeRoot* GetMarkerTreeRoot(HUDManager* manager) { if (null != global::Module1.Remote) return (HUDMarkerTreeRoot*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)manager); return s_markerRoot; }
         /// <summary>Loads the markers visible with the settings into the tree: false when there are none.</summary>
         internal static bool LoadMarkerTree(HUDMarkerCategory* root, Bentley.Ustn.DynamicViewSettings* settings) { return false; }
         internal static int HUDMarkerCategory_GetChildCount(HUDMarkerCategory* category) { return 0; }
@@ -129,8 +130,8 @@ internal static unsafe class dlmSystem
             views[i] = Marshal.AllocHGlobal(8);
         return views;
     }
-    internal static ViewInfo* MdlView_GetViewInfo(int viewIndex) { return viewIndex >= 0 && viewIndex < s_views.Length ? (ViewInfo*)s_views[viewIndex] : null; }
-    internal static int ViewIndex(ViewInfo* view) { return Array.IndexOf(s_views, (IntPtr)view); }
+    internal static ViewInfo* MdlView_GetViewInfo(int viewIndex) { if (null != global::Module1.Remote) return (ViewInfo*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), viewIndex); return viewIndex >= 0 && viewIndex < s_views.Length ? (ViewInfo*)s_views[viewIndex] : null; }
+    internal static int ViewIndex(ViewInfo* view) { if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)view); return Array.IndexOf(s_views, (IntPtr)view); }
 }
 
 internal static unsafe class dlmView
@@ -138,6 +139,7 @@ internal static unsafe class dlmView
     static readonly viewflags[] s_flags = new viewflags[8];
     internal static int MdlView_GetFlags(viewflags* flags, int viewIndex)
     {
+        if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)flags, viewIndex);
         if (viewIndex < 0 || viewIndex >= s_flags.Length)
             return 32768;
         *flags = s_flags[viewIndex];
@@ -151,6 +153,7 @@ internal static unsafe class displayStyles
     static readonly Dictionary<IntPtr, IntPtr> s_names = new Dictionary<IntPtr, IntPtr>();
     internal static DisplayStyle* ViewInfo_GetDisplayStyle(ViewInfo* view)
     {
+        if (null != global::Module1.Remote) return (DisplayStyle*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)view);
         string name = Bentley.Internal.MicroStation.NativeMethods.DisplayStyle_GetName(dlmSystem.DisplayStyleOfView[dlmSystem.ViewIndex(view)]);
         if (null == name)
             return null;
@@ -163,7 +166,7 @@ internal static unsafe class displayStyles
         }
         return (DisplayStyle*)style;
     }
-    internal static Bentley.WString* DisplayStyle_GetName(DisplayStyle* style) { return (Bentley.WString*)s_names[(IntPtr)style]; }
+    internal static Bentley.WString* DisplayStyle_GetName(DisplayStyle* style) { if (null != global::Module1.Remote) return (Bentley.WString*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)style); return (Bentley.WString*)s_names[(IntPtr)style]; }
     internal static char* String_GetChars(Bentley.WString* text) { return (char*)text; }
 }
 
@@ -174,6 +177,7 @@ internal unsafe partial class Module1
     /// <summary>The selected element at the index and its model (the active one); ERROR past the last.</summary>
     internal static int mdlSelect_getElement(int index, void** elemRef, void** modelRef)
     {
+        if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), index, (IntPtr)elemRef, (IntPtr)modelRef);
         List<IntPtr> selected = SelectedElementRefs();
         if (index < 0 || index >= selected.Count)
             return (int)Bentley.BentleyStatus.ERROR;
@@ -203,11 +207,12 @@ internal unsafe partial class Module1
     }
     internal static void collectDrawingModelProperties(DrawingPropertiesCollector* collector, Bentley.Ustn.DgnModelRef* modelRef)
     {
+        if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)collector, (IntPtr)modelRef); return; }
         List<IntPtr> models;
         if (null != collector && s_drawingCollectors.TryGetValue((IntPtr)collector, out models))
             models.Add((IntPtr)modelRef);
     }
-    internal static void freeDrawingPropertiesCollector(DrawingPropertiesCollector* collector) { s_drawingCollectors.Remove((IntPtr)collector); }
+    internal static void freeDrawingPropertiesCollector(DrawingPropertiesCollector* collector) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)collector); return; } s_drawingCollectors.Remove((IntPtr)collector); }
 }
 
 namespace Bentley.Internal.MicroStation
@@ -216,18 +221,19 @@ namespace Bentley.Internal.MicroStation
     {
         static readonly dgndimstyle* s_activeDimStyle = (dgndimstyle*)Marshal.AllocHGlobal(8);
         static readonly List<IntPtr> s_savedDimStyles = new List<IntPtr>();
-        internal static dgndimstyle* mdlDimStyle_getActive() { return s_activeDimStyle; }
-        internal static int mdlDimStyle_isActive(dgndimstyle* style) { return style == s_activeDimStyle ? 1 : 0; }
+        internal static dgndimstyle* mdlDimStyle_getActive() { if (null != global::Module1.Remote) return (dgndimstyle*)(IntPtr)global::Module1.InHostDomain(MethodBase.GetCurrentMethod()); return s_activeDimStyle; }
+        internal static int mdlDimStyle_isActive(dgndimstyle* style) { if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)style); return style == s_activeDimStyle ? 1 : 0; }
         internal static Bentley.Ustn.DgnModelRef* mdlDimStyle_getModelRef(dgndimstyle* style) { return global::Module1.mdlModelRef_getActive(); }
         /// <summary>Writes the style into the design file of the model (replacing its earlier copy).</summary>
         internal static int mdlDimStyle_replace(dgndimstyle* style, int options, Bentley.Ustn.DgnModelRef* modelRef)
         {
+            if (null != global::Module1.Remote) return (int)global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)style, options, (IntPtr)modelRef);
             if (null == style)
                 return 32768;
             if (!s_savedDimStyles.Contains((IntPtr)style))
                 s_savedDimStyles.Add((IntPtr)style);
             return 0;
         }
-        internal static void mdlDimStyle_free(dgndimstyle* style) { s_savedDimStyles.Remove((IntPtr)style); }
+        internal static void mdlDimStyle_free(dgndimstyle* style) { if (null != global::Module1.Remote) { global::Module1.InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)style); return; } s_savedDimStyles.Remove((IntPtr)style); }
     }
 }

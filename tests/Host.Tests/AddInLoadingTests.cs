@@ -1,6 +1,7 @@
 using System.Linq;
 using CadHost;
 using Xunit;
+using Com = Bentley.Interop.MicroStationDGN;
 using NewerAddIn = Bentley.MstnPlatformNET.AddIn;
 using NewerLog = NewerTestAddIn.NewerTestAddIn;
 
@@ -32,6 +33,33 @@ public class AddInLoadingTests
         Assert.Equal(new[] { "Application TESTADDIN unloaded" }, Host.Messages);
         Host.Keyin("dotnet loadlist no-such-list.txt");
         Assert.Contains("no-such-list.txt", Host.Messages.Last());
+    }
+
+    [Fact]
+    public unsafe void AnAddInInANamedDomainWorksOnTheHostsDesignFile()
+    {
+        Host.Keyin("newfile ev1.dgn");
+        DesignKeyins.Run("active level Roads 1 3");
+        Host.Keyin("reference attach site.dgn");
+        Host.Keyin("dotnet load TestAddIn,TESTADDIN,EvDomain");
+        Host.Keyin("testaddin watch");
+        Host.Messages.Clear();
+        Host.Keyin("testaddin file");
+        Assert.Equal("Info: file ev1.dgn, 2 levels, references site.dgn", Host.Messages.Last());
+        DesignKeyins.Run("place line");
+        DesignKeyins.DataPoint(new Com.Point3d());
+        DesignKeyins.DataPoint(new Com.Point3d { X = 5 });
+        DesignKeyins.Reset();
+        Host.Keyin("testaddin line 0 1 5 1");
+        Assert.Equal(2, Host.Messages.Count(m => m == "Info: element Add Line"));
+        Host.Messages.Clear();
+        DesignKeyins.Run("list");
+        Assert.Contains("  line 0,1 5,1", Host.Messages);
+        Host.Keyin("testaddin close");
+        Host.Keyin("testaddin file");
+        Assert.StartsWith("Info: file , ", Host.Messages.Last());
+        Assert.True(null == Module1.mdlDesign_getActiveFile());
+        Host.Keyin("dotnet unloaddomain EvDomain");
     }
 
     [Fact]

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using Bentley.Internal.MicroStation;
 using Bentley.MicroStation;
+using Bentley.Ustn;
+using Com = Bentley.Interop.MicroStationDGN;
 
 namespace TestAddIn
 {
@@ -42,16 +45,51 @@ namespace TestAddIn
             addIn.MessageCenter.ShowInfoMessage("echo " + unparsed, null, false);
         }
 
+        /// <summary>Logs it and shows it in the host's messages.</summary>
+        static void Note(string text)
+        {
+            TestAddIn.Log.Add(text);
+            AddIn.FindAddInByTaskId("TESTADDIN").MessageCenter.ShowInfoMessage(text, null, false);
+        }
+
         /// <summary>Subscribes to the design-file events the host raises: element, level and model changes, opening and closing.</summary>
         public static void Watch(string unparsed)
         {
             AddIn addIn = AddIn.FindAddInByTaskId("TESTADDIN");
-            addIn.ElementChangedEvent += (s, e) => TestAddIn.Log.Add("element " + e.Change + " " + e.NewElement?.GetType().Name);
-            addIn.LevelChangeEvent += (s, e) => TestAddIn.Log.Add("level " + e.Change + " " + (uint)e.Level.Number);
-            addIn.ModelChangedEvent += (s, e) => TestAddIn.Log.Add("model " + e.Change);
-            addIn.BeforeNewDesignFileEvent += (s, e) => TestAddIn.Log.Add("opening " + e.Name);
-            addIn.ExitDesignFileStateEvent += (s, e) => TestAddIn.Log.Add("exit design file");
-            addIn.ReferenceAttachedEvent += (s, e) => TestAddIn.Log.Add("reference " + e.Cause);
+            addIn.ElementChangedEvent += (s, e) => Note("element " + e.Change + " " + e.NewElement?.GetType().Name);
+            addIn.LevelChangeEvent += (s, e) => Note("level " + e.Change + " " + (uint)e.Level.Number);
+            addIn.ModelChangedEvent += (s, e) => Note("model " + e.Change);
+            addIn.BeforeNewDesignFileEvent += (s, e) => Note("opening " + e.Name);
+            addIn.ExitDesignFileStateEvent += (s, e) => Note("exit design file");
+            addIn.ReferenceAttachedEvent += (s, e) => Note("reference " + e.Cause);
+        }
+
+        /// <summary>Shows the active design file as the managed layer reads it: its name, level count and references.</summary>
+        public static unsafe void File(string unparsed)
+        {
+            List<string> references = new List<string>();
+            modelRefIterator* iterator;
+            NativeMethods.mdlModelRefIterator_create(&iterator, ModelReference.Active.DgnModelRefPtr, 0, 0);
+            using (ModelRefIterator attachments = new ModelRefIterator(&iterator))
+                for (ReferenceAttachment reference = attachments.GetNext(); null != reference; reference = attachments.GetNext())
+                    references.Add(new DgnFileObject(reference).Filename);
+            Note(string.Format("file {0}, {1} levels, references {2}", Session.Instance.GetActiveFileName(),
+                               DgnFileObject.GetMasterFile().LevelCount, string.Join(" ", references)));
+        }
+
+        /// <summary>Adds a line through the COM API: testaddin line X1 Y1 X2 Y2.</summary>
+        public static void Line(string unparsed)
+        {
+            double[] xy = Array.ConvertAll(unparsed.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), double.Parse);
+            Com.Point3d[] ends = { new Com.Point3d { X = xy[0], Y = xy[1] }, new Com.Point3d { X = xy[2], Y = xy[3] } };
+            Com.Application app = Bentley.MicroStation.InteropServices.Utilities.ComApp;
+            app.ActiveModelReference.AddElement(app.CreateLineElement1(null, ref ends));
+        }
+
+        /// <summary>Closes the active design file.</summary>
+        public static void Close(string unparsed)
+        {
+            Session.Instance.CloseDesignFile();
         }
     }
 }
