@@ -69,7 +69,13 @@ namespace Bentley.DgnPlatformNET
         public DgnAttachment AsDgnAttachment() { return this as DgnAttachment; }
     }
 
-    public partial class LevelHandle { }
+    /// <summary>A level of a model, by its id.</summary>
+    public partial class LevelHandle
+    {
+        public LevelHandle() { }
+        public LevelHandle(LevelId levelId) { LevelId = levelId; }
+        public LevelId LevelId { get; }
+    }
     public partial class ViewGroup { }
     public enum ACSType { }
     public enum ACSEventType { }

@@ -255,9 +255,14 @@ namespace CadHost
         {
             foreach (IntPtr task in Module1.Tasks)
             {
-                var handler = (MdlNewDesignFileDelegate)Module1.GetFunction((void*)task, Module1.SYSTEM_NEW_DESIGN_FILE);
-                if (null != handler)
-                    handler(name, when);
+                // the older generation's hook takes a narrow name, the newer one's a wide name
+                Delegate handler = Module1.GetFunction((void*)task, Module1.SYSTEM_NEW_DESIGN_FILE);
+                var newerHandler = handler as Bentley.Internal.MstnPlatformNET.MdlNewDesignFileDelegate;
+                if (null != newerHandler)
+                    fixed (char* wide = new string(name))
+                        newerHandler(wide, (NewDesignFileReason)when);
+                else if (null != handler)
+                    ((MdlNewDesignFileDelegate)handler)(name, when);
             }
         }
 

@@ -34,6 +34,8 @@ internal unsafe partial class Module1
     {
         foreach (var function in Registered<Bentley.Internal.MicroStation.SimpleDelegate>(SYSTEM_EXIT_DESIGN_FILE_STATE))
             function();
+        foreach (var function in Registered<Bentley.Internal.MstnPlatformNET.SimpleDelegate>(SYSTEM_EXIT_DESIGN_FILE_STATE))
+            function();
         SetActiveDesignFile(null);
         return 0;
     }
@@ -143,6 +145,8 @@ internal unsafe partial class Module1
     {
         foreach (var function in Registered<Bentley.Internal.MicroStation.MdlLevelChangeDelegate>(SYSTEM_LEVEL_CHANGED))
             function(s_activeModel, id, change);
+        foreach (var function in Registered<Bentley.Internal.MstnPlatformNET.MdlLevelChangeDelegate>(SYSTEM_LEVEL_CHANGED))
+            function((Bentley.DgnPlatform.DgnModelRef*)s_activeModel, id, (LevelChangeType)change);
         return 0;
     }
 
@@ -150,8 +154,12 @@ internal unsafe partial class Module1
     internal static void BeforeNewDesignFile(string name)
     {
         fixed (char* p = name)
+        {
             foreach (var function in Registered<Bentley.Internal.MicroStation.MdlBeforeNewDesignFileDelegate>(SYSTEM_BEFORE_NEW_DESIGN_FILE))
                 function(p);
+            foreach (var function in Registered<Bentley.Internal.MstnPlatformNET.MdlBeforeNewDesignFileDelegate>(SYSTEM_BEFORE_NEW_DESIGN_FILE))
+                function(p);
+        }
     }
 
     /// <summary>Tells the tasks that the active model changed in that way (5: it became the active one).</summary>
@@ -159,6 +167,8 @@ internal unsafe partial class Module1
     {
         foreach (var function in Registered<Bentley.Internal.MicroStation.MdlModelChangedDelegate>(SYSTEM_MODEL_CHANGED))
             function(s_activeModel, change);
+        foreach (var function in Registered<Bentley.Internal.MstnPlatformNET.MdlModelChangedDelegate>(SYSTEM_MODEL_CHANGED))
+            function((Bentley.DgnPlatform.DgnModelRef*)s_activeModel, (ModelChangeType)change);
     }
 
     // ---- selection: the COM API keeps the active model's selection; these read it as refs of the element store

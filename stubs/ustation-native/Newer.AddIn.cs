@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public struct DialogMessage { }
 public struct DialogItemMessage { }
-public struct cellLibAsyncMsg { }
+public unsafe struct cellLibAsyncMsg { public int type; public char* libraryPath; }
 public unsafe struct MdlChildTerminated { public int exitReason; public int exitStatus; public char* taskIdP; }
 public struct _EXCEPTION_POINTERS { }
 public enum CompressType { Before = 0, After = 1 }
@@ -59,6 +59,20 @@ internal static unsafe class mdlSystem
 
 internal unsafe partial class Module1
 {
+    // ---- the newer generation's own kinds of host event callback (the others share the older generation's kinds in
+    // Module1.Native.cs and Module1.Design.cs); the stand-in does none of these things, so they are only held.
+    internal const int SYSTEM_MESSAGE_CENTER_WRITE = 41;
+    internal const int SYSTEM_CMD_WINDOW_OPEN = 42;
+    internal const int SYSTEM_VIEW_GROUP_CHANGE = 43;
+    internal const int SYSTEM_VIEW_GROUP_CACHE_CHANGE = 44;
+    internal const int SYSTEM_ACS_OPERATION = 45;
+    internal const int SYSTEM_ACTIVE_PARAM_CHANGED = 46;
+    internal const int SYSTEM_ACTIVE_LOCK_CHANGED = 47;
+    internal const int SYSTEM_LEVEL_FILTER_CHANGED = 48;
+    internal const int SYSTEM_LEVEL_MASK_POST_CHANGE = 49;
+    internal const int SYSTEM_COLOR_MAP_CHANGED = 50;
+    internal const int SYSTEM_CELL_LIBRARY_CHANGED = 51;
+
     // ---- application class of each task (-1 asks without changing it)
     static readonly Dictionary<string, MdlApplicationClass> s_appClassesByTask = new Dictionary<string, MdlApplicationClass>(StringComparer.OrdinalIgnoreCase);
     internal static int mdlSystem_setMdlAppClass(char* taskId, MdlApplicationClass appClass)

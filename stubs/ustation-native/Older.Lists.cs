@@ -214,6 +214,8 @@ internal unsafe partial class Module1
         References.Add(modelRef);
         foreach (var function in Registered<Bentley.Internal.MicroStation.MdlReferenceAttachedDelegate>(SYSTEM_REFERENCE_ATTACHED))
             function((Bentley.Ustn.DgnModelRef*)modelRef, 0);  // a new attachment
+        foreach (var function in Registered<Bentley.Internal.MstnPlatformNET.MdlReferenceAttachedDelegate>(SYSTEM_REFERENCE_ATTACHED))
+            function((Bentley.DgnPlatform.DgnModelRef*)modelRef, 0);
         return (Bentley.Ustn.DgnModelRef*)modelRef;
     }
     internal static bool IsReference(void* modelRef) { return References.Contains((IntPtr)modelRef); }

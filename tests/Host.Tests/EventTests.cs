@@ -3,6 +3,7 @@ using CadHost;
 using Xunit;
 using Com = Bentley.Interop.MicroStationDGN;
 using Log = TestAddIn.TestAddIn;
+using NewerLog = NewerTestAddIn.NewerTestAddIn;
 
 // The design-file events the host raises reach an add-in that subscribed (key-in "testaddin watch").
 public class EventTests
@@ -53,6 +54,32 @@ public class EventTests
         finally
         {
             Host.Keyin("mdl unload TestAddIn");
+        }
+    }
+
+    [Fact]
+    public void TheHostsEventsReachANewerAddInThatSubscribed()
+    {
+        Host.Start();
+        Host.Keyin("mdl load NewerTestAddIn");
+        Host.Keyin("newertestaddin watch");
+        Host.Keyin("mdl load TestAddIn");
+        NewerLog.Log.Clear();
+        try
+        {
+            Host.Keyin("newfile b.dgn");
+            DesignKeyins.Run("active level Roads 1 3");  // the host's own key-in (the program joins it in ComHooks)
+            Host.Keyin("reference attach site.dgn");
+            Host.Keyin("mdl unload TestAddIn");
+            string id = NewerLog.Log.First(l => l.StartsWith("level")).Split(' ')[2];
+            Assert.Equal(new[] { "opening b.dgn", "model Active", "newfile AfterDesignFileOpen b.dgn", "level Create " + id,
+                "level ChangeAttribute " + id, "level ChangeAttribute " + id, "reference New", "app unloaded TESTADDIN" },
+                NewerLog.Log.Where(l => !l.StartsWith("newfile BeforeDesignFileClose")));
+            Assert.Contains("Info: reference New", Host.Messages);
+        }
+        finally
+        {
+            Host.Keyin("mdl unload NewerTestAddIn");
         }
     }
 }

@@ -38,6 +38,25 @@ namespace NewerTestAddIn
             MessageCenter.Instance.ShowErrorMessage(unparsed, null, true);
         }
 
+        /// <summary>Subscribes to the host's events: a design file opening and opened, the active model, levels, reference
+        /// attachments and other applications unloading; each is logged and shown in the message center.</summary>
+        public static void Watch(string unparsed)
+        {
+            AddIn addIn = AddIn.FindAddInByTaskId("NEWERTESTADDIN");
+            addIn.BeforeNewDesignFileEvent += (s, e) => Heard("opening " + e.Name);
+            addIn.NewDesignFileEvent += (s, e) => Heard("newfile " + e.WhenCode + " " + e.Name);
+            addIn.ModelChangedEvent += (s, e) => Heard("model " + e.Change);
+            addIn.LevelChangeEvent += (s, e) => Heard("level " + e.Change + " " + (uint)e.Level.LevelId);
+            addIn.ReferenceAttachedEvent += (s, e) => Heard("reference " + e.Cause);
+            addIn.UnloadAnyAppEvent += (s, e) => Heard("app unloaded " + e.MdlTaskId);
+        }
+
+        static void Heard(string text)
+        {
+            Log(text);
+            MessageCenter.Instance.ShowInfoMessage(text, null, false);
+        }
+
         static void Log(string text)
         {
             NewerTestAddIn.Log.Add(text);

@@ -552,6 +552,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnUnloadAnyAppGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnUnloadAnyAppGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlUnloadAnyProgramDelegate (generateUnloadAnyAppEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_UNLOAD_ANY_PROGRAM, m_OnUnloadAnyAppGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnUnloadAnyAppGeneratorDelegate, value);
          } // of add UnloadAnyAppEvent
          remove
          {
@@ -577,6 +586,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnChildTerminatedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnChildTerminatedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlChildTerminatedDelegate (generateChildTerminatedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_CHILD_TERMINATED, m_OnChildTerminatedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnChildTerminatedGeneratorDelegate, value);
          } 
          remove
          {
@@ -601,6 +619,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnExitDesignFileStateGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnExitDesignFileStateGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.SimpleDelegate (generateExitDesignFileStateEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_EXIT_DESIGN_FILE_STATE, m_OnExitDesignFileStateGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnExitDesignFileStateGeneratorDelegate, value);
          } // of add ExitDesignFileStateEvent
          remove
          {
@@ -637,6 +664,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnCompressDesignFileGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnCompressDesignFileGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlCompressDesignFileDelegate (generateCompressDesignFileEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_COMPRESS_DESIGN_FILE, m_OnCompressDesignFileGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnCompressDesignFileGeneratorDelegate, value);
          } // of add CompressDesignFile
          remove
          {
@@ -671,6 +707,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnBeforeNewDesignFileGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnBeforeNewDesignFileGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlBeforeNewDesignFileDelegate (generateBeforeNewDesignFileEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_BEFORE_NEW_DESIGN_FILE, m_OnBeforeNewDesignFileGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnBeforeNewDesignFileGeneratorDelegate, value);
          } // of add BeforeNewDesignFile
          remove
          {
@@ -700,6 +745,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnNewDesignFileGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnNewDesignFileGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlNewDesignFileDelegate (generateNewDesignFileEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_NEW_DESIGN_FILE, m_OnNewDesignFileGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnNewDesignFileGeneratorDelegate, value);
          } // of add NewDesignFile
          remove
          {
@@ -729,6 +783,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnDgnCacheUnloadingGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnDgnCacheUnloadingGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.DgnCacheUnloadingDelegateUnsafe (generateDgnCacheUnloadingEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_DGN_CACHE_UNLOADING, m_OnDgnCacheUnloadingGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnDgnCacheUnloadingGeneratorDelegate, value);
          } // of add DgnCacheUnloading
          remove
          {
@@ -758,6 +821,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnFileSaveGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnFileSaveGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.FileSaveDelegateUnsafe (generateFileSaveEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_FILE_SAVE, m_OnFileSaveGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnFileSaveGeneratorDelegate, value);
          } // of add FileSave
          remove
          {
@@ -783,6 +855,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnFileSaveAsGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnFileSaveAsGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.FileSaveAsDelegateUnsafe (generateFileSaveAsEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_FILE_SAVE_AS, m_OnFileSaveAsGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnFileSaveAsGeneratorDelegate, value);
          } // of add FileSaveAs
          remove
          {
@@ -887,6 +968,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnReferenceAttachedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnReferenceAttachedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlReferenceAttachedDelegate (generateReferenceAttachedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_REFERENCE_ATTACHED, m_OnReferenceAttachedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnReferenceAttachedGeneratorDelegate, value);
          } // of add ReferenceAttached
          remove
          {
@@ -913,6 +1003,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnReferenceDetachedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnReferenceDetachedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlReferenceDetachedDelegate (generateReferenceDetachedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_REFERENCE_DETACHED, m_OnReferenceDetachedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnReferenceDetachedGeneratorDelegate, value);
          } // of add ReferenceDetached
          remove
          {
@@ -942,6 +1041,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnReferenceModifiedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnReferenceModifiedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlReferenceModifiedDelegate (generateReferenceModifiedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_REFERENCE_MODIFIED, m_OnReferenceModifiedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnReferenceModifiedGeneratorDelegate, value);
          } // of add ReferenceModified
          remove
          {
@@ -979,6 +1087,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnModelChangedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnModelChangedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlModelChangedDelegate (generateModelChangedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_MODEL_CHANGED, m_OnModelChangedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnModelChangedGeneratorDelegate, value);
          } // of add ModelChanged
          remove
          {
@@ -989,10 +1106,27 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
          } // of remove ModelChanged
       } // of ModelChangedEvent
 
+      unsafe private int generateLevelChangeEvent (Bentley.DgnPlatform.DgnModelRef* modelRefIn, uint levelIdIn, LevelChangeType changeIn)
+      {
+         LevelChangeEventArgs cea = new LevelChangeEventArgs (new Bentley.DgnPlatformNET.LevelHandle (new Bentley.DgnPlatformNET.LevelId (levelIdIn)),
+                                                              (LevelChangeEventArgs.ChangeType) changeIn);
+         raise_LevelChangeEvent (this, cea);
+         return 0;
+      } // of generateLevelChangeEvent
+
       public event LevelChangeEventHandler LevelChangeEvent
       {
          add
          {
+            if (null == m_onLevelChangeGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_onLevelChangeGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlLevelChangeDelegate (generateLevelChangeEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_LEVEL_CHANGED, m_onLevelChangeGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_onLevelChangeGeneratorDelegate, value);
          } // of add LevelChanged
          remove
          {
@@ -1018,6 +1152,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnMessageCenterWriteGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnMessageCenterWriteGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlMessageCenterWriteDelegate (generateMessageCenterWriteEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_MESSAGE_CENTER_WRITE, m_OnMessageCenterWriteGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnMessageCenterWriteGeneratorDelegate, value);
          } // of add MessageCenterWrite
          remove
          {
@@ -1047,6 +1190,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnCmdWindowOpenDelegate)
+            {
+               unsafe
+               {
+                  m_OnCmdWindowOpenDelegate = new Bentley.Internal.MstnPlatformNET.MdlCmdWindowOpenDelegate (generateCmdWindowOpenEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_CMD_WINDOW_OPEN, m_OnCmdWindowOpenDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnCmdWindowOpenDelegate, value);
          } // of add CmdWindowOpen
          remove
          {
@@ -1079,6 +1231,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnViewGroupChangeDelegate)
+            {
+               unsafe
+               {
+                  m_OnViewGroupChangeDelegate = new Bentley.Internal.MstnPlatformNET.MdlViewGroupChangeDelegate (generateViewGroupChangeEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_VIEW_GROUP_CHANGE, m_OnViewGroupChangeDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnViewGroupChangeDelegate, value);
          } // of add ViewGroupChange
          remove
          {
@@ -1109,6 +1270,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnViewGroupCacheChangeDelegate)
+            {
+               unsafe
+               {
+                  m_OnViewGroupCacheChangeDelegate = new Bentley.Internal.MstnPlatformNET.MdlViewGroupCacheChangeDelegate (generateViewGroupCacheChangeEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_VIEW_GROUP_CACHE_CHANGE, m_OnViewGroupCacheChangeDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnViewGroupCacheChangeDelegate, value);
          } // of add ViewGroupCacheChange
          remove
          {
@@ -1143,6 +1313,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnAcsOperationDelegate)
+            {
+               unsafe
+               {
+                  m_OnAcsOperationDelegate = new Bentley.Internal.MstnPlatformNET.MdlAcsOperationDelegate (generateAcsOperationEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_ACS_OPERATION, m_OnAcsOperationDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnAcsOperationDelegate, value);
          } // of add AcsOperation
          remove
          {
@@ -1174,6 +1353,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnSelectedViewChangedDelegate)
+            {
+               unsafe
+               {
+                  m_OnSelectedViewChangedDelegate = new Bentley.Internal.MstnPlatformNET.MdlSelectedViewChangedDelegate (generateSelectedViewChangedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_SELECTED_VIEW_CHANGED, m_OnSelectedViewChangedDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnSelectedViewChangedDelegate, value);
          } // of add SelectedViewChanged
          remove
          {
@@ -1203,6 +1391,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnActiveParamChangedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnActiveParamChangedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlActiveParamChangedDelegate (generateActiveParamChangedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_ACTIVE_PARAM_CHANGED, m_OnActiveParamChangedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnActiveParamChangedGeneratorDelegate, value);
          } // of add ActiveParamChanged
          remove
          {
@@ -1228,6 +1425,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnActiveLockChangedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnActiveLockChangedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlActiveLockChangedDelegate (generateActiveLockChangedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_ACTIVE_LOCK_CHANGED, m_OnActiveLockChangedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnActiveLockChangedGeneratorDelegate, value);
          } // of add ActiveLockChanged
          remove
          {
@@ -1253,6 +1459,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnLevelFilterChangedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnLevelFilterChangedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlLevelFilterChangedDelegate (generateLevelFilterChangedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_LEVEL_FILTER_CHANGED, m_OnLevelFilterChangedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnLevelFilterChangedGeneratorDelegate, value);
          } // of add LevelFilterChanged
          remove
          {
@@ -1278,6 +1493,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnLevelMaskPostChangeGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnLevelMaskPostChangeGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlLevelMaskPostChangeDelegate (generateLevelMaskPostChangeEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_LEVEL_MASK_POST_CHANGE, m_OnLevelMaskPostChangeGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnLevelMaskPostChangeGeneratorDelegate, value);
          } // of add LevelMaskPostChange
          remove
          {
@@ -1304,6 +1528,15 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          add
          {
+            if (null == m_OnColorMapChangedGeneratorDelegate)
+            {
+               unsafe
+               {
+                  m_OnColorMapChangedGeneratorDelegate = new Bentley.Internal.MstnPlatformNET.MdlColorMapChangedDelegate (generateColorMapChangedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_COLOR_MAP_CHANGED, m_OnColorMapChangedGeneratorDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnColorMapChangedGeneratorDelegate, value);
          } // of add ColorMapChanged
          remove
          {
@@ -1324,10 +1557,27 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
       {
          return false;
       }
+
+      unsafe private int generateCellLibraryChangedEvent (cellLibAsyncMsg* msg)
+      {
+         CellLibraryChangedEventArgs cea = new CellLibraryChangedEventArgs (new string (msg->libraryPath), (CellLibraryChangedEventArgs.ChangeType) msg->type);
+         raise_CellLibraryChangedEvent (this, cea);
+         return 0;
+      } // of generateCellLibraryChangedEvent
+
       public event CellLibraryChangedEventHandler CellLibraryChangedEvent
       {
          add
          {
+            if (null == m_OnCellLibraryChangedDelegate)
+            {
+               unsafe
+               {
+                  m_OnCellLibraryChangedDelegate = new Bentley.Internal.MstnPlatformNET.MdlCellLibraryChangedDelegate (generateCellLibraryChangedEvent);
+                  Module1.mdlSystem_setFunction (m_mdlDesc, Module1.SYSTEM_CELL_LIBRARY_CHANGED, m_OnCellLibraryChangedDelegate);
+               }
+            }
+            m_eventSet.AddHandler (m_OnCellLibraryChangedDelegate, value);
          } // of add CellLibraryChanged
          remove
          {

@@ -14,7 +14,7 @@ namespace Bentley.Internal.MstnPlatformNET
     public unsafe delegate void DgnCacheUnloadingDelegateUnsafe (DgnModel* dgnCache);
 
     [UnmanagedFunctionPointer (CallingConvention.Cdecl)]
-    public unsafe delegate void FileSaveDelegateUnsafe (ProcessChangesWhen when, DgnFileChanges changesFlag, DgnSaveReason reason, double timestamp, DgnFile* fileP);
+    public unsafe delegate void FileSaveDelegateUnsafe (Bentley.DgnPlatform.ProcessChangesWhen when, DgnFileChanges changesFlag, DgnSaveReason reason, double timestamp, Bentley.DgnPlatform.DgnFile* fileP);
 
     [UnmanagedFunctionPointer (CallingConvention.Cdecl)]
     public unsafe delegate void FileSaveAsDelegateUnsafe ([MarshalAs (UnmanagedType.U1)] bool when, char* filenameP);
