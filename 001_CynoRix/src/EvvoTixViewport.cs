@@ -57,6 +57,8 @@ namespace CynoRix
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+				CynoRix.ComApp.RemoveViewUpdateEventsHandler(this);
 			base.Dispose(disposing);
 		}
 
@@ -983,10 +985,17 @@ namespace CynoRix
 					Bentley.Interop.MicroStationDGN.Element oElement = elementEnum.Current;
 					if (oElement.IsGraphical)
 					{
-						Bentley.Interop.MicroStationDGN.TagElement tag = oElement.AddTag(oTagDefinition);
-						tag.Value = measure;
-						tag.Redraw(MsdDrawingMode.msdDrawingModeNormal);
-						tag.Rewrite();
+						try
+						{
+							Bentley.Interop.MicroStationDGN.TagElement tag = oElement.AddTag(oTagDefinition);
+							tag.Value = measure;
+							tag.Redraw(MsdDrawingMode.msdDrawingModeNormal);
+							tag.Rewrite();
+						}
+						catch (Exception ex)
+						{
+							MessageBox.Show("Measurement could not be saved for a selected element: " + ex.Message);
+						}
 					}
 				}
 
@@ -1115,6 +1124,7 @@ namespace CynoRix
                         break;
                     }
                     s_current.urbexViewer1.GoToCoord(oPoint.X, oPoint.Y);
+                    break;
                 }
             }
         }

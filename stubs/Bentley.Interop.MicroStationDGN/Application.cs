@@ -90,6 +90,12 @@ namespace Bentley.Interop.MicroStationDGN
                 m_viewHandlers.Add(EventHandler);
         }
 
+        public void RemoveViewUpdateEventsHandler(IViewUpdateEvents EventHandler)
+        {
+            lock (m_viewHandlers)
+                m_viewHandlers.Remove(EventHandler);
+        }
+
         internal void RaiseRedraw(View view)
         {
             View[] views = { view };

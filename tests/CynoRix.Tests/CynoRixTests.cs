@@ -229,4 +229,16 @@ public class CynoRixTests : IDisposable
         view.Redraw();
         Assert.True(Viewer.IsNearToLastCoord(430300, 4581100, 1));
     }
+
+    [Fact]
+    public void ViewerFollowsTheFirstOpenCadViewWhenSeveralAreOpen()
+    {
+        Bentley.Interop.MicroStationDGN.View view = App.ActiveDesignFile.Views[1];
+        view.Center = new Point3d { X = 430300, Y = 4581100 };
+        App.ActiveDesignFile.Views[2].IsOpen = true;
+        App.ActiveDesignFile.Views[2].Center = new Point3d { X = 430100, Y = 4581400 };
+        Viewer.CenterViewAtMap = true;
+        view.Redraw();
+        Assert.True(Viewer.IsNearToLastCoord(430300, 4581100, 1));
+    }
 }
