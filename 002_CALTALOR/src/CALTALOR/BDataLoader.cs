@@ -187,9 +187,10 @@ namespace CALTALOR
                     return BLerror.BL_ERROR_NOT_INITIALIZED;
 
                 BLerror err = NatQUAVENIA.BDataLoader_AddDataSource(dataLoader, priority, name);
+                DataSourceUpdatedHandler handler = DataSourceUpdatedHelper;
                 if (err == BLerror.BL_SUCCESS &&
-                    DataSourceUpdatedHelper != null)
-                    DataSourceUpdatedHelper(this, new DataSourceEventArgs(DataSourceEventArgs.DataSourceAction.Add, name));
+                    handler != null)
+                    handler(this, new DataSourceEventArgs(DataSourceEventArgs.DataSourceAction.Add, name));
 
                 return err;
             }
@@ -211,9 +212,10 @@ namespace CALTALOR
                     DataSourceUpdatedHelper(this, new DataSourceEventArgs(DataSourceEventArgs.DataSourceAction.Removing, name));
 
                 BLerror err = NatQUAVENIA.BDataLoader_RemoveDataSource(dataLoader, name);
+                DataSourceUpdatedHandler handler = DataSourceUpdatedHelper;
                 if (err == BLerror.BL_SUCCESS &&
-                    DataSourceUpdatedHelper != null)
-                    DataSourceUpdatedHelper(this, new DataSourceEventArgs(DataSourceEventArgs.DataSourceAction.Removed, name));
+                    handler != null)
+                    handler(this, new DataSourceEventArgs(DataSourceEventArgs.DataSourceAction.Removed, name));
 
                 return err;
             }
@@ -235,9 +237,10 @@ namespace CALTALOR
                     DataSourceUpdatedHelper(this, new DataSourceEventArgs(DataSourceEventArgs.DataSourceAction.Removing, null));
 
                 BLerror err = NatQUAVENIA.BDataLoader_ClearDataSources(dataLoader);
+                DataSourceUpdatedHandler handler = DataSourceUpdatedHelper;
                 if (err == BLerror.BL_SUCCESS &&
-                    DataSourceUpdatedHelper != null)
-                    DataSourceUpdatedHelper(this, new DataSourceEventArgs(DataSourceEventArgs.DataSourceAction.Removed, null));
+                    handler != null)
+                    handler(this, new DataSourceEventArgs(DataSourceEventArgs.DataSourceAction.Removed, null));
 
                 return err;
             }
