@@ -224,6 +224,7 @@ namespace CALTALOR
             if (retVal == BLerror.BL_SUCCESS && bmp != null)
             {
                 image = Bitmap2BitmapSource.GetBitmapSource(bmp);
+                bmp.Dispose();
                 return BLerror.BL_SUCCESS;
             }
             else
@@ -290,6 +291,7 @@ namespace CALTALOR
             if (retVal == BLerror.BL_SUCCESS && bmp != null)
             {
                 image = Bitmap2BitmapSource.GetBitmapSource(bmp);
+                bmp.Dispose();
                 return BLerror.BL_SUCCESS;
             }
             else
@@ -350,6 +352,7 @@ namespace CALTALOR
             if (retVal == BLerror.BL_SUCCESS && bmp != null)
             {
                 image = Bitmap2BitmapSource.GetBitmapSource(bmp);
+                bmp.Dispose();
                 return BLerror.BL_SUCCESS;
             }
             else
