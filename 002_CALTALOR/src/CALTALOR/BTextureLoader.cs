@@ -105,7 +105,7 @@ public class BTextureLoader : IDisposable
       return BLerror.BL_SUCCESS;
     } else {
       image = null;
-      return BLerror.BL_ERROR_NOT_FOUND;
+      return ret != BLerror.BL_SUCCESS ? ret : BLerror.BL_ERROR_NOT_FOUND;
     }
   }
 
