@@ -6,7 +6,7 @@ namespace System.Windows.Media.Imaging
 {
 	public class BitmapSource
 	{
-		private readonly byte[] pixels;
+		internal readonly byte[] pixels;
 		private readonly int width;
 		private readonly int height;
 
@@ -25,6 +25,11 @@ namespace System.Windows.Media.Imaging
 		public int PixelHeight
 		{
 			get { return height; }
+		}
+
+		public virtual System.Windows.Media.PixelFormat Format
+		{
+			get { return System.Windows.Media.PixelFormats.Pbgra32; }
 		}
 
 		public void CopyPixels(Int32Rect sourceRect, IntPtr buffer, int bufferSize, int stride)
