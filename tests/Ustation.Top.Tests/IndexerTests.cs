@@ -65,6 +65,19 @@ public class IndexerTests : IDisposable
     }
 
     [Fact]
+    public void AFolderWithoutAShareIsQueriedWithItsServerPaths()
+    {
+        Environment.SetEnvironmentVariable("MS_DGNINDEXER_PORT", (m_port + 1).ToString());
+        using (new DgnIndexerServer.IndexServer(m_port + 1, new Dictionary<string, string> { { m_dir, null } }, "dgn"))
+        {
+            ECQueryHelper helper = MstnInteropQueryHandler.GetInstance().GetConnection("127.0.0.1");
+            var results = helper.ExecuteQuery(new ECQuery(helper.GetSchema()["FILES"]));
+            Assert.Equal(2, results.Count);
+            Assert.All(results.ElementsInAllPages, i => Assert.StartsWith(m_dir, i["FILEPATH"].StringValue));
+        }
+    }
+
+    [Fact]
     public void PathsOutsideTheMapStayAsTheyAreAndAMissingServerGivesNoConnection()
     {
         ECQueryHelper helper = MstnInteropQueryHandler.GetInstance().GetConnection("127.0.0.1");

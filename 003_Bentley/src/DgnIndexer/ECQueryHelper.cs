@@ -81,7 +81,7 @@ namespace Bentley.DgnIndexer
                 }
 				else
 				{
-					if (!String.IsNullOrEmpty(directoryMap.LocalDirectory))
+					if (!String.IsNullOrEmpty(directoryMap.LocalDirectory) && !(getServerLocalPath && String.IsNullOrEmpty(directoryMap.UncName)))
 					{
 						if (path.StartsWith(directoryMap.LocalDirectory, StringComparison.InvariantCultureIgnoreCase))
 						{
@@ -134,10 +134,12 @@ namespace Bentley.DgnIndexer
 
 			EndpointAddress dgnIndexerAddress		 = new EndpointAddress(address + "/DgnIndexer");
 
-			IDgnIndexHarvestQueryServiceChannel channel = new ChannelFactory<IDgnIndexHarvestQueryServiceChannel>(dgnIndexerBinding, dgnIndexerAddress).CreateChannel();
+			ChannelFactory<IDgnIndexHarvestQueryServiceChannel> factory = new ChannelFactory<IDgnIndexHarvestQueryServiceChannel>(dgnIndexerBinding, dgnIndexerAddress);
+			IDgnIndexHarvestQueryServiceChannel channel = factory.CreateChannel();
             
 			if (null == channel)
 			{
+				factory.Abort();
 				return false;
 			}
 
@@ -147,21 +149,25 @@ namespace Bentley.DgnIndexer
                 if (null == m_config)
                 {
                     channel.Close();
+                    factory.Close();
                     return false;
                 }
             }
             catch (TimeoutException)
             {
-                channel.Close();
+                channel.Abort();
+                factory.Abort();
                 return false;
             }
             catch (System.Exception)
             {
-                channel.Close();
+                channel.Abort();
+                factory.Abort();
                 return false;
 			}
 
 			channel.Close();
+			factory.Close();
 
 			// config contents version 2 contain new elements
 			if (m_config.Version > m_QueryHelperConfigVersion)
@@ -322,7 +328,7 @@ namespace Bentley.DgnIndexer
 			}
 
             string serverName = m_hostname;
-			string newFilename = pathResolved.ToLower().Replace(@"\\" + serverName.ToLower() + @"\" + directoryMap.UncName.ToLower(), directoryMap.LocalDirectory.ToLower());
+			string newFilename = pathResolved.ToLower().Replace(@"\\" + serverName.ToLower() + @"\" + (directoryMap.UncName ?? String.Empty).ToLower(), directoryMap.LocalDirectory.ToLower());
 			return newFilename;
 		}
 		public string GetUncPath(string path)
