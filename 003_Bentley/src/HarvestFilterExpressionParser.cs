@@ -44,7 +44,7 @@ class HarvestFilterExpressionParser
 	{
 		Match match = s_filterEx.Match(expression);
 
-		return new Pair<bool, HarvestFilterExpression>(match.Success, new HarvestFilterExpression(match, s_filterEx));
+		return new Pair<bool, HarvestFilterExpression>(match.Success && match.Index == 0 && match.Length == expression.Length, new HarvestFilterExpression(match, s_filterEx));
 	}
 
 	public static void Print()
@@ -115,7 +115,7 @@ class HarvestFilterExpression
 								value = valueGroup.Value;
 							}
 
-							d.Add(typeGroup.Value, value);
+							d[typeGroup.Value] = value;
 						}
 					}
 				}

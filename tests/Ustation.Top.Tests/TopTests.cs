@@ -38,6 +38,7 @@ public class TopTests
         Assert.Equal("Plan", parsed.Second.SubType);
         Assert.Equal("Arch", parsed.Second.Arguments["Discipline"]);
         Assert.Equal("", parsed.Second.Arguments["Purpose"]);
+        Assert.False(HarvestFilterExpressionParser.Parse("View:Plan(Discipline-Arch)").First);
     }
 
     [Fact]
