@@ -28,7 +28,7 @@ namespace Bentley.Internal.MicroStation
         public ECPanePropertyAttribute()
         {
             this.m_sortPriority = -1;
-            this.m_hidden = true;
+            this.m_hidden = false;
             this.m_category = default(PropertyCategory);
             this.m_type = PropertyExtendedType.Automatic;       // default value
         }
