@@ -49,6 +49,10 @@ namespace Bentley.Internal.MicroStation.Elements
             {
                 return this;
             }
+            if (null == this.m_children)
+            {
+                return null;
+            }
             return this.m_children.FindElementByID(elementID);
         }
 
