@@ -586,6 +586,16 @@ namespace Bentley.Internal.MicroStation.Elements
 		{
 			GradientKeyColor colorClone = new GradientKeyColor (m_location, m_rgb.R, m_rgb.G, m_rgb.B);
 
+			colorClone.m_supportedColorTypes = this.m_supportedColorTypes;
+			colorClone.m_colorSource = this.m_colorSource;
+			colorClone.m_colorType = this.m_colorType;
+			colorClone.m_colorIndex = this.m_colorIndex;
+			colorClone.m_grayscaleIndex = this.m_grayscaleIndex;
+			colorClone.m_rgb = this.m_rgb;
+			colorClone.m_colorBook = this.m_colorBook;
+			colorClone.m_colorName = this.m_colorName;
+			colorClone.m_byLevelButtonFlag = this.m_byLevelButtonFlag;
+
 			return colorClone;
 		}
 	}
