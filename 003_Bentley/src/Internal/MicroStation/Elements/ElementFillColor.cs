@@ -158,7 +158,12 @@ namespace Bentley.Internal.MicroStation.Elements
             elmColor.m_activeColorKeys = m_activeColorKeys;
             
             if (null != m_keys)
+                {
                 elmColor.m_keys = (GradientKeyColor[])m_keys.Clone();
+                for (int index = 0; index < m_keys.Length; ++index)
+                    if (null != m_keys[index])
+                        elmColor.m_keys[index] = (GradientKeyColor)m_keys[index].Clone();
+                }
             
             return elmColor;
             }
