@@ -287,9 +287,7 @@ public partial class HatchRegion : Cell
                     }
                     else
                     {
-                        iterator = nested.GetChildrenIterator();
-                        if (null == iterator)
-                            break;
+                        FillRegion(nested.GetChildrenIterator());
                     }
                 }
             }
