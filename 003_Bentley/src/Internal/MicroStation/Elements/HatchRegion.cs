@@ -184,9 +184,9 @@ namespace Bentley.Internal.MicroStation.Elements
                         }
                         else
                         {
-                            iterator = childCell.GetChildrenIterator();
-                            if (null == iterator)
-                                break;
+                            IIterator childIterator = childCell.GetChildrenIterator();
+                            if (null != childIterator)
+                                FillRegion(childIterator);
                         }
                     }
                 }
