@@ -41,7 +41,7 @@ namespace Bentley.Internal.MicroStation.Elements
         {
             int num = (int)element->ehdr.DATA.LINE_CIRCLE.numPts;
             int num2 = startNdx + numPoints;
-            if (startNdx < 0 || startNdx > num || num2 < 0 || num2 > num + 1 || startNdx >= num2)
+            if (startNdx < 0 || startNdx > num || num2 < 0 || num2 > num || startNdx >= num2)
             {
                 throw new IndexOutOfRangeException("Index out of range");
             }
@@ -212,7 +212,7 @@ namespace Bentley.Internal.MicroStation.Elements
         private unsafe mlineprofile* GetProfileFromIndex(msElementUnion* element, int index)
         {
             int numProfiles = element->mline.numProfiles;
-            if (index < 0 || index > numProfiles)
+            if (index < 0 || index >= numProfiles)
             {
                 throw new IndexOutOfRangeException("Profile Index out of range");
             }
@@ -255,7 +255,7 @@ namespace Bentley.Internal.MicroStation.Elements
                 }
             }
             int numProfiles = element->mline.numProfiles;
-            if (index >= 0 && index <= numProfiles)
+            if (index >= 0 && index < numProfiles)
             {
                 return (mlinesymbology*)((byte*)NativeMethods.mdlMline_firstProfile((mlineElm*)element) + index * 32 + 12);
             }
