@@ -16,6 +16,7 @@ namespace Bentley.Internal.MicroStation.Elements
 
 		private VisitDelegate visitDel;
 		private IIterator listToTraverse;
+		private bool stopRequested;
 
 		private void VisitElementsInList(IIterator elemIter)
 		{
@@ -28,7 +29,10 @@ namespace Bentley.Internal.MicroStation.Elements
 					continue;
 
 				if (VisitAction.Stop == action)
+				{
+					stopRequested = true;
 					break;
+				}
 
 				if (element.IsComplexHeader)
 				{
@@ -38,6 +42,8 @@ namespace Bentley.Internal.MicroStation.Elements
 						IIterator children = complex.GetChildrenIterator();
 						if (null != children)
 							VisitElementsInList(children);
+						if (stopRequested)
+							break;
 					}
 				}
 			}
@@ -69,6 +75,7 @@ namespace Bentley.Internal.MicroStation.Elements
 
 		public void VisitElements()
 		{
+			stopRequested = false;
 			VisitElementsInList(listToTraverse);
 		}
 	}
