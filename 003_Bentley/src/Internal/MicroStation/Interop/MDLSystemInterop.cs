@@ -27,11 +27,11 @@ namespace Bentley.Internal.MicroStation.Interop
 		{
 			get
 			{
-				return (UInt16)((this.flags & 0x0f00) >> 4);
+				return (UInt16)((this.flags & 0x0f00) >> 8);
 			}
 			set
 			{
-				this.flags = (UInt16)((this.flags & 0xf0ff) | ((value << 4) & 0x0f00));
+				this.flags = (UInt16)((this.flags & 0xf0ff) | ((value << 8) & 0x0f00));
 			}
 		}
 
