@@ -657,10 +657,10 @@ namespace Bentley.Internal.MicroStation.Elements
 
         public void setBoundaryTrimIndex (int boundaryIndex, int trimIndex)
         {
-            if (0 == getBoundaryPreciseTrimCount(m_boundaryIndex))
+            if (0 == getBoundaryPreciseTrimCount(boundaryIndex))
                 throw new Bentley.MicroStation.Exceptions.InvalidOperationException("B-spline surface has no precise trim loops");
             
-            if ((trimIndex >= 0) && (trimIndex < getBoundaryPreciseTrimCount(m_boundaryIndex)))
+            if ((trimIndex >= 0) && (trimIndex < getBoundaryPreciseTrimCount(boundaryIndex)))
             {
                 this.m_lastBoundaryIndex = m_boundaryIndex;
                 this.m_boundaryIndex = boundaryIndex;
@@ -673,7 +673,7 @@ namespace Bentley.Internal.MicroStation.Elements
             }
             else
             {
-                int maxTrimIndex = getBoundaryPreciseTrimCount(m_boundaryIndex);
+                int maxTrimIndex = getBoundaryPreciseTrimCount(boundaryIndex);
                 throw new Bentley.MicroStation.Exceptions.IndexOutOfRangeException
                     (string.Format("Current boundary index {0} must be nonnegative and less than {1}", trimIndex, maxTrimIndex));
             }
