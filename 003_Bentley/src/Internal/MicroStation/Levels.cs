@@ -144,7 +144,7 @@ namespace Bentley.Internal.MicroStation
             set 
                 {
                 UInt32 val = (UInt32) value.Index;    // Index for this needs to be MicroStation indexed color
-                Module1.mdlLevel_setElementColor (m_modelRef, m_levelID.m_id, val);
+                MdlLevelException.HandleStatus (Module1.mdlLevel_setElementColor (m_modelRef, m_levelID.m_id, val));
                 Module1.mdlLevel_setColorBookFromMaster (m_modelRef, m_levelID.m_id, 1); // TRUE=1 or FALSE=0
                 } 
             }
