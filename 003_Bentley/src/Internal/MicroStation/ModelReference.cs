@@ -3,7 +3,7 @@
  * model-reference functions imported through Module1, so each property reflects the native state
  * at call time; the only exception is the cached UORsPerMeter factor. A ModelHandle is built
  * lazily and rebuilt whenever the pointer's cache no longer matches the one the handle refers to.
- * Dispose(true) disposes the current handle only if the getter has built one at some point. The
+ * Dispose(true) disposes the current handle only if the getter built it. The
  * static Active property keeps one shared instance, repoints it when the active native model
  * changes and clears its cached unit factors. The area and volume formatters delegate to
  * FormatArea2 and FormatVolume2, always adding true as the last argument.
@@ -40,8 +40,8 @@ namespace Bentley.Internal.MicroStation
       /// </summary>
       protected double m_storagePerMeter;
       /// <summary>
-      /// Only the ModelHandle getter sets this, and nothing here clears it, so once any handle has
-      /// been created the current handle is disposed by Dispose(true).
+      /// Only the ModelHandle getter sets this and the setter clears it, so only a handle the getter
+      /// built is disposed, by Dispose(true) or when the getter replaces it.
       /// </summary>
       private bool m_needToDisposeModelHandle;
 
@@ -123,8 +123,7 @@ namespace Bentley.Internal.MicroStation
 
       private void FreeNativeResources (bool disposing)
       {
-         // Disposes only on the explicit Dispose path, and only once the getter has created a
-         // handle. The inner null test covers the case where the setter stored null.
+         // Disposes only on the explicit Dispose path, and only a handle the getter built.
          if (disposing && m_needToDisposeModelHandle)
          {
             if (null != m_modelHandle)
@@ -153,6 +152,8 @@ namespace Bentley.Internal.MicroStation
 
             // Reached when there is no handle or the cache differs. The new handle is marked as
             // owned so that FreeNativeResources disposes it.
+            if (m_needToDisposeModelHandle && null != m_modelHandle)
+               m_modelHandle.Dispose();
             m_modelHandle = new ModelHandle (this, false);
             m_needToDisposeModelHandle = true;
 
@@ -161,9 +162,10 @@ namespace Bentley.Internal.MicroStation
 
          set
          {
-            // Stores the value without checking its cache or the ownership flag; the next get
+            // Stores the value without checking its cache; it is not owned here. The next get
             // replaces it if its DgnCache differs from the pointer's.
             m_modelHandle = value;
+            m_needToDisposeModelHandle = false;
          }
       }
 
