@@ -538,6 +538,7 @@ namespace Bentley.Internal.MicroStation
             XmlNode nameNode = null, expressionNode = null;
             XmlNode node = null;
             XmlNodeList symbolSetNodes = null, keyWordNodes = null;
+            int status = (int) BentleyStatus.SUCCESS;
 
             try
                 {
@@ -551,7 +552,7 @@ namespace Bentley.Internal.MicroStation
                     name = string.Empty;
                     expression = string.Empty;
                     description = string.Empty;
-                    label = string.Empty;
+                    label = null;
 
                     symbolSets = new StringCollection ();
                     keyWords = new StringCollection ();
@@ -598,9 +599,10 @@ namespace Bentley.Internal.MicroStation
                     NamedExpression newExpression = new NamedExpression (name, label, description, expression,
                         symbolSets, keyWords);
 
-                    SaveToMasterFile (newExpression);
+                    if ((int) BentleyStatus.SUCCESS != SaveToMasterFile (newExpression))
+                        status = (int) BentleyStatus.ERROR;
                     }
-                return (int) BentleyStatus.SUCCESS;
+                return status;
                 }
             catch (IOException)
                 {
@@ -644,6 +646,7 @@ namespace Bentley.Internal.MicroStation
             //var initialization
             string name = null, label = null, description = null, iconName = null;
             XmlNode nameNode = null, node = null;
+            int status = (int) BentleyStatus.SUCCESS;
 
             try
                 {
@@ -681,9 +684,10 @@ namespace Bentley.Internal.MicroStation
 
                     NamedExpressionKeyword newKeyword = new NamedExpressionKeyword (name, label, description, iconName);
 
-                    SaveToMasterFile (newKeyword);
+                    if ((int) BentleyStatus.SUCCESS != SaveToMasterFile (newKeyword))
+                        status = (int) BentleyStatus.ERROR;
                     }
-                return (int) BentleyStatus.SUCCESS;
+                return status;
                 }
             catch (IOException)
                 {

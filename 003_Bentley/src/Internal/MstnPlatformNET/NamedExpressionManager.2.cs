@@ -200,6 +200,7 @@ namespace Bentley.Internal.MstnPlatformNET
 			XmlNode macroNode = null;
 			XmlNodeList subNodes = null;
 			XmlNodeList keywordSubNodes = null;
+			int status = 0;
 
 			try
 			{
@@ -213,7 +214,7 @@ namespace Bentley.Internal.MstnPlatformNET
 				{
 					exprName = string.Empty;
 					exprDesc = string.Empty;
-					exprLabel = string.Empty;
+					exprLabel = null;
 					exprMacro = string.Empty;
 					requiredSymbolSets = new StringCollection();
 					keywords = new StringCollection();
@@ -255,7 +256,8 @@ namespace Bentley.Internal.MstnPlatformNET
 						}
 						var namedExpress = new NamedExpression(exprName, exprLabel, exprDesc, exprMacro, requiredSymbolSets, keywords);
 
-						NamedExpressionManager.SaveToMasterFile(namedExpress);
+						if (0 != NamedExpressionManager.SaveToMasterFile(namedExpress))
+							status = 32768;
 					}
 				}
 			}
@@ -264,7 +266,7 @@ namespace Bentley.Internal.MstnPlatformNET
 				return 32768;
 			}
 			
-			return 0;
+			return status;
 		}
 		///-------------------------------------------------------------------------------------
 		static public void SerializeExpression(System.Xml.XmlTextWriter writer, NamedExpression expression)
@@ -297,6 +299,7 @@ namespace Bentley.Internal.MstnPlatformNET
 			string keyIconName = null;
 			XmlNode node = null;
 			XmlNode nameNode = null;
+			int status = 0;
 
 			try
 			{
@@ -335,7 +338,8 @@ namespace Bentley.Internal.MstnPlatformNET
 						}
 						var keyword = new NamedExpressionKeyword(keyName, keyLabel, keyDesc, keyIconName);
 
-						NamedExpressionManager.SaveToMasterFile(keyword);
+						if (0 != NamedExpressionManager.SaveToMasterFile(keyword))
+							status = 32768;
 					}
 				}
 			}
@@ -344,7 +348,7 @@ namespace Bentley.Internal.MstnPlatformNET
 				return 32768;
 			}
 
-			return 0;
+			return status;
 		}
 		///-------------------------------------------------------------------------------------
 		static public void SerializeKeyword(System.Xml.XmlTextWriter writer, NamedExpressionKeyword keyword)

@@ -449,6 +449,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// </summary>
         public static int LoadExpressionFromXML (XmlDocument xmlDoc, string parentNodePath)
             {
+            int status = 0;
             try
                 {
                 XmlNode parentNode = xmlDoc.SelectSingleNode (parentNodePath);
@@ -458,7 +459,7 @@ namespace Bentley.Internal.MstnPlatformNET
                 foreach (XmlNode expressionNode in parentNode.SelectNodes ("NamedExpression"))
                     {
                     string name = string.Empty;
-                    string label = string.Empty;
+                    string label = null;
                     string description = string.Empty;
                     string expression = string.Empty;
                     StringCollection requiredSymbolSets = new StringCollection ();
@@ -468,7 +469,7 @@ namespace Bentley.Internal.MstnPlatformNET
                     XmlNode expressionNode2 = expressionNode.SelectSingleNode ("Expression");
 
                     // Entries without both Name and Expression are skipped silently; Description,
-                    // Label, symbol sets and keywords are optional and default to empty.
+                    // symbol sets and keywords are optional and default to empty, Label to the name.
                     if ((null != nameNode) && (null != expressionNode2))
                         {
 
@@ -482,9 +483,7 @@ namespace Bentley.Internal.MstnPlatformNET
                         if (null != node)
                             description = node.InnerText;
 
-                        // A missing Label leaves an empty string, which the six-argument
-                        // constructor stores, so the loaded expression shows an empty label rather
-                        // than its name.
+                        // A missing Label leaves null, so the loaded expression shows its name.
                         node = expressionNode.SelectSingleNode ("Label");
                         if (null != node)
                             label = node.InnerText;
@@ -503,9 +502,9 @@ namespace Bentley.Internal.MstnPlatformNET
                                 keywords.Add (keywordNode.InnerText);
                             }
 
-                        // Save's status for each entry is ignored, so a failed save does not
-                        // change the returned 0.
-                        SaveToMasterFile (new NamedExpression (name, label, description, expression, requiredSymbolSets, keywords));
+                        // A failed save makes the returned status an error.
+                        if (0 != SaveToMasterFile (new NamedExpression (name, label, description, expression, requiredSymbolSets, keywords)))
+                            status = 0x8000;
                         }
                     }
                 }
@@ -516,7 +515,7 @@ namespace Bentley.Internal.MstnPlatformNET
                 return 0x8000;    //  could not load from the file
                 }
 
-            return 0;
+            return status;
             }
 
         /// <summary>
@@ -581,6 +580,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// </summary>
         public static int LoadKeywordsFromXML (XmlDocument xmlDoc, string parentNodePath)
             {
+            int status = 0;
             try
                 {
                 XmlNode parentNode = xmlDoc.SelectSingleNode (parentNodePath);
@@ -616,8 +616,9 @@ namespace Bentley.Internal.MstnPlatformNET
                         if (null != node)
                             iconName = node.InnerText;
 
-                        // Save's status is ignored, as for expressions.
-                        SaveToMasterFile (new NamedExpressionKeyword (name, label, description, iconName));
+                        // A failed save makes the returned status an error, as for expressions.
+                        if (0 != SaveToMasterFile (new NamedExpressionKeyword (name, label, description, iconName)))
+                            status = 0x8000;
                         }
 
 
@@ -628,7 +629,7 @@ namespace Bentley.Internal.MstnPlatformNET
                 return 0x8000;    //  could not load from the file
                 }
 
-            return 0;
+            return status;
             }
 
         /// <summary>
