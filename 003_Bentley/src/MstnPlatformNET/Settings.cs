@@ -28,12 +28,12 @@ public unsafe partial class Settings
 
     private static double ConvertToUors (double @in)
         {
-        return @in / global::Module1.mdlModelRef_getUorPerMaster (global::Module1.mdlModelRef_getActive ());
+        return global::Module1.mdlModelRef_getUorPerMaster (global::Module1.mdlModelRef_getActive ()) * @in;
         }
 
     private static double ConvertFromUors (double @in)
         {
-        return global::Module1.mdlModelRef_getUorPerMaster (global::Module1.mdlModelRef_getActive ()) * @in;
+        return @in / global::Module1.mdlModelRef_getUorPerMaster (global::Module1.mdlModelRef_getActive ());
         }
 
     /// <summary>

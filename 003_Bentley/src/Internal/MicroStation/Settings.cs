@@ -19,12 +19,12 @@ namespace Bentley.Internal.MicroStation
 		
 		private static unsafe double ConvertToUors (double @in)
 		{
-			return (@in / RefUtil.mdlModelRef_getUorPerMaster (RefUtil.mdlModelRef_getActive()));
+			return (@in * RefUtil.mdlModelRef_getUorPerMaster (RefUtil.mdlModelRef_getActive()));
 		}
 		
 		private static unsafe double ConvertFromUors (double @in) 
 		{
-			return (RefUtil.mdlModelRef_getUorPerMaster (RefUtil.mdlModelRef_getActive()) * @in);
+			return (@in / RefUtil.mdlModelRef_getUorPerMaster (RefUtil.mdlModelRef_getActive()));
 		}		
 
 		/// <summary/>
