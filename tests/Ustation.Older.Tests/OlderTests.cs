@@ -224,6 +224,15 @@ public class OlderTests
     }
 
     [Fact]
+    public void LineStyleParamsSimilarToLeavesTheComparedParamsAlone()
+    {
+        LineStyleParams compared = new LineStyleParams { scale = 2.0, startWidth = 3.0 };
+        new LineStyleParams().SimilarTo(compared);
+        Assert.Equal(2.0, compared.scale);
+        Assert.Equal(3.0, compared.startWidth);
+    }
+
+    [Fact]
     public void NamedExpressionsAreLoadedFromXmlStoredAndFound()
     {
         XmlDocument document = new XmlDocument();

@@ -678,7 +678,7 @@ namespace Bentley.Internal.MicroStation
         {
             if (null != obj && typeof(LineStyleParams) == obj.GetType())
             {
-                LineStyleParams other = obj as LineStyleParams;
+                LineStyleParams other = (LineStyleParams)((LineStyleParams)obj).MemberwiseClone();
                 UInt32 otherModifiers = other.modifiers;
                 if (0 == (otherModifiers & 0x1u))
                     other.scale = 1.0;
