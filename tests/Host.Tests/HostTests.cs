@@ -51,6 +51,13 @@ public class HostTests
     }
 
     [Fact]
+    public void GcCollectWithAGenerationOutOfRangeCollectsAll()
+    {
+        Assert.True(Host.Keyin("dotnet gc collect -1"));
+        Assert.True(Host.Keyin("dotnet gc collect 99999999999"));
+    }
+
+    [Fact]
     public void DialogListsTheDomainAndItsAppAndUnloadsIt()
     {
         Keyin("mdl load TestAddIn");

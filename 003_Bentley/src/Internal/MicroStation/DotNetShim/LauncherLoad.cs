@@ -125,6 +125,11 @@ namespace Bentley.Internal.MicroStation.DotNetShim
             catch (FormatException)
                 {
                 }
+            catch (OverflowException)
+                {
+                }
+            if (maxGeneration < 0)
+                maxGeneration = System.GC.MaxGeneration;
             System.GC.Collect (maxGeneration);
             }
 
@@ -143,6 +148,9 @@ namespace Bentley.Internal.MicroStation.DotNetShim
                     stringI = Convert.ToInt32 (stringP);
                     }
                 catch (FormatException)
+                    {
+                    }
+                catch (OverflowException)
                     {
                     }
                 forceFullCollection = (1 == stringI) ? true : forceFullCollection;

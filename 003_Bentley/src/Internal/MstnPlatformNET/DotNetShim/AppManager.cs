@@ -518,6 +518,14 @@ namespace Bentley.Internal.MstnPlatformNET.DotNetShim
 			catch(FormatException )
 			{
 			}
+			catch(OverflowException )
+			{
+			}
+
+			if (maxGeneration < 0)
+			{
+				maxGeneration = System.GC.MaxGeneration;
+			}
 
 			System.GC.Collect(maxGeneration);
 			}
@@ -548,6 +556,9 @@ namespace Bentley.Internal.MstnPlatformNET.DotNetShim
                     stringI = Convert.ToInt32(stringP);
                 }
                 catch (FormatException)
+                {
+                }
+                catch (OverflowException)
                 {
                 }
                 forceFullCollection = (1 == stringI) ? true : forceFullCollection;
