@@ -193,6 +193,8 @@ namespace Bentley.Internal.MstnPlatformNET.DotNetShim
             this.splitter1.Size = new System.Drawing.Size(3, 358);
             this.splitter1.TabIndex = 2;
             this.splitter1.TabStop = false;
+            this.TopGroupBox.ResumeLayout(false);
+            this.BottomGroupBox.ResumeLayout(false);
             GC.KeepAlive(this);
             }
     #endregion
