@@ -36,4 +36,15 @@ public class AddInTests
         Assert.Equal(-1, AddIn.UnloadAddIn("TESTADDIN"));
         Assert.Equal(-1, AddIn.LoadApplicationListByConfigVar("NEWER_NO_SUCH_LIST", null, MdlApplicationType.User));
     }
+
+    [Fact]
+    public void AThrowingEventHandlerNeitherStopsTheNextNorReachesTheHost()
+    {
+        var events = new Bentley.Internal.MstnPlatformNET.EventHandlerSet();
+        bool secondRan = false;
+        events.AddHandler("key", new EventHandler((s, e) => { throw new InvalidOperationException(); }));
+        events.AddHandler("key", new EventHandler((s, e) => secondRan = true));
+        events.Fire("key", this, EventArgs.Empty);
+        Assert.True(secondRan);
+    }
 }

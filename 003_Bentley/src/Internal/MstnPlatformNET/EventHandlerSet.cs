@@ -88,23 +88,25 @@ namespace Bentley.Internal.MstnPlatformNET
         ///<param name="eventKey">The identifier key of the event message to fire.</param>
         ///<param name="sender">The source of the event.</param>
         ///<param name="e">The event message.</param>
-        [HandleProcessCorruptedStateExceptions]
         public virtual void Fire (object eventKey, object sender, EventArgs e)
             {
             Delegate dlgt = (Delegate)this.m_EventMap[eventKey];
             if (null != dlgt)
                 {
                 object[] dispatcherArgs = { sender, e };
-                try
+                foreach (Delegate handler in dlgt.GetInvocationList())
                     {
-                    // DynamicInvoke runs the chain in order. An exception from one handler stops
-                    // the handlers after it, and the catch below swallows it, including
-                    // corrupted-state exceptions that the attribute lets through.
-                    dlgt.DynamicInvoke (dispatcherArgs);
-                    }
-                catch
-                    {
-                    GC.KeepAlive (this);
+                    try
+                        {
+                        // Each handler runs in order. An exception from one handler does not stop
+                        // the handlers after it, and it is swallowed (as in the Fire below), so the
+                        // host raising the event goes on; corrupted-state exceptions pass.
+                        handler.DynamicInvoke (dispatcherArgs);
+                        }
+                    catch
+                        {
+                        GC.KeepAlive (this);
+                        }
                     }
                 }
             }
