@@ -169,7 +169,7 @@ namespace Bentley.Internal.MstnPlatformNET
         public class RecentFiles
             {
             // private members
-            DgnDocumentMoniker[] m_monikers;
+            DgnDocumentMoniker[] m_monikers = new DgnDocumentMoniker[0];
 
             // public interface
             public int Count { get { return m_monikers.Length; } }
@@ -200,7 +200,7 @@ namespace Bentley.Internal.MstnPlatformNET
         public class RecentFolders
             {
             // private members
-            string[] m_folderPaths;
+            string[] m_folderPaths = new string[0];
 
             // public interface
             public int Count { get { return m_folderPaths.Length; } }
@@ -231,7 +231,7 @@ namespace Bentley.Internal.MstnPlatformNET
         public class RecentLogicals
             {
             // private members
-            string[] m_logicalNames;
+            string[] m_logicalNames = new string[0];
 
             // public interface
             public int Count { get { return m_logicalNames.Length; } }
@@ -262,7 +262,7 @@ namespace Bentley.Internal.MstnPlatformNET
         public class RecentFilters
             {
             // private members
-            string[] m_filters;
+            string[] m_filters = new string[0];
 
             // public interface
             public int Count { get { return m_filters.Length; } }
