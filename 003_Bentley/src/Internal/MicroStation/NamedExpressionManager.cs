@@ -76,7 +76,7 @@ namespace Bentley.Internal.MicroStation
         /// </summary>
         public string Label
             {
-            get { return (null == m_label) ? m_name : m_label; }
+            get { return String.IsNullOrEmpty (m_label) ? m_name : m_label; }
             set { m_label = value; }
             }
 
@@ -104,7 +104,7 @@ namespace Bentley.Internal.MicroStation
         /// <returns></returns>
         public override string ToString ()
             {
-            return (null == m_label) ? m_name : m_label;
+            return String.IsNullOrEmpty (m_label) ? m_name : m_label;
             }
     }
     ///<summary>

@@ -80,7 +80,7 @@ namespace Bentley.Internal.MstnPlatformNET
         public string Label
         {
             get
-                { return ((null == m_label)) ? m_name : m_label; }
+                { return (string.IsNullOrEmpty (m_label)) ? m_name : m_label; }
             set
                 { m_label = value; }
         }
