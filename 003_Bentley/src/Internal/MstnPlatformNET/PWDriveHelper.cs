@@ -133,6 +133,7 @@ namespace Bentley.Internal.MstnPlatformNET
                 return new Uri(url);
             }
 
+            pwDriveSettings.Close();
             return null;
         }
 
