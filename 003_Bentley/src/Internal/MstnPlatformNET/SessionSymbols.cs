@@ -641,8 +641,8 @@ namespace Bentley.Internal.MstnPlatformNET
                 element = ecInstance.Element;
                 if (new CustomItemHost(element).CustomItems.Count > 0)
                     return true;
-                else
-                    CheckParametricChildElementsForItemType(ecInstance);
+                else if (CheckParametricChildElementsForItemType(ecInstance))
+                    return true;
             }
 
             NamedValueAccessor<RelationshipExpressionAccessor, string>.RemoveFrom((IExtendable)instance);
