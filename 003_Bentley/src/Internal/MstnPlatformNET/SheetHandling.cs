@@ -294,6 +294,7 @@ internal partial class DgnIndexECQueryHelper : IDisposable
             else
                 {
                 if (String.IsNullOrEmpty (mapEntry.LocalDirectory)) { continue; }
+                if (getServerLocalPath && String.IsNullOrEmpty (mapEntry.UncName)) { continue; }
                 if (path.StartsWith (mapEntry.LocalDirectory, StringComparison.InvariantCultureIgnoreCase)) { return mapEntry; }
                 }
             }
@@ -434,7 +435,7 @@ internal partial class DgnIndexECQueryHelper : IDisposable
 
         string lowerResPath = resolvedPath.ToLower ();
         string join = "\\\\" + m_hostname.ToLower () + '\\';
-        string uncPrefix = join + mapEntry.UncName.ToLower ();
+        string uncPrefix = join + (mapEntry.UncName ?? String.Empty).ToLower ();
         string localDirectory = mapEntry.LocalDirectory.ToLower ();
 
         // String.Replace substitutes every occurrence of the prefix, not only the leading one.
