@@ -17,8 +17,14 @@ namespace Bentley.Internal.MstnPlatformNET
         public static void Execute(string cmdString, Func<bool> func)
         {
             UndoMark undoMark = new UndoMark(cmdString, false);
-            undoMark.m_Modified = func();
-            undoMark.Clear();
+            try
+            {
+                undoMark.m_Modified = func();
+            }
+            finally
+            {
+                undoMark.Clear();
+            }
         }
     }
 }
