@@ -224,6 +224,21 @@ public class OlderTests
     }
 
     [Fact]
+    public unsafe void NullCaretsSpanTheWholeTextBlock()
+    {
+        TextBlock block = TextBlock.Create(ModelReference.Active.DgnCache);
+        fixed (char* text = "one\rtwo")
+            block.AddText(text, 7, null, null, 0);
+        Assert.Equal(7, block.GetCharCount(null, null));
+        block.SetJustification(null, null, Justification.JUSTIFICATION_CENTER_CENTER, true);
+        Caret caret = block.Beginning();
+        Assert.Equal(Justification.JUSTIFICATION_CENTER_CENTER, caret.GetNextParagraph().GetJustification());
+        Assert.Equal(Justification.JUSTIFICATION_CENTER_CENTER, caret.GetNextParagraph().GetJustification());
+        block.DeleteText(null, null);
+        Assert.True(block.IsEmpty());
+    }
+
+    [Fact]
     public void LineStyleParamsSimilarToLeavesTheComparedParamsAlone()
     {
         LineStyleParams compared = new LineStyleParams { scale = 2.0, startWidth = 3.0 };
