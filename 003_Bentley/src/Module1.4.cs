@@ -388,7 +388,7 @@ internal partial class Module1 {
             purposeProp = ecClass["SAVEDVIEWPURPOSE"];
             purpose = arguments["Purpose"];
             if (string.IsNullOrEmpty(purpose)) {
-                emptyPurposeExpression = new Bentley.EC.Persistence.Query.PropertyExpression(ValueMatchOperator, purposeProp, string.Empty);
+                emptyPurposeExpression = new Bentley.EC.Persistence.Query.PropertyExpression(EmptyValueOperator, purposeProp, string.Empty);
                 criteria.Add((Bentley.EC.Persistence.Query.WhereCriterion)emptyPurposeExpression);
             }
             else {
