@@ -304,15 +304,17 @@ internal partial class Module1
     internal static string GetBuddiRegionCode()
     {
         String defaultBuddiRegionCode = "0";
-        Microsoft.Win32.RegistryKey root = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Bentley");
-        // Both null checks are needed: OpenSubKey returns null when the key is missing, GetValue
-        // returns null when the value is missing, and calling ToString on either would throw.
-        if (null != root && null != root.GetValue("BuddiRegionCode"))
+        using (Microsoft.Win32.RegistryKey root = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Bentley"))
         {
-            string value = root.GetValue("BuddiRegionCode").ToString();
-            if (value == "102")
+            // Both null checks are needed: OpenSubKey returns null when the key is missing, GetValue
+            // returns null when the value is missing, and calling ToString on either would throw.
+            if (null != root && null != root.GetValue("BuddiRegionCode"))
             {
-                defaultBuddiRegionCode = value;
+                string value = root.GetValue("BuddiRegionCode").ToString();
+                if (value == "102")
+                {
+                    defaultBuddiRegionCode = value;
+                }
             }
         }
         return defaultBuddiRegionCode;
