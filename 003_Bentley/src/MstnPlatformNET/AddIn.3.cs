@@ -197,7 +197,7 @@ namespace Bentley.MstnPlatformNET
             if ((null == obj) || (typeof (LineStyleParams) != obj.GetType ()))
                 return false;
 
-            LineStyleParams rhs = obj as LineStyleParams;
+            LineStyleParams rhs = (LineStyleParams) ((LineStyleParams) obj).MemberwiseClone ();
 
             UInt32 modOb = rhs.modifiers;
 
