@@ -641,9 +641,9 @@ namespace Bentley.MstnPlatformNET
 			if ((int)eventType >= 0)
 			{
 				OnUnloading(eventArgs);
-				// The args begin at UnloadAbort, and the base OnUnloading fires handlers only at
-				// UnloadProceed. For example, with reason Command (1) and no override setting
-				// UnloadProceed, this branch returns true and OnUnloaded is skipped.
+				// The args begin at UnloadProceed, and the base OnUnloading fires handlers only at
+				// UnloadProceed. For example, with reason Command (1) and a handler setting
+				// UnloadAbort, this branch returns true and OnUnloaded is skipped.
 				if (UnloadingEventArgs.Response.UnloadAbort == eventArgs.ResponseCode)
 				{
 					return true;
@@ -1177,9 +1177,9 @@ namespace Bentley.MstnPlatformNET
 			public UnloadingEventArgs(UnloadReasons reasonCode)
 				: base(reasonCode)
 			{
-				// Begins at UnloadAbort, so the base OnUnloading skips its subscribers until
-				// something sets UnloadProceed.
-				ResponseCode = Response.UnloadAbort;
+				// Begins at UnloadProceed, so the base OnUnloading consults its subscribers unless
+				// something sets UnloadAbort first.
+				ResponseCode = Response.UnloadProceed;
 			}
 
 			public enum Response : int
