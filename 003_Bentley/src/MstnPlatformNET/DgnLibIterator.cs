@@ -5,7 +5,7 @@ namespace Bentley.MstnPlatformNET
     {
     public class DgnLibIterator : IEnumerable<DgnPlatformNET.DgnFile>
         {
-        private List<DgnPlatformNET.DgnFile> m_libs;
+        private List<DgnPlatformNET.DgnFile> m_libs = new List<DgnPlatformNET.DgnFile>();
 
         public virtual System.Collections.IEnumerator RawGetEnumerator()
             {
