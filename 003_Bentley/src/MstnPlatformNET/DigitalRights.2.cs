@@ -192,7 +192,6 @@ namespace Bentley.Internal.MstnPlatformNET
         /// <param name="eventKey"></param>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         public virtual void Fire(object eventKey, object sender, System.EventArgs e)
         {
             System.Delegate invoker = (System.Delegate)m_EventMap[eventKey];
@@ -201,16 +200,18 @@ namespace Bentley.Internal.MstnPlatformNET
                 object[] invokeArgs = new object[2];
                 invokeArgs[0] = sender;
                 invokeArgs[1] = e;
-                try
+                foreach (System.Delegate handler in invoker.GetInvocationList())
                 {
-                    // Handlers run in the order they were added, and the first one that throws
-                    // stops the rest. With HandleProcessCorruptedStateExceptions, the empty catch
-                    // also absorbs corrupted-state exceptions, so Fire never passes a failure to
-                    // its caller.
-                    invoker.DynamicInvoke(invokeArgs);
-                }
-                catch
-                {
+                    try
+                    {
+                        // Handlers run in the order they were added, and one that throws does not
+                        // stop the rest. Corrupted-state exceptions are not caught here and pass
+                        // to the caller.
+                        handler.DynamicInvoke(invokeArgs);
+                    }
+                    catch
+                    {
+                    }
                 }
             }
         }
