@@ -84,4 +84,32 @@ public class IssueTests
         item.ClearPunchComments();
         Assert.Null(item.GetPunchItemComments());
     }
+
+    [Fact]
+    public void AnErrorResponseIsAFailedDownloadAndNoFile()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        var server = new HttpListener();
+        server.Prefixes.Add("http://localhost:" + port + "/");
+        server.Start();
+        Task serve = Task.Run(() =>
+        {
+            HttpListenerContext context = server.GetContext();
+            context.Response.StatusCode = 404;
+            byte[] body = Encoding.UTF8.GetBytes("{\"errorMessage\":\"Not found\"}");
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        });
+        Environment.SetEnvironmentVariable("CONNECT_SERVICE_URL_Mobile_PunchListWsg", "http://localhost:" + port);
+        string file = Path.Combine(Path.GetTempPath(), "newerui-download-" + Guid.NewGuid().ToString("N") + ".png");
+
+        DownloadIRSStatus status = IssueResolutionCacheManager.GetManager().DownloadFile(null, "GET", "/Markup/Attachment/A1/$file", file);
+        serve.Wait();
+        server.Stop();
+        Assert.Equal(DownloadIRSStatus.DownLoadFailed, status);
+        Assert.False(File.Exists(file));
+    }
 }

@@ -53,6 +53,7 @@ namespace Bentley.MstnPlatformNET.Internal
         /// makes the clear and upload loops do nothing.
         /// </summary>
         private IEnumerable<Bentley.ECObjects.Instance.IECInstance> m_punchItemECInstances;
+        private HttpStatusCode m_lastResponseStatus; // Status of the most recent response returned by GetResponse
 
         /// <summary>
         /// Returns the response body stream, or null when the request can't be built or no response
@@ -124,6 +125,7 @@ namespace Bentley.MstnPlatformNET.Internal
                 GC.KeepAlive(this);
                 return null;
             }
+            m_lastResponseStatus = response.StatusCode;
             Stream responseStream = response.GetResponseStream();
             // GC.KeepAlive(this), used throughout this class, keeps the instance reachable up to
             // this point so it can't be collected while the call is still working.
@@ -228,7 +230,10 @@ namespace Bentley.MstnPlatformNET.Internal
             Stream responseStream = this.GetResponse(repository, method, url, data);
             if ((object)responseStream == null)
                 return null;
-            JEnumerable<JToken> jenumerable = JObject.Parse(new StreamReader(responseStream).ReadToEnd()).Children();
+            string body;
+            using (StreamReader reader = new StreamReader(responseStream))
+                body = reader.ReadToEnd();
+            JEnumerable<JToken> jenumerable = JObject.Parse(body).Children();
             using (IEnumerator<JToken> enumerator1 = jenumerable.GetEnumerator())
             {
                 while (enumerator1.MoveNext())
@@ -289,8 +294,8 @@ namespace Bentley.MstnPlatformNET.Internal
 
         /// <summary>
         /// Deletes any existing file first, so a failed request leaves no stale copy.
-        /// DownLoadFailed is returned only when GetResponse yields null. The whole body is buffered
-        /// in memory before the file is written.
+        /// DownLoadFailed is returned when GetResponse yields null or an error status, or the write
+        /// fails. The whole body is buffered in memory before the file is written.
         /// </summary>
         public DownloadIRSStatus DownloadFile(string repository, string method, string url, string fileName)
         {
@@ -299,6 +304,11 @@ namespace Bentley.MstnPlatformNET.Internal
             Stream responseStream = this.GetResponse(repository, method, url, (string)null);
             if (responseStream == null)
                 return DownloadIRSStatus.DownLoadFailed;
+            if ((int)m_lastResponseStatus < 200 || (int)m_lastResponseStatus > 299)
+            {
+                responseStream.Close();
+                return DownloadIRSStatus.DownLoadFailed;
+            }
             byte[] buffer = new byte[4096];
             MemoryStream memoryStream = new MemoryStream();
             int count;
@@ -311,17 +321,21 @@ namespace Bentley.MstnPlatformNET.Internal
                 memoryStream.Write(buffer, 0, count);
             }
             while (count != 0);
+            responseStream.Close();
             try
             {
                 // FileMode.Create creates the file or truncates an existing one, so the file holds
                 // only this download.
-                FileStream fileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
-                memoryStream.WriteTo((Stream)fileStream);
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+                {
+                    memoryStream.WriteTo((Stream)fileStream);
+                    fileStream.Close();
+                }
                 memoryStream.Close();
             }
             catch (IOException)
             {
+                return DownloadIRSStatus.DownLoadFailed;
             }
             GC.KeepAlive((object)this);
             return DownloadIRSStatus.Success;
@@ -381,7 +395,8 @@ namespace Bentley.MstnPlatformNET.Internal
                     str = "";
                     return str;
                 }
-                str = new StreamReader(responseStream).ReadToEnd();
+                using (StreamReader reader = new StreamReader(responseStream))
+                    str = reader.ReadToEnd();
                 GC.KeepAlive((object)this);
             }
             catch (Exception ex)
