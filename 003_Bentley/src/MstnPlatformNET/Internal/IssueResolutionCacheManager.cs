@@ -63,6 +63,7 @@ namespace Bentley.MstnPlatformNET.Internal
         /// or uploading.
         /// </summary>
         private IEnumerable<IECInstance> m_punchItemECInstances;
+        private HttpStatusCode m_lastResponseStatus; // Status of the most recent response returned by GetResponse
 
         /// <summary>
         /// Returns the response stream, or null when the request can't be created or no response
@@ -132,6 +133,7 @@ namespace Bentley.MstnPlatformNET.Internal
                 return null;
             }
 
+            m_lastResponseStatus = response.StatusCode;
             return response.GetResponseStream();
         }
 
@@ -217,7 +219,13 @@ namespace Bentley.MstnPlatformNET.Internal
                 return null;
             }
 
-            using (var iter1 = ((JContainer)JObject.Parse(new StreamReader(stream).ReadToEnd())).Children().GetEnumerator())
+            string body;
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                body = reader.ReadToEnd();
+            }
+
+            using (var iter1 = ((JContainer)JObject.Parse(body)).Children().GetEnumerator())
             {
                 while (iter1.MoveNext())
                 {
@@ -287,7 +295,7 @@ namespace Bentley.MstnPlatformNET.Internal
 
         /// <summary>
         /// Deletes any existing file first, so a failed download leaves nothing at fileName. An
-        /// error response body still comes back as a stream and is saved like any other content.
+        /// error response status is reported as DownLoadFailed and its body is not saved.
         /// </summary>
         public DownloadIRSStatus DownloadFile(string repository, string method, string url, string fileName)
         {
@@ -301,6 +309,11 @@ namespace Bentley.MstnPlatformNET.Internal
             {
                 return DownloadIRSStatus.DownLoadFailed;
             }
+            if ((int)m_lastResponseStatus < 200 || (int)m_lastResponseStatus > 299)
+            {
+                stream.Close();
+                return DownloadIRSStatus.DownLoadFailed;
+            }
 
             // Read the file in small chunks
             var bytes = new byte[4096];
@@ -309,20 +322,23 @@ namespace Bentley.MstnPlatformNET.Internal
             int length;
             // Read returns 0 at the end of the stream. The final zero-length Write does nothing,
             // and then the loop exits.
-            do
+            using (stream)
             {
-                length = stream.Read(bytes, 0, bytes.Length);
-                memoryStream.Write(bytes, 0, length);
-            } while (length != 0);
+                do
+                {
+                    length = stream.Read(bytes, 0, bytes.Length);
+                    memoryStream.Write(bytes, 0, length);
+                } while (length != 0);
+            }
 
-            // The whole response is buffered in memory and then written in one pass. Only an
-            // IOException while writing maps to DownLoadFailed.
+            // The whole response is buffered in memory and then written in one pass. An
+            // IOException while writing also maps to DownLoadFailed.
             try
             {
-                FileStream fileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
-
-                memoryStream.WriteTo(fileStream);
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+                {
+                    memoryStream.WriteTo(fileStream);
+                }
                 memoryStream.Close();
             }
             catch (IOException)
@@ -389,7 +405,10 @@ namespace Bentley.MstnPlatformNET.Internal
                     return "";
                 }
 
-                return new StreamReader(stream).ReadToEnd();
+                using (StreamReader reader = new StreamReader(stream))
+                {
+                    return reader.ReadToEnd();
+                }
             }
             catch (Exception)
             {
