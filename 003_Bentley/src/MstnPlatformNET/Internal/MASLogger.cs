@@ -25,7 +25,7 @@ namespace Bentley.MstnPlatformNET.Internal
 
 		public bool IsValid()
 		{
-			return "" != m_fullFilePath;
+			return !string.IsNullOrEmpty(m_fullFilePath);
 		}
 
 		protected virtual void Dispose(bool disposing)
