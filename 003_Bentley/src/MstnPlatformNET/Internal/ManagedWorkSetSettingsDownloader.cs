@@ -136,6 +136,8 @@ namespace Bentley.MstnPlatformNET.Internal
 			{
 				m_progressMeter = null;
 				CleanDirectories();
+				if (m_downloadLogger != null)
+					m_downloadLogger.Close();
 			}
 		}
 
@@ -161,6 +163,8 @@ namespace Bentley.MstnPlatformNET.Internal
 
 	public class UnAssociatedProjectSettingDownloader : ManagedWorkSetSettingsDownloader
 	{
+		private bool m_copyFailed;
+
 		public UnAssociatedProjectSettingDownloader(Guid guid) : base(guid)
 		{
 
@@ -206,6 +210,7 @@ namespace Bentley.MstnPlatformNET.Internal
 			}
 			catch (IOException ioE)
 			{
+				m_copyFailed = true;
 				var errorType = ioE.GetType().Name;
 				Console.WriteLine("{0}: The WriteToLog" +
 					"operation could not be performed because the specified " +
@@ -222,10 +227,11 @@ namespace Bentley.MstnPlatformNET.Internal
 		protected override DownloadMASStatus _CopySetting(string sourcePath, string destinationPath)
 		{
 
+			m_copyFailed = false;
 			m_downloadLogger.WriteLog($"  Copying of files to {destinationPath}started ");
 			CopyStandardsToDestination(sourcePath, destinationPath);
 			m_downloadLogger.WriteLog($"  Copying of files to{destinationPath}completed ");
-			return DownloadMASStatus.Success;
+			return m_copyFailed ? DownloadMASStatus.CopyFileFailed : DownloadMASStatus.Success;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -70,6 +70,8 @@ namespace Bentley.MstnPlatformNET.Internal
 			if (disposing)
 			{
 				m_progressMeter = null;
+				if (m_uploadLogger != null)
+					m_uploadLogger.Close();
 			}
 		}
 		public void Dispose()
