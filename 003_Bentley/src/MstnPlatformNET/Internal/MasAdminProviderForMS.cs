@@ -17,10 +17,7 @@ namespace Bentley.MstnPlatformNET.Internal
 
 		protected virtual void Dispose(bool disposing)
 		{
-			if (!disposing)
-			{
-				FreeNative();
-			}
+			FreeNative();
 		}
 
 		public void Dispose()
