@@ -82,8 +82,8 @@ namespace Bentley.MstnPlatformNET.Internal
                                 // The accessor resolves macros as if this workset were the active
                                 // one, so the root comes from the examples workset's configuration
                                 // rather than from whatever workset the session has open.
-                                WorkSetMacrosAccessor wsmAccessor = new WorkSetMacrosAccessor (examplesWorkset);
-                                m_examplesDir = wsmAccessor.GetVariable (MacroAccessStatus.Success, "_USTN_WORKSETROOT");
+                                using (WorkSetMacrosAccessor wsmAccessor = new WorkSetMacrosAccessor (examplesWorkset))
+                                    m_examplesDir = wsmAccessor.GetVariable (MacroAccessStatus.Success, "_USTN_WORKSETROOT");
                                 }
                             }
                         }
