@@ -541,7 +541,10 @@ namespace Bentley.MstnPlatformNET.XDataTree
                                 {
                                 pValue = structValue;
                                 if (structValue.IsNull)
-                                    return;
+                                    {
+                                    m_DataGridControl.AllowRefreshes = true;
+                                    continue;
+                                    }
                                 }
                             propRemoved = ECInstanceHelper.RemovePropertyValue (pValue);
                             m_DataGridControl.AllowRefreshes = true;
