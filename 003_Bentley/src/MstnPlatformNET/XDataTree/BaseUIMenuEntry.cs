@@ -580,13 +580,12 @@ namespace Bentley.MstnPlatformNET.XDataTree
                         if (null != sVal && sVal.Property.Name.Equals("ItemSettings"))
                         {
                             pv = sVal;
-                            // A null ItemSettings struct ends the whole Remove action at once, so
-                            // later values are not visited and the RefreshData call below is not
-                            // reached.
+                            // A null ItemSettings struct is skipped, and the action goes on with
+                            // the next value.
                             if (sVal.IsNull)
                             {
-                                GC.KeepAlive(this);
-                                return;
+                                m_DataGridControl.AllowRefreshes = true;
+                                continue;
                             }
                         }
 
