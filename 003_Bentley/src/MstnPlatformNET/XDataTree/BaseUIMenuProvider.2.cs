@@ -213,7 +213,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
             menuEntries.Add (ProcessingDataSubMenu);
             AddMenuItemsForProcessingDataCategory(menuEntries, null, ProcessingDataSubMenu, firstValue, propDescr, control, enableEntries, multipleToolsSelected, instance, requestor, 96999);
             string label9 = XDataTreeSessionMgr.GetLocalizedString("MENU_ToolSetting_ItemSettings");
-            menuEntries.Add (new BaseUIMenuEntry ("ToolSetting_ItemSettings", label9, 95999, enableEntries, false, false, addMenu, requestor, firstValue, propDescr, control));
+            menuEntries.Add (new BaseUIMenuEntry ("ToolSetting_ItemSettings", label9, 95999, (enableEntries && !multipleToolsSelected), false, false, addMenu, requestor, firstValue, propDescr, control));
             }
 
         private void AddNamedToolMenuEntries (ContextMenuEntryArray menuEntries, ItemTypesToDisplay displayType, string requestor, string category,
