@@ -313,9 +313,9 @@ internal partial class BaseUIMenuProvider : IECContextMenuProvider
         AddMenuItemsForProcessingDataCategory (menuEntries, null, subParent4, firstValue, propDescr, control, enableEntries, multipleToolsSelected, instance, requestor, 96999);
 
         name = GetString ("MENU_ToolSetting_ItemSettings");
-        // This ItemSettings entry takes enableEntries alone, so it stays enabled with several
-        // tools selected, unlike the category path's entry.
-        menuEntries.Add (new BaseUIMenuEntry ("ToolSetting_ItemSettings", name, 95999, enableEntries, false, false, parent, requestor, firstValue, propDescr, control));
+        // As in the category path, this ItemSettings entry is enabled only when enableEntries is
+        // true and exactly one tool is selected.
+        menuEntries.Add (new BaseUIMenuEntry ("ToolSetting_ItemSettings", name, 95999, enableEntries && !multipleToolsSelected, false, false, parent, requestor, firstValue, propDescr, control));
         }
 
     /// <summary>
