@@ -232,7 +232,10 @@ namespace Bentley.MstnPlatformNET.XDataTree
 			// Trim the set list
 			setList.TrimExcess();
 			if (null != this.InstanceListSet && this.InstanceListSet.Count > 0)
-				RemoveLocalChangeListeners(this.InstanceListSet[0]);
+				{
+				foreach (Bentley.ECObjects.Instance.ECInstanceList oldInstanceList in this.InstanceListSet)
+					RemoveLocalChangeListeners(oldInstanceList);
+				}
 			// Clear local copy of the ECInstances
 			SetInstanceListSet(setList);
 
