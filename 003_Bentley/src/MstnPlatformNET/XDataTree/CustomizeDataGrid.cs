@@ -200,12 +200,14 @@ namespace Bentley.MstnPlatformNET.XDataTree
                 }
             lstSet.TrimExcess();
 
-            // Listeners are removed from the first list of the current set before the pane
+            // Listeners are removed from every list of the current set before the pane
             // receives the new set.
             if ((null != this.InstanceListSet) && (this.InstanceListSet.Count > 0))
                 {
-                ECInstanceList instanceList = this.InstanceListSet[0];
-                RemoveLocalChangeListeners(instanceList);
+                foreach (ECInstanceList instanceList in this.InstanceListSet)
+                    {
+                    RemoveLocalChangeListeners(instanceList);
+                    }
                 }
 
             // Every list in the new set gets listeners, including lists built from nodes that have
