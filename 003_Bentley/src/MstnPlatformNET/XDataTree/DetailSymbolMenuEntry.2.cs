@@ -62,10 +62,15 @@ namespace Bentley.MstnPlatformNET.XDataTree
                                       {
                                       ecInstance = DetailingSymbolStyleManager.BaseSchema.GetClass(DetailingSymbolStyleManager.BaseClassName).CreateInstance();
                                         if (null == ecInstance)
+                                            {
+                                            m_DataGridControl.AllowRefreshes = true;
                                             return;
+                                            }
                                       ecInstanceList.Add(ecInstance);
                                       }
-                                   if (!ecInstance.IsReadOnly)
+                                   if (ecInstance.IsReadOnly)
+                                      m_DataGridControl.AllowRefreshes = true;
+                                   else
                                       {
                                       if (Name.Equals("ADD_DetailingSymbolStyle"))
                                          {
@@ -124,15 +129,15 @@ namespace Bentley.MstnPlatformNET.XDataTree
              instance["DetailMarker.MainTerminator.Cell"].StringValue = string.Empty;
              instance["DetailMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainTerminatorLineColor = color;
-             instance["DetailMarker.MainTerminator.Color"].TryGetNativeValue(out nativeValueMainTerminatorLineColor);
+             instance["DetailMarker.MainTerminator.Color"].NativeValue = nativeValueMainTerminatorLineColor;
              instance["DetailMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
              instance["DetailMarker.DetailArea.Weight"].IntValue = Settings.LineWeight;
              object nativeValueDetailAreaLineColor = color;
-             instance["DetailMarker.DetailArea.Color"].TryGetNativeValue(out nativeValueDetailAreaLineColor);
+             instance["DetailMarker.DetailArea.Color"].NativeValue = nativeValueDetailAreaLineColor;
              instance["DetailMarker.DetailArea.Style"].StringValue = Settings.LineStyleName;
              instance["DetailMarker.Leader.Weight"].IntValue = Settings.LineWeight ;
              object nativeValueLeaderColor = color;
-             instance["DetailMarker.Leader.Color"].TryGetNativeValue(out nativeValueLeaderColor);
+             instance["DetailMarker.Leader.Color"].NativeValue = nativeValueLeaderColor;
              instance["DetailMarker.Leader.Style"].StringValue = Settings.LineStyleName;
 
               return baseValue;
@@ -146,26 +151,26 @@ namespace Bentley.MstnPlatformNET.XDataTree
              instance["SectionMarker.MainTerminator.Cell"].StringValue = string.Empty;
              instance["SectionMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainTerminatorLineColor = color;
-             instance["SectionMarker.MainTerminator.Color"].TryGetNativeValue(out nativeValueMainTerminatorLineColor);
+             instance["SectionMarker.MainTerminator.Color"].NativeValue = nativeValueMainTerminatorLineColor;
              instance["SectionMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
              instance["SectionMarker.MainWing.Cell"].StringValue = string.Empty;
              instance["SectionMarker.MainWing.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainWingLineColor = color;
-             instance["SectionMarker.MainWing.Color"].TryGetNativeValue(out nativeValueMainWingLineColor);
+             instance["SectionMarker.MainWing.Color"].NativeValue = nativeValueMainWingLineColor;
              instance["SectionMarker.MainWing.Style"].StringValue = Settings.LineStyleName;
              instance["SectionMarker.Leader.Weight"].IntValue = Settings.LineWeight;
              object nativeValueLeaderColor = color;
-             instance["SectionMarker.Leader.Color"].TryGetNativeValue(out nativeValueLeaderColor);
+             instance["SectionMarker.Leader.Color"].NativeValue = nativeValueLeaderColor;
              instance["SectionMarker.Leader.Style"].StringValue = Settings.LineStyleName;
              instance["SectionMarker.TailTerminator.Cell"].StringValue = string.Empty;
              instance["SectionMarker.TailTerminator.Weight"].IntValue = Settings.LineWeight;
              object nativeValueTailTerminatorLineColor = color;
-             instance["SectionMarker.TailTerminator.Color"].TryGetNativeValue(out nativeValueTailTerminatorLineColor);
+             instance["SectionMarker.TailTerminator.Color"].NativeValue = nativeValueTailTerminatorLineColor;
              instance["SectionMarker.TailTerminator.Style"].StringValue = Settings.LineStyleName;
              instance["SectionMarker.TailWing.Cell"].StringValue = string.Empty;
              instance["SectionMarker.TailWing.Weight"].IntValue = Settings.LineWeight;
              object nativeValueTailWingLineColor = color;
-             instance["SectionMarker.TailWing.Color"].TryGetNativeValue(out nativeValueTailWingLineColor);
+             instance["SectionMarker.TailWing.Color"].NativeValue = nativeValueTailWingLineColor;
              instance["SectionMarker.TailWing.Style"].StringValue = Settings.LineStyleName;
              return baseValue;
             }
@@ -179,26 +184,26 @@ namespace Bentley.MstnPlatformNET.XDataTree
              instance["PlanMarker.MainTerminator.Cell"].StringValue = string.Empty;
              instance["PlanMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainTerminatorLineColor = color;
-             instance["PlanMarker.MainTerminator.Color"].TryGetNativeValue(out nativeValueMainTerminatorLineColor);
+             instance["PlanMarker.MainTerminator.Color"].NativeValue = nativeValueMainTerminatorLineColor;
              instance["PlanMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
              instance["PlanMarker.MainWing.Cell"].StringValue = string.Empty;
              instance["PlanMarker.MainWing.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainWingLineColor = color;
-             instance["PlanMarker.MainWing.Color"].TryGetNativeValue(out nativeValueMainWingLineColor);
+             instance["PlanMarker.MainWing.Color"].NativeValue = nativeValueMainWingLineColor;
              instance["PlanMarker.MainWing.Style"].StringValue = Settings.LineStyleName;
              instance["PlanMarker.Leader.Weight"].IntValue = Settings.LineWeight;
              object nativeValueLeaderColor = color;
-             instance["PlanMarker.Leader.Color"].TryGetNativeValue(out nativeValueLeaderColor);
+             instance["PlanMarker.Leader.Color"].NativeValue = nativeValueLeaderColor;
              instance["PlanMarker.Leader.Style"].StringValue = Settings.LineStyleName;
              instance["PlanMarker.TailTerminator.Cell"].StringValue = string.Empty;
              instance["PlanMarker.TailTerminator.Weight"].IntValue = Settings.LineWeight;
              object nativeValueTailTerminatorLineColor = color;
-             instance["PlanMarker.TailTerminator.Color"].TryGetNativeValue(out nativeValueTailTerminatorLineColor);
+             instance["PlanMarker.TailTerminator.Color"].NativeValue = nativeValueTailTerminatorLineColor;
              instance["PlanMarker.TailTerminator.Style"].StringValue = Settings.LineStyleName;
              instance["PlanMarker.TailWing.Cell"].StringValue = string.Empty;
              instance["PlanMarker.TailWing.Weight"].IntValue = Settings.LineWeight;
              object nativeValueTailWingLineColor = color;
-             instance["PlanMarker.TailWing.Color"].TryGetNativeValue(out nativeValueTailWingLineColor);
+             instance["PlanMarker.TailWing.Color"].NativeValue = nativeValueTailWingLineColor;
              instance["PlanMarker.TailWing.Style"].StringValue = Settings.LineStyleName;
              return baseValue;
 
@@ -212,12 +217,12 @@ namespace Bentley.MstnPlatformNET.XDataTree
              instance["ElevationMarker.MainTerminator.Cell"].StringValue = string.Empty;
              instance["ElevationMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainTerminatorLineColor = color;
-             instance["ElevationMarker.MainTerminator.Color"].TryGetNativeValue(out nativeValueMainTerminatorLineColor);
+             instance["ElevationMarker.MainTerminator.Color"].NativeValue = nativeValueMainTerminatorLineColor;
              instance["ElevationMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
              instance["ElevationMarker.MainWing.Cell"].StringValue = string.Empty;
              instance["ElevationMarker.MainWing.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainWingLineColor = color;
-             instance["ElevationMarker.MainWing.Color"].TryGetNativeValue(out nativeValueMainWingLineColor);
+             instance["ElevationMarker.MainWing.Color"].NativeValue = nativeValueMainWingLineColor;
              instance["ElevationMarker.MainWing.Style"].StringValue = Settings.LineStyleName;
              return baseValue;
              
@@ -231,12 +236,12 @@ namespace Bentley.MstnPlatformNET.XDataTree
              instance["DrawingViewMarker.MainTerminator.Cell"].StringValue = string.Empty;
              instance["DrawingViewMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainTerminatorLineColor = color;
-             instance["DrawingViewMarker.MainTerminator.Color"].TryGetNativeValue(out nativeValueMainTerminatorLineColor);
+             instance["DrawingViewMarker.MainTerminator.Color"].NativeValue = nativeValueMainTerminatorLineColor;
              instance["DrawingViewMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
              instance["DrawingViewMarker.Title.Cell"].StringValue = string.Empty;
              instance["DrawingViewMarker.Title.Weight"].IntValue = Settings.LineWeight;
              object nativeValueTitleColor = color;
-             instance["DrawingViewMarker.Title.Color"].TryGetNativeValue(out nativeValueTitleColor);
+             instance["DrawingViewMarker.Title.Color"].NativeValue = nativeValueTitleColor;
              instance["DrawingViewMarker.Title.Style"].StringValue = Settings.LineStyleName;
              instance["DrawingViewMarker.BubbleSide"].IntValue = 0;
              instance["DrawingViewMarker.UnderlineType"].IntValue = 0;
@@ -255,7 +260,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
              instance["TitleText.Title.Cell"].StringValue = string.Empty;
              instance["TitleText.Title.Weight"].IntValue = Settings.LineWeight;
              object nativeValueTitleLineColor = color;
-             instance["TitleText.Title.Color"].TryGetNativeValue(out nativeValueTitleLineColor);
+             instance["TitleText.Title.Color"].NativeValue = nativeValueTitleLineColor;
              instance["TitleText.Title.Style"].StringValue = Settings.LineStyleName;
              return baseValue;
              }
@@ -267,7 +272,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
              AddDefaultSectionCalloutData(instance);
              AddDefaultDetailCalloutData(instance);
              AddDefaultElevationCalloutData(instance);
-             if (instance["PlanMarker"] == null)
+             if (!IsPropertyDefined(instance, "PlanMarker.MainTerminator.Cell"))
                  {
                  AddDefaultPlanCalloutData(instance);
                  }
@@ -284,12 +289,12 @@ namespace Bentley.MstnPlatformNET.XDataTree
              instance["InteriorElevationMarker.MainTerminator.Cell"].StringValue = string.Empty;
              instance["InteriorElevationMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainTerminatorLineColor = color;
-             instance["InteriorElevationMarker.MainTerminator.Color"].TryGetNativeValue(out nativeValueMainTerminatorLineColor);
+             instance["InteriorElevationMarker.MainTerminator.Color"].NativeValue = nativeValueMainTerminatorLineColor;
              instance["InteriorElevationMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
              instance["InteriorElevationMarker.MainWing.Cell"].StringValue = string.Empty;
              instance["InteriorElevationMarker.MainWing.Weight"].IntValue = Settings.LineWeight;
              object nativeValueMainWingLineColor = color;
-             instance["InteriorElevationMarker.MainWing.Color"].TryGetNativeValue(out nativeValueMainWingLineColor);
+             instance["InteriorElevationMarker.MainWing.Color"].NativeValue = nativeValueMainWingLineColor;
              instance["InteriorElevationMarker.MainWing.Style"].StringValue = Settings.LineStyleName;
              return baseValue;
 
@@ -341,12 +346,12 @@ namespace Bentley.MstnPlatformNET.XDataTree
             instance["InteriorElevationMarker.MainTerminator.Cell"].StringValue = instance["ElevationMarker.MainTerminator.Cell"].StringValue;
             instance["InteriorElevationMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
             object nativeValueMainTerminatorLineColor = color;
-            instance["InteriorElevationMarker.MainTerminator.Color"].TryGetNativeValue(out nativeValueMainTerminatorLineColor);
+            instance["InteriorElevationMarker.MainTerminator.Color"].NativeValue = nativeValueMainTerminatorLineColor;
             instance["InteriorElevationMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
             instance["InteriorElevationMarker.MainWing.Cell"].StringValue = instance["ElevationMarker.MainWing.Cell"].StringValue;
             instance["InteriorElevationMarker.MainWing.Weight"].IntValue = Settings.LineWeight;
             object nativeValueMainWingLineColor = color;
-            instance["InteriorElevationMarker.MainWing.Color"].TryGetNativeValue(out nativeValueMainWingLineColor);
+            instance["InteriorElevationMarker.MainWing.Color"].NativeValue = nativeValueMainWingLineColor;
             instance["InteriorElevationMarker.MainWing.Style"].StringValue = Settings.LineStyleName;
             return baseValue;
              }
