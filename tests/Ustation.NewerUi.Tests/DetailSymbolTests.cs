@@ -106,4 +106,20 @@ public class DetailSymbolTests
         Assert.True(partial["PlanMarker.Level"].IsNull);
         form.Dispose();
     }
+
+    [Fact]
+    public void TheAddedMarkersTakeTheActiveColour()
+    {
+        var style = NewStyle();
+        var form = new Form();
+        var grid = new StyleDataGrid(new ECFilterList(), new ECMenuProviderList(), "Styles", "styles.state", null);
+        form.Controls.Add(grid);
+        grid.SetDataToEdit(new ECInstanceListSet { new ECInstanceList { style } });
+
+        new DetailSymbolMenuEntry("ADD_DetailingSymbolStyle", "Add", 1, true, false, false, null, null, null, grid).Activated();
+
+        Assert.IsType<Bentley.DgnPlatformNET.ElementColor>(style["PlanMarker.MainTerminator.Color"].NativeValue);
+        Assert.IsType<Bentley.DgnPlatformNET.ElementColor>(style["InteriorElevationMarker.MainWing.Color"].NativeValue);
+        form.Dispose();
+    }
 }

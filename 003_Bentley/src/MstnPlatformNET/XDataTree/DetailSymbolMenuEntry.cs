@@ -88,6 +88,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
                                     {
                                     // This return leaves Activated entirely: later lists are not
                                     // processed and the open dialogs are not refreshed.
+                                    m_DataGridControl.AllowRefreshes = true;
                                     return;
                                     }
                                 instanceList.Add (instance);
@@ -96,7 +97,10 @@ namespace Bentley.MstnPlatformNET.XDataTree
                             // Read-only instances are left untouched and the loop moves on to the
                             // next list.
                             if (instance.IsReadOnly)
+                                {
+                                m_DataGridControl.AllowRefreshes = true;
                                 continue;
+                                }
                    
                             String id = Name;
                             if (id.Equals("ADD_DetailingSymbolStyle"))
@@ -179,13 +183,13 @@ namespace Bentley.MstnPlatformNET.XDataTree
             instance["DetailMarker.Level"].StringValue                  = Settings.Level;
             instance["DetailMarker.MainTerminator.Cell"].StringValue    = String.Empty;
             instance["DetailMarker.MainTerminator.Weight"].IntValue     = Settings.LineWeight;
-            instance["DetailMarker.MainTerminator.Color"].TryGetNativeValue (out elementColor);
+            instance["DetailMarker.MainTerminator.Color"].NativeValue = elementColor;
             instance["DetailMarker.MainTerminator.Style"].StringValue   = Settings.LineStyleName;
             instance["DetailMarker.DetailArea.Weight"].IntValue         = Settings.LineWeight;
-            instance["DetailMarker.DetailArea.Color"].TryGetNativeValue (out elementColor);
+            instance["DetailMarker.DetailArea.Color"].NativeValue = elementColor;
             instance["DetailMarker.DetailArea.Style"].StringValue       = Settings.LineStyleName;
             instance["DetailMarker.Leader.Weight"].IntValue             = Settings.LineWeight;
-            instance["DetailMarker.Leader.Color"].TryGetNativeValue (out elementColor);
+            instance["DetailMarker.Leader.Color"].NativeValue = elementColor;
             instance["DetailMarker.Leader.Style"].StringValue           = Settings.LineStyleName;
 
             return markerProperty;
@@ -207,22 +211,22 @@ namespace Bentley.MstnPlatformNET.XDataTree
             instance["SectionMarker.Level"].StringValue                  = Settings.Level;
             instance["SectionMarker.MainTerminator.Cell"].StringValue    = String.Empty;
             instance["SectionMarker.MainTerminator.Weight"].IntValue     = Settings.LineWeight;
-            instance["SectionMarker.MainTerminator.Color"].TryGetNativeValue (out elementColor);
+            instance["SectionMarker.MainTerminator.Color"].NativeValue = elementColor;
             instance["SectionMarker.MainTerminator.Style"].StringValue   = Settings.LineStyleName;
             instance["SectionMarker.MainWing.Cell"].StringValue          = String.Empty;
             instance["SectionMarker.MainWing.Weight"].IntValue           = Settings.LineWeight;
-            instance["SectionMarker.MainWing.Color"].TryGetNativeValue (out elementColor);
+            instance["SectionMarker.MainWing.Color"].NativeValue = elementColor;
             instance["SectionMarker.MainWing.Style"].StringValue         = Settings.LineStyleName;
             instance["SectionMarker.Leader.Weight"].IntValue             = Settings.LineWeight;
-            instance["SectionMarker.Leader.Color"].TryGetNativeValue (out elementColor);
+            instance["SectionMarker.Leader.Color"].NativeValue = elementColor;
             instance["SectionMarker.Leader.Style"].StringValue           = Settings.LineStyleName;
             instance["SectionMarker.TailTerminator.Cell"].StringValue    = String.Empty;
             instance["SectionMarker.TailTerminator.Weight"].IntValue     = Settings.LineWeight;
-            instance["SectionMarker.TailTerminator.Color"].TryGetNativeValue (out elementColor);
+            instance["SectionMarker.TailTerminator.Color"].NativeValue = elementColor;
             instance["SectionMarker.TailTerminator.Style"].StringValue   = Settings.LineStyleName;
             instance["SectionMarker.TailWing.Cell"].StringValue          = String.Empty;
             instance["SectionMarker.TailWing.Weight"].IntValue           = Settings.LineWeight;
-            instance["SectionMarker.TailWing.Color"].TryGetNativeValue (out elementColor);
+            instance["SectionMarker.TailWing.Color"].NativeValue = elementColor;
             instance["SectionMarker.TailWing.Style"].StringValue         = Settings.LineStyleName;
 
             return markerProperty;
@@ -244,22 +248,22 @@ namespace Bentley.MstnPlatformNET.XDataTree
             instance["PlanMarker.Level"].StringValue                  = Settings.Level;
             instance["PlanMarker.MainTerminator.Cell"].StringValue    = String.Empty;
             instance["PlanMarker.MainTerminator.Weight"].IntValue     = Settings.LineWeight;
-            instance["PlanMarker.MainTerminator.Color"].TryGetNativeValue (out elementColor);
+            instance["PlanMarker.MainTerminator.Color"].NativeValue = elementColor;
             instance["PlanMarker.MainTerminator.Style"].StringValue   = Settings.LineStyleName;
             instance["PlanMarker.MainWing.Cell"].StringValue          = String.Empty;
             instance["PlanMarker.MainWing.Weight"].IntValue           = Settings.LineWeight;
-            instance["PlanMarker.MainWing.Color"].TryGetNativeValue (out elementColor);
+            instance["PlanMarker.MainWing.Color"].NativeValue = elementColor;
             instance["PlanMarker.MainWing.Style"].StringValue         = Settings.LineStyleName;
             instance["PlanMarker.Leader.Weight"].IntValue             = Settings.LineWeight;
-            instance["PlanMarker.Leader.Color"].TryGetNativeValue (out elementColor);
+            instance["PlanMarker.Leader.Color"].NativeValue = elementColor;
             instance["PlanMarker.Leader.Style"].StringValue           = Settings.LineStyleName;
             instance["PlanMarker.TailTerminator.Cell"].StringValue    = String.Empty;
             instance["PlanMarker.TailTerminator.Weight"].IntValue     = Settings.LineWeight;
-            instance["PlanMarker.TailTerminator.Color"].TryGetNativeValue (out elementColor);
+            instance["PlanMarker.TailTerminator.Color"].NativeValue = elementColor;
             instance["PlanMarker.TailTerminator.Style"].StringValue   = Settings.LineStyleName;
             instance["PlanMarker.TailWing.Cell"].StringValue          = String.Empty;
             instance["PlanMarker.TailWing.Weight"].IntValue           = Settings.LineWeight;
-            instance["PlanMarker.TailWing.Color"].TryGetNativeValue (out elementColor);
+            instance["PlanMarker.TailWing.Color"].NativeValue = elementColor;
             instance["PlanMarker.TailWing.Style"].StringValue         = Settings.LineStyleName;
 
             return markerProperty;
@@ -282,11 +286,11 @@ namespace Bentley.MstnPlatformNET.XDataTree
             instance["ElevationMarker.Level"].StringValue               = Settings.Level;
             instance["ElevationMarker.MainTerminator.Cell"].StringValue = String.Empty;
             instance["ElevationMarker.MainTerminator.Weight"].IntValue  = Settings.LineWeight;
-            instance["ElevationMarker.MainTerminator.Color"].TryGetNativeValue (out elementColor);
+            instance["ElevationMarker.MainTerminator.Color"].NativeValue = elementColor;
             instance["ElevationMarker.MainTerminator.Style"].StringValue= Settings.LineStyleName;
             instance["ElevationMarker.MainWing.Cell"].StringValue       = String.Empty;
             instance["ElevationMarker.MainWing.Weight"].IntValue        = Settings.LineWeight;
-            instance["ElevationMarker.MainWing.Color"].TryGetNativeValue (out elementColor);
+            instance["ElevationMarker.MainWing.Color"].NativeValue = elementColor;
             instance["ElevationMarker.MainWing.Style"].StringValue      = Settings.LineStyleName;
 
             return markerProperty;
@@ -309,11 +313,11 @@ namespace Bentley.MstnPlatformNET.XDataTree
             instance["DrawingViewMarker.Level"].StringValue                  = Settings.Level;
             instance["DrawingViewMarker.MainTerminator.Cell"].StringValue    = String.Empty;
             instance["DrawingViewMarker.MainTerminator.Weight"].IntValue     = Settings.LineWeight;
-            instance["DrawingViewMarker.MainTerminator.Color"].TryGetNativeValue (out elementColor);
+            instance["DrawingViewMarker.MainTerminator.Color"].NativeValue = elementColor;
             instance["DrawingViewMarker.MainTerminator.Style"].StringValue   = Settings.LineStyleName;
             instance["DrawingViewMarker.Title.Cell"].StringValue             = String.Empty;
             instance["DrawingViewMarker.Title.Weight"].IntValue              = Settings.LineWeight;
-            instance["DrawingViewMarker.Title.Color"].TryGetNativeValue (out elementColor);
+            instance["DrawingViewMarker.Title.Color"].NativeValue = elementColor;
             instance["DrawingViewMarker.Title.Style"].StringValue            = Settings.LineStyleName;
             instance["DrawingViewMarker.BubbleSide"].IntValue                = 0;
             instance["DrawingViewMarker.UnderlineType"].IntValue             = 0;
@@ -340,7 +344,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
             instance["TitleText.Level"].StringValue                  = Settings.Level;
             instance["TitleText.Title.Cell"].StringValue             = String.Empty;
             instance["TitleText.Title.Weight"].IntValue              = Settings.LineWeight;
-            instance["TitleText.Title.Color"].TryGetNativeValue (out elementColor);
+            instance["TitleText.Title.Color"].NativeValue = elementColor;
             instance["TitleText.Title.Style"].StringValue            = Settings.LineStyleName;
 
             return markerProperty;
@@ -361,9 +365,9 @@ namespace Bentley.MstnPlatformNET.XDataTree
             AddDefaultSectionCalloutData (instance);
             AddDefaultDetailCalloutData (instance);
             AddDefaultElevationCalloutData (instance);
-            // The cast selects the IECValueContainer indexer. PlanMarker defaults are written only
-            // when that lookup returns null, so existing plan settings survive.
-            if (((IECValueContainer)instance)["PlanMarker"] == null) {
+            // PlanMarker defaults are written only when its terminator cell is undefined, so
+            // existing plan settings survive.
+            if (!IsPropertyDefined(instance, "PlanMarker.MainTerminator.Cell")) {
                 AddDefaultPlanCalloutData (instance);
             }
             return AddDefaultInteriorElevationData (instance);
@@ -385,11 +389,11 @@ namespace Bentley.MstnPlatformNET.XDataTree
             instance["InteriorElevationMarker.Level"].StringValue = Settings.Level;
             instance["InteriorElevationMarker.MainTerminator.Cell"].StringValue = String.Empty;
             instance["InteriorElevationMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
-            instance["InteriorElevationMarker.MainTerminator.Color"].TryGetNativeValue(out elementColor);
+            instance["InteriorElevationMarker.MainTerminator.Color"].NativeValue = elementColor;
             instance["InteriorElevationMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
             instance["InteriorElevationMarker.MainWing.Cell"].StringValue = String.Empty;
             instance["InteriorElevationMarker.MainWing.Weight"].IntValue = Settings.LineWeight;
-            instance["InteriorElevationMarker.MainWing.Color"].TryGetNativeValue(out elementColor);
+            instance["InteriorElevationMarker.MainWing.Color"].NativeValue = elementColor;
             instance["InteriorElevationMarker.MainWing.Style"].StringValue = Settings.LineStyleName;
 
             return markerProperty;
@@ -502,11 +506,11 @@ namespace Bentley.MstnPlatformNET.XDataTree
             // string as it is; an empty elevation cell gives an empty interior cell.
             instance["InteriorElevationMarker.MainTerminator.Cell"].StringValue = ((IECValueContainer)instance)["ElevationMarker.MainTerminator.Cell"].StringValue;
             instance["InteriorElevationMarker.MainTerminator.Weight"].IntValue = Settings.LineWeight;
-            instance["InteriorElevationMarker.MainTerminator.Color"].TryGetNativeValue(out elementColor);
+            instance["InteriorElevationMarker.MainTerminator.Color"].NativeValue = elementColor;
             instance["InteriorElevationMarker.MainTerminator.Style"].StringValue = Settings.LineStyleName;
             instance["InteriorElevationMarker.MainWing.Cell"].StringValue = ((IECValueContainer)instance)["ElevationMarker.MainWing.Cell"].StringValue;
             instance["InteriorElevationMarker.MainWing.Weight"].IntValue = Settings.LineWeight;
-            instance["InteriorElevationMarker.MainWing.Color"].TryGetNativeValue(out elementColor);
+            instance["InteriorElevationMarker.MainWing.Color"].NativeValue = elementColor;
             instance["InteriorElevationMarker.MainWing.Style"].StringValue = Settings.LineStyleName;
 
             return markerProperty;
