@@ -39,7 +39,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
             if (null == inst.ReferenceObject)
                 return Session.Instance.GetActiveDgnModel();
 
-            if (inst.ReferenceObject.GetType() == typeof(IColorDgnModelProvider))
+            if (inst.ReferenceObject is IColorDgnModelProvider)
             {
                 IColorDgnModelProvider cdmp = (IColorDgnModelProvider)(inst.ReferenceObject);
                 dgnModel = cdmp.GetColorModel();
