@@ -252,7 +252,8 @@ namespace Bentley.MstnPlatformNET.XDataTree
             {
             try
                 {
-                FileStream fs = new FileStream(fullFileName, FileMode.Open, FileAccess.Read);
+                using (FileStream fs = new FileStream(fullFileName, FileMode.Open, FileAccess.Read))
+                {
                 System.Xml.XmlDocument pathXML = new System.Xml.XmlDocument();
                 pathXML.XmlResolver = null;
                 pathXML.Load(fs);
@@ -262,6 +263,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
                     pathList.Add(path);
                     }
                 fs.Close();
+                }
                 }
             catch (System.IO.IOException)
                 {
@@ -520,8 +522,14 @@ namespace Bentley.MstnPlatformNET.XDataTree
             if (false == s_currentlyProcessingCmd)
                 {
                 s_currentlyProcessingCmd = true;
-                ProcessActivateToolByPath(toolpath);
-                s_currentlyProcessingCmd = false;
+                try
+                    {
+                    ProcessActivateToolByPath(toolpath);
+                    }
+                finally
+                    {
+                    s_currentlyProcessingCmd = false;
+                    }
                 }
             }
         
