@@ -40,4 +40,23 @@ public class UserInterfaceTests
             Environment.SetEnvironmentVariable("MS_DGNLIBLIST", null);
         }
     }
+
+    [Fact]
+    public void ToolsStillActivateAfterAnActivationFailed()
+    {
+        Host.Start();
+        Host.NewDesignFile("ui.dgn");
+        ListLibrary("ToolBox | Main | ToolContainer", @"ToolBox | Main\Place Line | NamedTool", @"ToolBox | Main\Place Arc | NamedTool | NamedTool.Dimension=Two");
+        try
+        {
+            Assert.Throws<FormatException>(() => Host.Keyin(@"datatree activate Main\Place Arc"));
+            Host.Messages.Clear();
+            Host.Keyin(@"datatree activate Main\Place Line");
+            Assert.Equal(new[] { @"Tool activated: Main\Place Line" }, Host.Messages);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("MS_DGNLIBLIST", null);
+        }
+    }
 }

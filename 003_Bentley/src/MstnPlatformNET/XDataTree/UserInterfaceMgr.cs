@@ -304,7 +304,14 @@ namespace Bentley.MstnPlatformNET.XDataTree
                 // With no resolver, external resources referenced by the document are not fetched
                 // while it loads.
                 xmlDoc.XmlResolver = null;
-                xmlDoc.Load (fs);
+                try
+                    {
+                    xmlDoc.Load (fs);
+                    }
+                finally
+                    {
+                    fs.Close ();
+                    }
 
                 // The leading "//" matches RootTasks elements at any depth, not only at the
                 // document root.
@@ -317,7 +324,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
                     pathList.Add (pathData);
                     }
 
-                // The stream is closed here only after a successful read and parse.
+                // The stream was already closed once loading ended; closing again is harmless.
                 fs.Close ();
                 }
             catch (IOException)
@@ -568,12 +575,18 @@ namespace Bentley.MstnPlatformNET.XDataTree
         /// </summary>
         public static void ActivateToolByPath (string toolpath)
             {
-            // The flag is cleared only after ProcessActivateToolByPath returns normally.
+            // The flag is cleared once ProcessActivateToolByPath returns or throws.
             if (!s_currentlyProcessingCmd)
                 {
                 s_currentlyProcessingCmd = true;
-                ProcessActivateToolByPath (toolpath);
-                s_currentlyProcessingCmd = false;
+                try
+                    {
+                    ProcessActivateToolByPath (toolpath);
+                    }
+                finally
+                    {
+                    s_currentlyProcessingCmd = false;
+                    }
                 }
 
             return;
@@ -1014,7 +1027,7 @@ namespace Bentley.MstnPlatformNET.XDataTree
 
 										IECInstance toolECInstance;
 
-										if (null != ecInstanceList)
+										if (null != ecToolInstanceList)
 											toolECInstance = XDataTreeManager.GetECInstanceByClassName (ecToolInstanceList, DgnlibUserInterfaceManager.BaseClassName);
 										else
 											toolECInstance = toolNode.GetECInstanceByClassName (DgnlibUserInterfaceManager.BaseClassName);
