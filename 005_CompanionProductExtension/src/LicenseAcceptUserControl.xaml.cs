@@ -159,7 +159,7 @@ namespace CompanionProductExtension
                             Version installedPWDriveVersion;
                             if (Version.TryParse(WixInstallBA.WixInstallBA.SetupModel.SafeStringVariable("INSTALLED_PWDRIVE_VER"), out installedPWDriveVersion) && installedPWDriveVersion < new Version("2024.2.106.0"))
                             {
-                                _CompanionProductFeatureViewModel.IsCompanionProductSelecatable = false;
+                                _CompanionProductFeatureViewModel.IsCompanionFeatureSelecatable = false;
                                 _CompanionProductFeatureViewModel.ErrorMessageVisibility = true;
                                 _CompanionProductFeatureViewModel.IsSelected = false;
                                 _CompanionProductFeatureViewModel.ErrorMessage = Properties.Resources.PWDrive_UpgradeMessage;
@@ -289,7 +289,7 @@ namespace CompanionProductExtension
                                 else if (wixPackage.Package.Equals(_CompanionProductFeatureViewModel.PackageID, StringComparison.InvariantCultureIgnoreCase) &&
                                     wixPackage.Permanent.Contains("yes"))
                                 {
-                                    _CompanionProductFeatureViewModel.IsCompanionProductSelecatable = false;
+                                    _CompanionProductFeatureViewModel.IsCompanionFeatureSelecatable = false;
                                     _CompanionProductFeatureViewModel.ErrorMessageVisibility = true;
                                     _CompanionProductFeatureViewModel.IsSelected = false;
                                     _CompanionProductFeatureViewModel.ErrorMessage = Properties.Resources.CompanionFeature_AlreadyInstalled;
@@ -304,7 +304,7 @@ namespace CompanionProductExtension
                                 {
                                     if (wixPackage.Compressed.Contains("no"))
                                     {
-                                        _CompanionProductFeatureViewModel.IsCompanionProductSelecatable = true;
+                                        _CompanionProductFeatureViewModel.IsCompanionFeatureSelecatable = true;
                                     }
                                     else if (File.Exists(WixInstallBA.WixInstallBA.SetupModel.SafeStringVariable("WixBundleOriginalSource")))
                                     {
