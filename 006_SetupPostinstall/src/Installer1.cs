@@ -74,12 +74,12 @@ namespace SetupPostinstall
                     var destDir = Path.Combine(microstationDir, @"mdlapps");
                     if (Directory.Exists(destDir))
                     {
-                        // Only the top-level files are copied, not subfolders; File.Copy without
-                        // overwrite throws if a same-named file already exists, which surfaces
+                        // Only the top-level files are copied, not subfolders; a same-named file
+                        // that already exists is overwritten, and other copy errors surface
                         // through the catch below.
                         foreach (var fileName in Directory.GetFiles(targetDir))
                         {
-                            File.Copy(fileName, Path.Combine(destDir, Path.GetFileName(fileName)));
+                            File.Copy(fileName, Path.Combine(destDir, Path.GetFileName(fileName)), true);
                         }
                     }
                     // This is set whenever a folder was resolved, even if mdlapps is absent, so
@@ -98,10 +98,14 @@ namespace SetupPostinstall
             try
             {
                 RegistryKey key = Registry.LocalMachine;
-                // Opened read-only; if the key is absent, OpenSubKey returns null and the next
-                // line throws into the catch.
+                // Opened read-only; if the key is absent, OpenSubKey returns null and reading
+                // its value throws into the catch.
                 key = key.OpenSubKey(@"Software\Classes\Bentley Microstation Design\Shell\open\command", false);
-                string execut = key.GetValue("").ToString();
+                string execut;
+                using (key)
+                {
+                    execut = key.GetValue("").ToString();
+                }
                 // The quoted command's first quoted part is taken, for example "C:\App\app.exe"
                 // "%1" split on quotes gives C:\App\app.exe at index 1.
                 string file = execut.Split('\"')[1];

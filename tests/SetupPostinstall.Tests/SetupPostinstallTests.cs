@@ -56,15 +56,15 @@ namespace SetupPostinstall.Tests
         }
 
         [Fact]
-        public void InstallUtilityCopiesTheInstalledFilesIntoMdlappsAndFailsOnAnExistingFile()
+        public void InstallUtilityCopiesTheInstalledFilesIntoMdlappsAndOverwritesThemOnASecondRun()
         {
             var args = new[] { typeof(Installer1).Assembly.Location, "/targetdir=" + target };
             Assert.Equal(0, InstallUtil.Program.Main(args));
             Assert.Equal("add-in", File.ReadAllText(Path.Combine(mdlapps, "CynoRix.dll")));
 
-            Assert.Equal(1, InstallUtil.Program.Main(args));
-            var e = Assert.Throws<InstallException>(() => NewInstaller().Commit(new Hashtable()));
-            Assert.StartsWith("Error when setting up CynoRix.dll.", e.Message);
+            File.WriteAllText(Path.Combine(target, "CynoRix.dll"), "add-in 2");
+            Assert.Equal(0, InstallUtil.Program.Main(args));
+            Assert.Equal("add-in 2", File.ReadAllText(Path.Combine(mdlapps, "CynoRix.dll")));
         }
 
         [Fact]
