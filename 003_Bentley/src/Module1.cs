@@ -738,7 +738,7 @@ internal partial class Module1
     /// Delegates the task id lookup to the add-in manager; the add-in of the task comes back as an
     /// object, null unless it is a newer-generation add-in.
     /// </summary>
-    internal static object dpa(string taskId)
+    internal static object FindAddInByTaskIdNewer(string taskId)
     {
         Bentley.Internal.MicroStation.DotNetShim.Launcher launcher = Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance._FindLauncherByTaskId(taskId);
         return null == launcher ? null : launcher.NewerAddIn;

@@ -286,7 +286,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
 
       public static AddIn FindAddInByTaskId (string taskId)
       {
-         return (AddIn) Module1.dpa (taskId);
+         return (AddIn) Module1.FindAddInByTaskIdNewer (taskId);
       } // of FindAddInByTaskId
 
       public static void DeactivateExceptionHandler ()
