@@ -40,15 +40,15 @@ public class HostKeyinTests
             Assert.Equal(2, Host.Messages.Count(m => m == "Invalid point"));
             Assert.Contains("Selected: 1 element(s)", Host.Messages);
 
-            viewer.SaveButtonChecked = true;                          // J1.4 on the picked line string
+            viewer.SaveButtonChecked = true;                          // on the picked line string
             viewer.m_table.SelectedItem = "Parcel";
             viewer.m_field.SelectedItem = "Area";
             viewer.OnMeasured(viewer.m_views[0], "Area", 42.5, new PointF[0]);
-            viewer.m_overlays.Checked = true;                          // J1.6: the displayed levels
+            viewer.m_overlays.Checked = true;                          // the displayed levels
             string[] layers = Enumerable.Range(0, viewer.GetLayerCount(1)).Select(i => viewer.GetLayerName(i, 1)).ToArray();
             Assert.Contains("Roads", layers);
             Assert.DoesNotContain("Plots", layers);
-            viewer.CenterViewAtMap = true;                             // J1.7
+            viewer.CenterViewAtMap = true;
             Keyins("view center xy=430300,4581100");
             Assert.True(viewer.IsNearToLastCoord(430300, 4581100, 1));
 
@@ -58,7 +58,7 @@ public class HostKeyinTests
             Assert.Contains("  line string 430200,4581200 430300,4581200 430300,4581300 Area=42.5", Host.Messages);
             Assert.Contains("Level Plots: colour 0, weight 0, display off", Host.Messages);
             Assert.Contains("  shape 430100,4581100 430150,4581100 430150,4581150 430100,4581100", Host.Messages);
-            Assert.Contains("Level EvvoTixVisibleExtent: colour 3, weight 2, display on", Host.Messages);   // J1.5
+            Assert.Contains("Level EvvoTixVisibleExtent: colour 3, weight 2, display on", Host.Messages);
         }
         finally
         {

@@ -1,4 +1,4 @@
-// Tests of the CALTALOR jobs J2.1-J2.13 through its public API, on the sample data source that
+// Tests of the CALTALOR jobs through its public API, on the sample data source that
 // stubs/NatQUAVENIA/build.sh makes (bin/sample), with the native stand-in libNatQUAVENIA.so beside this assembly.
 using System;
 using System.Collections.Generic;
