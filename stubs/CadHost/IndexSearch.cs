@@ -1,6 +1,6 @@
 // Part of the CAD host stand-in: the host's index search, key-in "index search FILTER [PATH ...]". As the native
 // core does, it makes a query builder on a connection to the paths' index server (MS_DGNINDEXER_PORT), passes the
-// paths and the harvest filter through the managed layer's query builder glue (Module1.4), runs the class and
+// paths and the harvest filter through the managed layer's query builder glue (Module1.StartupAndIndexQueries), runs the class and
 // criteria that gives through the server's EC query helper, and writes the files found to the message list.
 using System;
 using Bentley.DgnIndexer;

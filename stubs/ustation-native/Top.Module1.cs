@@ -1,4 +1,4 @@
-// Stand-in for the CAD host's native core: what Module1.2.2 and Module1.4 reach in the native half of
+// Stand-in for the CAD host's native core: what Module1.OlderDialogs and Module1.StartupAndIndexQueries reach in the native half of
 // Module1 (globals of the dialog manager, task navigation and named tools, user preferences, window and
 // dialog item functions, string copies) and the native records they handle by pointer.
 using System;

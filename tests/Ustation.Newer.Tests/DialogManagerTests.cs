@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Bentley.Internal.MstnPlatformNET;
 using Xunit;
 
-// The newer generation's dialog entry points (Module1.2): the managed dialog manager over the host's docking
+// The newer generation's dialog entry points (Module1.LinksAndDocking): the managed dialog manager over the host's docking
 // system, the start screen an add-in sets and native button handles.
 public unsafe class DialogManagerTests
 {

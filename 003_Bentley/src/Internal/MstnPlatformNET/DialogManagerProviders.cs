@@ -1,7 +1,7 @@
 /*
  * The provider interfaces the newer generation's holders in UMDialogManager.cs and UMDialogManger.cs keep.
  * They are the older generation's (Interop.Providers.cs of the older layer) with what the newer entry
- * points in Module1.2.cs and UMDialogManager call in other forms: the newer dock position, bool flags and
+ * points in Module1.LinksAndDocking.cs and UMDialogManager call in other forms: the newer dock position, bool flags and
  * the sync-event blocking switch. A provider of the newer one serves both generations' holders.
  */
 using System;

@@ -4,12 +4,12 @@ using System.Runtime.InteropServices;
 using Bentley.Internal.MstnPlatformNET;
 using Xunit;
 
-// Module1.3's entry points for the native side: the managed runtime's start, GCHandle slots, named tools,
+// Module1.HandleSlots' entry points for the native side: the managed runtime's start, GCHandle slots, named tools,
 // the C++ runtime's lock and its count of loaded modules; and the newer files brought in with it (sheet
 // definition, colour book cache).
-public unsafe class Module1_3Tests
+public unsafe class Module1HandleSlotsTests
 {
-    public Module1_3Tests() { CadHost.Host.Start(); }
+    public Module1HandleSlotsTests() { CadHost.Host.Start(); }
 
     class TemplateManager : IDialogManagerToTemplateManager
     {

@@ -1,4 +1,4 @@
-// Stand-in for the CAD host's native core: what Module1.2.cs and the newer dialog manager reach in the
+// Stand-in for the CAD host's native core: what Module1.LinksAndDocking.cs and the newer dialog manager reach in the
 // native half (the dialog manager's and task navigation's globals, the task navigation path, the screen
 // scale, the sync event managers declared per session region, the ribbon's modal state, native button,
 // label and handle slots, and the disposal of native records), and the native records they handle by

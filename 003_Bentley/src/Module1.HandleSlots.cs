@@ -378,7 +378,7 @@ internal partial class Module1 {
   /// <summary>
   /// Creates the NamedTools instance first. It then allocates one 64-byte block in the calloc style
   /// (count 1, size 64) and keeps the pointer in diq.
-  /// (Named apart from the older generation's mdlDialog_* entry points of Module1.2.2, as are the two below.)
+  /// (Named apart from the older generation's mdlDialog_* entry points of Module1.OlderDialogs, as are the two below.)
   /// </summary>
   internal static unsafe void mdlDialog_initializeNamedToolsNewer()
   {

@@ -1,4 +1,4 @@
-// Stand-in for the CAD host's native core: what Module1.3 reaches in the native half of Module1 (the
+// Stand-in for the CAD host's native core: what Module1.HandleSlots reaches in the native half of Module1 (the
 // GCHandle slots of native records, named tools and tool boxes, the module start-up and unload state of
 // the C++ runtime, the exit-callback lists, the lock object) and the native records it handles by pointer.
 using System;
@@ -139,14 +139,14 @@ internal unsafe partial class Module1
             KeyinQueue.Enqueue(keyin);
         return 0;
     }
-    /// <summary>Template association of the named tools: the int at +16 of their globals (as Module1.2.2 keeps it).</summary>
+    /// <summary>Template association of the named tools: the int at +16 of their globals (as Module1.OlderDialogs keeps it).</summary>
     internal static void hno(bool locked)
     {
         if (null != diq)
             *(int*)((byte*)diq + 16) = locked ? 1 : 0;
     }
     internal static bool fyg() { return null != diq && 0 != *(int*)((byte*)diq + 16); }
-    /// <summary>The current settings, their customize settings, and loading or saving them (as Module1.2.2 does).</summary>
+    /// <summary>The current settings, their customize settings, and loading or saving them (as Module1.OlderDialogs does).</summary>
     internal static ActiveSettings* fjh() { return g_currSettings; }
     internal static void* hnp(ActiveSettings* settings) { return GetCustomizeSettings(settings); }
     internal static void hnq(void* customizeSettings) { LoadSaveCustomizeSettings(customizeSettings); }
