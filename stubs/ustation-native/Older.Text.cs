@@ -367,11 +367,11 @@ internal unsafe partial class Module1
         s_carets[(IntPtr)buffer] = new KeyValuePair<IntPtr, int>((IntPtr)b, pos);
         return buffer;
     }
-    internal static Caret* brf(void* b, Caret* buffer) { return NewCaret(b, buffer, 0); }
-    internal static Caret* brg(void* b, Caret* buffer) { if (null != Remote) return (Caret*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)buffer); return NewCaret(b, buffer, Block(b).Text.Length); }
-    internal static Bentley.Ustn.Text.TextBlock* cgu(Caret* caret) { if (null != Remote) return (Bentley.Ustn.Text.TextBlock*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)caret); return (Bentley.Ustn.Text.TextBlock*)s_carets[(IntPtr)caret].Key; }
-    internal static void ceo(void* b, Caret* caret) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)caret); return; } SetPos(caret, Math.Min(Block(b).Dirty, Block(b).Text.Length)); }
-    internal static void ceh(void* b, Caret* caret) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)caret); return; } Block(b).Dirty = Pos(caret); }
+    internal static Caret* textBlock_getBeginningCaret(void* b, Caret* buffer) { return NewCaret(b, buffer, 0); }
+    internal static Caret* textBlock_getEndCaret(void* b, Caret* buffer) { if (null != Remote) return (Caret*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)buffer); return NewCaret(b, buffer, Block(b).Text.Length); }
+    internal static Bentley.Ustn.Text.TextBlock* caret_getTextBlock(Caret* caret) { if (null != Remote) return (Bentley.Ustn.Text.TextBlock*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)caret); return (Bentley.Ustn.Text.TextBlock*)s_carets[(IntPtr)caret].Key; }
+    internal static void textBlock_moveCaretToDirtyCaret(void* b, Caret* caret) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)caret); return; } SetPos(caret, Math.Min(Block(b).Dirty, Block(b).Text.Length)); }
+    internal static void textBlock_moveDirtyCaretToCaret(void* b, Caret* caret) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)caret); return; } Block(b).Dirty = Pos(caret); }
     internal static void Caret_free(Caret* caret) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)caret); return; } s_carets.Remove((IntPtr)caret); }
     internal static TextBlockData CaretBlock(Caret* caret) { return s_textBlocks[s_carets[(IntPtr)caret].Key]; }
 

@@ -165,7 +165,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -187,7 +187,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -220,7 +220,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -242,7 +242,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -264,7 +264,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -286,7 +286,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -314,7 +314,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    pointerEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    pointerEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -337,7 +337,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    pointerStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    pointerStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -360,7 +360,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    pointerEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    pointerEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -383,7 +383,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    pointerStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    pointerStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -412,7 +412,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -434,7 +434,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -456,7 +456,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -478,7 +478,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -505,7 +505,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -527,7 +527,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -550,7 +550,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -572,7 +572,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -601,7 +601,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -623,7 +623,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -651,7 +651,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -673,7 +673,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -763,7 +763,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrPointer = (tempPointer == null) ? null : (Module1.brf(m_textBlock, tempPointer));
+                    ptrPointer = (tempPointer == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempPointer));
                     constructed = true;
                 }
                 finally
@@ -791,7 +791,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -813,7 +813,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -845,7 +845,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStopOffset = (tempStopOffset == null) ? null : (Module1.brf(m_textBlock, tempStopOffset));
+                    ptrStopOffset = (tempStopOffset == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStopOffset));
                     constructed = true;
                 }
                 finally
@@ -867,7 +867,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStartOffset = (tempStartOffset == null) ? null : (Module1.brg(m_textBlock, tempStartOffset));
+                    ptrStartOffset = (tempStartOffset == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempStartOffset));
                     constructed = true;
                 }
                 finally
@@ -889,7 +889,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -911,7 +911,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -1066,7 +1066,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -1088,7 +1088,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -1118,7 +1118,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrEnd = (tempEnd == null) ? null : (Module1.brg(m_textBlock, tempEnd));
+                    ptrEnd = (tempEnd == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempEnd));
                     constructed = true;
                 }
                 finally
@@ -1140,7 +1140,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrStart = (tempStart == null) ? null : (Module1.brf(m_textBlock, tempStart));
+                    ptrStart = (tempStart == null) ? null : (Module1.textBlock_getBeginningCaret(m_textBlock, tempStart));
                     constructed = true;
                 }
                 finally
@@ -1170,7 +1170,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrPointer = (tempPointer == null) ? null : (Module1.brg(m_textBlock, tempPointer));
+                    ptrPointer = (tempPointer == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempPointer));
                     constructed = true;
                 }
                 finally
@@ -1198,7 +1198,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrPointer = (tempPointer == null) ? null : (Module1.brg(m_textBlock, tempPointer));
+                    ptrPointer = (tempPointer == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempPointer));
                     constructed = true;
                 }
                 finally
@@ -1227,7 +1227,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrPointer = (tempPointer == null) ? null : (Module1.brg(m_textBlock, tempPointer));
+                    ptrPointer = (tempPointer == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempPointer));
                     constructed = true;
                 }
                 finally
@@ -1267,7 +1267,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrPointer = (tempPointer == null) ? null : (Module1.brg(m_textBlock, tempPointer));
+                    ptrPointer = (tempPointer == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempPointer));
                     constructed = true;
                 }
                 finally
@@ -1282,7 +1282,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrPointer = pointer.m_pPointer;
             }
-            Module1.ceo(m_textBlock, ptrPointer);
+            Module1.textBlock_moveCaretToDirtyCaret(m_textBlock, ptrPointer);
         }
 
 
@@ -1295,7 +1295,7 @@ namespace Bentley.MicroStation.Text
                 bool constructed = false;
                 try
                 {
-                    ptrPointer = (tempPointer == null) ? null : (Module1.brg(m_textBlock, tempPointer));
+                    ptrPointer = (tempPointer == null) ? null : (Module1.textBlock_getEndCaret(m_textBlock, tempPointer));
                     constructed = true;
                 }
                 finally
@@ -1310,7 +1310,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrPointer = pointer.m_pPointer;
             }
-            Module1.ceh(m_textBlock, ptrPointer);
+            Module1.textBlock_moveDirtyCaretToCaret(m_textBlock, ptrPointer);
         }
 
 
@@ -1353,7 +1353,7 @@ namespace Bentley.MicroStation.Text
             Bentley.Ustn.Text.Caret* caret;
             try
             {
-                caret = (buffer == null) ? null : Module1.brf(m_textBlock, buffer);
+                caret = (buffer == null) ? null : Module1.textBlock_getBeginningCaret(m_textBlock, buffer);
                 constructed = true;
             }
             finally
@@ -1374,7 +1374,7 @@ namespace Bentley.MicroStation.Text
             Bentley.Ustn.Text.Caret* caret;
             try
             {
-                caret = (buffer == null) ? null : Module1.brg(m_textBlock, buffer);
+                caret = (buffer == null) ? null : Module1.textBlock_getEndCaret(m_textBlock, buffer);
                 constructed = true;
             }
             finally
