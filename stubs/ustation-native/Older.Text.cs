@@ -131,13 +131,13 @@ internal unsafe partial class Module1
         s_textBlocks[(IntPtr)buffer] = data;
         return buffer;
     }
-    internal static Bentley.Ustn.Text.TextBlock* brk(Bentley.Ustn.Text.TextBlock* buffer, Bentley.DgnCache* cache)
+    internal static Bentley.Ustn.Text.TextBlock* textBlock_construct(Bentley.Ustn.Text.TextBlock* buffer, Bentley.DgnCache* cache)
     {
         if (null != Remote) return (Bentley.Ustn.Text.TextBlock*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)buffer, (IntPtr)cache);
         return NewBlock(buffer, new TextBlockData { Cache = (IntPtr)cache });
     }
     /// <summary>A block read from a text element.</summary>
-    internal static Bentley.Ustn.Text.TextBlock* brk(Bentley.Ustn.Text.TextBlock* buffer, Bentley.Ustn.Element.ElemHandle* elemHandle)
+    internal static Bentley.Ustn.Text.TextBlock* textBlock_construct(Bentley.Ustn.Text.TextBlock* buffer, Bentley.Ustn.Element.ElemHandle* elemHandle)
     {
         if (null != Remote) return (Bentley.Ustn.Text.TextBlock*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)buffer, (IntPtr)elemHandle);
         TextBlockData data = new TextBlockData { Cache = (IntPtr)s_activeCache };
@@ -163,7 +163,7 @@ internal unsafe partial class Module1
     internal static void TextBlock_free(Bentley.Ustn.Text.TextBlock* block) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)block); return; } s_textBlocks.Remove((IntPtr)block); }
 
     /// <summary>Writes the block as a new text element (a text node when it has more than one line) into the handle.</summary>
-    internal static int bra(Bentley.Ustn.Text.TextBlock* block, Bentley.Ustn.Element.EditElemHandle* handle, Bentley.Ustn.DgnModelRef* modelRef, Bentley.Ustn.Element.ElemHandle* template)
+    internal static int textBlock_toElement(Bentley.Ustn.Text.TextBlock* block, Bentley.Ustn.Element.EditElemHandle* handle, Bentley.Ustn.DgnModelRef* modelRef, Bentley.Ustn.Element.ElemHandle* template)
     {
         if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)block, (IntPtr)handle, (IntPtr)modelRef, (IntPtr)template);
         TextBlockData data = Block(block);

@@ -24,7 +24,7 @@ namespace Bentley.MicroStation.Text
             bool constructed = false;
             try
             {
-                m_textBlock = (buffer == null) ? null : Module1.brk(buffer, elemHandle);
+                m_textBlock = (buffer == null) ? null : Module1.textBlock_construct(buffer, elemHandle);
                 constructed = true;
             }
             finally
@@ -1316,7 +1316,7 @@ namespace Bentley.MicroStation.Text
 
         public unsafe MSTextError ToElement(Bentley.Ustn.Element.EditElemHandle* editElemHandle, Bentley.Ustn.DgnModelRef* targetModelRef, Bentley.Ustn.Element.ElemHandle* templateElemHandle)
         {
-            return (MSTextError)Module1.bra(m_textBlock, editElemHandle, targetModelRef, templateElemHandle);
+            return (MSTextError)Module1.textBlock_toElement(m_textBlock, editElemHandle, targetModelRef, templateElemHandle);
         }
 
 
@@ -1327,7 +1327,7 @@ namespace Bentley.MicroStation.Text
             Bentley.Ustn.Text.TextBlock* nativeBlock;
             try
             {
-                nativeBlock = (buffer == null) ? null : Module1.brk(buffer, cache);
+                nativeBlock = (buffer == null) ? null : Module1.textBlock_construct(buffer, cache);
                 constructed = true;
             }
             finally
