@@ -183,33 +183,33 @@ internal unsafe partial class Module1
 
     // ---- block properties
     static void Set(void* block, string name, object value) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)block, name, value); return; } Block(block).Values[name] = value; }
-    internal static void chs(void* b, bool v) { Set(b, "Vertical", v); }
-    internal static void chr(void* b, bool v) { Set(b, "VerticalOverride", v); }
-    internal static void chq(void* b, double v) { Set(b, "FittedLength", v); }
-    internal static void chp(void* b, ushort v) { Set(b, "MaxUnitsPerLine", v); }
-    internal static void cho(void* b, bool v) { Set(b, "MaxUnitsPerLineOverride", v); }
-    internal static void chn(void* b, double v) { Set(b, "LineBreakLength", v); }
-    internal static void chm(void* b, OriginType v) { Set(b, "OriginType", v); }
-    internal static void chg(void* b, DisplayPath* v) { Set(b, "AlongDisplayPath", (IntPtr)v); }
-    internal static void chf(void* b, double v) { Set(b, "DescrOffset", v); }
-    internal static void che(void* b, DescriptorSide v) { Set(b, "DescrSide", v); }
-    internal static void chd(void* b, double v) { Set(b, "DescrDistance", v); }
-    internal static void chc(void* b, bool v) { Set(b, "ViewIndependent", v); }
-    internal static void chb(void* b, uint v) { Set(b, "NodeNumber", v); }
-    internal static void cha(void* b, bool v) { Set(b, "UpsideDown", v); }
-    internal static void cgz(void* b, bool v) { Set(b, "UpsideDownOverride", v); }
-    internal static void cgy(void* b, bool v) { Set(b, "Backwards", v); }
-    internal static void cgx(void* b, bool v) { Set(b, "BackwardsOverride", v); }
-    internal static void cgw(void* b, bool v) { Set(b, "V7Compatible", v); }
-    internal static void brb(void* b, bool v) { Set(b, "ForceTextNode", v); }
-    internal static void cgj(void* b, Bentley.Ustn.Text.TextBlock.TextBlockType v) { Set(b, "Type", v); }
-    internal static int cgi(void* b, double v) { Set(b, "AnnotationScale", v); return 0; }
-    internal static int cgh(void* b, bool v) { Set(b, "ApplyAnnotationScale", v); return 0; }
-    internal static void cgk(void* b, Justification v) { Set(b, "NodeJustification", v); }
-    internal static void cgb(void* b, ProcessLevel v) { Set(b, "ProcessLevel", v); }
-    internal static void cge(void* b, RunProperties* v) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)v); return; } Set(b, "NodeProperties", Run(v).Copy()); }
+    internal static void textBlock_setVertical(void* b, bool v) { Set(b, "Vertical", v); }
+    internal static void textBlock_setVerticalOverride(void* b, bool v) { Set(b, "VerticalOverride", v); }
+    internal static void textBlock_setFittedLength(void* b, double v) { Set(b, "FittedLength", v); }
+    internal static void textBlock_setMaxUnitsPerLine(void* b, ushort v) { Set(b, "MaxUnitsPerLine", v); }
+    internal static void textBlock_setMaxUnitsPerLineOverride(void* b, bool v) { Set(b, "MaxUnitsPerLineOverride", v); }
+    internal static void textBlock_setLineBreakLength(void* b, double v) { Set(b, "LineBreakLength", v); }
+    internal static void textBlock_setPrimaryOriginType(void* b, OriginType v) { Set(b, "OriginType", v); }
+    internal static void textBlock_setAlongDisplayPath(void* b, DisplayPath* v) { Set(b, "AlongDisplayPath", (IntPtr)v); }
+    internal static void textBlock_setDescrOffset(void* b, double v) { Set(b, "DescrOffset", v); }
+    internal static void textBlock_setDescrSide(void* b, DescriptorSide v) { Set(b, "DescrSide", v); }
+    internal static void textBlock_setDescrDistance(void* b, double v) { Set(b, "DescrDistance", v); }
+    internal static void textBlock_setViewIndependent(void* b, bool v) { Set(b, "ViewIndependent", v); }
+    internal static void textBlock_setNodeNumber(void* b, uint v) { Set(b, "NodeNumber", v); }
+    internal static void textBlock_setUpsideDown(void* b, bool v) { Set(b, "UpsideDown", v); }
+    internal static void textBlock_setUpsideDownOverride(void* b, bool v) { Set(b, "UpsideDownOverride", v); }
+    internal static void textBlock_setBackwards(void* b, bool v) { Set(b, "Backwards", v); }
+    internal static void textBlock_setBackwardsOverride(void* b, bool v) { Set(b, "BackwardsOverride", v); }
+    internal static void textBlock_setV7Compatible(void* b, bool v) { Set(b, "V7Compatible", v); }
+    internal static void textBlock_setForceTextNode(void* b, bool v) { Set(b, "ForceTextNode", v); }
+    internal static void textBlock_setType(void* b, Bentley.Ustn.Text.TextBlock.TextBlockType v) { Set(b, "Type", v); }
+    internal static int textBlock_setAnnotationScale(void* b, double v) { Set(b, "AnnotationScale", v); return 0; }
+    internal static int textBlock_setApplyAnnotationScale(void* b, bool v) { Set(b, "ApplyAnnotationScale", v); return 0; }
+    internal static void textBlock_setNodeJustification(void* b, Justification v) { Set(b, "NodeJustification", v); }
+    internal static void textBlock_setProcessLevel(void* b, ProcessLevel v) { Set(b, "ProcessLevel", v); }
+    internal static void textBlock_setNodeProperties(void* b, RunProperties* v) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)v); return; } Set(b, "NodeProperties", Run(v).Copy()); }
     /// <summary>Takes the block properties of another block.</summary>
-    internal static void cgg(void* b, TextBlockProperties* properties)
+    internal static void textBlock_setProperties(void* b, TextBlockProperties* properties)
     {
         if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)properties); return; }
         foreach (KeyValuePair<string, object> value in Block(properties).Values)

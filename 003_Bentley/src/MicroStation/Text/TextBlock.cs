@@ -47,113 +47,113 @@ namespace Bentley.MicroStation.Text
 
         public unsafe void SetVertical(bool isVertical, bool overrideFromStyle)
         {
-            Module1.chs(m_textBlock, isVertical);
-            Module1.chr(m_textBlock, overrideFromStyle);
+            Module1.textBlock_setVertical(m_textBlock, isVertical);
+            Module1.textBlock_setVerticalOverride(m_textBlock, overrideFromStyle);
         }
 
         public unsafe void SetFittedLength(double fittedLength)
         {
-            Module1.chq(m_textBlock, fittedLength);
+            Module1.textBlock_setFittedLength(m_textBlock, fittedLength);
         }
 
         public unsafe void SetMaxUnitsPerLine(ushort count, bool overrideFromStyle)
         {
-            Module1.chp(m_textBlock, count);
-            Module1.cho(m_textBlock, overrideFromStyle);
+            Module1.textBlock_setMaxUnitsPerLine(m_textBlock, count);
+            Module1.textBlock_setMaxUnitsPerLineOverride(m_textBlock, overrideFromStyle);
         }
 
 
         public unsafe void SetLineBreakLength(double lineBreakLength)
         {
-            Module1.chn(m_textBlock, lineBreakLength);
+            Module1.textBlock_setLineBreakLength(m_textBlock, lineBreakLength);
         }
 
 
         public unsafe void SetTextPrimaryOriginType(OriginType primaryOriginType)
         {
-            Module1.chm(m_textBlock, (Bentley.Ustn.Text.OriginType)primaryOriginType);
+            Module1.textBlock_setPrimaryOriginType(m_textBlock, (Bentley.Ustn.Text.OriginType)primaryOriginType);
         }
 
 
         public unsafe void SetAlongDisplayPath(global::DisplayPath* pAlongDisplayPath)
         {
-            Module1.chg(m_textBlock, pAlongDisplayPath);
+            Module1.textBlock_setAlongDisplayPath(m_textBlock, pAlongDisplayPath);
         }
 
 
         public unsafe void SetDescrOffset(double offset)
         {
-            Module1.chf(m_textBlock, offset);
+            Module1.textBlock_setDescrOffset(m_textBlock, offset);
         }
 
 
         public unsafe void SetDescrSide(DescriptorSide side)
         {
-            Module1.che(m_textBlock, (Bentley.Ustn.Text.DescriptorSide)side);
+            Module1.textBlock_setDescrSide(m_textBlock, (Bentley.Ustn.Text.DescriptorSide)side);
         }
 
 
         public unsafe void SetDescrDistance(double distance)
         {
-            Module1.chd(m_textBlock, distance);
+            Module1.textBlock_setDescrDistance(m_textBlock, distance);
         }
 
 
         public unsafe void SetViewIndependent(bool viewIndependent)
         {
-            Module1.chc(m_textBlock, viewIndependent);
+            Module1.textBlock_setViewIndependent(m_textBlock, viewIndependent);
         }
 
 
         public unsafe void SetNodeNumber(uint nodeNUmber)
         {
-            Module1.chb(m_textBlock, nodeNUmber);
+            Module1.textBlock_setNodeNumber(m_textBlock, nodeNUmber);
         }
 
 
         public unsafe void SetUpsideDown(bool upsideDown, bool overrideFromStyle)
         {
-            Module1.cha(m_textBlock, upsideDown);
-            Module1.cgz(m_textBlock, overrideFromStyle);
+            Module1.textBlock_setUpsideDown(m_textBlock, upsideDown);
+            Module1.textBlock_setUpsideDownOverride(m_textBlock, overrideFromStyle);
         }
 
 
         public unsafe void SetBackwards(bool backwards, bool overrideFromStyle)
         {
-            Module1.cgy(m_textBlock, backwards);
-            Module1.cgx(m_textBlock, overrideFromStyle);
+            Module1.textBlock_setBackwards(m_textBlock, backwards);
+            Module1.textBlock_setBackwardsOverride(m_textBlock, overrideFromStyle);
         }
 
 
         public unsafe void SetV7Compatible(bool V7Compatible)
         {
-            Module1.cgw(m_textBlock, V7Compatible);
+            Module1.textBlock_setV7Compatible(m_textBlock, V7Compatible);
         }
 
 
         public unsafe void SetForceTextNodeFlag(bool forceTextNode)
         {
-            Module1.brb(m_textBlock, forceTextNode);
+            Module1.textBlock_setForceTextNode(m_textBlock, forceTextNode);
         }
 
         public unsafe void SetType(Type type)
         {
-            Module1.cgj(m_textBlock, (Bentley.Ustn.Text.TextBlock.TextBlockType)type);
+            Module1.textBlock_setType(m_textBlock, (Bentley.Ustn.Text.TextBlock.TextBlockType)type);
         }
 
         public unsafe MSTextError SetAnnotationScale(double annotationScale)
         {
-            return (MSTextError)Module1.cgi(m_textBlock, annotationScale);
+            return (MSTextError)Module1.textBlock_setAnnotationScale(m_textBlock, annotationScale);
         }
 
         public unsafe MSTextError SetApplyAnnotationScaleFlag(bool applyAnnotationScale)
         {
-            return (MSTextError)Module1.cgh(m_textBlock, applyAnnotationScale);
+            return (MSTextError)Module1.textBlock_setApplyAnnotationScale(m_textBlock, applyAnnotationScale);
         }
 
         public unsafe void SetTextBlockProperties(Bentley.Ustn.Text.TextBlockProperties* textblockProperties)
         {
-            Module1.cgg(m_textBlock, textblockProperties);
+            Module1.textBlock_setProperties(m_textBlock, textblockProperties);
         }
 
         public unsafe void SetParagraphProperties(Caret pStart, Caret pEnd, Bentley.Ustn.Text.ParagraphProperties* paragraphProperties)
@@ -207,7 +207,7 @@ namespace Bentley.MicroStation.Text
 
         public unsafe void SetTextNodeProperties(Bentley.Ustn.Text.RunProperties* textNodeProperties)
         {
-            Module1.cge(m_textBlock, textNodeProperties);
+            Module1.textBlock_setNodeProperties(m_textBlock, textNodeProperties);
         }
 
         public unsafe void SetLineSpacingType(Caret pStart, Caret pEnd, LineSpacingType iType, bool overrideFromStyle)
@@ -693,7 +693,7 @@ namespace Bentley.MicroStation.Text
 
         public unsafe void SetNodeJustification(Justification justification, bool overrideFromStyle)
         {
-            Module1.cgk(m_textBlock, (Bentley.Ustn.Text.Justification)justification);
+            Module1.textBlock_setNodeJustification(m_textBlock, (Bentley.Ustn.Text.Justification)justification);
         }
 
         public unsafe MSTextError Process()
@@ -708,7 +708,7 @@ namespace Bentley.MicroStation.Text
 
         public unsafe void SetProcessLevel(ProcessLevel processLevel)
         {
-            Module1.cgb(m_textBlock, (Bentley.Ustn.Text.ProcessLevel)processLevel);
+            Module1.textBlock_setProcessLevel(m_textBlock, (Bentley.Ustn.Text.ProcessLevel)processLevel);
         }
 
 
