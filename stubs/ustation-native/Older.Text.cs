@@ -215,22 +215,22 @@ internal unsafe partial class Module1
         foreach (KeyValuePair<string, object> value in Block(properties).Values)
             Block(b).Values[value.Key] = value.Value;
     }
-    internal static bool cfo(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("Vertical"); }
-    internal static double cfn(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<double>("FittedLength"); }
-    internal static ushort cfm(void* b) { if (null != Remote) return (ushort)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<ushort>("MaxUnitsPerLine"); }
-    internal static double cfl(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<double>("LineBreakLength"); }
-    internal static OriginType cfk(void* b) { if (null != Remote) return (OriginType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<OriginType>("OriginType"); }
-    internal static bool cfe(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ForceTextNode"); }
-    internal static bool cfb(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ViewIndependent"); }
-    internal static uint ced(void* b) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<uint>("NodeNumber"); }
-    internal static bool cfa(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("UpsideDown"); }
-    internal static bool cez(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("Backwards"); }
-    internal static bool cey(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("V7Compatible"); }
-    internal static Bentley.Ustn.Text.TextBlock.TextBlockType cex(void* b) { if (null != Remote) return (Bentley.Ustn.Text.TextBlock.TextBlockType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<Bentley.Ustn.Text.TextBlock.TextBlockType>("Type"); }
-    internal static double cew(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); object v; return Block(b).Values.TryGetValue("AnnotationScale", out v) ? (double)v : 1.0; }
-    internal static bool cev(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ApplyAnnotationScale"); }
-    internal static Justification ceu(void* b) { if (null != Remote) return (Justification)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<Justification>("NodeJustification"); }
-    internal static Bentley.DgnCache* ceb(void* b) { if (null != Remote) return (Bentley.DgnCache*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return (Bentley.DgnCache*)Block(b).Cache; }
+    internal static bool textBlock_isVertical(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("Vertical"); }
+    internal static double textBlock_getFittedLength(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<double>("FittedLength"); }
+    internal static ushort textBlock_getMaxUnitsPerLine(void* b) { if (null != Remote) return (ushort)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<ushort>("MaxUnitsPerLine"); }
+    internal static double textBlock_getLineBreakLength(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<double>("LineBreakLength"); }
+    internal static OriginType textBlock_getPrimaryOriginType(void* b) { if (null != Remote) return (OriginType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<OriginType>("OriginType"); }
+    internal static bool textBlock_getForceTextNode(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ForceTextNode"); }
+    internal static bool textBlock_isViewIndependent(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ViewIndependent"); }
+    internal static uint textBlock_getNodeNumber(void* b) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<uint>("NodeNumber"); }
+    internal static bool textBlock_isUpsideDown(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("UpsideDown"); }
+    internal static bool textBlock_isBackwards(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("Backwards"); }
+    internal static bool textBlock_isV7Compatible(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("V7Compatible"); }
+    internal static Bentley.Ustn.Text.TextBlock.TextBlockType textBlock_getType(void* b) { if (null != Remote) return (Bentley.Ustn.Text.TextBlock.TextBlockType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<Bentley.Ustn.Text.TextBlock.TextBlockType>("Type"); }
+    internal static double textBlock_getAnnotationScale(void* b) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); object v; return Block(b).Values.TryGetValue("AnnotationScale", out v) ? (double)v : 1.0; }
+    internal static bool textBlock_getApplyAnnotationScale(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ApplyAnnotationScale"); }
+    internal static Justification textBlock_getNodeJustification(void* b) { if (null != Remote) return (Justification)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<Justification>("NodeJustification"); }
+    internal static Bentley.DgnCache* textBlock_getDgnCache(void* b) { if (null != Remote) return (Bentley.DgnCache*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return (Bentley.DgnCache*)Block(b).Cache; }
     internal static int cgd(void* b) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); Block(b).Dirty = Block(b).Text.Length; return 0; }
     internal static int cgc(void* b) { return cgd(b); }
     internal static void cfr(void* b) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return; } Block(b).Dirty = 0; }

@@ -955,37 +955,37 @@ namespace Bentley.MicroStation.Text
 
         public unsafe bool IsVertical()
         {
-            return Module1.cfo(m_textBlock);
+            return Module1.textBlock_isVertical(m_textBlock);
         }
 
 
         public unsafe double GetFittedLength()
         {
-            return Module1.cfn(m_textBlock);
+            return Module1.textBlock_getFittedLength(m_textBlock);
         }
 
 
         public unsafe ushort GetMaxUnitsPerLine()
         {
-            return Module1.cfm(m_textBlock);
+            return Module1.textBlock_getMaxUnitsPerLine(m_textBlock);
         }
 
 
         public unsafe double GetLineBreakLength()
         {
-            return Module1.cfl(m_textBlock);
+            return Module1.textBlock_getLineBreakLength(m_textBlock);
         }
 
 
         public unsafe OriginType GetTextPrimaryOriginType()
         {
-            return (OriginType)Module1.cfk(m_textBlock);
+            return (OriginType)Module1.textBlock_getPrimaryOriginType(m_textBlock);
         }
 
 
         public unsafe bool GetForceTextNodeFlag()
         {
-            return Module1.cfe(m_textBlock);
+            return Module1.textBlock_getForceTextNode(m_textBlock);
         }
 
 
@@ -1009,49 +1009,49 @@ namespace Bentley.MicroStation.Text
 
         public unsafe bool IsViewIndependent()
         {
-            return Module1.cfb(m_textBlock);
+            return Module1.textBlock_isViewIndependent(m_textBlock);
         }
 
 
         public unsafe uint GetNodeNumber()
         {
-            return Module1.ced(m_textBlock);
+            return Module1.textBlock_getNodeNumber(m_textBlock);
         }
 
 
         public unsafe bool IsUpsideDown()
         {
-            return Module1.cfa(m_textBlock);
+            return Module1.textBlock_isUpsideDown(m_textBlock);
         }
 
 
         public unsafe bool IsBackwards()
         {
-            return Module1.cez(m_textBlock);
+            return Module1.textBlock_isBackwards(m_textBlock);
         }
 
 
         public unsafe bool IsV7Compatible()
         {
-            return Module1.cey(m_textBlock);
+            return Module1.textBlock_isV7Compatible(m_textBlock);
         }
 
 
         public unsafe TextBlock.Type GetType()
         {
-            return (TextBlock.Type)Module1.cex(m_textBlock);
+            return (TextBlock.Type)Module1.textBlock_getType(m_textBlock);
         }
 
 
         public unsafe double GetAnnotationScale()
         {
-            return Module1.cew(m_textBlock);
+            return Module1.textBlock_getAnnotationScale(m_textBlock);
         }
 
 
         public unsafe bool GetApplyAnnotationScaleFlag()
         {
-            return Module1.cev(m_textBlock);
+            return Module1.textBlock_getApplyAnnotationScale(m_textBlock);
         }
 
 
@@ -1248,13 +1248,13 @@ namespace Bentley.MicroStation.Text
 
         public unsafe Justification GetNodeJustification()
         {
-            return (Justification)Module1.ceu(m_textBlock);
+            return (Justification)Module1.textBlock_getNodeJustification(m_textBlock);
         }
 
 
         public unsafe DgnCache* GetDgnCache()
         {
-            return Module1.ceb(m_textBlock);
+            return Module1.textBlock_getDgnCache(m_textBlock);
         }
 
 
