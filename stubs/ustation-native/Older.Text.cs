@@ -231,10 +231,10 @@ internal unsafe partial class Module1
     internal static bool textBlock_getApplyAnnotationScale(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<bool>("ApplyAnnotationScale"); }
     internal static Justification textBlock_getNodeJustification(void* b) { if (null != Remote) return (Justification)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return Block(b).Get<Justification>("NodeJustification"); }
     internal static Bentley.DgnCache* textBlock_getDgnCache(void* b) { if (null != Remote) return (Bentley.DgnCache*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return (Bentley.DgnCache*)Block(b).Cache; }
-    internal static int cgd(void* b) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); Block(b).Dirty = Block(b).Text.Length; return 0; }
-    internal static int cgc(void* b) { return cgd(b); }
-    internal static void cfr(void* b) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return; } Block(b).Dirty = 0; }
-    internal static void cfq(void* b)
+    internal static int textBlock_process(void* b) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); Block(b).Dirty = Block(b).Text.Length; return 0; }
+    internal static int textBlock_reprocess(void* b) { return textBlock_process(b); }
+    internal static void textBlock_reset(void* b) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return; } Block(b).Dirty = 0; }
+    internal static void textBlock_clear(void* b)
     {
         if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return; }
         TextBlockData block = Block(b);
@@ -244,9 +244,9 @@ internal unsafe partial class Module1
         block.Paragraphs.RemoveRange(1, block.Paragraphs.Count - 1);
         block.Dirty = 0;
     }
-    internal static bool bri(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return 0 == Block(b).Text.Length; }
+    internal static bool textBlock_isEmpty(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return 0 == Block(b).Text.Length; }
     /// <summary>Complex: more than one run property set, or breaks and tabs.</summary>
-    internal static bool cfp(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); TextBlockData block = Block(b); return 1 < block.Runs.Count || block.Text.ToString().IndexOfAny(new[] { '\r', '\n', '\t' }) >= 0; }
+    internal static bool textBlock_isComplexText(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); TextBlockData block = Block(b); return 1 < block.Runs.Count || block.Text.ToString().IndexOfAny(new[] { '\r', '\n', '\t' }) >= 0; }
 
     // ---- run properties of the block
     internal static uint cfd(void* b) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return (uint)Block(b).Runs.Count; }

@@ -698,12 +698,12 @@ namespace Bentley.MicroStation.Text
 
         public unsafe MSTextError Process()
         {
-            return (MSTextError)Module1.cgd(m_textBlock);
+            return (MSTextError)Module1.textBlock_process(m_textBlock);
         }
 
         public unsafe MSTextError Reprocess()
         {
-            return (MSTextError)Module1.cgc(m_textBlock);
+            return (MSTextError)Module1.textBlock_reprocess(m_textBlock);
         }
 
         public unsafe void SetProcessLevel(ProcessLevel processLevel)
@@ -931,25 +931,25 @@ namespace Bentley.MicroStation.Text
 
         public unsafe void Reset()
         {
-            Module1.cfr(m_textBlock);
+            Module1.textBlock_reset(m_textBlock);
         }
 
 
         public unsafe void Clear()
         {
-            Module1.cfq(m_textBlock);
+            Module1.textBlock_clear(m_textBlock);
         }
 
 
         public unsafe bool IsComplexText()
         {
-            return Module1.cfp(m_textBlock);
+            return Module1.textBlock_isComplexText(m_textBlock);
         }
 
 
         public unsafe bool IsEmpty()
         {
-            return Module1.bri(m_textBlock);
+            return Module1.textBlock_isEmpty(m_textBlock);
         }
 
 
