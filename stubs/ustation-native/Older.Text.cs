@@ -249,9 +249,9 @@ internal unsafe partial class Module1
     internal static bool textBlock_isComplexText(void* b) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); TextBlockData block = Block(b); return 1 < block.Runs.Count || block.Text.ToString().IndexOfAny(new[] { '\r', '\n', '\t' }) >= 0; }
 
     // ---- run properties of the block
-    internal static uint cfd(void* b) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return (uint)Block(b).Runs.Count; }
-    internal static RunProperties* bre(void* b, uint index) { if (null != Remote) return (RunProperties*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, index); return index < Block(b).Runs.Count ? (RunProperties*)Block(b).Runs[(int)index] : null; }
-    internal static int cfc(void* b, RunProperties* properties, uint* index)
+    internal static uint textBlock_getRunPropertiesCount(void* b) { if (null != Remote) return (uint)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b); return (uint)Block(b).Runs.Count; }
+    internal static RunProperties* textBlock_getRunProperties(void* b, uint index) { if (null != Remote) return (RunProperties*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, index); return index < Block(b).Runs.Count ? (RunProperties*)Block(b).Runs[(int)index] : null; }
+    internal static int textBlock_replaceRunProperties(void* b, RunProperties* properties, uint* index)
     {
         if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)properties, (IntPtr)index);
         TextBlockData block = Block(b);

@@ -991,19 +991,19 @@ namespace Bentley.MicroStation.Text
 
         public unsafe uint GetRunPropertiesCount()
         {
-            return Module1.cfd(m_textBlock);
+            return Module1.textBlock_getRunPropertiesCount(m_textBlock);
         }
 
 
         public unsafe Bentley.Ustn.Text.RunProperties* GetRunProperties(int index)
         {
-            return Module1.bre(m_textBlock, (uint)index);
+            return Module1.textBlock_getRunProperties(m_textBlock, (uint)index);
         }
 
 
         public unsafe MSTextError ReplaceRunProperties(Bentley.Ustn.Text.RunProperties* runProperties, uint* index)
         {
-            return (MSTextError)Module1.cfc(m_textBlock, runProperties, index);
+            return (MSTextError)Module1.textBlock_replaceRunProperties(m_textBlock, runProperties, index);
         }
 
 
