@@ -171,7 +171,7 @@ internal unsafe partial class Module1
             return (int)MSTextError.Error;
         TextBlockData copy = new TextBlockData { Cache = data.Cache };
         CopyBlock(data, copy);
-        bool node = data.Get<bool>("ForceTextNode") || 1 < cet(block, null, null);
+        bool node = data.Get<bool>("ForceTextNode") || 1 < textBlock_getLineCount(block, null, null);
         ElementData element = null == template ? new ElementData() : ElementOf(template->ElementRef).Copy();
         element.Type = node ? 7 : 17;
         element.Text = copy;
@@ -262,21 +262,21 @@ internal unsafe partial class Module1
     }
 
     // ---- content
-    internal static void brc(void* b, char* chars, int count, RunProperties* properties, textEDField* fields, int fieldCount) { Append(b, new string(chars, 0, count), properties); }
-    internal static void brc(void* b, ushort* chars, int count, RunProperties* properties, textEDField* fields, int fieldCount) { brc(b, (char*)chars, count, properties, fields, fieldCount); }
-    internal static void cga(void* b, int count, RunProperties* properties) { Append(b, new string('\r', count), properties); }
-    internal static void cfz(void* b, int count, RunProperties* properties) { Append(b, new string('\n', count), properties); }
-    internal static void cfy(void* b, int count, RunProperties* properties) { Append(b, new string('\t', count), properties); }
-    internal static void cfw(void* b, double width, RunProperties* properties) { Append(b, "\u2007", properties); }
-    internal static void cfu(void* b, RunProperties* properties, char* field, Bentley.Ustn.DgnModelRef* modelRef, int flags) { Append(b, new string(field), properties); }
-    internal static int cfv(void* b, Caret* caret, char* text, int count, LangCodePage codePage, RunProperties* properties)
+    internal static void textBlock_appendText(void* b, char* chars, int count, RunProperties* properties, textEDField* fields, int fieldCount) { Append(b, new string(chars, 0, count), properties); }
+    internal static void textBlock_appendText(void* b, ushort* chars, int count, RunProperties* properties, textEDField* fields, int fieldCount) { textBlock_appendText(b, (char*)chars, count, properties, fields, fieldCount); }
+    internal static void textBlock_appendCarriageReturns(void* b, int count, RunProperties* properties) { Append(b, new string('\r', count), properties); }
+    internal static void textBlock_appendLineFeeds(void* b, int count, RunProperties* properties) { Append(b, new string('\n', count), properties); }
+    internal static void textBlock_appendTabs(void* b, int count, RunProperties* properties) { Append(b, new string('\t', count), properties); }
+    internal static void textBlock_appendFixedSpace(void* b, double width, RunProperties* properties) { Append(b, "\u2007", properties); }
+    internal static void textBlock_appendField(void* b, RunProperties* properties, char* field, Bentley.Ustn.DgnModelRef* modelRef, int flags) { Append(b, new string(field), properties); }
+    internal static int textBlock_insertText(void* b, Caret* caret, char* text, int count, LangCodePage codePage, RunProperties* properties)
     {
         if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)caret, (IntPtr)text, count, codePage, (IntPtr)properties);
         Insert(Block(b), Pos(caret), new string(text, 0, count), properties);
         SetPos(caret, Pos(caret) + count);
         return 0;
     }
-    internal static void brd(void* b, Caret* start, Caret* end)
+    internal static void textBlock_deleteText(void* b, Caret* start, Caret* end)
     {
         if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)start, (IntPtr)end); return; }
         TextBlockData block = Block(b);
@@ -291,7 +291,7 @@ internal unsafe partial class Module1
         SetPos(end, from);
     }
     /// <summary>Finds the text between the carets; on success the offset carets enclose the match.</summary>
-    internal static int cft(void* b, bool* changeable, Caret* start, Caret* end, char* search, LangCodePage codePage, bool regularExpression, bool wholeWords, bool matchCase, Caret* startOffset, Caret* stopOffset)
+    internal static int textBlock_findText(void* b, bool* changeable, Caret* start, Caret* end, char* search, LangCodePage codePage, bool regularExpression, bool wholeWords, bool matchCase, Caret* startOffset, Caret* stopOffset)
     {
         if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)changeable, (IntPtr)start, (IntPtr)end, (IntPtr)search, codePage, regularExpression, wholeWords, matchCase, (IntPtr)startOffset, (IntPtr)stopOffset);
         TextBlockData block = Block(b);
@@ -308,8 +308,8 @@ internal unsafe partial class Module1
             *changeable = true;
         return 0;
     }
-    internal static int ces(void* b, Caret* start, Caret* end) { return Pos(end) - Pos(start); }
-    internal static int cet(void* b, Caret* start, Caret* end)
+    internal static int textBlock_getCharCount(void* b, Caret* start, Caret* end) { return Pos(end) - Pos(start); }
+    internal static int textBlock_getLineCount(void* b, Caret* start, Caret* end)
     {
         if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)start, (IntPtr)end);
         TextBlockData block = Block(b);

@@ -714,43 +714,43 @@ namespace Bentley.MicroStation.Text
 
         public unsafe void AddCarriageReturn(int nCRs, Bentley.Ustn.Text.RunProperties* runProperties)
         {
-            Module1.cga(m_textBlock, nCRs, runProperties);
+            Module1.textBlock_appendCarriageReturns(m_textBlock, nCRs, runProperties);
         }
 
 
         public unsafe void AddLineFeed(int nCRs, Bentley.Ustn.Text.RunProperties* runProperties)
         {
-            Module1.cfz(m_textBlock, nCRs, runProperties);
+            Module1.textBlock_appendLineFeeds(m_textBlock, nCRs, runProperties);
         }
 
 
         public unsafe void AddTab(int nTabs, Bentley.Ustn.Text.RunProperties* runProperties)
         {
-            Module1.cfy(m_textBlock, nTabs, runProperties);
+            Module1.textBlock_appendTabs(m_textBlock, nTabs, runProperties);
         }
 
 
         public unsafe void AddFixedSpace(double width, Bentley.Ustn.Text.RunProperties* runProperties)
         {
-            Module1.cfw(m_textBlock, width, runProperties);
+            Module1.textBlock_appendFixedSpace(m_textBlock, width, runProperties);
         }
 
 
         public unsafe void AddText(ushort* chars, int nChars, Bentley.Ustn.Text.RunProperties* runProperties, textEDField* edgs, int nEDFs)
         {
-            Module1.brc(m_textBlock, chars, nChars, runProperties, edgs, nEDFs);
+            Module1.textBlock_appendText(m_textBlock, chars, nChars, runProperties, edgs, nEDFs);
         }
 
 
         public unsafe void AddText(char* chars, int nChars, Bentley.Ustn.Text.RunProperties* runProperties, textEDField* edfs, int nEDFs)
         {
-            Module1.brc(m_textBlock, chars, nChars, runProperties, edfs, nEDFs);
+            Module1.textBlock_appendText(m_textBlock, chars, nChars, runProperties, edfs, nEDFs);
         }
 
 
         public unsafe void AddField(Bentley.Ustn.Text.RunProperties* runPorperties, char* fieldString, Bentley.Ustn.DgnModelRef* modelRef)
         {
-            Module1.cfu(m_textBlock, runPorperties, fieldString, modelRef, 0);
+            Module1.textBlock_appendField(m_textBlock, runPorperties, fieldString, modelRef, 0);
         }
 
         public unsafe MSTextError InsertText(Caret pointer, char* pText, int nChars, Bentley.Ustn.Text.LangCodePage codePage, Bentley.Ustn.Text.RunProperties* runProperties)
@@ -778,7 +778,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrPointer = pointer.m_pPointer;
             }
-            return (MSTextError)Module1.cfv(m_textBlock, ptrPointer, pText, nChars, codePage, runProperties);
+            return (MSTextError)Module1.textBlock_insertText(m_textBlock, ptrPointer, pText, nChars, codePage, runProperties);
         }
 
         public unsafe void DeleteText(Caret pStart, Caret pEnd)
@@ -828,7 +828,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.brd(m_textBlock, ptrStart, ptrEnd);
+            Module1.textBlock_deleteText(m_textBlock, ptrStart, ptrEnd);
         }
 
 
@@ -926,7 +926,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            return (MSTextError)Module1.cft(m_textBlock, changeable, ptrStart, ptrEnd, pSearchText, codePage, regularExpression, wholeWords, matchCase, ptrStartOffset, ptrStopOffset);
+            return (MSTextError)Module1.textBlock_findText(m_textBlock, changeable, ptrStart, ptrEnd, pSearchText, codePage, regularExpression, wholeWords, matchCase, ptrStartOffset, ptrStopOffset);
         }
 
         public unsafe void Reset()
@@ -1103,7 +1103,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            return Module1.cet(m_textBlock, ptrStart, ptrEnd);
+            return Module1.textBlock_getLineCount(m_textBlock, ptrStart, ptrEnd);
         }
 
 
@@ -1155,7 +1155,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            return Module1.ces(m_textBlock, ptrStart, ptrEnd);
+            return Module1.textBlock_getCharCount(m_textBlock, ptrStart, ptrEnd);
         }
 
 
