@@ -329,15 +329,15 @@ internal unsafe partial class Module1
             set(block.Paragraphs[i]);
     }
     static ParaProps ParagraphAt(void* b, Caret* caret) { return Block(b).Paragraphs[Block(b).ParagraphAt(Pos(caret))]; }
-    internal static void cgv(void* b, LineSpacingType v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingType = (int)v); }
-    internal static void cgt(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingTypeOverride = v); }
-    internal static void cgs(void* b, double v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacing = v); }
-    internal static void cgr(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingOverride = v); }
-    internal static void cgq(void* b, Justification v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.Justification = (int)v); }
-    internal static void cgp(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.JustificationOverride = v); }
-    internal static void cgo(void* b, FullJustificationType v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.FullJustification = (int)v); }
-    internal static void cgn(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.FullJustificationOverride = v); }
-    internal static void cgm(void* b, double first, double indent, int tabCount, double* tabs, Caret* s, Caret* e)
+    internal static void textBlock_setLineSpacingType(void* b, LineSpacingType v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingType = (int)v); }
+    internal static void textBlock_setLineSpacingTypeOverride(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingTypeOverride = v); }
+    internal static void textBlock_setLineSpacing(void* b, double v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacing = v); }
+    internal static void textBlock_setLineSpacingOverride(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.LineSpacingOverride = v); }
+    internal static void textBlock_setJustification(void* b, Justification v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.Justification = (int)v); }
+    internal static void textBlock_setJustificationOverride(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.JustificationOverride = v); }
+    internal static void textBlock_setFullJustificationType(void* b, FullJustificationType v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.FullJustification = (int)v); }
+    internal static void textBlock_setFullJustificationOverride(void* b, bool v, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, v, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => p.FullJustificationOverride = v); }
+    internal static void textBlock_setIndentation(void* b, double first, double indent, int tabCount, double* tabs, Caret* s, Caret* e)
     {
         if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, first, indent, tabCount, (IntPtr)tabs, (IntPtr)s, (IntPtr)e); return; }
         double[] tabStops = new double[tabCount];
@@ -345,9 +345,9 @@ internal unsafe partial class Module1
             tabStops[i] = tabs[i];
         Paragraphs(b, s, e, p => { p.FirstLineIndent = first; p.ParagraphIndent = indent; p.TabStops = tabStops; });
     }
-    internal static void cgl(void* b, double spacing, CharacterSpacingType type, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, spacing, type, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => { p.CharacterSpacing = spacing; p.CharacterSpacingType = (int)type; }); }
+    internal static void textBlock_setCharacterSpacing(void* b, double spacing, CharacterSpacingType type, Caret* s, Caret* e) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, spacing, type, (IntPtr)s, (IntPtr)e); return; } Paragraphs(b, s, e, p => { p.CharacterSpacing = spacing; p.CharacterSpacingType = (int)type; }); }
     /// <summary>Takes the properties of a paragraph (a Paragraph from a caret) for the paragraphs between the carets.</summary>
-    internal static void cgf(void* b, ParagraphProperties* properties, Caret* s, Caret* e)
+    internal static void textBlock_setParagraphProperties(void* b, ParagraphProperties* properties, Caret* s, Caret* e)
     {
         if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)properties, (IntPtr)s, (IntPtr)e); return; }
         KeyValuePair<IntPtr, int> source = s_paragraphs[(IntPtr)properties];
@@ -356,9 +356,9 @@ internal unsafe partial class Module1
         for (int i = block.ParagraphAt(Pos(s)); i <= block.ParagraphAt(Pos(e)); i++)
             block.Paragraphs[i] = from.Copy();
     }
-    internal static Justification cep(void* b, Caret* c) { if (null != Remote) return (Justification)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return (Justification)ParagraphAt(b, c).Justification; }
-    internal static LineSpacingType cer(void* b, Caret* c) { if (null != Remote) return (LineSpacingType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return (LineSpacingType)ParagraphAt(b, c).LineSpacingType; }
-    internal static double ceq(void* b, Caret* c) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return ParagraphAt(b, c).LineSpacing; }
+    internal static Justification textBlock_getJustification(void* b, Caret* c) { if (null != Remote) return (Justification)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return (Justification)ParagraphAt(b, c).Justification; }
+    internal static LineSpacingType textBlock_getLineSpacingType(void* b, Caret* c) { if (null != Remote) return (LineSpacingType)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return (LineSpacingType)ParagraphAt(b, c).LineSpacingType; }
+    internal static double textBlock_getLineSpacing(void* b, Caret* c) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)b, (IntPtr)c); return ParagraphAt(b, c).LineSpacing; }
 
     // ---- carets
     static Caret* NewCaret(void* b, Caret* buffer, int pos)

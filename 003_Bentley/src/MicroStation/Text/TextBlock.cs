@@ -202,7 +202,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgf(m_textBlock, paragraphProperties, ptrStart, ptrEnd);
+            Module1.textBlock_setParagraphProperties(m_textBlock, paragraphProperties, ptrStart, ptrEnd);
         }
 
         public unsafe void SetTextNodeProperties(Bentley.Ustn.Text.RunProperties* textNodeProperties)
@@ -257,7 +257,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgv(m_textBlock, (Bentley.Ustn.Text.LineSpacingType)iType, ptrStart, ptrEnd);
+            Module1.textBlock_setLineSpacingType(m_textBlock, (Bentley.Ustn.Text.LineSpacingType)iType, ptrStart, ptrEnd);
             if (pEnd == null)
             {
                 tempEnd = (Bentley.Ustn.Text.Caret*)Module1.@new(20);
@@ -301,7 +301,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgt(m_textBlock, overrideFromStyle, ptrStart, ptrEnd);
+            Module1.textBlock_setLineSpacingTypeOverride(m_textBlock, overrideFromStyle, ptrStart, ptrEnd);
         }
 
         public unsafe void SetLineSpacing(Caret pStart, Caret pEnd, double exactLineSpacing, bool overrideFromStyle)
@@ -352,7 +352,7 @@ namespace Bentley.MicroStation.Text
             {
                 pointerStart = pStart.m_pPointer;
             }
-            Module1.cgs(m_textBlock, exactLineSpacing, pointerStart, pointerEnd);
+            Module1.textBlock_setLineSpacing(m_textBlock, exactLineSpacing, pointerStart, pointerEnd);
 
             if (pEnd == null)
             {
@@ -398,7 +398,7 @@ namespace Bentley.MicroStation.Text
             {
                 pointerStart = pStart.m_pPointer;
             }
-            Module1.cgr(m_textBlock, overrideFromStyle, pointerStart, pointerEnd);
+            Module1.textBlock_setLineSpacingOverride(m_textBlock, overrideFromStyle, pointerStart, pointerEnd);
         }
 
         public unsafe void SetJustification(Caret pStart, Caret pEnd, Justification justification, bool overrideFromStyle)
@@ -449,7 +449,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgq(m_textBlock, (Bentley.Ustn.Text.Justification)justification, ptrStart, ptrEnd);
+            Module1.textBlock_setJustification(m_textBlock, (Bentley.Ustn.Text.Justification)justification, ptrStart, ptrEnd);
             if (pEnd == null)
             {
                 tempEnd = (Bentley.Ustn.Text.Caret*)Module1.@new(20);
@@ -493,7 +493,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgp(m_textBlock, overrideFromStyle, ptrStart, ptrEnd);
+            Module1.textBlock_setJustificationOverride(m_textBlock, overrideFromStyle, ptrStart, ptrEnd);
         }
         public unsafe void SetFullJustificationType(Caret pStart, Caret pEnd, FullJustificationType fullJustType, bool overrideFromStyle)
         {
@@ -542,7 +542,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgo(m_textBlock, (Bentley.Ustn.Text.FullJustificationType)fullJustType, ptrStart, ptrEnd);
+            Module1.textBlock_setFullJustificationType(m_textBlock, (Bentley.Ustn.Text.FullJustificationType)fullJustType, ptrStart, ptrEnd);
 
             if (pEnd == null)
             {
@@ -587,7 +587,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgn(m_textBlock, overrideFromStyle, ptrStart, ptrEnd);
+            Module1.textBlock_setFullJustificationOverride(m_textBlock, overrideFromStyle, ptrStart, ptrEnd);
         }
 
         public unsafe void SetIndentation(Caret pStart, Caret pEnd, double firstLineIndent, double paragraphIndent, int nTabStops, double* pTabStops)
@@ -638,7 +638,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgm(m_textBlock, firstLineIndent, paragraphIndent, nTabStops, pTabStops, ptrStart, ptrEnd);
+            Module1.textBlock_setIndentation(m_textBlock, firstLineIndent, paragraphIndent, nTabStops, pTabStops, ptrStart, ptrEnd);
         }
 
         public unsafe void SetCharacterSpacing(Caret pStart, Caret pEnd, double spacing, CharacterSpacingType characterSpacingType)
@@ -688,7 +688,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrStart = pStart.m_pPointer;
             }
-            Module1.cgl(m_textBlock, spacing, (Bentley.Ustn.Text.CharacterSpacingType)characterSpacingType, ptrStart, ptrEnd);
+            Module1.textBlock_setCharacterSpacing(m_textBlock, spacing, (Bentley.Ustn.Text.CharacterSpacingType)characterSpacingType, ptrStart, ptrEnd);
         }
 
         public unsafe void SetNodeJustification(Justification justification, bool overrideFromStyle)
@@ -1185,7 +1185,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrPointer = pointer.m_pPointer;
             }
-            return (Justification)Module1.cep(m_textBlock, ptrPointer);
+            return (Justification)Module1.textBlock_getJustification(m_textBlock, ptrPointer);
         }
 
 
@@ -1213,7 +1213,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrPointer = pPoitner.m_pPointer;
             }
-            return (LineSpacingType)Module1.cer(m_textBlock, ptrPointer);
+            return (LineSpacingType)Module1.textBlock_getLineSpacingType(m_textBlock, ptrPointer);
         }
 
 
@@ -1242,7 +1242,7 @@ namespace Bentley.MicroStation.Text
             {
                 ptrPointer = pointer.m_pPointer;
             }
-            return Module1.ceq(m_textBlock, ptrPointer);
+            return Module1.textBlock_getLineSpacing(m_textBlock, ptrPointer);
         }
 
 
