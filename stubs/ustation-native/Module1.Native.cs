@@ -561,7 +561,7 @@ internal partial class Module1
         }
         if (null != name)
             BeforeNewDesignFile(name);
-        var oldModel = (Bentley.DgnPlatform.DgnModelRef*)feb();
+        var oldModel = (Bentley.DgnPlatform.DgnModelRef*)activeDesign_getModel();
         if (null != s_activeFile)
             OnMasterFileChangingOrStop(null, (Bentley.DgnPlatform.DgnFile*)s_activeFileName, null != name);
         if (IntPtr.Zero != s_activeFileName)
@@ -572,7 +572,7 @@ internal partial class Module1
             return;
         RecordFileOpened(DesignFileHistory, name);
         OnMasterFileStart(null, (Bentley.DgnPlatform.DgnFile*)s_activeFileName);
-        var newModel = (Bentley.DgnPlatform.DgnModelRef*)feb();
+        var newModel = (Bentley.DgnPlatform.DgnModelRef*)activeDesign_getModel();
         OnModelRefPreActivate(null, newModel);
         OnModelRefActivate(null, newModel, oldModel);
         OnModelRefActivated(null, newModel, oldModel);

@@ -199,7 +199,7 @@ internal unsafe partial class Module1
         return info;
     }
     // the active model (handed over as a pointer to its name, null when no design file is open)
-    internal static Bentley.Ustn.DgnModelRef* erg() { return (Bentley.Ustn.DgnModelRef*)feb(); }
+    internal static Bentley.Ustn.DgnModelRef* erg() { return (Bentley.Ustn.DgnModelRef*)activeDesign_getModel(); }
     internal static Bentley.DgnPlatform.ModelInfo* exy(void* modelRef) { return s_modelInfo; }
     internal static int exv(Bentley.DgnPlatform.ModelInfo* info) { return info->linearFormat; }
     internal static int ext(Bentley.DgnPlatform.ModelInfo* info) { return info->linearPrecision; }

@@ -35,7 +35,7 @@ namespace Bentley.MstnPlatformNET
         static bool InViewUpdate_native() { return false; }
         public DgnModelRef GetActiveDgnModelRef()
         {
-            return DgnModelRef.GetModelRef((IntPtr)Module1.feb());
+            return DgnModelRef.GetModelRef((IntPtr)Module1.activeDesign_getModel());
         }
         static Bentley.DgnFile* GetActiveDgnFile_native() { return null == Module1.mdlDesign_getActiveFile() ? null : Module1.dgnFileObj_getActive(); }
         static bool IsDesignFileInitialized_native() { return null != Module1.mdlDesign_getActiveFile(); }

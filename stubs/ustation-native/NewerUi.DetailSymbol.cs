@@ -6,8 +6,8 @@ using System.Collections.Generic;
 
 internal unsafe partial class Module1
 {
-    /// <summary>The active model (a pointer to its name, as feb hands it over).</summary>
-    internal static IntPtr activeModelReference() { return (IntPtr)feb(); }
+    /// <summary>The active model (a pointer to its name, as activeDesign_getModel hands it over).</summary>
+    internal static IntPtr activeModelReference() { return (IntPtr)activeDesign_getModel(); }
 
     internal static uint mossSettings_getUInt32(ActiveUInt32Params id) { object v; return ActiveParams.TryGetValue(id, out v) ? (uint)v : 0; }
     internal static int mossSettings_getInt32(ActiveInt32Params id) { object v; return ActiveParams.TryGetValue(id, out v) ? (int)v : 0; }

@@ -28,10 +28,10 @@ internal partial class Module1
     /// <summary>The cloud project the active work set is connected to; null when none.</summary>
     internal static string s_connectedProjectGuid;
 
-    internal static unsafe Bentley.DgnPlatform.IViewManager* fdv() { return null; }
+    internal static unsafe Bentley.DgnPlatform.IViewManager* viewManager_getInstance() { return null; }
 
     /// <summary>The selected view's index; -1 when no view is on.</summary>
-    internal static unsafe int fdw(Bentley.DgnPlatform.IViewManager* viewManager) { return s_selectedView; }
+    internal static unsafe int viewManager_getSelectedViewIndex(Bentley.DgnPlatform.IViewManager* viewManager) { return s_selectedView; }
 
     internal static int mdlView_turnOn(int viewIndex)
     {
@@ -42,7 +42,7 @@ internal partial class Module1
     }
 
     /// <summary>Writes the selected view as an image file.</summary>
-    internal static void dst(string fileName)
+    internal static void selectedView_saveImage(string fileName)
     {
         using (var image = new Bitmap(320, 240))
         {
@@ -53,10 +53,10 @@ internal partial class Module1
     }
 
     /// <summary>The active design file (its name).</summary>
-    internal static unsafe void* fea() { return mdlDesign_getActiveFile(); }
+    internal static unsafe void* activeDesign_getFile() { return mdlDesign_getActiveFile(); }
 
     /// <summary>The active model (its name); a design file of the stand-in holds one model, "Default".</summary>
-    internal static unsafe void* feb()
+    internal static unsafe void* activeDesign_getModel()
     {
         if (null == mdlDesign_getActiveFile())
             return null;
@@ -65,8 +65,8 @@ internal partial class Module1
         return (void*)s_activeModelName;
     }
 
-    internal static unsafe void dsm(Bentley.MstnPlatformNET.Internal.IssueResolutionHUDMarker* marker, Bentley.MstnPlatformNET.Internal.DesignModelIssue issue) { }
+    internal static unsafe void issueMarker_update(Bentley.MstnPlatformNET.Internal.IssueResolutionHUDMarker* marker, Bentley.MstnPlatformNET.Internal.DesignModelIssue issue) { }
 
     /// <summary>Removes a work space event listener (the stand-in's work space manager raises no events).</summary>
-    internal static unsafe void ffp(Bentley.MstnPlatform.WorkSpaceManager* manager, Bentley.MstnPlatform.IWorkSpaceEventListener* listener) { }
+    internal static unsafe void workSpaceManager_removeListener(Bentley.MstnPlatform.WorkSpaceManager* manager, Bentley.MstnPlatform.IWorkSpaceEventListener* listener) { }
 }

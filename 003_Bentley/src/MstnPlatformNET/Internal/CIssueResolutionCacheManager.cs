@@ -146,40 +146,40 @@ namespace Bentley.MstnPlatformNET.Internal
         }
 
         /// <summary>
-        /// Returns the index from fdw(fdv()); if it is negative, view 0 is turned on and the lookup
+        /// Returns the index from viewManager_getSelectedViewIndex(viewManager_getInstance()); if it is negative, view 0 is turned on and the lookup
         /// runs once more, and that second result is returned even if it is still negative.
         /// </summary>
         public static unsafe int GetSelectedView()
         {
-            int viewIndex = global::Module1.fdw(global::Module1.fdv());
+            int viewIndex = global::Module1.viewManager_getSelectedViewIndex(global::Module1.viewManager_getInstance());
             if (viewIndex < 0)
             {
                 global::Module1.mdlView_turnOn(0);
-                viewIndex = global::Module1.fdw(global::Module1.fdv());
+                viewIndex = global::Module1.viewManager_getSelectedViewIndex(global::Module1.viewManager_getInstance());
             }
             return viewIndex;
         }
 
         /// <summary>
-        /// Passes fileName to dst and returns true whatever dst did.
+        /// Passes fileName to selectedView_saveImage and returns true whatever selectedView_saveImage did.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public bool CaptureActiveView(string fileName)
         {
-            global::Module1.dst(fileName);
+            global::Module1.selectedView_saveImage(fileName);
             GC.KeepAlive(this);
             return true;
         }
 
         /// <summary>
         /// Overwrites both ref arguments and ignores their incoming values. The model comes from
-        /// the pointer that feb returns and the file from the pointer that fea returns.
+        /// the pointer that activeDesign_getModel returns and the file from the pointer that activeDesign_getFile returns.
         /// </summary>
         public unsafe void GetActiveDgnModelInfo(ref string fileName, ref string modelName)
         {
-            DgnModel model = DgnModelRef.GetModelRef((IntPtr)global::Module1.feb()).GetDgnModel();
+            DgnModel model = DgnModelRef.GetModelRef((IntPtr)global::Module1.activeDesign_getModel()).GetDgnModel();
             modelName = model.ModelName;
-            Bentley.DgnPlatformNET.DgnFile file = Bentley.DgnPlatformNET.DgnFile.GetDgnFile((IntPtr)global::Module1.fea());
+            Bentley.DgnPlatformNET.DgnFile file = Bentley.DgnPlatformNET.DgnFile.GetDgnFile((IntPtr)global::Module1.activeDesign_getFile());
             fileName = file.GetFileName();
             GC.KeepAlive(this);
         }
@@ -468,7 +468,7 @@ namespace Bentley.MstnPlatformNET.Internal
 
         /// <summary>
         /// Refreshes the native marker for one issue by handing the marker pointer and the issue to
-        /// dsm. Nothing happens when there is no marker map or the stored pointer is zero. The
+        /// issueMarker_update. Nothing happens when there is no marker map or the stored pointer is zero. The
         /// InstanceId must already be a key, because otherwise the dictionary indexer throws
         /// KeyNotFoundException.
         /// </summary>
@@ -485,7 +485,7 @@ namespace Bentley.MstnPlatformNET.Internal
             }
             else
             {
-                global::Module1.dsm((IssueResolutionHUDMarker*)ptr.ToPointer(), (DesignModelIssue)designModelIssues);
+                global::Module1.issueMarker_update((IssueResolutionHUDMarker*)ptr.ToPointer(), (DesignModelIssue)designModelIssues);
                 GC.KeepAlive((object)this);
             }
         }
@@ -572,14 +572,14 @@ namespace Bentley.MstnPlatformNET.Internal
         }
 
         /// <summary>
-        /// The listener pointer has to be valid when it is passed to ffp, which is why delete comes
+        /// The listener pointer has to be valid when it is passed to workSpaceManager_removeListener, which is why delete comes
         /// after that call.
         /// </summary>
         private unsafe void ReleaseResources()
         {
             if (m_connectApi != null)
                 ((IDisposable)m_connectApi).Dispose();
-            global::Module1.ffp(global::Module1.ffw(), (Bentley.MstnPlatform.IWorkSpaceEventListener*)m_workSetEventHandler);
+            global::Module1.workSpaceManager_removeListener(global::Module1.ffw(), (Bentley.MstnPlatform.IWorkSpaceEventListener*)m_workSetEventHandler);
             global::Module1.delete((void*)m_workSetEventHandler, 8ul);
             GC.KeepAlive((object)this);
         }
