@@ -98,7 +98,7 @@ internal static unsafe class Mdlcadwsp
     }
     internal static bool mdlDgnLib_isActiveWorkSetNoWorkSet(Bentley.DgnPlatform.DgnWorkSet* workSet)
     {
-        return null == workSet || new string((char*)workSet) == new string(Module1.fph());
+        return null == workSet || new string((char*)workSet) == new string(Module1.workSpaceManager_getNoWorkSetName());
     }
     internal static bool mdlDgnLib_isWorkSetAssociatedWithCONNECTProject(Bentley.DgnPlatform.DgnWorkSet* workSet)
     {

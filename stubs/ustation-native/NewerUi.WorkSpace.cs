@@ -39,19 +39,19 @@ internal partial class Module1
     /// <summary>The work spaces read per configuration folder, until the collection is cleared.</summary>
     internal static readonly Dictionary<string, List<DgnPlatformNET.DgnWorkSpace>> s_workSpaces = new Dictionary<string, List<DgnPlatformNET.DgnWorkSpace>>();
 
-    internal static unsafe WorkSpaceManager* ffw()
+    internal static unsafe WorkSpaceManager* workSpaceManager_getInstance()
     {
         if (null == s_workSpaceManager)
             s_workSpaceManager = (WorkSpaceManager*)@new(1);
         return s_workSpaceManager;
     }
 
-    internal static unsafe int fps(WorkSpaceManager* mgr) { return s_configurationSource; }
-    internal static unsafe bool fpr(WorkSpaceManager* mgr) { return s_changingWorkSets; }
-    internal static bool fpg() { return s_noWorkSetAllowed; }
-    internal static unsafe void fpc(WorkSpaceManager* mgr) { s_workSpaces.Clear(); }
+    internal static unsafe int workSpaceManager_getConfigurationSource(WorkSpaceManager* mgr) { return s_configurationSource; }
+    internal static unsafe bool workSpaceManager_isChangingWorkSets(WorkSpaceManager* mgr) { return s_changingWorkSets; }
+    internal static bool workSpaceManager_isNoWorkSetAllowed() { return s_noWorkSetAllowed; }
+    internal static unsafe void workSpaceManager_clearWorkSpaces(WorkSpaceManager* mgr) { s_workSpaces.Clear(); }
 
-    internal static unsafe char* fph()
+    internal static unsafe char* workSpaceManager_getNoWorkSetName()
     {
         if (IntPtr.Zero == s_noWorkSetName)
             s_noWorkSetName = Marshal.StringToHGlobalUni("(none)");
@@ -96,17 +96,17 @@ internal partial class Module1
         };
     }
 
-    internal static unsafe WorkSetMacrosAccessor* fpb(WorkSetMacrosAccessor* allocated, Bentley.DgnPlatform.DgnWorkSet* ws)
+    internal static unsafe WorkSetMacrosAccessor* workSetMacrosAccessor_construct(WorkSetMacrosAccessor* allocated, Bentley.DgnPlatform.DgnWorkSet* ws)
     {
         return (WorkSetMacrosAccessor*)NewAccessor(allocated, WorkSetMacros(DgnPlatformNET.DgnWorkSetBase.FromNative<DgnPlatformNET.DgnWorkSet>((IntPtr)ws)));
     }
 
-    internal static unsafe iTwinWorkSetMacrosAccessor* foy(iTwinWorkSetMacrosAccessor* allocated, Bentley.DgnPlatform.DgnWorkSet* ws)
+    internal static unsafe iTwinWorkSetMacrosAccessor* iTwinWorkSetMacrosAccessor_construct(iTwinWorkSetMacrosAccessor* allocated, Bentley.DgnPlatform.DgnWorkSet* ws)
     {
         return (iTwinWorkSetMacrosAccessor*)NewAccessor(allocated, WorkSetMacros(DgnPlatformNET.DgnWorkSetBase.FromNative<DgnPlatformNET.DgnWorkSet>((IntPtr)ws)));
     }
 
-    internal static unsafe WorkSpaceMacrosAccessor* fox(WorkSpaceMacrosAccessor* allocated, Bentley.DgnPlatform.DgnWorkSpace* ws)
+    internal static unsafe WorkSpaceMacrosAccessor* workSpaceMacrosAccessor_construct(WorkSpaceMacrosAccessor* allocated, Bentley.DgnPlatform.DgnWorkSpace* ws)
     {
         DgnPlatformNET.DgnWorkSpace space = DgnPlatformNET.DgnWorkSetBase.FromNative<DgnPlatformNET.DgnWorkSpace>((IntPtr)ws);
         return (WorkSpaceMacrosAccessor*)NewAccessor(allocated, new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -127,11 +127,11 @@ internal partial class Module1
     }
 
     /// <summary>Destructor of an accessor (its memory stays with the caller).</summary>
-    internal static unsafe void foz(NonActiveMacrosAccessor* accessor) { s_accessorMacros.Remove((IntPtr)accessor); }
+    internal static unsafe void nonActiveMacrosAccessor_destruct(NonActiveMacrosAccessor* accessor) { s_accessorMacros.Remove((IntPtr)accessor); }
 
     /// <summary>Deleting destructors: flag 1 also frees the memory.</summary>
-    internal static unsafe void duc(WorkSetMacrosAccessor* accessor, uint flags) { DeleteAccessor(accessor, flags); }
-    internal static unsafe void dud(iTwinWorkSetMacrosAccessor* accessor, uint flags) { DeleteAccessor(accessor, flags); }
+    internal static unsafe void workSetMacrosAccessor_destroy(WorkSetMacrosAccessor* accessor, uint flags) { DeleteAccessor(accessor, flags); }
+    internal static unsafe void iTwinWorkSetMacrosAccessor_destroy(iTwinWorkSetMacrosAccessor* accessor, uint flags) { DeleteAccessor(accessor, flags); }
 
     static unsafe void DeleteAccessor(void* accessor, uint flags)
     {
@@ -141,10 +141,10 @@ internal partial class Module1
     }
 
     // ---- builder options and strategies
-    internal static unsafe void due(IWorkSetBuilderOptions* options) { }
-    internal static unsafe void fon(WorkSetClonerOptions* options, bool copyDirectoryOnly) { options->copyDirectoryOnly = copyDirectoryOnly; }
+    internal static unsafe void workSetBuilderOptions_destruct(IWorkSetBuilderOptions* options) { }
+    internal static unsafe void workSetClonerOptions_setCopyDirectoryOnly(WorkSetClonerOptions* options, bool copyDirectoryOnly) { options->copyDirectoryOnly = copyDirectoryOnly; }
 
-    internal static unsafe MSWorkSetBuilderStrategyManager* fok(MSWorkSetBuilderStrategyManager* allocated, MSWorkSetBuilderStrategyBase* strategy)
+    internal static unsafe MSWorkSetBuilderStrategyManager* workSetBuilderStrategyManager_construct(MSWorkSetBuilderStrategyManager* allocated, MSWorkSetBuilderStrategyBase* strategy)
     {
         allocated->strategy = strategy;
         return allocated;

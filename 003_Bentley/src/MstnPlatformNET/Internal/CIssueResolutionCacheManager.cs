@@ -579,7 +579,7 @@ namespace Bentley.MstnPlatformNET.Internal
         {
             if (m_connectApi != null)
                 ((IDisposable)m_connectApi).Dispose();
-            global::Module1.workSpaceManager_removeListener(global::Module1.ffw(), (Bentley.MstnPlatform.IWorkSpaceEventListener*)m_workSetEventHandler);
+            global::Module1.workSpaceManager_removeListener(global::Module1.workSpaceManager_getInstance(), (Bentley.MstnPlatform.IWorkSpaceEventListener*)m_workSetEventHandler);
             global::Module1.delete((void*)m_workSetEventHandler, 8ul);
             GC.KeepAlive((object)this);
         }

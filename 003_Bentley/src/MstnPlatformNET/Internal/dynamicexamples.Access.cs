@@ -40,7 +40,7 @@ namespace Bentley.MstnPlatformNET.Internal
             Bentley.MstnPlatform.NonActiveConfigurationMacrosAccessor* theNative;
             if (null != (theNative = m_native))
                 {
-                Module1.foz ((Bentley.MstnPlatform.NonActiveMacrosAccessor*)theNative);
+                Module1.nonActiveMacrosAccessor_destruct ((Bentley.MstnPlatform.NonActiveMacrosAccessor*)theNative);
                 Module1.delete ((void*)theNative, 80ul);
                 m_native = null;
                 }

@@ -122,7 +122,7 @@ namespace Bentley.MstnPlatformNET.Internal
 
     /// <summary>
     /// Static entry points to the session's workspace state; most members pass the result of
-    /// Module1.ffw to another Module1 routine and return what that routine answers.
+    /// Module1.workSpaceManager_getInstance to another Module1 routine and return what that routine answers.
     /// </summary>
     public static partial class WorkSpaceManager
         {
@@ -135,7 +135,7 @@ namespace Bentley.MstnPlatformNET.Internal
                 {
                 // The native result is cast straight to ConfigurationSource, so the managed and
                 // native enums must keep the same numeric value for each mode.
-                return (ConfigurationSource)Module1.fps (Module1.ffw ());
+                return (ConfigurationSource)Module1.workSpaceManager_getConfigurationSource (Module1.workSpaceManager_getInstance ());
                 }
             }
 
@@ -146,21 +146,21 @@ namespace Bentley.MstnPlatformNET.Internal
             {
             get
                 {
-                return Module1.fpr (Module1.ffw ());
+                return Module1.workSpaceManager_isChangingWorkSets (Module1.workSpaceManager_getInstance ());
                 }
             }
 
         /// <summary>
         /// The translated "none" string identifying that there are no worksets in the cached DgnWorkSetCollection associated with the application. .
         /// </summary>
-        unsafe public static string NoWorkSetName { get { return new string (Module1.fph ()); } }
+        unsafe public static string NoWorkSetName { get { return new string (Module1.workSpaceManager_getNoWorkSetName ()); } }
 
         /// <summary>
         /// Determine if the connect configuration includes the no workset allowed flag.
         /// </summary>
         public static bool IsNoWorkSetAllowed ()
             {
-            return Module1.fpg ();
+            return Module1.workSpaceManager_isNoWorkSetAllowed ();
             }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace Bentley.MstnPlatformNET.Internal
         /// </summary>
         unsafe public static void ClearWorkspaceCollection ()
             {
-            Module1.fpc (Module1.ffw ());
+            Module1.workSpaceManager_clearWorkSpaces (Module1.workSpaceManager_getInstance ());
             }
         }
     /// <summary>
@@ -190,9 +190,9 @@ namespace Bentley.MstnPlatformNET.Internal
             // instead of freeing the same object twice.
             if (null != (theNative = m_native))
                 {
-                // Released with a single Module1.duc call that takes the flag 1u, whereas
-                // WorkSpaceMacrosAccessor calls Module1.foz and then delete as separate steps.
-                Module1.duc (theNative, 1u);
+                // Released with a single Module1.workSetMacrosAccessor_destroy call that takes the flag 1u, whereas
+                // WorkSpaceMacrosAccessor calls Module1.nonActiveMacrosAccessor_destruct and then delete as separate steps.
+                Module1.workSetMacrosAccessor_destroy (theNative, 1u);
                 m_native = null;
                 }
             }
@@ -205,7 +205,7 @@ namespace Bentley.MstnPlatformNET.Internal
         /// <param name="ws">A valid DgnWorkSet that will be accessed as if it were an active DgnWorkSetCollection<DgnWorkSet></param>
         unsafe public WorkSetMacrosAccessor (DgnWorkSet ws)
             {
-            // Raw memory is allocated first and then initialised by Module1.fpb; the size 88 must
+            // Raw memory is allocated first and then initialised by Module1.workSetMacrosAccessor_construct; the size 88 must
             // stay equal to the size passed to delete in the failure path.
             Bentley.MstnPlatform.WorkSetMacrosAccessor* allocated = (Bentley.MstnPlatform.WorkSetMacrosAccessor*)Module1.@new (88ul);
             bool constructed = false;
@@ -213,12 +213,12 @@ namespace Bentley.MstnPlatformNET.Internal
                 {
                 // ws must be non-null, because its NativeObject is read before any check; a null
                 // allocation leaves m_native null rather than throwing.
-                m_native = (null != allocated) ? Module1.fpb (allocated,(Bentley.DgnPlatform.DgnWorkSet*)ws.NativeObject.ToPointer()) : null;
+                m_native = (null != allocated) ? Module1.workSetMacrosAccessor_construct (allocated,(Bentley.DgnPlatform.DgnWorkSet*)ws.NativeObject.ToPointer()) : null;
                 constructed = true;
                 }
             finally
                 {
-                // constructed is still false only when Module1.fpb threw, and in that case the raw
+                // constructed is still false only when Module1.workSetMacrosAccessor_construct threw, and in that case the raw
                 // block is released so it does not leak; on success, m_native owns the block.
                 if (!constructed)
                     Module1.delete ((void*)allocated, 88ul);
@@ -263,9 +263,9 @@ namespace Bentley.MstnPlatformNET.Internal
             Bentley.MstnPlatform.iTwinWorkSetMacrosAccessor* theNative;
             if (null != (theNative = m_native))
                 {
-                // Released with one Module1.dud call that takes 1u; the field is then cleared so
+                // Released with one Module1.iTwinWorkSetMacrosAccessor_destroy call that takes 1u; the field is then cleared so
                 // later calls skip the release.
-                Module1.dud (theNative, 1u);
+                Module1.iTwinWorkSetMacrosAccessor_destroy (theNative, 1u);
                 m_native = null;
                 }
             }
@@ -277,14 +277,14 @@ namespace Bentley.MstnPlatformNET.Internal
         unsafe public iTwinWorkSetMacrosAccessor (DgnWorkSet ws)
             {
             // Follows the same allocate-then-initialise pattern as WorkSetMacrosAccessor, here
-            // with Module1.foy and the size 88 in both the allocation and the failure-path delete.
+            // with Module1.iTwinWorkSetMacrosAccessor_construct and the size 88 in both the allocation and the failure-path delete.
             Bentley.MstnPlatform.iTwinWorkSetMacrosAccessor* allocated = (Bentley.MstnPlatform.iTwinWorkSetMacrosAccessor*)Module1.@new (88ul);
             bool constructed = false;
             try
                 {
                 // ws must be non-null, because its native workset pointer is passed to
-                // Module1.foy.
-                m_native = (null != allocated) ? Module1.foy (allocated,(Bentley.DgnPlatform.DgnWorkSet*)ws.NativeObject.ToPointer()) : null;
+                // Module1.iTwinWorkSetMacrosAccessor_construct.
+                m_native = (null != allocated) ? Module1.iTwinWorkSetMacrosAccessor_construct (allocated,(Bentley.DgnPlatform.DgnWorkSet*)ws.NativeObject.ToPointer()) : null;
                 constructed = true;
                 }
             finally
@@ -326,9 +326,9 @@ namespace Bentley.MstnPlatformNET.Internal
             if (null != (theNative = m_native))
                 {
                 Bentley.MstnPlatform.WorkSpaceMacrosAccessor* delArg1 = theNative;
-                // Module1.foz receives the pointer viewed as a NonActiveMacrosAccessor and runs
+                // Module1.nonActiveMacrosAccessor_destruct receives the pointer viewed as a NonActiveMacrosAccessor and runs
                 // before delete, because the memory cannot be used once it is released.
-                Module1.foz ((Bentley.MstnPlatform.NonActiveMacrosAccessor*)delArg1);
+                Module1.nonActiveMacrosAccessor_destruct ((Bentley.MstnPlatform.NonActiveMacrosAccessor*)delArg1);
                 // This size must match the 80 used in the constructor.
                 Module1.delete ((void*)delArg1, 80ul);
                 m_native = null;
@@ -347,10 +347,10 @@ namespace Bentley.MstnPlatformNET.Internal
             bool constructed = false;
             try
                 {
-                // ws must be non-null. Module1.fox initialises the fresh block from the
+                // ws must be non-null. Module1.workSpaceMacrosAccessor_construct initialises the fresh block from the
                 // workspace's native pointer, and if it throws, control passes to the finally
                 // below.
-                m_native = (null != allocated) ? Module1.fox (allocated,(Bentley.DgnPlatform.DgnWorkSpace*)ws.NativeObject.ToPointer()) : null;
+                m_native = (null != allocated) ? Module1.workSpaceMacrosAccessor_construct (allocated,(Bentley.DgnPlatform.DgnWorkSpace*)ws.NativeObject.ToPointer()) : null;
                 constructed = true;
                 }
             finally
@@ -427,9 +427,9 @@ namespace Bentley.MstnPlatformNET.Internal
             Bentley.MstnPlatform.IWorkSetBuilderOptions* theNative;
             if (null != (theNative = m_native))
                 {
-                // Module1.due runs on the object before its memory is released with the size 48,
+                // Module1.workSetBuilderOptions_destruct runs on the object before its memory is released with the size 48,
                 // so it never works on a freed block.
-                Module1.due (theNative);
+                Module1.workSetBuilderOptions_destruct (theNative);
                 Module1.delete ((void*)theNative, 48ul);
                 m_native = null;
                 }
@@ -509,7 +509,7 @@ namespace Bentley.MstnPlatformNET.Internal
                 // m_native is treated as the more specific WorkSetClonerOptions, so it must be
                 // non-null and point to one before this setter is used; the property has no
                 // getter.
-                Module1.fon ((Bentley.MstnPlatform.WorkSetClonerOptions*)m_native, value);
+                Module1.workSetClonerOptions_setCopyDirectoryOnly ((Bentley.MstnPlatform.WorkSetClonerOptions*)m_native, value);
                 System.GC.KeepAlive (this);
                 }
             }
@@ -649,7 +649,7 @@ namespace Bentley.MstnPlatformNET.Internal
         /// <param name="workSetBuilder">The strategy to use.</param>
         unsafe public MSWorkSetBuilderStrategyManager (MSWorkSetBuilderStrategyBase workSetBuilder)
             {
-            // Allocates a block of size 8, which Module1.fok then initialises from the strategy;
+            // Allocates a block of size 8, which Module1.workSetBuilderStrategyManager_construct then initialises from the strategy;
             // the failure path deletes with the same size.
             Bentley.MstnPlatform.MSWorkSetBuilderStrategyManager* allocated = (Bentley.MstnPlatform.MSWorkSetBuilderStrategyManager*)Module1.@new (8ul);
             bool constructed = false;
@@ -657,8 +657,8 @@ namespace Bentley.MstnPlatformNET.Internal
                 {
                 // workSetBuilder must be non-null, because its NativeObject is read before any
                 // check; a strategy whose GetNative returns null passes a null pointer on to
-                // Module1.fok.
-                m_native = (null != allocated) ? Module1.fok (allocated,(Bentley.MstnPlatform.MSWorkSetBuilderStrategyBase*)workSetBuilder.NativeObject.ToPointer()) : null;
+                // Module1.workSetBuilderStrategyManager_construct.
+                m_native = (null != allocated) ? Module1.workSetBuilderStrategyManager_construct (allocated,(Bentley.MstnPlatform.MSWorkSetBuilderStrategyBase*)workSetBuilder.NativeObject.ToPointer()) : null;
                 constructed = true;
                 }
             finally
