@@ -374,10 +374,10 @@ internal static unsafe partial class RefUtil
 internal unsafe partial class Module1
 {
     // ---- authorized assembly lists (the stand-in host authorizes none)
-    internal static uint fdj(Bentley.Bstdcxx.NativeRecord86* list) { return 0; }
-    internal static void* fdj(Bentley.Bstdcxx.NativeRecord86* list, uint index) { return null; }
-    internal static bool fdp(void* entry) { return false; }
-    internal static bool fds(void* entry) { return false; }
-    internal static byte* fdo(void* entry) { return null; }
-    internal static sbyte* fdt(void* entry) { return null; }
+    internal static uint authorizedAssemblies_entries(Bentley.Bstdcxx.NativeRecord86* list) { return 0; }
+    internal static void* authorizedAssemblies_entries(Bentley.Bstdcxx.NativeRecord86* list, uint index) { return null; }
+    internal static bool authorizedAssembly_isByPublicKeyToken(void* entry) { return false; }
+    internal static bool authorizedAssembly_isByAssemblyName(void* entry) { return false; }
+    internal static byte* authorizedAssembly_getPublicKeyToken(void* entry) { return null; }
+    internal static sbyte* authorizedAssembly_getAssemblyName(void* entry) { return null; }
 }

@@ -39,7 +39,7 @@ namespace Bentley.MstnPlatformNET
         unsafe static string[] GetAuthorizedPublicKeyTokens (NativeRecord86* authorizedNames, int numAuthorizedPublicKeyTokens)
             {
             // The array is sized from the caller's count, not from the scan. If fewer entries pass
-            // the Module1.fdp test, the trailing slots stay null; if more pass, the write to
+            // the Module1.authorizedAssembly_isByPublicKeyToken test, the trailing slots stay null; if more pass, the write to
             // pubTokens throws IndexOutOfRangeException.
             string[] pubTokens = new string[numAuthorizedPublicKeyTokens];
 
@@ -47,11 +47,11 @@ namespace Bentley.MstnPlatformNET
             uint i = 0;
             // i indexes every native entry while j counts only the kept ones, so the output has no
             // gaps.
-            for (; i < Module1.fdj(authorizedNames); i++)
+            for (; i < Module1.authorizedAssemblies_entries(authorizedNames); i++)
                 {
-                if (Module1.fdp(Module1.fdj(authorizedNames, i)))
+                if (Module1.authorizedAssembly_isByPublicKeyToken(Module1.authorizedAssemblies_entries(authorizedNames, i)))
                     {
-                    string publicKeyToken = PublicKeyTokenToHexString (Module1.fdo(Module1.fdj(authorizedNames, i)));
+                    string publicKeyToken = PublicKeyTokenToHexString (Module1.authorizedAssembly_getPublicKeyToken(Module1.authorizedAssemblies_entries(authorizedNames, i)));
                     pubTokens[j] = publicKeyToken;
                     j++;
                     }
@@ -72,17 +72,17 @@ namespace Bentley.MstnPlatformNET
         unsafe static ParsedAssemblyName[] GetAuthorizedAssemblyNames (NativeRecord86* authorizedNames, int numAuthorizedAssemblyNames)
             {
             // The same sizing rule as GetAuthorizedPublicKeyTokens applies: the count must equal
-            // the number of entries that pass the Module1.fds test.
+            // the number of entries that pass the Module1.authorizedAssembly_isByAssemblyName test.
             ParsedAssemblyName[] asmNames = new ParsedAssemblyName[numAuthorizedAssemblyNames];
 
             int j = 0;
             uint i = 0;
-            for (; i < Module1.fdj(authorizedNames); i++)
+            for (; i < Module1.authorizedAssemblies_entries(authorizedNames); i++)
                 {
-                if (Module1.fds(Module1.fdj(authorizedNames, i)))
+                if (Module1.authorizedAssembly_isByAssemblyName(Module1.authorizedAssemblies_entries(authorizedNames, i)))
                     {
-                    string pubKeyToken     = PublicKeyTokenToHexString (Module1.fdo(Module1.fdj(authorizedNames, i)));
-                    string fullAssemblyName = new string (Module1.fdt(Module1.fdj(authorizedNames, i)));
+                    string pubKeyToken     = PublicKeyTokenToHexString (Module1.authorizedAssembly_getPublicKeyToken(Module1.authorizedAssemblies_entries(authorizedNames, i)));
+                    string fullAssemblyName = new string (Module1.authorizedAssembly_getAssemblyName(Module1.authorizedAssemblies_entries(authorizedNames, i)));
                     // The token is appended to the name text before parsing. Example: name text
                     // "Foo, Culture=neutral" with token "abcd" is parsed from "Foo,
                     // Culture=neutral, PublicKeyToken=abcd".
