@@ -29,7 +29,7 @@ internal unsafe partial class Module1
     static readonly HashSet<uint> s_disabledCapabilities = new HashSet<uint>();
 
     // ---- session
-    internal static void* blf() { if (null != Remote) return (void*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod()); return s_activeDgnFile; }
+    internal static void* session_getActiveDgnFile() { if (null != Remote) return (void*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod()); return s_activeDgnFile; }
     internal static int mdlSystem_compressDgnFile() { return 0; }
     internal static int mdlSystem_closeDesignFile()
     {

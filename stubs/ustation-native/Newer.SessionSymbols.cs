@@ -227,7 +227,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// always; every other item when the file has a history (key-in "history commit NOTE").</summary>
         static unsafe bool maintainDesignHistoryUtilitiesOnPulldownMenu(int item)
         {
-            return null != global::Module1.mdlDesign_getActiveFile() && (1 == item || global::Module1.bnq(global::Module1.dgnFileObj_getActive()));
+            return null != global::Module1.mdlDesign_getActiveFile() && (1 == item || global::Module1.designHistory_exists(global::Module1.dgnFileObj_getActive()));
         }
     }
 }

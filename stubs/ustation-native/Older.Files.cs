@@ -102,20 +102,20 @@ internal unsafe partial class Module1
     }
     /// <summary>The number of the file's last revision, or null when the file has no history.</summary>
     internal static string DesignHistoryRevision(void* file) { if (null != Remote) return (string)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)file); List<Revision> revisions = History(file); return null == revisions ? null : revisions[revisions.Count - 1].Number; }
-    internal static bool bnq(void* dgnFile) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)dgnFile); return null != History(dgnFile); }
+    internal static bool designHistory_exists(void* dgnFile) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)dgnFile); return null != History(dgnFile); }
     /// <summary>Reads the file's revisions into the vector (in place).</summary>
-    internal static RevisionInfoVector* bnp(void* memory, void* dgnFile)
+    internal static RevisionInfoVector* revisionInfoVector_construct(void* memory, void* dgnFile)
     {
         if (null != Remote) return (RevisionInfoVector*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)memory, (IntPtr)dgnFile);
         s_revisionVectors[(IntPtr)memory] = new List<Revision>(History(dgnFile) ?? new List<Revision>());
         return (RevisionInfoVector*)memory;
     }
     static Revision RevisionAt(void* vector, int index) { return s_revisionVectors[(IntPtr)vector][index]; }
-    internal static char* bnl(void* vector, int index) { if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Author); }
-    internal static char* bnk(void* vector, int index) { if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Note); }
+    internal static char* revisionInfoVector_getAuthor(void* vector, int index) { if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Author); }
+    internal static char* revisionInfoVector_getNote(void* vector, int index) { if (null != Remote) return (char*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return (char*)Marshal.StringToHGlobalUni(RevisionAt(vector, index).Note); }
     /// <summary>The revision's time in milliseconds since 1970 (UTC).</summary>
-    internal static double bnj(void* vector, int index) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return RevisionAt(vector, index).Time; }
-    internal static int bno(void* vector) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector); return s_revisionVectors[(IntPtr)vector].Count; }
+    internal static double revisionInfoVector_getTime(void* vector, int index) { if (null != Remote) return (double)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector, index); return RevisionAt(vector, index).Time; }
+    internal static int revisionInfoVector_getCount(void* vector) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)vector); return s_revisionVectors[(IntPtr)vector].Count; }
 
     // ---- file history: design files opened, newest first
     const uint DesignFileHistory = 0xffffff9b;

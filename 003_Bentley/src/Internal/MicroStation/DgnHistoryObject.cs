@@ -12,7 +12,7 @@ namespace Bentley.Internal.MicroStation
         private unsafe void Initialize(Bentley.DgnFile* dgnFileObj)
         {
             this.m_revisionInfoVector = null;
-            if (Module1.bnq(dgnFileObj))
+            if (Module1.designHistory_exists(dgnFileObj))
             {
                 RevisionInfoVector* memory = (RevisionInfoVector*) Module1.@new(4);
                 RevisionInfoVector* vector = null;
@@ -21,7 +21,7 @@ namespace Bentley.Internal.MicroStation
                 {
                     if (memory != null)
                     {
-                        vector = Module1.bnp(memory, dgnFileObj);
+                        vector = Module1.revisionInfoVector_construct(memory, dgnFileObj);
                     }
                     constructed = true;
                 }
@@ -59,7 +59,7 @@ namespace Bentley.Internal.MicroStation
         {
             if ((null != this.m_revisionInfoVector) && ((indexIn >= 0) && (indexIn < this.DesignHistoryRevisionCount)))
             {
-                return new string(Module1.bnl(this.m_revisionInfoVector, indexIn));
+                return new string(Module1.revisionInfoVector_getAuthor(this.m_revisionInfoVector, indexIn));
             }
             throw new Bentley.MicroStation.Exceptions.IndexOutOfRangeException("Index to DesignHistoryObject is out of range.");
         }
@@ -69,7 +69,7 @@ namespace Bentley.Internal.MicroStation
         {
             if ((null != this.m_revisionInfoVector) && ((indexIn >= 0) && (indexIn < this.DesignHistoryRevisionCount)))
             {
-                return new string(Module1.bnk(this.m_revisionInfoVector, indexIn));
+                return new string(Module1.revisionInfoVector_getNote(this.m_revisionInfoVector, indexIn));
             }
             throw new Bentley.MicroStation.Exceptions.IndexOutOfRangeException("Index to DesignHistoryObject is out of range.");
         }
@@ -83,7 +83,7 @@ namespace Bentley.Internal.MicroStation
                 {
                     DateTime time = new DateTime(0x7b2, 1, 1, 0, 0, 0, 0);
                     DateTime time2 = time;
-                    return time2.AddMilliseconds(Module1.bnj(this.m_revisionInfoVector, indexIn));
+                    return time2.AddMilliseconds(Module1.revisionInfoVector_getTime(this.m_revisionInfoVector, indexIn));
                 }
                 throw new Bentley.MicroStation.Exceptions.IndexOutOfRangeException("Index to DesignHistoryObject is out of range.");
             }

@@ -119,7 +119,7 @@ namespace Bentley.Internal.MicroStation
     {
         public unsafe int DesignHistoryRevisionCount
         {
-            get { return null == m_revisionInfoVector ? 0 : Module1.bno(m_revisionInfoVector); }
+            get { return null == m_revisionInfoVector ? 0 : Module1.revisionInfoVector_getCount(m_revisionInfoVector); }
         }
     }
 

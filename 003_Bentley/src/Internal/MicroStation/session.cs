@@ -95,7 +95,7 @@ namespace Bentley.Internal.MicroStation
         {
             unsafe
             {
-                DgnFile* activeDgnFile = (DgnFile*)blf();
+                DgnFile* activeDgnFile = (DgnFile*)session_getActiveDgnFile();
                 if (null == activeDgnFile)
                 {
                     return String.Empty;
@@ -124,7 +124,7 @@ namespace Bentley.Internal.MicroStation
         {
             get
             {
-                IElementRef* cache = dgnCache_findElemByFilePos(mdlModelRef_getCache(msDgnFile_getFirstModelRef((DgnFile*)blf())), 0u, 0);
+                IElementRef* cache = dgnCache_findElemByFilePos(mdlModelRef_getCache(msDgnFile_getFirstModelRef((DgnFile*)session_getActiveDgnFile())), 0u, 0);
                 if (null == cache)
                 {
                     return 0;
