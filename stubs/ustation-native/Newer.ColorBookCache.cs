@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's native core: opening one of the host's colour books by name (its entries
-// then read as the older generation's colour book functions read them: bma, ColorBook_entry, blz).
+// then read as the older generation's colour book functions read them: colorBook_getEntryCount, ColorBook_entry, colorBook_destroy).
 using System;
 using System.Runtime.InteropServices;
 

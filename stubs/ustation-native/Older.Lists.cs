@@ -68,7 +68,7 @@ internal unsafe partial class Module1
     };
     static readonly Dictionary<IntPtr, IntPtr> s_colorBookLists = new Dictionary<IntPtr, IntPtr>();
     static readonly Dictionary<IntPtr, object[][]> s_openBooks = new Dictionary<IntPtr, object[][]>();
-    internal static ColorBookList* bmf(ColorBookList* list)
+    internal static ColorBookList* colorBookList_construct(ColorBookList* list)
     {
         if (null != Remote) return (ColorBookList*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)list);
         List<object[]> rows = new List<object[]>();
@@ -77,11 +77,11 @@ internal unsafe partial class Module1
         s_colorBookLists[(IntPtr)list] = (IntPtr)NewListModel(rows);
         return list;
     }
-    internal static listModel* bme(ColorBookList* list) { if (null != Remote) return (listModel*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)list); return (listModel*)s_colorBookLists[(IntPtr)list]; }
-    internal static void bly(ColorBookList* list, int free)
+    internal static listModel* colorBookList_getListModel(ColorBookList* list) { if (null != Remote) return (listModel*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)list); return (listModel*)s_colorBookLists[(IntPtr)list]; }
+    internal static void colorBookList_destroy(ColorBookList* list, int free)
     {
         if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)list, free); return; }
-        mdlListModel_destroy(bme(list), 1);
+        mdlListModel_destroy(colorBookList_getListModel(list), 1);
         s_colorBookLists.Remove((IntPtr)list);
         if (0 != free)
             delete(list);
@@ -96,10 +96,10 @@ internal unsafe partial class Module1
                     return new[] { book.Key, (string)entry[0] };
         return null;
     }
-    internal static int bma(ColorBook* book) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)book); return null == book ? 0 : s_openBooks[(IntPtr)book].Length; }
+    internal static int colorBook_getEntryCount(ColorBook* book) { if (null != Remote) return (int)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)book); return null == book ? 0 : s_openBooks[(IntPtr)book].Length; }
     /// <summary>Checks an entry index of a book (0 when it names an entry).</summary>
-    internal static int bmb(ColorBook* book, int a, int b, int index) { return index >= 0 && index < bma(book) ? 0 : 1; }
-    internal static void blz(ColorBook* book, int free)
+    internal static int colorBook_checkEntryIndex(ColorBook* book, int a, int b, int index) { return index >= 0 && index < colorBook_getEntryCount(book) ? 0 : 1; }
+    internal static void colorBook_destroy(ColorBook* book, int free)
     {
         if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)book, free); return; }
         s_openBooks.Remove((IntPtr)book);

@@ -15,7 +15,7 @@ namespace Bentley.Internal.MicroStation
             global::ColorBook* bookPtr = this.m_unmanagedColorBook;
             if (null != bookPtr)
             {
-                Module1.blz(bookPtr, 1);
+                Module1.colorBook_destroy(bookPtr, 1);
                 this.m_unmanagedColorBook = null;
             }
         }
@@ -31,7 +31,7 @@ namespace Bentley.Internal.MicroStation
             bool flag = false;
             int currentIndex = this.m_currentIndex + 1;
             this.m_currentIndex = currentIndex;
-            if (0 == Module1.bmb(this.m_unmanagedColorBook, 0, 0, currentIndex))
+            if (0 == Module1.colorBook_checkEntryIndex(this.m_unmanagedColorBook, 0, 0, currentIndex))
             {
                 flag = true;
             }
@@ -53,7 +53,7 @@ namespace Bentley.Internal.MicroStation
             }
         }
         public unsafe int Count =>
-            Module1.bma(this.m_unmanagedColorBook);
+            Module1.colorBook_getEntryCount(this.m_unmanagedColorBook);
 
         protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool fromDispose)
         {
@@ -62,7 +62,7 @@ namespace Bentley.Internal.MicroStation
                 global::ColorBook* bookPtr = this.m_unmanagedColorBook;
                 if (null != bookPtr)
                 {
-                    Module1.blz(bookPtr, 1);
+                    Module1.colorBook_destroy(bookPtr, 1);
                     this.m_unmanagedColorBook = null;
                 }
             }

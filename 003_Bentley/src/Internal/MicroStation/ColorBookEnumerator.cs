@@ -19,7 +19,7 @@ namespace Bentley.Internal.MicroStation
             {
                 if (memory != null)
                 {
-                    list = Module1.bmf(memory);
+                    list = Module1.colorBookList_construct(memory);
                 }
                 constructed = true;
             }
@@ -43,7 +43,7 @@ namespace Bentley.Internal.MicroStation
             {
                 if (memory != null)
                 {
-                    list = Module1.bmf(memory);
+                    list = Module1.colorBookList_construct(memory);
                 }
                 constructed = true;
             }
@@ -63,7 +63,7 @@ namespace Bentley.Internal.MicroStation
             ColorBookList* listPtr = this.m_colorBookList;
             if (null != listPtr)
             {
-                Module1.bly(listPtr, 1);
+                Module1.colorBookList_destroy(listPtr, 1);
                 this.m_colorBookList = null;
             }
         }
@@ -76,7 +76,7 @@ namespace Bentley.Internal.MicroStation
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe virtual bool MoveNext()
         {
-            this.m_currentListRow = Module1.mdlListModel_getNextRow(Module1.bme(this.m_colorBookList), this.m_currentListRow);
+            this.m_currentListRow = Module1.mdlListModel_getNextRow(Module1.colorBookList_getListModel(this.m_colorBookList), this.m_currentListRow);
             return (null != this.m_currentListRow);
         }
 
@@ -85,10 +85,10 @@ namespace Bentley.Internal.MicroStation
         public unsafe ColorBook Current =>
             new ColorBook(this.m_currentListRow);
         public unsafe int CurrentIndex =>
-            Module1.mdlListModel_getRowIndex(Module1.bme(this.m_colorBookList), this.m_currentListRow);
+            Module1.mdlListModel_getRowIndex(Module1.colorBookList_getListModel(this.m_colorBookList), this.m_currentListRow);
 
         public unsafe int Count =>
-            Module1.mdlListModel_getRowCount(Module1.bme(this.m_colorBookList));
+            Module1.mdlListModel_getRowCount(Module1.colorBookList_getListModel(this.m_colorBookList));
 
         protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool fromDispose)
         {
@@ -97,7 +97,7 @@ namespace Bentley.Internal.MicroStation
                 ColorBookList* listPtr = this.m_colorBookList;
                 if (null != listPtr)
                 {
-                    Module1.bly(listPtr, 1);
+                    Module1.colorBookList_destroy(listPtr, 1);
                     this.m_colorBookList = null;
                 }
             }

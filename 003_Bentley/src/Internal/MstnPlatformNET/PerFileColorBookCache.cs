@@ -22,12 +22,12 @@ namespace Bentley.Internal.MstnPlatformNET
                     if (null == book)
                         continue;
                     List<Bentley.DgnPlatformNET.ColorBookEntry> entries = new List<Bentley.DgnPlatformNET.ColorBookEntry> ();
-                    for (int index = 0; index < global::Module1.bma (book); index++)
+                    for (int index = 0; index < global::Module1.colorBook_getEntryCount (book); index++)
                         {
                         object[] entry = global::Module1.ColorBook_entry (book, index);
                         entries.Add (new Bentley.DgnPlatformNET.ColorBookEntry ((string)entry[0], System.Drawing.Color.FromArgb ((int)entry[1], (int)entry[2], (int)entry[3])));
                         }
-                    global::Module1.blz (book, 1);
+                    global::Module1.colorBook_destroy (book, 1);
                     m_AvailableColorBookDictionary[name] = entries;
                     }
             }
