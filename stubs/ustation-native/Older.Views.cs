@@ -46,20 +46,20 @@ internal unsafe partial class Module1
         return settings;
     }
     internal static ActiveSettings* g_currSettings { get { return RefUtil.g_currSettings; } }
-    internal static Bentley.Ustn.GradientSettings* bmt(ActiveSettings* settings) { if (null != Remote) return (Bentley.Ustn.GradientSettings*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)settings); return s_activeGradient; }
-    internal static bool bms(GradientSymb* g) { return 0 != g->active; }
-    internal static void bmr(GradientSymb* g, bool active) { g->active = active ? 1 : 0; }
-    internal static int bmq(GradientSymb* g) { return g->keyCount; }
-    internal static GradientMode bmp(GradientSymb* g) { return g->mode; }
-    internal static void bmo(GradientSymb* g, GradientMode mode) { g->mode = mode; }
-    internal static ushort bmn(GradientSymb* g) { return g->flags; }
-    internal static void bmm(GradientSymb* g, ushort flags) { g->flags = flags; }
-    internal static double bml(GradientSymb* g) { return g->shift; }
-    internal static void bmk(GradientSymb* g, double shift) { g->shift = shift; }
-    internal static double bmj(GradientSymb* g) { return g->tint; }
-    internal static void bmi(GradientSymb* g, double tint) { g->tint = tint; }
-    internal static double bmh(GradientSymb* g) { return g->angle; }
-    internal static void bmg(GradientSymb* g, double angle) { g->angle = angle; }
+    internal static Bentley.Ustn.GradientSettings* activeSettings_getGradientSettings(ActiveSettings* settings) { if (null != Remote) return (Bentley.Ustn.GradientSettings*)(IntPtr)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)settings); return s_activeGradient; }
+    internal static bool gradientSymb_isActive(GradientSymb* g) { return 0 != g->active; }
+    internal static void gradientSymb_setActive(GradientSymb* g, bool active) { g->active = active ? 1 : 0; }
+    internal static int gradientSymb_getKeyCount(GradientSymb* g) { return g->keyCount; }
+    internal static GradientMode gradientSymb_getMode(GradientSymb* g) { return g->mode; }
+    internal static void gradientSymb_setMode(GradientSymb* g, GradientMode mode) { g->mode = mode; }
+    internal static ushort gradientSymb_getFlags(GradientSymb* g) { return g->flags; }
+    internal static void gradientSymb_setFlags(GradientSymb* g, ushort flags) { g->flags = flags; }
+    internal static double gradientSymb_getShift(GradientSymb* g) { return g->shift; }
+    internal static void gradientSymb_setShift(GradientSymb* g, double shift) { g->shift = shift; }
+    internal static double gradientSymb_getTint(GradientSymb* g) { return g->tint; }
+    internal static void gradientSymb_setTint(GradientSymb* g, double tint) { g->tint = tint; }
+    internal static double gradientSymb_getAngle(GradientSymb* g) { return g->angle; }
+    internal static void gradientSymb_setAngle(GradientSymb* g, double angle) { g->angle = angle; }
 }
 
 namespace Bentley.Internal.MicroStation

@@ -8,7 +8,7 @@ namespace Bentley.Internal.MicroStation
     {
         public static readonly int MaxGradientKeys = 8;
 
-        private unsafe Bentley.Ustn.GradientSettings* m_gradientSettings = Module1.bmt(Module1.g_currSettings);
+        private unsafe Bentley.Ustn.GradientSettings* m_gradientSettings = Module1.activeSettings_getGradientSettings(Module1.g_currSettings);
         private bool m_bDestroy;
 
         public unsafe GradientSettings()
@@ -20,59 +20,59 @@ namespace Bentley.Internal.MicroStation
         {
             [return: MarshalAs(UnmanagedType.U1)]
             get => 
-                Module1.bms(&(this.m_gradientSettings->gradient));
+                Module1.gradientSymb_isActive(&(this.m_gradientSettings->gradient));
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                Module1.bmr(&(this.m_gradientSettings->gradient), value);
+                Module1.gradientSymb_setActive(&(this.m_gradientSettings->gradient), value);
             }
         }
         public unsafe int KeyCount =>
-            Module1.bmq(&(this.m_gradientSettings->gradient));
+            Module1.gradientSymb_getKeyCount(&(this.m_gradientSettings->gradient));
 
         public unsafe GradientMode Mode
         {
             get => 
-                (GradientMode) Module1.bmp(&(this.m_gradientSettings->gradient));
+                (GradientMode) Module1.gradientSymb_getMode(&(this.m_gradientSettings->gradient));
             set
             {
-                Module1.bmo(&(this.m_gradientSettings->gradient), (global::GradientMode) value);
+                Module1.gradientSymb_setMode(&(this.m_gradientSettings->gradient), (global::GradientMode) value);
             }
         }
         public unsafe ushort Flags
         {
             get => 
-                Module1.bmn(&(this.m_gradientSettings->gradient));
+                Module1.gradientSymb_getFlags(&(this.m_gradientSettings->gradient));
             set
             {
-                Module1.bmm(&(this.m_gradientSettings->gradient), value);
+                Module1.gradientSymb_setFlags(&(this.m_gradientSettings->gradient), value);
             }
         }
         public unsafe double Shift
         {
             get => 
-                Module1.bml(&(this.m_gradientSettings->gradient));
+                Module1.gradientSymb_getShift(&(this.m_gradientSettings->gradient));
             set
             {
-                Module1.bmk(&(this.m_gradientSettings->gradient), value);
+                Module1.gradientSymb_setShift(&(this.m_gradientSettings->gradient), value);
             }
         }
         public unsafe double Tint
         {
             get => 
-                Module1.bmj(&(this.m_gradientSettings->gradient));
+                Module1.gradientSymb_getTint(&(this.m_gradientSettings->gradient));
             set
             {
-                Module1.bmi(&(this.m_gradientSettings->gradient), value);
+                Module1.gradientSymb_setTint(&(this.m_gradientSettings->gradient), value);
             }
         }
         public unsafe double Angle
         {
             get => 
-                Module1.bmh(&(this.m_gradientSettings->gradient));
+                Module1.gradientSymb_getAngle(&(this.m_gradientSettings->gradient));
             set
             {
-                Module1.bmg(&(this.m_gradientSettings->gradient), value);
+                Module1.gradientSymb_setAngle(&(this.m_gradientSettings->gradient), value);
             }
         }
     }
