@@ -245,7 +245,7 @@ internal unsafe partial class Module1
     internal static object mdlRefFile_getAttachmentParameter(void* element, int parameter) { if (null != Remote) return InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, parameter); object value; return ElementOf(element).Parameters.TryGetValue(parameter, out value) ? value : null; }
     internal static void mdlRefFile_setAttachmentParameter(void* element, int parameter, object value) { if (null != Remote) { InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element, parameter, value); return; } ElementOf(element).Parameters[parameter] = value; }
     /// <summary>Whether the element is a standard surface (a surface of projection or revolution).</summary>
-    internal static bool bsf(Bentley.Ustn.Element.ElemHandle* element) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); ElementData e = ElementOf(element->ElementRef); return null != e && 18 == e.Type; }
+    internal static bool standardSurface_isValidElement(Bentley.Ustn.Element.ElemHandle* element) { if (null != Remote) return (bool)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); ElementData e = ElementOf(element->ElementRef); return null != e && 18 == e.Type; }
     internal static string mdlCell_getName(void* element) { if (null != Remote) return (string)InHostDomain(MethodBase.GetCurrentMethod(), (IntPtr)element); return ElementOf(element).Name; }
     /// <summary>The materials attached to faces of a solid ("palette;material"), each with the number of faces it is on.</summary>
     internal static List<KeyValuePair<string, int>> mdlBrep_getFaceMaterials(void* element)

@@ -29,7 +29,7 @@ namespace Bentley.Internal.MicroStation.Elements
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool IsValid(ElemHandle* el)
         {
-            return Module1.bsf(el);
+            return Module1.standardSurface_isValidElement(el);
         }
         #endregion
 
