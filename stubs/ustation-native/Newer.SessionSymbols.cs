@@ -98,7 +98,7 @@ internal static unsafe class Mdlcadwsp
     }
     internal static bool mdlDgnLib_isActiveWorkSetNoWorkSet(Bentley.DgnPlatform.DgnWorkSet* workSet)
     {
-        return null == workSet || new string((char*)workSet) == new string(Module1.fph());
+        return null == workSet || new string((char*)workSet) == new string(Module1.workSpaceManager_getNoWorkSetName());
     }
     internal static bool mdlDgnLib_isWorkSetAssociatedWithCONNECTProject(Bentley.DgnPlatform.DgnWorkSet* workSet)
     {
@@ -227,7 +227,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// always; every other item when the file has a history (key-in "history commit NOTE").</summary>
         static unsafe bool maintainDesignHistoryUtilitiesOnPulldownMenu(int item)
         {
-            return null != global::Module1.mdlDesign_getActiveFile() && (1 == item || global::Module1.bnq(global::Module1.dgnFileObj_getActive()));
+            return null != global::Module1.mdlDesign_getActiveFile() && (1 == item || global::Module1.designHistory_exists(global::Module1.dgnFileObj_getActive()));
         }
     }
 }
