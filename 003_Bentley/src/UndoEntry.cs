@@ -10,13 +10,13 @@ namespace Bentley
         [SpecialName]
         public static unsafe void MarshalCopy(UndoEntry* entry, UndoEntry* other)
         {
-            Module1.brw(entry, other);
+            Module1.undoEntry_copy(entry, other);
         }
 
         [SpecialName]
         public static unsafe void MarshalDestroy(UndoEntry* entry)
         {
-            Module1.brx(entry);
+            Module1.undoEntry_destroy(entry);
         }
     }
 }

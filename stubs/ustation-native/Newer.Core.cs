@@ -36,12 +36,12 @@ internal unsafe partial class Module1
     // ---- input journal: recording is on when the configuration variable InputJournalRecord is set
     // (and not 0); each reset starts a new output file.
     internal static int InputJournalFileNumber;
-    internal static bool fgi()
+    internal static bool inputJournal_isRecording()
     {
         string record = Environment.GetEnvironmentVariable("InputJournalRecord");
         return !string.IsNullOrEmpty(record) && "0" != record;
     }
-    internal static void ecw() { InputJournalFileNumber++; }
+    internal static void inputJournal_reset() { InputJournalFileNumber++; }
 
     // ---- view group history of the active view group: views applied earlier (back) and undone (forward).
     // A state is the centre and extents of views 1..8 of the COM design file, recorded when a redrawn view

@@ -82,8 +82,8 @@ internal partial class Module1
 internal partial class Module1
 {
     // the undo entry's copy and destroy (a 4-byte native record)
-    internal static unsafe void brw(Bentley.UndoEntry* entry, Bentley.UndoEntry* other) { *entry = *other; }
-    internal static unsafe void brx(Bentley.UndoEntry* entry) { *entry = default(Bentley.UndoEntry); }
+    internal static unsafe void undoEntry_copy(Bentley.UndoEntry* entry, Bentley.UndoEntry* other) { *entry = *other; }
+    internal static unsafe void undoEntry_destroy(Bentley.UndoEntry* entry) { *entry = default(Bentley.UndoEntry); }
 }
 
 internal partial class Module1
@@ -99,7 +99,7 @@ internal partial class Module1
     /// <summary>Writes an input the host runs (a key-in, a data point "xy=X,Y[,Z]", a reset) into the journal while recording is on; a new file starts empty.</summary>
     internal static void JournalInput(string input)
     {
-        if (!fgi())
+        if (!inputJournal_isRecording())
             return;
         string path = InputJournalPath;
         if (path != s_inputJournalStarted)

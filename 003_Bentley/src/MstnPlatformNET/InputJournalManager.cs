@@ -19,8 +19,8 @@ namespace Bentley.MstnPlatformNET
     /// </summary>
     public static void RecordReset()
     {
-      // Delegates entirely to ecw and does not check IsRecordingActive first.
-      Module1.ecw();
+      // Delegates entirely to inputJournal_reset and does not check IsRecordingActive first.
+      Module1.inputJournal_reset();
     }
 
     /// <summary>
@@ -35,9 +35,9 @@ namespace Bentley.MstnPlatformNET
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
-        // Read from fgi on every access and never cached, so each read reflects the current
+        // Read from inputJournal_isRecording on every access and never cached, so each read reflects the current
         // recording state.
-        return Module1.fgi();
+        return Module1.inputJournal_isRecording();
       }
     }
   }
