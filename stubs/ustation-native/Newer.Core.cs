@@ -107,14 +107,14 @@ internal unsafe partial class Module1
                 views[i + 1].Redraw();
     }
 
-    internal static void fno(Bentley.MstnPlatform.ViewGroupHistory* history, bool back, Bentley.MstnPlatform.ViewSetup viewSetup)
+    internal static void viewGroupHistory_applyLast(Bentley.MstnPlatform.ViewGroupHistory* history, bool back, Bentley.MstnPlatform.ViewSetup viewSetup)
     {
         List<int> from = ViewGroupHistoryLists[back ? 0 : 1];
         if (0 == from.Count)
             return;
-        fnn(history, (ulong)(from.Count - 1), back ? Bentley.MstnPlatform.HistoryList.Back : Bentley.MstnPlatform.HistoryList.Forward, viewSetup);
+        viewGroupHistory_applyFromList(history, (ulong)(from.Count - 1), back ? Bentley.MstnPlatform.HistoryList.Back : Bentley.MstnPlatform.HistoryList.Forward, viewSetup);
     }
-    internal static void fnn(Bentley.MstnPlatform.ViewGroupHistory* history, ulong index, Bentley.MstnPlatform.HistoryList list, Bentley.MstnPlatform.ViewSetup viewSetup)
+    internal static void viewGroupHistory_applyFromList(Bentley.MstnPlatform.ViewGroupHistory* history, ulong index, Bentley.MstnPlatform.HistoryList list, Bentley.MstnPlatform.ViewSetup viewSetup)
     {
         List<int> from = ViewGroupHistoryLists[(int)list];
         if (index >= (ulong)from.Count)
@@ -124,14 +124,14 @@ internal unsafe partial class Module1
         ViewGroupHistoryLists[1 - (int)list].Add(AppliedViewGroupState);
         ApplyViewGroupState(state);
     }
-    internal static bool fnk(Bentley.MstnPlatform.ViewGroupHistory* history, Bentley.MstnPlatform.HistoryList list)
+    internal static bool viewGroupHistory_hasEntry(Bentley.MstnPlatform.ViewGroupHistory* history, Bentley.MstnPlatform.HistoryList list)
     {
         return 0 != ViewGroupHistoryLists[(int)list].Count;
     }
 
     // ---- legacy configuration converter (the host holds no legacy configuration to convert)
-    internal static void fgl(Bentley.MstnPlatform.BaseLegacyConfigurationConverter* converter) { }
-    internal static void dte(Bentley.MstnPlatform.BaseLegacyConfigurationConverter* converter) { }
+    internal static void legacyConfigConverter_readConversionDirectives(Bentley.MstnPlatform.BaseLegacyConfigurationConverter* converter) { }
+    internal static void legacyConfigConverter_destroy(Bentley.MstnPlatform.BaseLegacyConfigurationConverter* converter) { }
 }
 
 namespace Bentley.MstnPlatform

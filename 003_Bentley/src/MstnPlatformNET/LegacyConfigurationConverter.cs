@@ -1,6 +1,6 @@
 /*
  * Wraps one native legacy configuration converter pointer. ReadConversionDirectives passes the
- * pointer to fgl, and disposal hands it to dte and then frees it.
+ * pointer to legacyConfigConverter_readConversionDirectives, and disposal hands it to legacyConfigConverter_destroy and then frees it.
  */
 using System;
 using System.Runtime.CompilerServices;
@@ -20,7 +20,7 @@ namespace Bentley.MstnPlatformNET
       if ((IntPtr) native == IntPtr.Zero)
         return;
       global::Bentley.MstnPlatform.BaseLegacyConfigurationConverter* baseConverterPtr = native;
-      global::Module1.dte(baseConverterPtr);
+      global::Module1.legacyConfigConverter_destroy(baseConverterPtr);
       global::Module1.delete((void*) baseConverterPtr, 136UL);
       // Zeroing the pointer after delete is what lets the check above stop a second free.
       this.m_native = (global::Bentley.MstnPlatform.BaseLegacyConfigurationConverter*) IntPtr.Zero;
@@ -44,7 +44,7 @@ namespace Bentley.MstnPlatformNET
     /// </summary>
     public unsafe void ReadConversionDirectives()
     {
-      global::Module1.fgl(this.m_native);
+      global::Module1.legacyConfigConverter_readConversionDirectives(this.m_native);
       GC.KeepAlive((object) this);
     }
   }

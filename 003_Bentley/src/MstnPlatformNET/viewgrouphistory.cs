@@ -46,7 +46,7 @@ namespace Bentley.MstnPlatformNET
             {
             // The managed ViewSetup value is cast straight to the native enum, so the two enums
             // must keep the same numeric values.
-            Module1.fno (m_vgHistory, back,(Bentley.MstnPlatform.ViewSetup)viewSetup);
+            Module1.viewGroupHistory_applyLast (m_vgHistory, back,(Bentley.MstnPlatform.ViewSetup)viewSetup);
             // Keeps this wrapper reachable until the native call returns, so the garbage collector
             // cannot reclaim it while m_vgHistory is still in use.
             System.GC.KeepAlive (this);
@@ -62,7 +62,7 @@ namespace Bentley.MstnPlatformNET
             {
             // Callers must pass a non-negative index, because the cast to UInt64 turns -1 into
             // 18446744073709551615.
-            Module1.fnn (m_vgHistory, (UInt64)indexInList, (Bentley.MstnPlatform.HistoryList)whichList, (Bentley.MstnPlatform.ViewSetup)viewSetup);
+            Module1.viewGroupHistory_applyFromList (m_vgHistory, (UInt64)indexInList, (Bentley.MstnPlatform.HistoryList)whichList, (Bentley.MstnPlatform.ViewSetup)viewSetup);
             System.GC.KeepAlive (this);
             }
 
@@ -133,7 +133,7 @@ namespace Bentley.MstnPlatformNET
         /// </summary>
         unsafe public bool HaveEntry (HistoryList whichList)
             {
-            bool theResult = Module1.fnk (m_vgHistory, (Bentley.MstnPlatform.HistoryList)whichList);
+            bool theResult = Module1.viewGroupHistory_hasEntry (m_vgHistory, (Bentley.MstnPlatform.HistoryList)whichList);
             System.GC.KeepAlive (this);
             return theResult;
             }
