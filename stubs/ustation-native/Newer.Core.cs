@@ -179,9 +179,9 @@ internal unsafe partial class Module1
     internal static void mossSettings_setDouble(double value, ActiveDoubleParams id) { ActiveParams[id] = value; }
     internal static void mossSettings_setBool(bool value, ActiveBoolParams id) { ActiveParams[id] = value; }
     // set an active parameter and tell the dialogs showing it
-    internal static void euu(double value, ActiveDoubleParams id) { mossSettings_setDouble(value, id); }
-    internal static void euu(uint value, ActiveUInt32Params id) { mossSettings_setUInt32(value, id); }
-    internal static void euu(bool value, ActiveBoolParams id) { mossSettings_setBool(value, id); }
+    internal static void activeParams_setAndNotify(double value, ActiveDoubleParams id) { mossSettings_setDouble(value, id); }
+    internal static void activeParams_setAndNotify(uint value, ActiveUInt32Params id) { mossSettings_setUInt32(value, id); }
+    internal static void activeParams_setAndNotify(bool value, ActiveBoolParams id) { mossSettings_setBool(value, id); }
     internal static void mossSettings_setCGGroup(int value) { Utilities.mossSettings_setCGGroup(value); }
     internal static int mossSettings_getLocateTolerance() { return Utilities.mossSettings_getLocateTolerance(); }
     internal static void mossSettings_setLocateTolerance(int value) { Utilities.mossSettings_setLocateTolerance(value); }
@@ -199,21 +199,21 @@ internal unsafe partial class Module1
         return info;
     }
     // the active model (handed over as a pointer to its name, null when no design file is open)
-    internal static Bentley.Ustn.DgnModelRef* erg() { return (Bentley.Ustn.DgnModelRef*)feb(); }
-    internal static Bentley.DgnPlatform.ModelInfo* exy(void* modelRef) { return s_modelInfo; }
-    internal static int exv(Bentley.DgnPlatform.ModelInfo* info) { return info->linearFormat; }
-    internal static int ext(Bentley.DgnPlatform.ModelInfo* info) { return info->linearPrecision; }
-    internal static int exr(Bentley.DgnPlatform.ModelInfo* info) { return info->angleMode; }
-    internal static int exf(Bentley.DgnPlatform.ModelInfo* info) { return info->anglePrecision; }
+    internal static Bentley.Ustn.DgnModelRef* activeModel_getModelRef() { return (Bentley.Ustn.DgnModelRef*)feb(); }
+    internal static Bentley.DgnPlatform.ModelInfo* modelRef_getModelInfo(void* modelRef) { return s_modelInfo; }
+    internal static int modelInfo_getLinearFormat(Bentley.DgnPlatform.ModelInfo* info) { return info->linearFormat; }
+    internal static int modelInfo_getLinearPrecision(Bentley.DgnPlatform.ModelInfo* info) { return info->linearPrecision; }
+    internal static int modelInfo_getAngleMode(Bentley.DgnPlatform.ModelInfo* info) { return info->angleMode; }
+    internal static int modelInfo_getAnglePrecision(Bentley.DgnPlatform.ModelInfo* info) { return info->anglePrecision; }
 
     // the active element transparency and priority (kept with the older generation's settings)
-    internal static ActiveSettings* ewm() { return RefUtil.g_currSettings; }
-    internal static void* ewn(ActiveSettings* settings) { return RefUtil.getElementTransparencyCache(settings); }
+    internal static ActiveSettings* activeSettings_getCurrent() { return RefUtil.g_currSettings; }
+    internal static void* activeSettings_getElementTransparencyCache(ActiveSettings* settings) { return RefUtil.getElementTransparencyCache(settings); }
     internal static void* ewj(ActiveSettings* settings) { return RefUtil.getElementPriorityCache(settings); }
-    internal static void ewo(void* cache, double value) { RefUtil.mdlPScanCacheP_setActiveElemTransparency(cache, value); }
-    internal static double ewl(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemTransparency(cache); }
-    internal static void ewk(void* cache, int value) { RefUtil.mdlPScanCacheP_setActiveElemPriority(cache, value); }
-    internal static int ewi(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemPriority(cache); }
+    internal static void elementTransparencyCache_setActive(void* cache, double value) { RefUtil.mdlPScanCacheP_setActiveElemTransparency(cache, value); }
+    internal static double elementTransparencyCache_getActive(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemTransparency(cache); }
+    internal static void elementPriorityCache_setActive(void* cache, int value) { RefUtil.mdlPScanCacheP_setActiveElemPriority(cache, value); }
+    internal static int elementPriorityCache_getActive(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemPriority(cache); }
 }
 
 namespace Bentley.DgnPlatform

@@ -118,7 +118,7 @@ public unsafe partial class Settings
     public static double Angle
         {
         get { return (Math.PI / 180.0) * global::Module1.mossSettings_getDouble (MdlActiveDouble.ACTIVE_ANGLE); }
-        set {value = (180.0 / Math.PI) * value; global::Module1.euu (value, MdlActiveDouble.ACTIVE_ANGLE); }
+        set {value = (180.0 / Math.PI) * value; global::Module1.activeParams_setAndNotify (value, MdlActiveDouble.ACTIVE_ANGLE); }
         }
 
     /// <summary>
@@ -136,7 +136,7 @@ public unsafe partial class Settings
     public static int GridReference
         {
         get { return (int) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.GRIDREF); }
-        set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.GRIDREF);}
+        set {global::Module1.activeParams_setAndNotify ((UInt32)value, MdlActiveUInt32.GRIDREF);}
         }
 
     /// <summary>
@@ -238,7 +238,7 @@ public unsafe partial class Settings
         set 
             {
             value = (180.0 / Math.PI) * value;
-            global::Module1.euu (value, MdlActiveDouble.MIRTOL_ZANGLE); 
+            global::Module1.activeParams_setAndNotify (value, MdlActiveDouble.MIRTOL_ZANGLE); 
             }
         }
 
@@ -251,7 +251,7 @@ public unsafe partial class Settings
         set 
             {
             value = (180.0 / Math.PI) * value;
-            global::Module1.euu (value, MdlActiveDouble.AXIS_ORIGIN); 
+            global::Module1.activeParams_setAndNotify (value, MdlActiveDouble.AXIS_ORIGIN); 
             }
         }
 
@@ -280,7 +280,7 @@ public unsafe partial class Settings
     /// </summary>
     public static unsafe DgnUnitFormat LinearFormat
         {
-        get { return (DgnUnitFormat)global::Module1.exv (global::Module1.exy (global::Module1.erg ())); }
+        get { return (DgnUnitFormat)global::Module1.modelInfo_getLinearFormat (global::Module1.modelRef_getModelInfo (global::Module1.activeModel_getModelRef ())); }
         }
 
     /// <summary>
@@ -288,7 +288,7 @@ public unsafe partial class Settings
     /// </summary>
     public static unsafe PrecisionFormat LinearPrecision
         {
-        get { return (PrecisionFormat) global::Module1.ext (global::Module1.exy (global::Module1.erg ())); }
+        get { return (PrecisionFormat) global::Module1.modelInfo_getLinearPrecision (global::Module1.modelRef_getModelInfo (global::Module1.activeModel_getModelRef ())); }
         }
 
     /// <summary>
@@ -296,7 +296,7 @@ public unsafe partial class Settings
     /// </summary>
     public static unsafe AngleMode AngleMode
         {
-        get { return (AngleMode) global::Module1.exr (global::Module1.exy (global::Module1.erg ())); }
+        get { return (AngleMode) global::Module1.modelInfo_getAngleMode (global::Module1.modelRef_getModelInfo (global::Module1.activeModel_getModelRef ())); }
         }
 
     /// <summary>
@@ -304,7 +304,7 @@ public unsafe partial class Settings
     /// </summary>
     public static unsafe AnglePrecision AnglePrecision
         {
-        get { return (AnglePrecision) global::Module1.exf (global::Module1.exy (global::Module1.erg ())); }
+        get { return (AnglePrecision) global::Module1.modelInfo_getAnglePrecision (global::Module1.modelRef_getModelInfo (global::Module1.activeModel_getModelRef ())); }
         }
 
     /// <summary>
@@ -350,7 +350,7 @@ public unsafe partial class Settings
     public static SnapMode SnapOverride
         {
         get { return (SnapMode) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.OVERRIDE_SNAPMODE); }
-        set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.OVERRIDE_SNAPMODE);}
+        set {global::Module1.activeParams_setAndNotify ((UInt32)value, MdlActiveUInt32.OVERRIDE_SNAPMODE);}
         }
 
     /// <summary>
@@ -359,7 +359,7 @@ public unsafe partial class Settings
     public static SnapMode SnapMode
         {
         get { return (SnapMode) global::Module1.mossSettings_getUInt32 (MdlActiveUInt32.SNAPMODE); }
-        set {global::Module1.euu ((UInt32)value, MdlActiveUInt32.SNAPMODE);}
+        set {global::Module1.activeParams_setAndNotify ((UInt32)value, MdlActiveUInt32.SNAPMODE);}
         }
     
 
@@ -423,7 +423,7 @@ public unsafe partial class Settings
     public static double StreamAngle
         {
         get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.STREAM_ANGLE); }
-        set {global::Module1.euu (value, MdlActiveDouble.STREAM_ANGLE);}
+        set {global::Module1.activeParams_setAndNotify (value, MdlActiveDouble.STREAM_ANGLE);}
         }
 
     /// <summary>
@@ -432,7 +432,7 @@ public unsafe partial class Settings
     public static double GridAngle
         {
         get { return global::Module1.mossSettings_getDouble (MdlActiveDouble.GRIDANGLE); }
-        set { global::Module1.euu(value, MdlActiveDouble.GRIDANGLE); }
+        set { global::Module1.activeParams_setAndNotify(value, MdlActiveDouble.GRIDANGLE); }
         }
 
     /// <summary>
@@ -444,7 +444,7 @@ public unsafe partial class Settings
             { 
             if (value > 0.0 && value <= 100000.0)
                 {
-                global::Module1.euu (value, MdlActiveDouble.GRIDRATIO); 
+                global::Module1.activeParams_setAndNotify (value, MdlActiveDouble.GRIDRATIO); 
                 }
             }
         }
@@ -472,7 +472,7 @@ public unsafe partial class Settings
     /// </summary>
     public static bool DimensionsIGDSCompatible
         {
-        set { global::Module1.euu (value, MdlActiveBool.CLASSOFF_DIM_WHENDIM); }
+        set { global::Module1.activeParams_setAndNotify (value, MdlActiveBool.CLASSOFF_DIM_WHENDIM); }
         }
 
     /// <summary>
@@ -480,7 +480,7 @@ public unsafe partial class Settings
     /// </summary>
     public static bool MultilinesIGDSCompatible
         {
-        set {global::Module1.euu (value, MdlActiveBool.CLASSOFF_MULTILINEWHENML);}
+        set {global::Module1.activeParams_setAndNotify (value, MdlActiveBool.CLASSOFF_MULTILINEWHENML);}
         }
 
     /// <summary>
@@ -544,7 +544,7 @@ public unsafe partial class Settings
     /// </summary>
     public static double LineSpacing
         {
-        set { global::Module1.euu(value, MdlActiveDouble.ACTIVE_LINESPACE); }
+        set { global::Module1.activeParams_setAndNotify(value, MdlActiveDouble.ACTIVE_LINESPACE); }
         }
 
     /// <summary>
@@ -556,13 +556,13 @@ public unsafe partial class Settings
             {
             if ((value >=0) && (value <=100))
                 {
-                global::Module1.ewo (global::Module1.ewn (global::Module1.ewm ()), value);
+                global::Module1.elementTransparencyCache_setActive (global::Module1.activeSettings_getElementTransparencyCache (global::Module1.activeSettings_getCurrent ()), value);
                 global::Module1.mdlDialog_synonymsSynch (PcsSynchFilterSet, PcsTransparencyDialogId, 0L);
                 }
             }
         get
             {
-            return global::Module1.ewl (global::Module1.ewn (global::Module1.ewm ()));
+            return global::Module1.elementTransparencyCache_getActive (global::Module1.activeSettings_getElementTransparencyCache (global::Module1.activeSettings_getCurrent ()));
             }
         }
 
@@ -577,11 +577,11 @@ public unsafe partial class Settings
             // Valid values lie between -PriorityOverrideLimit and PriorityOverrideLimit; 0 disables the override
             if ((value >= -PriorityOverrideLimit) && (value <= PriorityOverrideLimit))
                 {
-                global::Module1.ewk (global::Module1.ewj (global::Module1.ewm ()), value);
+                global::Module1.elementPriorityCache_setActive (global::Module1.ewj (global::Module1.activeSettings_getCurrent ()), value);
                 global::Module1.mdlDialog_synonymsSynch (PcsSynchFilterSet, PcsPriorityDialogId, 0L);
                 }
             }
-        get { return global::Module1.ewi (global::Module1.ewj (global::Module1.ewm ())); }
+        get { return global::Module1.elementPriorityCache_getActive (global::Module1.ewj (global::Module1.activeSettings_getCurrent ())); }
         }
 
     /// <summary>
@@ -589,7 +589,7 @@ public unsafe partial class Settings
     /// </summary>
     public static unsafe void SetActiveColor (ElementColor color)
         {
-        DgnModel targetDgnModel = DgnModelRef.GetModelRef ((IntPtr)(void*)global::Module1.erg()).GetDgnModel ();
+        DgnModel targetDgnModel = DgnModelRef.GetModelRef ((IntPtr)(void*)global::Module1.activeModel_getModelRef()).GetDgnModel ();
         Color = color.GetRawColorIndex (targetDgnModel);
         }
 }
