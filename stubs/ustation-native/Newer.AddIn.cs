@@ -110,7 +110,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Copies at most count characters of src into dest (size characters), always ending it.</summary>
-    internal static int eoi(char* dest, ulong size, char* src, ulong count)
+    internal static int wideChars_copyAtMost(char* dest, ulong size, char* src, ulong count)
     {
         if (null == dest || 0 == size)
             return -1;

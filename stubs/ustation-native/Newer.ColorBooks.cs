@@ -12,11 +12,11 @@ namespace Bentley.MstnPlatform
 internal unsafe partial class Module1
 {
     /// <summary>Builds the list of the host's colour books in the block.</summary>
-    internal static Bentley.DgnPlatform.ColorBookList* frn(Bentley.DgnPlatform.ColorBookList* list) { return (Bentley.DgnPlatform.ColorBookList*)bmf((ColorBookList*)list); }
+    internal static Bentley.DgnPlatform.ColorBookList* colorBookList_construct(Bentley.DgnPlatform.ColorBookList* list) { return (Bentley.DgnPlatform.ColorBookList*)bmf((ColorBookList*)list); }
     /// <summary>The list model of the colour book list (one row per book, its name in cell 0).</summary>
-    internal static Bentley.MstnPlatform.ListModel* frm(Bentley.DgnPlatform.ColorBookList* list) { return (Bentley.MstnPlatform.ListModel*)bme((ColorBookList*)list); }
+    internal static Bentley.MstnPlatform.ListModel* colorBookList_getListModel(Bentley.DgnPlatform.ColorBookList* list) { return (Bentley.MstnPlatform.ListModel*)bme((ColorBookList*)list); }
     /// <summary>Destroys the colour book list; frees its block when asked.</summary>
-    internal static void frl(Bentley.DgnPlatform.ColorBookList* list, int free) { bly((ColorBookList*)list, free); }
+    internal static void colorBookList_destroy(Bentley.DgnPlatform.ColorBookList* list, int free) { bly((ColorBookList*)list, free); }
 
     internal static int mdlListModel_getRowIndex(Bentley.MstnPlatform.ListModel* model, Bentley.MstnPlatform.ListRow* row) { return mdlListModel_getRowIndex((listModel*)model, (listRow*)row); }
     internal static int mdlListModel_getRowCount(Bentley.MstnPlatform.ListModel* model) { return mdlListModel_getRowCount((listModel*)model); }

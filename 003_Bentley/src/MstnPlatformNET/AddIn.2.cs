@@ -653,7 +653,7 @@ namespace Bentley.MstnPlatformNET // namespace in which the class is declared
             using (Interop.ScopedString errorMsgUnip = new Interop.ScopedString (cea.ReturnErrorMsg))
             {
                char* cPtr = errorMsgUnip.Uni ();
-               Module1.eoi (outErrMsgP, 256, cPtr, 0xffffffffffffffff);
+               Module1.wideChars_copyAtMost (outErrMsgP, 256, cPtr, 0xffffffffffffffff);
             } // using ScopedString
          }
          GC.KeepAlive (this);

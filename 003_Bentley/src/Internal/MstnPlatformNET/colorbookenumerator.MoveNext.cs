@@ -7,7 +7,7 @@ namespace Bentley.Internal.MstnPlatformNET
         /// <summary>Moves to the next row of the list model; Current is the book named in that row.</summary>
         unsafe public bool MoveNext ()
             {
-            this.m_currentListRow = Module1.mdlListModel_getNextRow (Module1.frm (this.m_colorBookList), this.m_currentListRow);
+            this.m_currentListRow = Module1.mdlListModel_getNextRow (Module1.colorBookList_getListModel (this.m_colorBookList), this.m_currentListRow);
             this.m_currentColorBook = (null != this.m_currentListRow) ? new Bentley.DgnPlatformNET.ColorBook ((string)Module1.ListCell (this.m_currentListRow, 0)) : null;
             System.GC.KeepAlive (this);
             return null != this.m_currentListRow;
@@ -18,7 +18,7 @@ namespace Bentley.Internal.MstnPlatformNET
             {
             if (null == this.m_colorBookList)
                 return;
-            Module1.frl (this.m_colorBookList, 1);
+            Module1.colorBookList_destroy (this.m_colorBookList, 1);
             this.m_colorBookList = null;
             }
         }

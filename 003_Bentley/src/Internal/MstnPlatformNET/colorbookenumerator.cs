@@ -2,7 +2,7 @@
  * Enumerates the available colour books by walking the rows of a native list model. Initialize
  * allocates the native ColorBookList and leaves the row pointer and the current book empty, so
  * Current is null until a row is selected. CurrentIndex and Count query the list model obtained
- * through Module1.frm, and Reset clears only the row pointer.
+ * through Module1.colorBookList_getListModel, and Reset clears only the row pointer.
  */
 using System;
 using System.Collections;
@@ -29,12 +29,12 @@ namespace Bentley.Internal.MstnPlatformNET
             Bentley.DgnPlatform.ColorBookList* colorBookList;
             try
                 {
-                colorBookList = (null != allocated) ? Module1.frn (allocated) : null;
+                colorBookList = (null != allocated) ? Module1.colorBookList_construct (allocated) : null;
                 constructed = true;
                 }
             finally
                 {
-                // If Module1.frn throws, the raw block is released before the exception
+                // If Module1.colorBookList_construct throws, the raw block is released before the exception
                 // propagates, so no half-built list leaks.
                 if (!constructed)
                     Module1.delete ((void*)allocated, 8ul);
@@ -102,9 +102,9 @@ namespace Bentley.Internal.MstnPlatformNET
             {
             get
                 {
-                // Uses the list model reached through Module1.frm, the same model that Count
+                // Uses the list model reached through Module1.colorBookList_getListModel, the same model that Count
                 // reads, and asks it for the index of m_currentListRow.
-                int returnValue = Module1.mdlListModel_getRowIndex (Module1.frm (this.m_colorBookList), this.m_currentListRow);
+                int returnValue = Module1.mdlListModel_getRowIndex (Module1.colorBookList_getListModel (this.m_colorBookList), this.m_currentListRow);
                 System.GC.KeepAlive (this);
                 return returnValue;
                 }
@@ -116,7 +116,7 @@ namespace Bentley.Internal.MstnPlatformNET
             {
             get
                 {
-                int returnValue =Module1.mdlListModel_getRowCount (Module1.frm (this.m_colorBookList));
+                int returnValue =Module1.mdlListModel_getRowCount (Module1.colorBookList_getListModel (this.m_colorBookList));
                 System.GC.KeepAlive (this);
                 return returnValue;
                 }
