@@ -153,8 +153,8 @@ internal partial class Module1 {
         }
     }
     internal static unsafe Bentley.Internal.MicroStation.Elements.ViewTypeDataNative* CopyViewTypeData(Bentley.Internal.MicroStation.Elements.ViewTypeDataNative* target, Bentley.Internal.MicroStation.Elements.ViewTypeDataNative* source) {
-        btv((Bentley.WString*)target, (Bentley.WString*)source);
-        btv((Bentley.WString*)((byte*)target + 28), (Bentley.WString*)((byte*)source + 28));
+        wString_copyRecord((Bentley.WString*)target, (Bentley.WString*)source);
+        wString_copyRecord((Bentley.WString*)((byte*)target + 28), (Bentley.WString*)((byte*)source + 28));
         return target;
     }
     internal static unsafe void addGeneral(Bentley.ECObjects.Instance.IECInstance general) {
@@ -168,7 +168,7 @@ internal partial class Module1 {
                 flag = 1;
             }
             byte hide = flag;
-            bvu(bvv(), hide != 0);
+            generalSettings_setHideDuplicateNames(generalSettings_get(), hide != 0);
         }
     }
     internal static unsafe int GetIndexPort(Bentley.Ustn.MSIndexConnection* connection) {
@@ -333,7 +333,7 @@ internal partial class Module1 {
                 if (!path.EndsWith("%")) {
                     path = string.Concat(path, "%");
                 }
-                connection = bxd((Bentley.gx*)connectionRoot);
+                connection = indexQueryBuilder_getConnection((Bentley.gx*)connectionRoot);
                 helperPtr = new IntPtr(*(int*)((byte*)connection + 8));
                 helperHandle = (GCHandle)helperPtr;
                 queryHelper = (Bentley.DgnIndexer.ECQueryHelper)helperHandle.Target;
@@ -536,7 +536,7 @@ internal partial class Module1 {
     }
     internal static unsafe void guiDialog_initializeManagedDialogManager() {
         Bentley.Internal.MicroStation.UMDialogManager.CreateInstance();
-        avd = (guimanagedglobals*)guiDialog_mdlCalloc(1, 4);
+        guiManagedGlobals = (guimanagedglobals*)guiDialog_mdlCalloc(1, 4);
     }
     internal static int guiDialog_isManagedDialogManagerActive() {
         int active;

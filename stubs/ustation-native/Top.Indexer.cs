@@ -65,7 +65,7 @@ internal unsafe partial class Module1
     static readonly List<IntPtr> s_indexConnections = new List<IntPtr>();
 
     /// <summary>The connection a query builder's connection slot names.</summary>
-    internal static Bentley.Ustn.MSIndexConnection* bxd(Bentley.gx* root)
+    internal static Bentley.Ustn.MSIndexConnection* indexQueryBuilder_getConnection(Bentley.gx* root)
     {
         lock (s_indexConnections)
             return (Bentley.Ustn.MSIndexConnection*)s_indexConnections[*(int*)root - 1];
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
     /// <summary>Frees a query builder and its connection.</summary>
     internal static void FreeIndexQueryBuilder(Bentley.Ustn.MSIndexQueryBuilder* builder)
     {
-        byte* connection = (byte*)bxd((Bentley.gx*)((byte*)builder + 8));
+        byte* connection = (byte*)indexQueryBuilder_getConnection((Bentley.gx*)((byte*)builder + 8));
         lock (s_indexConnections)
             s_indexConnections[*(int*)((byte*)builder + 8) - 1] = IntPtr.Zero;
         foreach (byte* slot in new[] { connection + 8, (byte*)builder + 12, (byte*)builder + 16 })

@@ -13,7 +13,7 @@ namespace Bentley.Internal.MicroStation.Elements
 internal unsafe partial class Module1
 {
     /// <summary>Copies a wide string record (28 bytes) onto another.</summary>
-    internal static void btv(Bentley.WString* target, Bentley.WString* source)
+    internal static void wString_copyRecord(Bentley.WString* target, Bentley.WString* source)
     {
         Buffer.MemoryCopy(source, target, 28, 28);
     }
@@ -24,7 +24,7 @@ public struct namedtoolsglobals { }
 public struct rawitemhdr { }
 namespace Bentley
 {
-    /// <summary>A reference to a native object, a 32-bit slot (a query builder's connection: see bxd).</summary>
+    /// <summary>A reference to a native object, a 32-bit slot (a query builder's connection: see indexQueryBuilder_getConnection).</summary>
     public struct gx { }
 }
 
@@ -36,7 +36,7 @@ internal unsafe partial class Module1
     internal static void* userPrefsP = NewUserPrefs();
     internal static void* gdG = guiDialog_mdlCalloc(1, 336);
     internal static guimanagedglobals* managedGlobals;
-    internal static guimanagedglobals* avd { get { return managedGlobals; } set { managedGlobals = value; } }
+    internal static guimanagedglobals* guiManagedGlobals { get { return managedGlobals; } set { managedGlobals = value; } }
     internal static guitasknavigationglobals* taskNavigationGlobals;
     internal static namedtoolsglobals* namedToolsGlobals;
     /// <summary>GCHandle (as an int) of the full name of the managed layer's assembly.</summary>
@@ -96,8 +96,8 @@ internal unsafe partial class Module1
 
     // ---- the general settings (their "hide duplicate names" flag)
     static int* s_generalSettings = (int*)guiDialog_mdlCalloc(1, 4);
-    internal static void* bvv() { return s_generalSettings; }
-    internal static void bvu(void* generalSettings, bool hide) { *(int*)generalSettings = hide ? 1 : 0; }
+    internal static void* generalSettings_get() { return s_generalSettings; }
+    internal static void generalSettings_setHideDuplicateNames(void* generalSettings, bool hide) { *(int*)generalSettings = hide ? 1 : 0; }
 
     /// <summary>Lets the app domain find the managed layer's assembly (the name in cookieHandle) by its simple name.</summary>
     internal static void InitializeDllLoadHandler()
