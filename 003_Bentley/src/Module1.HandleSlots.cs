@@ -50,12 +50,12 @@ internal partial class Module1 {
   /// </summary>
   internal static unsafe void delete(void* A_0, void* A_1, n.__clr_placement_new_t A_2) {}
   /// <summary>
-  /// Only reinterprets the pointer as the type hlg takes and hands it over; no managed state is
+  /// Only reinterprets the pointer as the type pointerPair_destroy takes and hands it over; no managed state is
   /// touched.
   /// </summary>
   internal static unsafe void DestroyNativeStorage(std.tb* storage)
   {
-    hlg((std.tk*)storage);
+    pointerPair_destroy((std.tk*)storage);
   }
   /// <summary>
   /// Returns null while the slot still holds the empty handle from AllocLabelElementHandle. The
@@ -118,12 +118,12 @@ internal partial class Module1 {
     return (Bentley.MicroStation.IDialogManagerControl)handle.Target;
   }
   /// <summary>
-  /// Builds the value in caller-supplied storage through hlp from the two inputs. It returns the
+  /// Builds the value in caller-supplied storage through pointerPair_construct from the two inputs. It returns the
   /// same storage pointer, so the call can be used in constructor style.
   /// </summary>
   internal static unsafe std.tm* ConstructNativeValue(std.tm* storage, std.tt* first, std.tu* second)
   {
-    hlp((std.tv*)storage, first, second);
+    pointerPair_construct((std.tv*)storage, first, second);
     return storage;
   }
   /// <summary>
@@ -156,11 +156,11 @@ internal partial class Module1 {
     return slot;
   }
   /// <summary>
-  /// Reinterprets the pointer for hlr; no managed state is involved.
+  /// Reinterprets the pointer for pointerPairRef_destroy; no managed state is involved.
   /// </summary>
   internal static unsafe void DestroyNativeRef(std.ty* reference)
   {
-    hlr((std.tw*)reference);
+    pointerPairRef_destroy((std.tw*)reference);
   }
   /// <summary>
   /// Same construction as ConstructNativeValue, but for std.tx storage; returns the storage
@@ -168,7 +168,7 @@ internal partial class Module1 {
   /// </summary>
   internal static unsafe std.tx* ConstructNativeRefWrapper(std.tx* storage, std.tt* first, std.tu* second)
   {
-    hlp((std.tv*)storage, first, second);
+    pointerPair_construct((std.tv*)storage, first, second);
     return storage;
   }
   /// <summary>
@@ -268,12 +268,12 @@ internal partial class Module1 {
     return (Telerik.WinControls.StyleGroup)handle.Target;
   }
   /// <summary>
-  /// Passes the counter to hmj as a std::_Ref_count_base. ReleaseThemeRefCount, ReleaseUpRefCount
+  /// Passes the counter to refCount_releaseUse as a std::_Ref_count_base. ReleaseThemeRefCount, ReleaseUpRefCount
   /// and ReleaseUsRefCount do the same for their own counter types.
   /// </summary>
   internal static unsafe void ReleaseRefCountBase(std.uh* counter)
   {
-    hmj((std._Ref_count_base*)counter);
+    refCount_releaseUse((std._Ref_count_base*)counter);
   }
   [DebuggerStepThrough]
   [SecurityCritical]
@@ -299,15 +299,15 @@ internal partial class Module1 {
   }
   internal static unsafe void ReleaseThemeRefCount(std.ul* counter)
   {
-    hmj((std._Ref_count_base*)counter);
+    refCount_releaseUse((std._Ref_count_base*)counter);
   }
   internal static unsafe void ReleasePropertySettingGroupStub(PropertySettingGroup* value) {}
   /// <summary>
-  /// Forwards unchanged to etq; the initializing flag crosses the boundary as a one-byte bool.
+  /// Forwards unchanged to styleSheet_applyToElement; the initializing flag crosses the boundary as a one-byte bool.
   /// </summary>
   internal static unsafe void ApplyStyleSheet(StyleSheetImpl* styleSheet, MDLElement* elm, [MarshalAs(UnmanagedType.U1)] bool initializing)
   {
-    etq(styleSheet, elm, initializing);
+    styleSheet_applyToElement(styleSheet, elm, initializing);
   }
   [SecurityCritical]
   [DebuggerStepThrough]
@@ -344,17 +344,17 @@ internal partial class Module1 {
   }
   internal static unsafe void ReleaseUpRefCount(std.up* counter)
   {
-    hmj((std._Ref_count_base*)counter);
+    refCount_releaseUse((std._Ref_count_base*)counter);
   }
   /// <summary>
-  /// Takes the length from hng and the character pointer from gys, then copies exactly that many
+  /// Takes the length from wstring_getLength and the character pointer from wstring_getChars, then copies exactly that many
   /// UTF-16 chars. The string does not need to be null-terminated, and a length of 0 gives an empty
   /// string.
   /// </summary>
   internal static unsafe string ReadNativeString(std.dh* source)
   {
-    ulong length = hng(source);
-    char* chars = gys(source);
+    ulong length = wstring_getLength(source);
+    char* chars = wstring_getChars(source);
     // new string takes an int count. A length of 2147483648 would cast to -2147483648, so anything
     // above int.MaxValue is rejected first.
     if (length > 2147483647ul)
@@ -373,51 +373,51 @@ internal partial class Module1 {
   }
   internal static unsafe void ReleaseUsRefCount(std.us* counter)
   {
-    hmj((std._Ref_count_base*)counter);
+    refCount_releaseUse((std._Ref_count_base*)counter);
   }
   /// <summary>
   /// Creates the NamedTools instance first. It then allocates one 64-byte block in the calloc style
-  /// (count 1, size 64) and keeps the pointer in diq.
+  /// (count 1, size 64) and keeps the pointer in namedToolsGlobalsNewer.
   /// (Named apart from the older generation's mdlDialog_* entry points of Module1.OlderDialogs, as are the two below.)
   /// </summary>
   internal static unsafe void mdlDialog_initializeNamedToolsNewer()
   {
     Bentley.Internal.MstnPlatformNET.NamedTools.CreateInstance();
-    diq = (NamedToolsGlobals*)guiDialog_mdlCalloc(1ul, 64ul);
+    namedToolsGlobalsNewer = (NamedToolsGlobals*)guiDialog_mdlCalloc(1ul, 64ul);
   }
   /// <summary>
-  /// The 2D and 3D initializers differ only in the flag given to hnx (false here, true below), and
+  /// The 2D and 3D initializers differ only in the flag given to namedTools_initializeToolBoxes (false here, true below), and
   /// both always report 0.
   /// </summary>
   internal static int mdlDialog_initializeToolBoxes2D()
   {
-    hnx(false);
+    namedTools_initializeToolBoxes(false);
     return 0;
   }
   internal static int mdlDialog_initializeToolBoxes3D()
   {
-    hnx(true);
+    namedTools_initializeToolBoxes(true);
     return 0;
   }
   internal static int mdlDialog_activateToolByHash(int hashValue)
   {
-    return hnv(hashValue);
+    return namedTools_startByHash(hashValue);
   }
   /// <summary>
-  /// Nested call: the result of fjh feeds hnp, and that result feeds hnq.
+  /// Nested call: the result of customizeSettings_getActiveSettings feeds customizeSettings_getOf, and that result feeds customizeSettings_loadOrSave.
   /// </summary>
   internal static unsafe void mdlDialog_loadSaveCustomizeSettingsNewer()
   {
-    hnq(hnp(fjh()));
+    customizeSettings_loadOrSave(customizeSettings_getOf(customizeSettings_getActiveSettings()));
   }
   internal static void mdlDialog_setTemplateAssociation([MarshalAs(UnmanagedType.U1)] bool locked)
   {
-    hno(locked);
+    namedTools_setTemplateAssociationLocked(locked);
   }
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool mdlDialog_isTemplateAssociationNewer()
   {
-    return fyg();
+    return namedTools_isTemplateAssociationLocked();
   }
   /// <summary>
   /// These three application routines forward straight to PowerPlatformApplication with no checks

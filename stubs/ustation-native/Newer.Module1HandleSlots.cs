@@ -74,14 +74,14 @@ internal unsafe partial class Module1
     // ---- native values the managed side builds in caller storage: a pair of pointers; destroying one
     // clears it. A reference count (std::_Ref_count_base: the counts after the 8-byte table pointer)
     // drops its use count, and its weak count with the last use.
-    internal static void hlp(std.tv* storage, std.tt* first, std.tu* second)
+    internal static void pointerPair_construct(std.tv* storage, std.tt* first, std.tu* second)
     {
         ((void**)storage)[0] = first;
         ((void**)storage)[1] = second;
     }
-    internal static void hlg(std.tk* storage) { ((void**)storage)[0] = ((void**)storage)[1] = null; }
-    internal static void hlr(std.tw* reference) { ((void**)reference)[0] = ((void**)reference)[1] = null; }
-    internal static void hmj(std._Ref_count_base* counter)
+    internal static void pointerPair_destroy(std.tk* storage) { ((void**)storage)[0] = ((void**)storage)[1] = null; }
+    internal static void pointerPairRef_destroy(std.tw* reference) { ((void**)reference)[0] = ((void**)reference)[1] = null; }
+    internal static void refCount_releaseUse(std._Ref_count_base* counter)
     {
         int* counts = (int*)((byte*)counter + 8);
         if (0 == Interlocked.Decrement(ref counts[0]))
@@ -89,8 +89,8 @@ internal unsafe partial class Module1
     }
 
     // ---- wide strings: a std::wstring here is its null-terminated UTF-16 characters (as wstring_c_str reads them)
-    internal static char* gys(std.dh* text) { return (char*)text; }
-    internal static ulong hng(std.dh* text)
+    internal static char* wstring_getChars(std.dh* text) { return (char*)text; }
+    internal static ulong wstring_getLength(std.dh* text)
     {
         ulong length = 0;
         while (0 != ((char*)text)[length])
@@ -106,11 +106,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Applies a style sheet to a native dialog element: the host stand-in draws no native dialogs.</summary>
-    internal static void etq(StyleSheetImpl* styleSheet, MDLElement* element, bool initializing) { }
+    internal static void styleSheet_applyToElement(StyleSheetImpl* styleSheet, MDLElement* element, bool initializing) { }
 
     // ---- named tools and tool boxes: the tool boxes (for 2D or 3D models) hold the key-ins of the command
     // tables read so far; a named tool is started by the hash of its key-in, which queues that key-in.
-    internal static NamedToolsGlobals* diq;
+    internal static NamedToolsGlobals* namedToolsGlobalsNewer;
     internal static bool? ToolBoxes3D;
     static readonly Dictionary<int, string> s_namedTools = new Dictionary<int, string>();
     internal static void* guiDialog_mdlCalloc(ulong count, ulong size) { return guiDialog_mdlCalloc((int)count, (int)size); }
@@ -122,7 +122,7 @@ internal unsafe partial class Module1
             hash = (hash ^ c) * 16777619;
         return (int)hash;
     }
-    internal static void hnx(bool is3D)
+    internal static void namedTools_initializeToolBoxes(bool is3D)
     {
         ToolBoxes3D = is3D;
         s_namedTools.Clear();
@@ -130,7 +130,7 @@ internal unsafe partial class Module1
             foreach (string keyin in keyins)
                 s_namedTools[NamedToolHash(keyin)] = keyin;
     }
-    internal static int hnv(int hashValue)
+    internal static int namedTools_startByHash(int hashValue)
     {
         string keyin;
         if (!s_namedTools.TryGetValue(hashValue, out keyin))
@@ -140,16 +140,16 @@ internal unsafe partial class Module1
         return 0;
     }
     /// <summary>Template association of the named tools: the int at +16 of their globals (as Module1.OlderDialogs keeps it).</summary>
-    internal static void hno(bool locked)
+    internal static void namedTools_setTemplateAssociationLocked(bool locked)
     {
-        if (null != diq)
-            *(int*)((byte*)diq + 16) = locked ? 1 : 0;
+        if (null != namedToolsGlobalsNewer)
+            *(int*)((byte*)namedToolsGlobalsNewer + 16) = locked ? 1 : 0;
     }
-    internal static bool fyg() { return null != diq && 0 != *(int*)((byte*)diq + 16); }
+    internal static bool namedTools_isTemplateAssociationLocked() { return null != namedToolsGlobalsNewer && 0 != *(int*)((byte*)namedToolsGlobalsNewer + 16); }
     /// <summary>The current settings, their customize settings, and loading or saving them (as Module1.OlderDialogs does).</summary>
-    internal static ActiveSettings* fjh() { return g_currSettings; }
-    internal static void* hnp(ActiveSettings* settings) { return GetCustomizeSettings(settings); }
-    internal static void hnq(void* customizeSettings) { LoadSaveCustomizeSettings(customizeSettings); }
+    internal static ActiveSettings* customizeSettings_getActiveSettings() { return g_currSettings; }
+    internal static void* customizeSettings_getOf(ActiveSettings* settings) { return GetCustomizeSettings(settings); }
+    internal static void customizeSettings_loadOrSave(void* customizeSettings) { LoadSaveCustomizeSettings(customizeSettings); }
 
     // ---- user preferences and theme of the product
     internal static bool UseDarkTheme;
