@@ -646,13 +646,13 @@ internal partial class Module1 {
   }
   /// <summary>
   /// Runs its startup steps in a fixed order. The assembly name, which may be null, is kept alive
-  /// by a normal GCHandle whose IntPtr is stored in dnc as a long. Then hok runs and the primordial
+  /// by a normal GCHandle whose IntPtr is stored in managedLayerNameHandle as a long. Then managedRuntime_resolveManagedLayer runs and the primordial
   /// AppDomain is set up. Last, AppManager.Instance is read and discarded so its getter runs.
   /// </summary>
   internal static void InitializeManagedRuntime()
   {
-    dnc = (long)GCHandle.ToIntPtr(GCHandle.Alloc((object)FindUstationAssemblyName()));
-    hok();
+    managedLayerNameHandle = (long)GCHandle.ToIntPtr(GCHandle.Alloc((object)FindUstationAssemblyName()));
+    managedRuntime_resolveManagedLayer();
     Bentley.Internal.MicroStation.DotNetShim.Launcher.InitializePrimordialAppDomain();
     _ = Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance;
   }
@@ -677,42 +677,42 @@ internal partial class Module1 {
     return true;
   }
   /// <summary>
-  /// Boxes the GCHandle whose IntPtr is held in dpb; returns null when dpb holds no handle.
+  /// Boxes the GCHandle whose IntPtr is held in lockObjectHandle; returns null when lockObjectHandle holds no handle.
   /// </summary>
   [DebuggerStepThrough]
   [SecurityCritical]
   internal static unsafe ValueType GetManagedValueHandle()
   {
-    if (dpb != 0L)
+    if (lockObjectHandle != 0L)
     {
-        return (ValueType)GCHandle.FromIntPtr(new IntPtr(dpb));
+        return (ValueType)GCHandle.FromIntPtr(new IntPtr(lockObjectHandle));
     }
     
     return null;
   }
   /// <summary>
-  /// Clears dpb before evm receives the new object.
+  /// Clears lockObjectHandle before lockObject_set receives the new object.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static unsafe void ResetManagedValueHandle(object value)
   {
-    dpb = 0L;
-    evm(value);
+    lockObjectHandle = 0L;
+    lockObject_set(value);
   }
   /// <summary>
-  /// A null result from evn means no lock object exists yet.
+  /// A null result from lockObject_get means no lock object exists yet.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool IsLockObjectCreated()
   {
-    return evn() != null;
+    return lockObject_get() != null;
   }
   /// <summary>
-  /// The first entry, when there is no lock object, creates a fresh object and restarts dpc at 0,
-  /// so after the increment dpc is 1. Example: three entries give dpc 3, and three ExitLockCounter
+  /// The first entry, when there is no lock object, creates a fresh object and restarts lockEntryCount at 0,
+  /// so after the increment lockEntryCount is 1. Example: three entries give lockEntryCount 3, and three ExitLockCounter
   /// calls bring it back to 0.
   /// </summary>
   [SecurityCritical]
@@ -722,40 +722,40 @@ internal partial class Module1 {
     if (!IsLockObjectCreated())
     {
         ResetManagedValueHandle(new object());
-        dpc = 0;
+        lockEntryCount = 0;
     }
     
-    dpc = dpc + 1;
+    lockEntryCount = lockEntryCount + 1;
   }
   /// <summary>
-  /// evo runs only when the count returns exactly to 0, so calls must pair one-to-one with
+  /// lockObject_free runs only when the count returns exactly to 0, so calls must pair one-to-one with
   /// EnterLockCounter.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static void ExitLockCounter()
   {
-    dpc = dpc - 1;
-    if (dpc == 0)
+    lockEntryCount = lockEntryCount - 1;
+    if (lockEntryCount == 0)
     {
-        evo();
+        lockObject_free();
     }
   }
   /// <summary>
-  /// Monitor.Enter on the evn object. The same thread must later call ExitLockMonitor, because
+  /// Monitor.Enter on the lockObject_get object. The same thread must later call ExitLockMonitor, because
   /// Monitor.Exit throws SynchronizationLockException for a thread that does not own the lock.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static void EnterLockMonitor()
   {
-    Monitor.Enter(evn());
+    Monitor.Enter(lockObject_get());
   }
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static void ExitLockMonitor()
   {
-    Monitor.Exit(evn());
+    Monitor.Exit(lockObject_get());
   }
   /// <summary>
   /// Enters only when the lock object exists and reports whether it did, so the caller knows
@@ -826,8 +826,8 @@ internal partial class Module1 {
         IntPtr buffer = Marshal.AllocHGlobal(256);
         // EncodePointer keeps the pointer in encoded form. The end pointer gets the same encoded
         // value, so begin equal to end means the list is empty.
-        doz = (delegate*<void>*)EncodePointer(buffer.ToPointer());
-        dpd = doz;
+        __onexitbegin_process = (delegate*<void>*)EncodePointer(buffer.ToPointer());
+        __onexitend_process = __onexitbegin_process;
         __exit_list_size = 32ul;
         result = 1;
     }

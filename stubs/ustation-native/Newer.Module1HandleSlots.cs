@@ -162,38 +162,38 @@ internal unsafe partial class Module1
     }
     internal static bool mdlWindow_isDoEventsAllowed() { return true; }
 
-    // ---- managed runtime start: the full name of the managed layer's assembly (GCHandle in dnc), by which
+    // ---- managed runtime start: the full name of the managed layer's assembly (GCHandle in managedLayerNameHandle), by which
     // the app domain finds that assembly by its simple name
-    internal static long dnc;
-    internal static void hok()
+    internal static long managedLayerNameHandle;
+    internal static void managedRuntime_resolveManagedLayer()
     {
-        ResolveManagedLayerBy(() => dnc);
+        ResolveManagedLayerBy(() => managedLayerNameHandle);
     }
 
-    // ---- the C++ runtime's lock: its object is held by a GCHandle (in dpb), entered dpc times
-    internal static long dpb;
-    internal static int dpc;
-    internal static object evn()
+    // ---- the C++ runtime's lock: its object is held by a GCHandle (in lockObjectHandle), entered lockEntryCount times
+    internal static long lockObjectHandle;
+    internal static int lockEntryCount;
+    internal static object lockObject_get()
     {
         ValueType handle = GetManagedValueHandle();
         return null == handle ? null : ((GCHandle)handle).Target;
     }
-    internal static void evm(object value)
+    internal static void lockObject_set(object value)
     {
-        if (0 != dpb)
+        if (0 != lockObjectHandle)
         {
-            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(dpb));
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(lockObjectHandle));
             handle.Target = value;
         }
         else
-            dpb = (long)GCHandle.ToIntPtr(GCHandle.Alloc(value));
+            lockObjectHandle = (long)GCHandle.ToIntPtr(GCHandle.Alloc(value));
     }
-    internal static void evo()
+    internal static void lockObject_free()
     {
-        if (0 == dpb)
+        if (0 == lockObjectHandle)
             return;
-        GCHandle.FromIntPtr(new IntPtr(dpb)).Free();
-        dpb = 0;
+        GCHandle.FromIntPtr(new IntPtr(lockObjectHandle)).Free();
+        lockObjectHandle = 0;
     }
 
     // ---- exit-callback lists (process and app domain): begin and end pointers kept encoded, the functions
@@ -201,7 +201,7 @@ internal unsafe partial class Module1
     static readonly long s_pointerCookie = DateTime.Now.Ticks | 1;
     internal static void* EncodePointer(void* pointer) { return (void*)((long)pointer ^ s_pointerCookie); }
     internal static void* DecodePointer(void* pointer) { return (void*)((long)pointer ^ s_pointerCookie); }
-    internal static void* doz, dpd, __onexitbegin_app_domain, __onexitend_app_domain;
+    internal static void* __onexitbegin_process, __onexitend_process, __onexitbegin_app_domain, __onexitend_app_domain;
     internal static ulong __exit_list_size, __exit_list_size_app_domain;
     static void RunExitList(ref void* begin, ref void* end, ref ulong size)
     {
@@ -214,7 +214,7 @@ internal unsafe partial class Module1
         begin = end = null;
         size = 0;
     }
-    internal static void _exit_callback() { RunExitList(ref doz, ref dpd, ref __exit_list_size); }
+    internal static void _exit_callback() { RunExitList(ref __onexitbegin_process, ref __onexitend_process, ref __exit_list_size); }
     internal static void _app_exit_callback() { RunExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain, ref __exit_list_size_app_domain); }
     /// <summary>Ends the native runtime's use by the process: its own exit list (the stand-in has no other).</summary>
     internal static void _cexit() { _exit_callback(); }

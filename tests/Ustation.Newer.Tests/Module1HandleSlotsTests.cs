@@ -19,7 +19,7 @@ public unsafe class Module1HandleSlotsTests
     [Fact]
     public void HostStartKeepsTheManagedLayersAssemblyName()
     {
-        Assert.Equal(typeof(Module1).Assembly.FullName, GCHandle.FromIntPtr((IntPtr)Module1.dnc).Target);
+        Assert.Equal(typeof(Module1).Assembly.FullName, GCHandle.FromIntPtr((IntPtr)Module1.managedLayerNameHandle).Target);
     }
 
     [Fact]
