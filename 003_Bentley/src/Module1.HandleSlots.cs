@@ -901,15 +901,15 @@ internal partial class Module1 {
     return 0;
   }
   /// <summary>
-  /// True in two cases: ewf holds and dpl is clear, or ewg holds, dpr is clear and the native
-  /// startup state is 0. Example: ewf false, ewg true, dpr false and state 0 gives true; the same
+  /// True in two cases: module_hasPerProcessInitializers holds and perProcessInitialized is clear, or module_hasNativeInitializers holds, nativeInitialized is clear and the native
+  /// startup state is 0. Example: module_hasPerProcessInitializers false, module_hasNativeInitializers true, nativeInitialized false and state 0 gives true; the same
   /// inputs with a nonzero state give false.
   /// </summary>
   [SecuritySafeCritical]
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool ShouldRunNativeStartup()
   {
-    return (ewf() && !dpl) || (ewg() && !dpr && (int)__scrt_current_native_startup_state == 0);
+    return (module_hasPerProcessInitializers() && !perProcessInitialized) || (module_hasNativeInitializers() && !nativeInitialized && (int)__scrt_current_native_startup_state == 0);
   }
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool IsNativeShutdownRequested()
@@ -917,16 +917,16 @@ internal partial class Module1 {
     return dpj;
   }
   /// <summary>
-  /// ResetUnloadCount and ResetUnloadFlag clear dpn and dpe, the two fields OnModuleUnloading
-  /// tests. After these resets an unload event does nothing until dpn is set non-zero again.
+  /// ResetUnloadCount and ResetUnloadFlag clear moduleInitialized and moduleUnloadStarted, the two fields OnModuleUnloading
+  /// tests. After these resets an unload event does nothing until moduleInitialized is set non-zero again.
   /// </summary>
   internal static void ResetUnloadCount()
   {
-    dpn = 0;
+    moduleInitialized = 0;
   }
   internal static void ResetUnloadFlag()
   {
-    dpe = 0;
+    moduleUnloadStarted = 0;
   }
   internal static void ClearPendingFlag()
   {
@@ -952,24 +952,24 @@ internal partial class Module1 {
     dpi = (b.Progress)0;
   }
   /// <summary>
-  /// Each stage gives exh its own failure text along with the same languageSupport pointer before
+  /// Each stage gives languageSupport_setFailureText its own failure text along with the same languageSupport pointer before
   /// doing its work. LoadNativeModule reads a string back from that pointer with
   /// GetNativeErrorMessage when loading fails.
   /// </summary>
   [SecuritySafeCritical]
   internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* languageSupport)
   {
-    exh((UxHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+    languageSupport_setFailureText((UxHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
     ewj();
   }
   /// <summary>
-  /// Registers OnModuleUnloading after exh receives the unload-registration failure text.
+  /// Registers OnModuleUnloading after languageSupport_setFailureText receives the unload-registration failure text.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* languageSupport)
   {
-    exh((UxHandle*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+    languageSupport_setFailureText((UxHandle*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
     RegisterUnloadHandler(new EventHandler(OnModuleUnloading));
   }
   [SecurityCritical]
@@ -978,15 +978,15 @@ internal partial class Module1 {
     _app_exit_callback();
   }
   /// <summary>
-  /// Clearing dpl and dpr here lets ShouldRunNativeStartup return true again, provided ewf holds,
-  /// or ewg holds and the startup state is 0. When dpo is set, _cexit also runs, the startup state
+  /// Clearing perProcessInitialized and nativeInitialized here lets ShouldRunNativeStartup return true again, provided module_hasPerProcessInitializers holds,
+  /// or module_hasNativeInitializers holds and the startup state is 0. When dpo is set, _cexit also runs, the startup state
   /// goes back to 0 and dpo is cleared.
   /// </summary>
   [SecurityCritical]
   internal static unsafe int RunNativeExitCallbacks(void* cookie)
   {
     _exit_callback();
-    dpl = false;
+    perProcessInitialized = false;
     if (dpo)
     {
         _cexit();
@@ -994,32 +994,32 @@ internal partial class Module1 {
         dpo = false;
     }
     
-    dpr = false;
+    nativeInitialized = false;
     return 0;
   }
   /// <summary>
-  /// Runs its body at most once: Interlocked.Exchange sets dpe to 1, and only a caller that saw 0,
-  /// with dpn non-zero, continues. The shared dpm count is then decremented, and only the module
-  /// that brings it to 0 runs exa. Example: with two modules loaded dpm is 2; the first unload
-  /// leaves 1 and skips exa, and the second reaches 0 and runs it.
+  /// Runs its body at most once: Interlocked.Exchange sets moduleUnloadStarted to 1, and only a caller that saw 0,
+  /// with moduleInitialized non-zero, continues. The shared loadedModuleCount count is then decremented, and only the module
+  /// that brings it to 0 runs module_runLastUnloadExitSteps. Example: with two modules loaded loadedModuleCount is 2; the first unload
+  /// leaves 1 and skips module_runLastUnloadExitSteps, and the second reaches 0 and runs it.
   /// </summary>
   [SecurityCritical]
   [PrePrepareMethod]
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   internal static void OnModuleUnloading(object A_0, EventArgs A_1)
   {
-    if (dpn != 0 && Interlocked.Exchange(ref dpe, 1) == 0)
+    if (moduleInitialized != 0 && Interlocked.Exchange(ref moduleUnloadStarted, 1) == 0)
     {
-        bool lastModule = Interlocked.Decrement(ref dpm) == 0;
+        bool lastModule = Interlocked.Decrement(ref loadedModuleCount) == 0;
         RunAppExitCallback();
         if (lastModule)
         {
-            exa();
+            module_runLastUnloadExitSteps();
         }
     }
   }
   /// <summary>
-  /// Undoes the dpm increment made by LoadNativeModule and runs the same exit steps as an unload.
+  /// Undoes the loadedModuleCount increment made by LoadNativeModule and runs the same exit steps as an unload.
   /// If this cleanup throws, the nested exception and the original one are thrown together.
   /// </summary>
   [SecurityCritical]
@@ -1029,11 +1029,11 @@ internal partial class Module1 {
   {
     try
     {
-        bool lastModule = Interlocked.Decrement(ref dpm) == 0;
+        bool lastModule = Interlocked.Decrement(ref loadedModuleCount) == 0;
         RunAppExitCallback();
         if (lastModule)
         {
-            exa();
+            module_runLastUnloadExitSteps();
         }
     }
     catch (Exception nestedException)
@@ -1042,21 +1042,21 @@ internal partial class Module1 {
     }
   }
   /// <summary>
-  /// Passes the pointer to exj and returns it unchanged, so the call can be chained.
+  /// Passes the pointer to languageSupport_construct and returns it unchanged, so the call can be chained.
   /// </summary>
   [SecurityCritical]
   internal static unsafe b.LanguageSupport* InitializeNativeModule(b.LanguageSupport* languageSupport)
   {
-    exj((UxHandle*)languageSupport);
+    languageSupport_construct((UxHandle*)languageSupport);
     return languageSupport;
   }
   /// <summary>
-  /// Passes the pointer to exi.
+  /// Passes the pointer to languageSupport_destroy.
   /// </summary>
   [SecurityCritical]
   internal static unsafe void FinalizeNativeModule(b.LanguageSupport* languageSupport)
   {
-    exi((UxHandle*)languageSupport);
+    languageSupport_destroy((UxHandle*)languageSupport);
   }
   [DebuggerStepThrough]
   [SecurityCritical]
@@ -1068,25 +1068,25 @@ internal partial class Module1 {
     RuntimeHelpers.PrepareConstrainedRegions();
     try
     {
-        exh((UxHandle*)languageSupport, "The C++ module failed to load.\n");
+        languageSupport_setFailureText((UxHandle*)languageSupport, "The C++ module failed to load.\n");
         RuntimeHelpers.PrepareConstrainedRegions();
         // The increment sits in the finally of an empty try, so a thread abort cannot land between
-        // raising dpm and setting incremented. That flag tells the catch whether dpm must be
+        // raising loadedModuleCount and setting incremented. That flag tells the catch whether loadedModuleCount must be
         // decremented.
         try
         {
         }
         finally
         {
-            Interlocked.Increment(ref dpm);
+            Interlocked.Increment(ref loadedModuleCount);
             incremented = true;
         }
-        // ewx does the actual load work; an exception from it or from exh ends in the catch.
-        ewx(languageSupport);
+        // module_loadIntoDefaultDomain does the actual load work; an exception from it or from languageSupport_setFailureText ends in the catch.
+        module_loadIntoDefaultDomain(languageSupport);
     }
     catch (Exception ex)
     {
-        // Cleanup runs only if dpm was raised, so a failure inside exh never decrements a count
+        // Cleanup runs only if loadedModuleCount was raised, so a failure inside languageSupport_setFailureText never decrements a count
         // that was not incremented. Then a ModuleLoadException with the message read from the slot
         // and the original exception is thrown.
         if (incremented)

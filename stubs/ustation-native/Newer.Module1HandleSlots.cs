@@ -225,33 +225,33 @@ internal unsafe partial class Module1
     // has per-process initializers and no native ones.
     internal static uint __scrt_native_dllmain_reason;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
-    internal static int dpe, dpm, dpn;
-    internal static bool dpj, dpl, dpo, dpp, dpr;
+    internal static int moduleUnloadStarted, loadedModuleCount, moduleInitialized;
+    internal static bool dpj, perProcessInitialized, dpo, dpp, nativeInitialized;
     internal static b.Progress dpg, dpi, dpq, dps;
-    internal static bool ewf() { return true; }
-    internal static bool ewg() { return false; }
+    internal static bool module_hasPerProcessInitializers() { return true; }
+    internal static bool module_hasNativeInitializers() { return false; }
     internal static void ewj()
     {
         if (ShouldRunNativeStartup())
-            dpl = true;
+            perProcessInitialized = true;
     }
-    internal static void exj(UxHandle* languageSupport) { *(long*)languageSupport = (long)GCHandle.ToIntPtr(GCHandle.Alloc(null)); }
-    internal static void exh(UxHandle* languageSupport, string message)
+    internal static void languageSupport_construct(UxHandle* languageSupport) { *(long*)languageSupport = (long)GCHandle.ToIntPtr(GCHandle.Alloc(null)); }
+    internal static void languageSupport_setFailureText(UxHandle* languageSupport, string message)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)languageSupport));
         handle.Target = message;
     }
-    internal static void exi(UxHandle* languageSupport)
+    internal static void languageSupport_destroy(UxHandle* languageSupport)
     {
         GCHandle.FromIntPtr(new IntPtr(*(long*)languageSupport)).Free();
         *(long*)languageSupport = 0;
     }
-    internal static void ewx(b.LanguageSupport* languageSupport)
+    internal static void module_loadIntoDefaultDomain(b.LanguageSupport* languageSupport)
     {
         InitializeDefaultAppDomain(languageSupport);
-        dpn = 1;
+        moduleInitialized = 1;
         RegisterUnloadEvents(languageSupport);
     }
     /// <summary>The last module's unload: the default domain's exit steps.</summary>
-    internal static void exa() { RunNativeExitCallbacks(null); }
+    internal static void module_runLastUnloadExitSteps() { RunNativeExitCallbacks(null); }
 }
