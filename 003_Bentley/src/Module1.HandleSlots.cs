@@ -50,12 +50,12 @@ internal partial class Module1 {
   /// </summary>
   internal static unsafe void delete(void* A_0, void* A_1, n.__clr_placement_new_t A_2) {}
   /// <summary>
-  /// Only reinterprets the pointer as the type hlg takes and hands it over; no managed state is
+  /// Only reinterprets the pointer as the type pointerPair_destroy takes and hands it over; no managed state is
   /// touched.
   /// </summary>
   internal static unsafe void DestroyNativeStorage(std.tb* storage)
   {
-    hlg((std.tk*)storage);
+    pointerPair_destroy((std.tk*)storage);
   }
   /// <summary>
   /// Returns null while the slot still holds the empty handle from AllocLabelElementHandle. The
@@ -118,12 +118,12 @@ internal partial class Module1 {
     return (Bentley.MicroStation.IDialogManagerControl)handle.Target;
   }
   /// <summary>
-  /// Builds the value in caller-supplied storage through hlp from the two inputs. It returns the
+  /// Builds the value in caller-supplied storage through pointerPair_construct from the two inputs. It returns the
   /// same storage pointer, so the call can be used in constructor style.
   /// </summary>
   internal static unsafe std.tm* ConstructNativeValue(std.tm* storage, std.tt* first, std.tu* second)
   {
-    hlp((std.tv*)storage, first, second);
+    pointerPair_construct((std.tv*)storage, first, second);
     return storage;
   }
   /// <summary>
@@ -156,11 +156,11 @@ internal partial class Module1 {
     return slot;
   }
   /// <summary>
-  /// Reinterprets the pointer for hlr; no managed state is involved.
+  /// Reinterprets the pointer for pointerPairRef_destroy; no managed state is involved.
   /// </summary>
   internal static unsafe void DestroyNativeRef(std.ty* reference)
   {
-    hlr((std.tw*)reference);
+    pointerPairRef_destroy((std.tw*)reference);
   }
   /// <summary>
   /// Same construction as ConstructNativeValue, but for std.tx storage; returns the storage
@@ -168,7 +168,7 @@ internal partial class Module1 {
   /// </summary>
   internal static unsafe std.tx* ConstructNativeRefWrapper(std.tx* storage, std.tt* first, std.tu* second)
   {
-    hlp((std.tv*)storage, first, second);
+    pointerPair_construct((std.tv*)storage, first, second);
     return storage;
   }
   /// <summary>
@@ -268,12 +268,12 @@ internal partial class Module1 {
     return (Telerik.WinControls.StyleGroup)handle.Target;
   }
   /// <summary>
-  /// Passes the counter to hmj as a std::_Ref_count_base. ReleaseThemeRefCount, ReleaseUpRefCount
+  /// Passes the counter to refCount_releaseUse as a std::_Ref_count_base. ReleaseThemeRefCount, ReleaseUpRefCount
   /// and ReleaseUsRefCount do the same for their own counter types.
   /// </summary>
   internal static unsafe void ReleaseRefCountBase(std.uh* counter)
   {
-    hmj((std._Ref_count_base*)counter);
+    refCount_releaseUse((std._Ref_count_base*)counter);
   }
   [DebuggerStepThrough]
   [SecurityCritical]
@@ -299,15 +299,15 @@ internal partial class Module1 {
   }
   internal static unsafe void ReleaseThemeRefCount(std.ul* counter)
   {
-    hmj((std._Ref_count_base*)counter);
+    refCount_releaseUse((std._Ref_count_base*)counter);
   }
   internal static unsafe void ReleasePropertySettingGroupStub(PropertySettingGroup* value) {}
   /// <summary>
-  /// Forwards unchanged to etq; the initializing flag crosses the boundary as a one-byte bool.
+  /// Forwards unchanged to styleSheet_applyToElement; the initializing flag crosses the boundary as a one-byte bool.
   /// </summary>
   internal static unsafe void ApplyStyleSheet(StyleSheetImpl* styleSheet, MDLElement* elm, [MarshalAs(UnmanagedType.U1)] bool initializing)
   {
-    etq(styleSheet, elm, initializing);
+    styleSheet_applyToElement(styleSheet, elm, initializing);
   }
   [SecurityCritical]
   [DebuggerStepThrough]
@@ -344,17 +344,17 @@ internal partial class Module1 {
   }
   internal static unsafe void ReleaseUpRefCount(std.up* counter)
   {
-    hmj((std._Ref_count_base*)counter);
+    refCount_releaseUse((std._Ref_count_base*)counter);
   }
   /// <summary>
-  /// Takes the length from hng and the character pointer from gys, then copies exactly that many
+  /// Takes the length from wstring_getLength and the character pointer from wstring_getChars, then copies exactly that many
   /// UTF-16 chars. The string does not need to be null-terminated, and a length of 0 gives an empty
   /// string.
   /// </summary>
   internal static unsafe string ReadNativeString(std.dh* source)
   {
-    ulong length = hng(source);
-    char* chars = gys(source);
+    ulong length = wstring_getLength(source);
+    char* chars = wstring_getChars(source);
     // new string takes an int count. A length of 2147483648 would cast to -2147483648, so anything
     // above int.MaxValue is rejected first.
     if (length > 2147483647ul)
@@ -373,51 +373,51 @@ internal partial class Module1 {
   }
   internal static unsafe void ReleaseUsRefCount(std.us* counter)
   {
-    hmj((std._Ref_count_base*)counter);
+    refCount_releaseUse((std._Ref_count_base*)counter);
   }
   /// <summary>
   /// Creates the NamedTools instance first. It then allocates one 64-byte block in the calloc style
-  /// (count 1, size 64) and keeps the pointer in diq.
+  /// (count 1, size 64) and keeps the pointer in namedToolsGlobalsNewer.
   /// (Named apart from the older generation's mdlDialog_* entry points of Module1.OlderDialogs, as are the two below.)
   /// </summary>
   internal static unsafe void mdlDialog_initializeNamedToolsNewer()
   {
     Bentley.Internal.MstnPlatformNET.NamedTools.CreateInstance();
-    diq = (NamedToolsGlobals*)guiDialog_mdlCalloc(1ul, 64ul);
+    namedToolsGlobalsNewer = (NamedToolsGlobals*)guiDialog_mdlCalloc(1ul, 64ul);
   }
   /// <summary>
-  /// The 2D and 3D initializers differ only in the flag given to hnx (false here, true below), and
+  /// The 2D and 3D initializers differ only in the flag given to namedTools_initializeToolBoxes (false here, true below), and
   /// both always report 0.
   /// </summary>
   internal static int mdlDialog_initializeToolBoxes2D()
   {
-    hnx(false);
+    namedTools_initializeToolBoxes(false);
     return 0;
   }
   internal static int mdlDialog_initializeToolBoxes3D()
   {
-    hnx(true);
+    namedTools_initializeToolBoxes(true);
     return 0;
   }
   internal static int mdlDialog_activateToolByHash(int hashValue)
   {
-    return hnv(hashValue);
+    return namedTools_startByHash(hashValue);
   }
   /// <summary>
-  /// Nested call: the result of fjh feeds hnp, and that result feeds hnq.
+  /// Nested call: the result of customizeSettings_getActiveSettings feeds customizeSettings_getOf, and that result feeds customizeSettings_loadOrSave.
   /// </summary>
   internal static unsafe void mdlDialog_loadSaveCustomizeSettingsNewer()
   {
-    hnq(hnp(fjh()));
+    customizeSettings_loadOrSave(customizeSettings_getOf(customizeSettings_getActiveSettings()));
   }
   internal static void mdlDialog_setTemplateAssociation([MarshalAs(UnmanagedType.U1)] bool locked)
   {
-    hno(locked);
+    namedTools_setTemplateAssociationLocked(locked);
   }
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool mdlDialog_isTemplateAssociationNewer()
   {
-    return fyg();
+    return namedTools_isTemplateAssociationLocked();
   }
   /// <summary>
   /// These three application routines forward straight to PowerPlatformApplication with no checks
@@ -646,13 +646,13 @@ internal partial class Module1 {
   }
   /// <summary>
   /// Runs its startup steps in a fixed order. The assembly name, which may be null, is kept alive
-  /// by a normal GCHandle whose IntPtr is stored in dnc as a long. Then hok runs and the primordial
+  /// by a normal GCHandle whose IntPtr is stored in managedLayerNameHandle as a long. Then managedRuntime_resolveManagedLayer runs and the primordial
   /// AppDomain is set up. Last, AppManager.Instance is read and discarded so its getter runs.
   /// </summary>
   internal static void InitializeManagedRuntime()
   {
-    dnc = (long)GCHandle.ToIntPtr(GCHandle.Alloc((object)FindUstationAssemblyName()));
-    hok();
+    managedLayerNameHandle = (long)GCHandle.ToIntPtr(GCHandle.Alloc((object)FindUstationAssemblyName()));
+    managedRuntime_resolveManagedLayer();
     Bentley.Internal.MicroStation.DotNetShim.Launcher.InitializePrimordialAppDomain();
     _ = Bentley.Internal.MicroStation.DotNetShim.AppManager.Instance;
   }
@@ -677,42 +677,42 @@ internal partial class Module1 {
     return true;
   }
   /// <summary>
-  /// Boxes the GCHandle whose IntPtr is held in dpb; returns null when dpb holds no handle.
+  /// Boxes the GCHandle whose IntPtr is held in lockObjectHandle; returns null when lockObjectHandle holds no handle.
   /// </summary>
   [DebuggerStepThrough]
   [SecurityCritical]
   internal static unsafe ValueType GetManagedValueHandle()
   {
-    if (dpb != 0L)
+    if (lockObjectHandle != 0L)
     {
-        return (ValueType)GCHandle.FromIntPtr(new IntPtr(dpb));
+        return (ValueType)GCHandle.FromIntPtr(new IntPtr(lockObjectHandle));
     }
     
     return null;
   }
   /// <summary>
-  /// Clears dpb before evm receives the new object.
+  /// Clears lockObjectHandle before lockObject_set receives the new object.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static unsafe void ResetManagedValueHandle(object value)
   {
-    dpb = 0L;
-    evm(value);
+    lockObjectHandle = 0L;
+    lockObject_set(value);
   }
   /// <summary>
-  /// A null result from evn means no lock object exists yet.
+  /// A null result from lockObject_get means no lock object exists yet.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool IsLockObjectCreated()
   {
-    return evn() != null;
+    return lockObject_get() != null;
   }
   /// <summary>
-  /// The first entry, when there is no lock object, creates a fresh object and restarts dpc at 0,
-  /// so after the increment dpc is 1. Example: three entries give dpc 3, and three ExitLockCounter
+  /// The first entry, when there is no lock object, creates a fresh object and restarts lockEntryCount at 0,
+  /// so after the increment lockEntryCount is 1. Example: three entries give lockEntryCount 3, and three ExitLockCounter
   /// calls bring it back to 0.
   /// </summary>
   [SecurityCritical]
@@ -722,40 +722,40 @@ internal partial class Module1 {
     if (!IsLockObjectCreated())
     {
         ResetManagedValueHandle(new object());
-        dpc = 0;
+        lockEntryCount = 0;
     }
     
-    dpc = dpc + 1;
+    lockEntryCount = lockEntryCount + 1;
   }
   /// <summary>
-  /// evo runs only when the count returns exactly to 0, so calls must pair one-to-one with
+  /// lockObject_free runs only when the count returns exactly to 0, so calls must pair one-to-one with
   /// EnterLockCounter.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static void ExitLockCounter()
   {
-    dpc = dpc - 1;
-    if (dpc == 0)
+    lockEntryCount = lockEntryCount - 1;
+    if (lockEntryCount == 0)
     {
-        evo();
+        lockObject_free();
     }
   }
   /// <summary>
-  /// Monitor.Enter on the evn object. The same thread must later call ExitLockMonitor, because
+  /// Monitor.Enter on the lockObject_get object. The same thread must later call ExitLockMonitor, because
   /// Monitor.Exit throws SynchronizationLockException for a thread that does not own the lock.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static void EnterLockMonitor()
   {
-    Monitor.Enter(evn());
+    Monitor.Enter(lockObject_get());
   }
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static void ExitLockMonitor()
   {
-    Monitor.Exit(evn());
+    Monitor.Exit(lockObject_get());
   }
   /// <summary>
   /// Enters only when the lock object exists and reports whether it did, so the caller knows
@@ -826,8 +826,8 @@ internal partial class Module1 {
         IntPtr buffer = Marshal.AllocHGlobal(256);
         // EncodePointer keeps the pointer in encoded form. The end pointer gets the same encoded
         // value, so begin equal to end means the list is empty.
-        doz = (delegate*<void>*)EncodePointer(buffer.ToPointer());
-        dpd = doz;
+        __onexitbegin_process = (delegate*<void>*)EncodePointer(buffer.ToPointer());
+        __onexitend_process = __onexitbegin_process;
         __exit_list_size = 32ul;
         result = 1;
     }
@@ -901,15 +901,15 @@ internal partial class Module1 {
     return 0;
   }
   /// <summary>
-  /// True in two cases: ewf holds and dpl is clear, or ewg holds, dpr is clear and the native
-  /// startup state is 0. Example: ewf false, ewg true, dpr false and state 0 gives true; the same
+  /// True in two cases: module_hasPerProcessInitializers holds and perProcessInitialized is clear, or module_hasNativeInitializers holds, nativeInitialized is clear and the native
+  /// startup state is 0. Example: module_hasPerProcessInitializers false, module_hasNativeInitializers true, nativeInitialized false and state 0 gives true; the same
   /// inputs with a nonzero state give false.
   /// </summary>
   [SecuritySafeCritical]
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool ShouldRunNativeStartup()
   {
-    return (ewf() && !dpl) || (ewg() && !dpr && (int)__scrt_current_native_startup_state == 0);
+    return (module_hasPerProcessInitializers() && !perProcessInitialized) || (module_hasNativeInitializers() && !nativeInitialized && (int)__scrt_current_native_startup_state == 0);
   }
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool IsNativeShutdownRequested()
@@ -917,16 +917,16 @@ internal partial class Module1 {
     return dpj;
   }
   /// <summary>
-  /// ResetUnloadCount and ResetUnloadFlag clear dpn and dpe, the two fields OnModuleUnloading
-  /// tests. After these resets an unload event does nothing until dpn is set non-zero again.
+  /// ResetUnloadCount and ResetUnloadFlag clear moduleInitialized and moduleUnloadStarted, the two fields OnModuleUnloading
+  /// tests. After these resets an unload event does nothing until moduleInitialized is set non-zero again.
   /// </summary>
   internal static void ResetUnloadCount()
   {
-    dpn = 0;
+    moduleInitialized = 0;
   }
   internal static void ResetUnloadFlag()
   {
-    dpe = 0;
+    moduleUnloadStarted = 0;
   }
   internal static void ClearPendingFlag()
   {
@@ -952,24 +952,24 @@ internal partial class Module1 {
     dpi = (b.Progress)0;
   }
   /// <summary>
-  /// Each stage gives exh its own failure text along with the same languageSupport pointer before
+  /// Each stage gives languageSupport_setFailureText its own failure text along with the same languageSupport pointer before
   /// doing its work. LoadNativeModule reads a string back from that pointer with
   /// GetNativeErrorMessage when loading fails.
   /// </summary>
   [SecuritySafeCritical]
   internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* languageSupport)
   {
-    exh((UxHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+    languageSupport_setFailureText((UxHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
     ewj();
   }
   /// <summary>
-  /// Registers OnModuleUnloading after exh receives the unload-registration failure text.
+  /// Registers OnModuleUnloading after languageSupport_setFailureText receives the unload-registration failure text.
   /// </summary>
   [SecurityCritical]
   [DebuggerStepThrough]
   internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* languageSupport)
   {
-    exh((UxHandle*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+    languageSupport_setFailureText((UxHandle*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
     RegisterUnloadHandler(new EventHandler(OnModuleUnloading));
   }
   [SecurityCritical]
@@ -978,15 +978,15 @@ internal partial class Module1 {
     _app_exit_callback();
   }
   /// <summary>
-  /// Clearing dpl and dpr here lets ShouldRunNativeStartup return true again, provided ewf holds,
-  /// or ewg holds and the startup state is 0. When dpo is set, _cexit also runs, the startup state
+  /// Clearing perProcessInitialized and nativeInitialized here lets ShouldRunNativeStartup return true again, provided module_hasPerProcessInitializers holds,
+  /// or module_hasNativeInitializers holds and the startup state is 0. When dpo is set, _cexit also runs, the startup state
   /// goes back to 0 and dpo is cleared.
   /// </summary>
   [SecurityCritical]
   internal static unsafe int RunNativeExitCallbacks(void* cookie)
   {
     _exit_callback();
-    dpl = false;
+    perProcessInitialized = false;
     if (dpo)
     {
         _cexit();
@@ -994,32 +994,32 @@ internal partial class Module1 {
         dpo = false;
     }
     
-    dpr = false;
+    nativeInitialized = false;
     return 0;
   }
   /// <summary>
-  /// Runs its body at most once: Interlocked.Exchange sets dpe to 1, and only a caller that saw 0,
-  /// with dpn non-zero, continues. The shared dpm count is then decremented, and only the module
-  /// that brings it to 0 runs exa. Example: with two modules loaded dpm is 2; the first unload
-  /// leaves 1 and skips exa, and the second reaches 0 and runs it.
+  /// Runs its body at most once: Interlocked.Exchange sets moduleUnloadStarted to 1, and only a caller that saw 0,
+  /// with moduleInitialized non-zero, continues. The shared loadedModuleCount count is then decremented, and only the module
+  /// that brings it to 0 runs module_runLastUnloadExitSteps. Example: with two modules loaded loadedModuleCount is 2; the first unload
+  /// leaves 1 and skips module_runLastUnloadExitSteps, and the second reaches 0 and runs it.
   /// </summary>
   [SecurityCritical]
   [PrePrepareMethod]
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   internal static void OnModuleUnloading(object A_0, EventArgs A_1)
   {
-    if (dpn != 0 && Interlocked.Exchange(ref dpe, 1) == 0)
+    if (moduleInitialized != 0 && Interlocked.Exchange(ref moduleUnloadStarted, 1) == 0)
     {
-        bool lastModule = Interlocked.Decrement(ref dpm) == 0;
+        bool lastModule = Interlocked.Decrement(ref loadedModuleCount) == 0;
         RunAppExitCallback();
         if (lastModule)
         {
-            exa();
+            module_runLastUnloadExitSteps();
         }
     }
   }
   /// <summary>
-  /// Undoes the dpm increment made by LoadNativeModule and runs the same exit steps as an unload.
+  /// Undoes the loadedModuleCount increment made by LoadNativeModule and runs the same exit steps as an unload.
   /// If this cleanup throws, the nested exception and the original one are thrown together.
   /// </summary>
   [SecurityCritical]
@@ -1029,11 +1029,11 @@ internal partial class Module1 {
   {
     try
     {
-        bool lastModule = Interlocked.Decrement(ref dpm) == 0;
+        bool lastModule = Interlocked.Decrement(ref loadedModuleCount) == 0;
         RunAppExitCallback();
         if (lastModule)
         {
-            exa();
+            module_runLastUnloadExitSteps();
         }
     }
     catch (Exception nestedException)
@@ -1042,21 +1042,21 @@ internal partial class Module1 {
     }
   }
   /// <summary>
-  /// Passes the pointer to exj and returns it unchanged, so the call can be chained.
+  /// Passes the pointer to languageSupport_construct and returns it unchanged, so the call can be chained.
   /// </summary>
   [SecurityCritical]
   internal static unsafe b.LanguageSupport* InitializeNativeModule(b.LanguageSupport* languageSupport)
   {
-    exj((UxHandle*)languageSupport);
+    languageSupport_construct((UxHandle*)languageSupport);
     return languageSupport;
   }
   /// <summary>
-  /// Passes the pointer to exi.
+  /// Passes the pointer to languageSupport_destroy.
   /// </summary>
   [SecurityCritical]
   internal static unsafe void FinalizeNativeModule(b.LanguageSupport* languageSupport)
   {
-    exi((UxHandle*)languageSupport);
+    languageSupport_destroy((UxHandle*)languageSupport);
   }
   [DebuggerStepThrough]
   [SecurityCritical]
@@ -1068,25 +1068,25 @@ internal partial class Module1 {
     RuntimeHelpers.PrepareConstrainedRegions();
     try
     {
-        exh((UxHandle*)languageSupport, "The C++ module failed to load.\n");
+        languageSupport_setFailureText((UxHandle*)languageSupport, "The C++ module failed to load.\n");
         RuntimeHelpers.PrepareConstrainedRegions();
         // The increment sits in the finally of an empty try, so a thread abort cannot land between
-        // raising dpm and setting incremented. That flag tells the catch whether dpm must be
+        // raising loadedModuleCount and setting incremented. That flag tells the catch whether loadedModuleCount must be
         // decremented.
         try
         {
         }
         finally
         {
-            Interlocked.Increment(ref dpm);
+            Interlocked.Increment(ref loadedModuleCount);
             incremented = true;
         }
-        // ewx does the actual load work; an exception from it or from exh ends in the catch.
-        ewx(languageSupport);
+        // module_loadIntoDefaultDomain does the actual load work; an exception from it or from languageSupport_setFailureText ends in the catch.
+        module_loadIntoDefaultDomain(languageSupport);
     }
     catch (Exception ex)
     {
-        // Cleanup runs only if dpm was raised, so a failure inside exh never decrements a count
+        // Cleanup runs only if loadedModuleCount was raised, so a failure inside languageSupport_setFailureText never decrements a count
         // that was not incremented. Then a ModuleLoadException with the message read from the slot
         // and the original exception is thrown.
         if (incremented)

@@ -36,12 +36,12 @@ internal unsafe partial class Module1
     // ---- input journal: recording is on when the configuration variable InputJournalRecord is set
     // (and not 0); each reset starts a new output file.
     internal static int InputJournalFileNumber;
-    internal static bool fgi()
+    internal static bool inputJournal_isRecording()
     {
         string record = Environment.GetEnvironmentVariable("InputJournalRecord");
         return !string.IsNullOrEmpty(record) && "0" != record;
     }
-    internal static void ecw() { InputJournalFileNumber++; }
+    internal static void inputJournal_reset() { InputJournalFileNumber++; }
 
     // ---- view group history of the active view group: views applied earlier (back) and undone (forward).
     // A state is the centre and extents of views 1..8 of the COM design file, recorded when a redrawn view
@@ -107,14 +107,14 @@ internal unsafe partial class Module1
                 views[i + 1].Redraw();
     }
 
-    internal static void fno(Bentley.MstnPlatform.ViewGroupHistory* history, bool back, Bentley.MstnPlatform.ViewSetup viewSetup)
+    internal static void viewGroupHistory_applyLast(Bentley.MstnPlatform.ViewGroupHistory* history, bool back, Bentley.MstnPlatform.ViewSetup viewSetup)
     {
         List<int> from = ViewGroupHistoryLists[back ? 0 : 1];
         if (0 == from.Count)
             return;
-        fnn(history, (ulong)(from.Count - 1), back ? Bentley.MstnPlatform.HistoryList.Back : Bentley.MstnPlatform.HistoryList.Forward, viewSetup);
+        viewGroupHistory_applyFromList(history, (ulong)(from.Count - 1), back ? Bentley.MstnPlatform.HistoryList.Back : Bentley.MstnPlatform.HistoryList.Forward, viewSetup);
     }
-    internal static void fnn(Bentley.MstnPlatform.ViewGroupHistory* history, ulong index, Bentley.MstnPlatform.HistoryList list, Bentley.MstnPlatform.ViewSetup viewSetup)
+    internal static void viewGroupHistory_applyFromList(Bentley.MstnPlatform.ViewGroupHistory* history, ulong index, Bentley.MstnPlatform.HistoryList list, Bentley.MstnPlatform.ViewSetup viewSetup)
     {
         List<int> from = ViewGroupHistoryLists[(int)list];
         if (index >= (ulong)from.Count)
@@ -124,14 +124,14 @@ internal unsafe partial class Module1
         ViewGroupHistoryLists[1 - (int)list].Add(AppliedViewGroupState);
         ApplyViewGroupState(state);
     }
-    internal static bool fnk(Bentley.MstnPlatform.ViewGroupHistory* history, Bentley.MstnPlatform.HistoryList list)
+    internal static bool viewGroupHistory_hasEntry(Bentley.MstnPlatform.ViewGroupHistory* history, Bentley.MstnPlatform.HistoryList list)
     {
         return 0 != ViewGroupHistoryLists[(int)list].Count;
     }
 
     // ---- legacy configuration converter (the host holds no legacy configuration to convert)
-    internal static void fgl(Bentley.MstnPlatform.BaseLegacyConfigurationConverter* converter) { }
-    internal static void dte(Bentley.MstnPlatform.BaseLegacyConfigurationConverter* converter) { }
+    internal static void legacyConfigConverter_readConversionDirectives(Bentley.MstnPlatform.BaseLegacyConfigurationConverter* converter) { }
+    internal static void legacyConfigConverter_destroy(Bentley.MstnPlatform.BaseLegacyConfigurationConverter* converter) { }
 }
 
 namespace Bentley.MstnPlatform
@@ -179,9 +179,9 @@ internal unsafe partial class Module1
     internal static void mossSettings_setDouble(double value, ActiveDoubleParams id) { ActiveParams[id] = value; }
     internal static void mossSettings_setBool(bool value, ActiveBoolParams id) { ActiveParams[id] = value; }
     // set an active parameter and tell the dialogs showing it
-    internal static void euu(double value, ActiveDoubleParams id) { mossSettings_setDouble(value, id); }
-    internal static void euu(uint value, ActiveUInt32Params id) { mossSettings_setUInt32(value, id); }
-    internal static void euu(bool value, ActiveBoolParams id) { mossSettings_setBool(value, id); }
+    internal static void activeParams_setAndNotify(double value, ActiveDoubleParams id) { mossSettings_setDouble(value, id); }
+    internal static void activeParams_setAndNotify(uint value, ActiveUInt32Params id) { mossSettings_setUInt32(value, id); }
+    internal static void activeParams_setAndNotify(bool value, ActiveBoolParams id) { mossSettings_setBool(value, id); }
     internal static void mossSettings_setCGGroup(int value) { Utilities.mossSettings_setCGGroup(value); }
     internal static int mossSettings_getLocateTolerance() { return Utilities.mossSettings_getLocateTolerance(); }
     internal static void mossSettings_setLocateTolerance(int value) { Utilities.mossSettings_setLocateTolerance(value); }
@@ -199,21 +199,21 @@ internal unsafe partial class Module1
         return info;
     }
     // the active model (handed over as a pointer to its name, null when no design file is open)
-    internal static Bentley.Ustn.DgnModelRef* erg() { return (Bentley.Ustn.DgnModelRef*)activeDesign_getModel(); }
-    internal static Bentley.DgnPlatform.ModelInfo* exy(void* modelRef) { return s_modelInfo; }
-    internal static int exv(Bentley.DgnPlatform.ModelInfo* info) { return info->linearFormat; }
-    internal static int ext(Bentley.DgnPlatform.ModelInfo* info) { return info->linearPrecision; }
-    internal static int exr(Bentley.DgnPlatform.ModelInfo* info) { return info->angleMode; }
-    internal static int exf(Bentley.DgnPlatform.ModelInfo* info) { return info->anglePrecision; }
+    internal static Bentley.Ustn.DgnModelRef* activeModel_getModelRef() { return (Bentley.Ustn.DgnModelRef*)activeDesign_getModel(); }
+    internal static Bentley.DgnPlatform.ModelInfo* modelRef_getModelInfo(void* modelRef) { return s_modelInfo; }
+    internal static int modelInfo_getLinearFormat(Bentley.DgnPlatform.ModelInfo* info) { return info->linearFormat; }
+    internal static int modelInfo_getLinearPrecision(Bentley.DgnPlatform.ModelInfo* info) { return info->linearPrecision; }
+    internal static int modelInfo_getAngleMode(Bentley.DgnPlatform.ModelInfo* info) { return info->angleMode; }
+    internal static int modelInfo_getAnglePrecision(Bentley.DgnPlatform.ModelInfo* info) { return info->anglePrecision; }
 
     // the active element transparency and priority (kept with the older generation's settings)
-    internal static ActiveSettings* ewm() { return RefUtil.g_currSettings; }
-    internal static void* ewn(ActiveSettings* settings) { return RefUtil.getElementTransparencyCache(settings); }
+    internal static ActiveSettings* activeSettings_getCurrent() { return RefUtil.g_currSettings; }
+    internal static void* activeSettings_getElementTransparencyCache(ActiveSettings* settings) { return RefUtil.getElementTransparencyCache(settings); }
     internal static void* ewj(ActiveSettings* settings) { return RefUtil.getElementPriorityCache(settings); }
-    internal static void ewo(void* cache, double value) { RefUtil.mdlPScanCacheP_setActiveElemTransparency(cache, value); }
-    internal static double ewl(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemTransparency(cache); }
-    internal static void ewk(void* cache, int value) { RefUtil.mdlPScanCacheP_setActiveElemPriority(cache, value); }
-    internal static int ewi(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemPriority(cache); }
+    internal static void elementTransparencyCache_setActive(void* cache, double value) { RefUtil.mdlPScanCacheP_setActiveElemTransparency(cache, value); }
+    internal static double elementTransparencyCache_getActive(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemTransparency(cache); }
+    internal static void elementPriorityCache_setActive(void* cache, int value) { RefUtil.mdlPScanCacheP_setActiveElemPriority(cache, value); }
+    internal static int elementPriorityCache_getActive(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemPriority(cache); }
 }
 
 namespace Bentley.DgnPlatform

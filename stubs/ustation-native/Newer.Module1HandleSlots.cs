@@ -74,14 +74,14 @@ internal unsafe partial class Module1
     // ---- native values the managed side builds in caller storage: a pair of pointers; destroying one
     // clears it. A reference count (std::_Ref_count_base: the counts after the 8-byte table pointer)
     // drops its use count, and its weak count with the last use.
-    internal static void hlp(std.tv* storage, std.tt* first, std.tu* second)
+    internal static void pointerPair_construct(std.tv* storage, std.tt* first, std.tu* second)
     {
         ((void**)storage)[0] = first;
         ((void**)storage)[1] = second;
     }
-    internal static void hlg(std.tk* storage) { ((void**)storage)[0] = ((void**)storage)[1] = null; }
-    internal static void hlr(std.tw* reference) { ((void**)reference)[0] = ((void**)reference)[1] = null; }
-    internal static void hmj(std._Ref_count_base* counter)
+    internal static void pointerPair_destroy(std.tk* storage) { ((void**)storage)[0] = ((void**)storage)[1] = null; }
+    internal static void pointerPairRef_destroy(std.tw* reference) { ((void**)reference)[0] = ((void**)reference)[1] = null; }
+    internal static void refCount_releaseUse(std._Ref_count_base* counter)
     {
         int* counts = (int*)((byte*)counter + 8);
         if (0 == Interlocked.Decrement(ref counts[0]))
@@ -89,8 +89,8 @@ internal unsafe partial class Module1
     }
 
     // ---- wide strings: a std::wstring here is its null-terminated UTF-16 characters (as wstring_c_str reads them)
-    internal static char* gys(std.dh* text) { return (char*)text; }
-    internal static ulong hng(std.dh* text)
+    internal static char* wstring_getChars(std.dh* text) { return (char*)text; }
+    internal static ulong wstring_getLength(std.dh* text)
     {
         ulong length = 0;
         while (0 != ((char*)text)[length])
@@ -106,11 +106,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Applies a style sheet to a native dialog element: the host stand-in draws no native dialogs.</summary>
-    internal static void etq(StyleSheetImpl* styleSheet, MDLElement* element, bool initializing) { }
+    internal static void styleSheet_applyToElement(StyleSheetImpl* styleSheet, MDLElement* element, bool initializing) { }
 
     // ---- named tools and tool boxes: the tool boxes (for 2D or 3D models) hold the key-ins of the command
     // tables read so far; a named tool is started by the hash of its key-in, which queues that key-in.
-    internal static NamedToolsGlobals* diq;
+    internal static NamedToolsGlobals* namedToolsGlobalsNewer;
     internal static bool? ToolBoxes3D;
     static readonly Dictionary<int, string> s_namedTools = new Dictionary<int, string>();
     internal static void* guiDialog_mdlCalloc(ulong count, ulong size) { return guiDialog_mdlCalloc((int)count, (int)size); }
@@ -122,7 +122,7 @@ internal unsafe partial class Module1
             hash = (hash ^ c) * 16777619;
         return (int)hash;
     }
-    internal static void hnx(bool is3D)
+    internal static void namedTools_initializeToolBoxes(bool is3D)
     {
         ToolBoxes3D = is3D;
         s_namedTools.Clear();
@@ -130,7 +130,7 @@ internal unsafe partial class Module1
             foreach (string keyin in keyins)
                 s_namedTools[NamedToolHash(keyin)] = keyin;
     }
-    internal static int hnv(int hashValue)
+    internal static int namedTools_startByHash(int hashValue)
     {
         string keyin;
         if (!s_namedTools.TryGetValue(hashValue, out keyin))
@@ -140,16 +140,16 @@ internal unsafe partial class Module1
         return 0;
     }
     /// <summary>Template association of the named tools: the int at +16 of their globals (as Module1.OlderDialogs keeps it).</summary>
-    internal static void hno(bool locked)
+    internal static void namedTools_setTemplateAssociationLocked(bool locked)
     {
-        if (null != diq)
-            *(int*)((byte*)diq + 16) = locked ? 1 : 0;
+        if (null != namedToolsGlobalsNewer)
+            *(int*)((byte*)namedToolsGlobalsNewer + 16) = locked ? 1 : 0;
     }
-    internal static bool fyg() { return null != diq && 0 != *(int*)((byte*)diq + 16); }
+    internal static bool namedTools_isTemplateAssociationLocked() { return null != namedToolsGlobalsNewer && 0 != *(int*)((byte*)namedToolsGlobalsNewer + 16); }
     /// <summary>The current settings, their customize settings, and loading or saving them (as Module1.OlderDialogs does).</summary>
-    internal static ActiveSettings* fjh() { return g_currSettings; }
-    internal static void* hnp(ActiveSettings* settings) { return GetCustomizeSettings(settings); }
-    internal static void hnq(void* customizeSettings) { LoadSaveCustomizeSettings(customizeSettings); }
+    internal static ActiveSettings* customizeSettings_getActiveSettings() { return g_currSettings; }
+    internal static void* customizeSettings_getOf(ActiveSettings* settings) { return GetCustomizeSettings(settings); }
+    internal static void customizeSettings_loadOrSave(void* customizeSettings) { LoadSaveCustomizeSettings(customizeSettings); }
 
     // ---- user preferences and theme of the product
     internal static bool UseDarkTheme;
@@ -162,38 +162,38 @@ internal unsafe partial class Module1
     }
     internal static bool mdlWindow_isDoEventsAllowed() { return true; }
 
-    // ---- managed runtime start: the full name of the managed layer's assembly (GCHandle in dnc), by which
+    // ---- managed runtime start: the full name of the managed layer's assembly (GCHandle in managedLayerNameHandle), by which
     // the app domain finds that assembly by its simple name
-    internal static long dnc;
-    internal static void hok()
+    internal static long managedLayerNameHandle;
+    internal static void managedRuntime_resolveManagedLayer()
     {
-        ResolveManagedLayerBy(() => dnc);
+        ResolveManagedLayerBy(() => managedLayerNameHandle);
     }
 
-    // ---- the C++ runtime's lock: its object is held by a GCHandle (in dpb), entered dpc times
-    internal static long dpb;
-    internal static int dpc;
-    internal static object evn()
+    // ---- the C++ runtime's lock: its object is held by a GCHandle (in lockObjectHandle), entered lockEntryCount times
+    internal static long lockObjectHandle;
+    internal static int lockEntryCount;
+    internal static object lockObject_get()
     {
         ValueType handle = GetManagedValueHandle();
         return null == handle ? null : ((GCHandle)handle).Target;
     }
-    internal static void evm(object value)
+    internal static void lockObject_set(object value)
     {
-        if (0 != dpb)
+        if (0 != lockObjectHandle)
         {
-            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(dpb));
+            GCHandle handle = GCHandle.FromIntPtr(new IntPtr(lockObjectHandle));
             handle.Target = value;
         }
         else
-            dpb = (long)GCHandle.ToIntPtr(GCHandle.Alloc(value));
+            lockObjectHandle = (long)GCHandle.ToIntPtr(GCHandle.Alloc(value));
     }
-    internal static void evo()
+    internal static void lockObject_free()
     {
-        if (0 == dpb)
+        if (0 == lockObjectHandle)
             return;
-        GCHandle.FromIntPtr(new IntPtr(dpb)).Free();
-        dpb = 0;
+        GCHandle.FromIntPtr(new IntPtr(lockObjectHandle)).Free();
+        lockObjectHandle = 0;
     }
 
     // ---- exit-callback lists (process and app domain): begin and end pointers kept encoded, the functions
@@ -201,7 +201,7 @@ internal unsafe partial class Module1
     static readonly long s_pointerCookie = DateTime.Now.Ticks | 1;
     internal static void* EncodePointer(void* pointer) { return (void*)((long)pointer ^ s_pointerCookie); }
     internal static void* DecodePointer(void* pointer) { return (void*)((long)pointer ^ s_pointerCookie); }
-    internal static void* doz, dpd, __onexitbegin_app_domain, __onexitend_app_domain;
+    internal static void* __onexitbegin_process, __onexitend_process, __onexitbegin_app_domain, __onexitend_app_domain;
     internal static ulong __exit_list_size, __exit_list_size_app_domain;
     static void RunExitList(ref void* begin, ref void* end, ref ulong size)
     {
@@ -214,7 +214,7 @@ internal unsafe partial class Module1
         begin = end = null;
         size = 0;
     }
-    internal static void _exit_callback() { RunExitList(ref doz, ref dpd, ref __exit_list_size); }
+    internal static void _exit_callback() { RunExitList(ref __onexitbegin_process, ref __onexitend_process, ref __exit_list_size); }
     internal static void _app_exit_callback() { RunExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain, ref __exit_list_size_app_domain); }
     /// <summary>Ends the native runtime's use by the process: its own exit list (the stand-in has no other).</summary>
     internal static void _cexit() { _exit_callback(); }
@@ -225,33 +225,33 @@ internal unsafe partial class Module1
     // has per-process initializers and no native ones.
     internal static uint __scrt_native_dllmain_reason;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
-    internal static int dpe, dpm, dpn;
-    internal static bool dpj, dpl, dpo, dpp, dpr;
+    internal static int moduleUnloadStarted, loadedModuleCount, moduleInitialized;
+    internal static bool dpj, perProcessInitialized, dpo, dpp, nativeInitialized;
     internal static b.Progress dpg, dpi, dpq, dps;
-    internal static bool ewf() { return true; }
-    internal static bool ewg() { return false; }
+    internal static bool module_hasPerProcessInitializers() { return true; }
+    internal static bool module_hasNativeInitializers() { return false; }
     internal static void ewj()
     {
         if (ShouldRunNativeStartup())
-            dpl = true;
+            perProcessInitialized = true;
     }
-    internal static void exj(UxHandle* languageSupport) { *(long*)languageSupport = (long)GCHandle.ToIntPtr(GCHandle.Alloc(null)); }
-    internal static void exh(UxHandle* languageSupport, string message)
+    internal static void languageSupport_construct(UxHandle* languageSupport) { *(long*)languageSupport = (long)GCHandle.ToIntPtr(GCHandle.Alloc(null)); }
+    internal static void languageSupport_setFailureText(UxHandle* languageSupport, string message)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)languageSupport));
         handle.Target = message;
     }
-    internal static void exi(UxHandle* languageSupport)
+    internal static void languageSupport_destroy(UxHandle* languageSupport)
     {
         GCHandle.FromIntPtr(new IntPtr(*(long*)languageSupport)).Free();
         *(long*)languageSupport = 0;
     }
-    internal static void ewx(b.LanguageSupport* languageSupport)
+    internal static void module_loadIntoDefaultDomain(b.LanguageSupport* languageSupport)
     {
         InitializeDefaultAppDomain(languageSupport);
-        dpn = 1;
+        moduleInitialized = 1;
         RegisterUnloadEvents(languageSupport);
     }
     /// <summary>The last module's unload: the default domain's exit steps.</summary>
-    internal static void exa() { RunNativeExitCallbacks(null); }
+    internal static void module_runLastUnloadExitSteps() { RunNativeExitCallbacks(null); }
 }
