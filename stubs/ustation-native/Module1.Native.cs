@@ -22,7 +22,7 @@ using System.Runtime.Remoting;
 internal partial class Module1
 {
     // ---- globals
-    internal static bool yn = true;
+    internal static bool exceptionHandlerOn = true;
 
     // ---- tasks: one descriptor per loaded application; the descriptor holds its task id in native memory.
     internal const int SYSTEM_UNLOAD_PROGRAM = 1;

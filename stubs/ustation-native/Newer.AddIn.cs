@@ -121,8 +121,8 @@ internal unsafe partial class Module1
         return 0;
     }
 
-    internal static bool getM_HandlerOn() { return yn; }
-    internal static void setM_HandlerOn(bool on) { yn = on; }
+    internal static bool getM_HandlerOn() { return exceptionHandlerOn; }
+    internal static void setM_HandlerOn(bool on) { exceptionHandlerOn = on; }
 
     /// <summary>Key-ins of the command tables read into the host, by application.</summary>
     internal static readonly Dictionary<string, List<string>> CommandTableKeyins = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);

@@ -1,7 +1,7 @@
 /*
  * Hands out one lazily created CoreHook and two cached dispatch delegates, one bound to its
  * Dispatch method and one to its DispatchNoHandler method, so each mode always returns the same
- * delegate object. The exception-handler switch reads and writes the static field Module1.yn.
+ * delegate object. The exception-handler switch reads and writes the static field Module1.exceptionHandlerOn.
  * Hooks turns a dotted "Namespace.Class.Method" string into a public static method of a given
  * assembly and wraps that method in a delegate. It also keeps delegates in a list that the Hooks
  * instance owns, so they stay reachable while it lives.
@@ -78,14 +78,14 @@ namespace Bentley.Internal.MicroStation
             [return: MarshalAs(UnmanagedType.U1)]
             get
                 {
-                // Stored in the static Module1.yn, so this property and any other code using that
+                // Stored in the static Module1.exceptionHandlerOn, so this property and any other code using that
                 // field share one setting.
-                return global::Module1.yn;
+                return global::Module1.exceptionHandlerOn;
                 }
             [param: MarshalAs(UnmanagedType.U1)]
             set
                 {
-                global::Module1.yn = value;
+                global::Module1.exceptionHandlerOn = value;
                 }
             }
 
