@@ -960,7 +960,7 @@ internal partial class Module1 {
   internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* languageSupport)
   {
     languageSupport_setFailureText((UxHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-    ewj();
+    module_runPerProcessInitializers();
   }
   /// <summary>
   /// Registers OnModuleUnloading after languageSupport_setFailureText receives the unload-registration failure text.

@@ -209,7 +209,7 @@ internal unsafe partial class Module1
     // the active element transparency and priority (kept with the older generation's settings)
     internal static ActiveSettings* activeSettings_getCurrent() { return RefUtil.g_currSettings; }
     internal static void* activeSettings_getElementTransparencyCache(ActiveSettings* settings) { return RefUtil.getElementTransparencyCache(settings); }
-    internal static void* ewj(ActiveSettings* settings) { return RefUtil.getElementPriorityCache(settings); }
+    internal static void* activeSettings_getElementPriorityCache(ActiveSettings* settings) { return RefUtil.getElementPriorityCache(settings); }
     internal static void elementTransparencyCache_setActive(void* cache, double value) { RefUtil.mdlPScanCacheP_setActiveElemTransparency(cache, value); }
     internal static double elementTransparencyCache_getActive(void* cache) { return RefUtil.mdlPScanCacheP_getActiveElemTransparency(cache); }
     internal static void elementPriorityCache_setActive(void* cache, int value) { RefUtil.mdlPScanCacheP_setActiveElemPriority(cache, value); }

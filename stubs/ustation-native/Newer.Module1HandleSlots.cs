@@ -230,7 +230,7 @@ internal unsafe partial class Module1
     internal static b.Progress dpg, dpi, dpq, dps;
     internal static bool module_hasPerProcessInitializers() { return true; }
     internal static bool module_hasNativeInitializers() { return false; }
-    internal static void ewj()
+    internal static void module_runPerProcessInitializers()
     {
         if (ShouldRunNativeStartup())
             perProcessInitialized = true;

@@ -577,11 +577,11 @@ public unsafe partial class Settings
             // Valid values lie between -PriorityOverrideLimit and PriorityOverrideLimit; 0 disables the override
             if ((value >= -PriorityOverrideLimit) && (value <= PriorityOverrideLimit))
                 {
-                global::Module1.elementPriorityCache_setActive (global::Module1.ewj (global::Module1.activeSettings_getCurrent ()), value);
+                global::Module1.elementPriorityCache_setActive (global::Module1.activeSettings_getElementPriorityCache (global::Module1.activeSettings_getCurrent ()), value);
                 global::Module1.mdlDialog_synonymsSynch (PcsSynchFilterSet, PcsPriorityDialogId, 0L);
                 }
             }
-        get { return global::Module1.elementPriorityCache_getActive (global::Module1.ewj (global::Module1.activeSettings_getCurrent ())); }
+        get { return global::Module1.elementPriorityCache_getActive (global::Module1.activeSettings_getElementPriorityCache (global::Module1.activeSettings_getCurrent ())); }
         }
 
     /// <summary>
