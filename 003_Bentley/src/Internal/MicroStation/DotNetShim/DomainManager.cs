@@ -101,7 +101,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 		}
 
 
-		private void cll()
+		private void DisposeComponents()
 		{
 			if (components != null) 
 			{
@@ -296,7 +296,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 			{
 				try
 				{
-					this.cll();
+					this.DisposeComponents();
 				}
 				finally
 				{
