@@ -546,7 +546,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
             }
         }
 
-		private void clm ()
+		private void CloseMainForm ()
 		{
 			if (!disposed)
 			{
@@ -601,7 +601,7 @@ namespace Bentley.Internal.MicroStation.DotNetShim
 		protected virtual void Dispose(bool disposing)
 		{	
 			if (disposing)
-				clm ();			
+				CloseMainForm ();			
 		}
 
 		public void Dispose()
