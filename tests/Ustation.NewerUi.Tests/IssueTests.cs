@@ -50,16 +50,22 @@ public class IssueTests
         Assert.Equal("", manager.GetResponseString(null, "GET", null, null));
     }
 
-    [Fact]
-    public void PunchItemCommentsComeFromTheMarkupServiceAndAreCached()
+    static HttpListener LocalServer(out int port)
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         var server = new HttpListener();
         server.Prefixes.Add("http://localhost:" + port + "/");
         server.Start();
+        return server;
+    }
+
+    [Fact]
+    public void PunchItemCommentsComeFromTheMarkupServiceAndAreCached()
+    {
+        HttpListener server = LocalServer(out int port);
         var requests = new List<string>();
         Task serve = Task.Run(() =>
         {
@@ -88,13 +94,7 @@ public class IssueTests
     [Fact]
     public void AnErrorResponseIsAFailedDownloadAndNoFile()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        var server = new HttpListener();
-        server.Prefixes.Add("http://localhost:" + port + "/");
-        server.Start();
+        HttpListener server = LocalServer(out int port);
         Task serve = Task.Run(() =>
         {
             HttpListenerContext context = server.GetContext();
