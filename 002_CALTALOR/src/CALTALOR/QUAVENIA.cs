@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Runtime.InteropServices;
 using System.Drawing.Imaging;
 using System.Threading;
 
@@ -837,6 +838,7 @@ namespace CALTALOR
         internal class PrivateBDTMGrid : NatBDTMGrid
         {
             private BDTMGrid bdtmGrid;
+            private GCHandle pinnedRow; // pins the row native code writes until ProcessDTMRow
 
             public PrivateBDTMGrid(BDTMGrid bdtmGrid)
             {
@@ -852,15 +854,15 @@ namespace CALTALOR
             {
                 int[] vec = bdtmGrid.GetWritableDTMRow();
 
-                fixed (int* p = vec)
-				{
-					SWIGTYPE_p___int32 res = (new SWIGTYPE_p___int32(new IntPtr(p), false));
-					return res;
-				}
+                pinnedRow = GCHandle.Alloc(vec, GCHandleType.Pinned);
+                SWIGTYPE_p___int32 res = (new SWIGTYPE_p___int32(pinnedRow.AddrOfPinnedObject(), false));
+                return res;
             }
             
             public override void ProcessDTMRow()
             {
+                if (pinnedRow.IsAllocated)
+                    pinnedRow.Free();
                 bdtmGrid.ProcessDTMRow();
             }
         }
@@ -871,6 +873,7 @@ namespace CALTALOR
 		internal class PrivateShapeReceiver : NatShapeReceiver
 		{
 			private BShape shape;
+			internal GCHandle pinnedIndexes; // pins the indexes native code writes until the mesh's ProcessShape
 			
 			public PrivateShapeReceiver(BShape shape)
 			{
@@ -915,12 +918,10 @@ namespace CALTALOR
 			{
 				int[] vec = shape.GetWritableVertexesIndexes();
 				
-				fixed (int* p = vec)
-				{
-					SWIGTYPE_p_signed___int32 res = (new SWIGTYPE_p_signed___int32(new IntPtr(p), false));
-					
-					return res;
-				}
+				pinnedIndexes = GCHandle.Alloc(vec, GCHandleType.Pinned);
+				SWIGTYPE_p_signed___int32 res = (new SWIGTYPE_p_signed___int32(pinnedIndexes.AddrOfPinnedObject(), false));
+
+				return res;
 			}
 		}
 
@@ -938,6 +939,8 @@ namespace CALTALOR
 
 			public override void ProcessShape()
 			{
+				if (shapeReceiver != null && shapeReceiver.pinnedIndexes.IsAllocated)
+					shapeReceiver.pinnedIndexes.Free();
 				meshReceiver.ProcessShape();
 			}
 
@@ -961,6 +964,7 @@ namespace CALTALOR
 		{
 			private BModel model;
 			private PrivateMeshReceiver meshReceiverWrapper; // referenced while native code uses it
+			private GCHandle pinnedVertexes, pinnedTexCoords; // pin the arrays native code writes until their Process call
 			
 			public PrivateModelReceiver(BModel model)
 			{
@@ -976,16 +980,16 @@ namespace CALTALOR
 			{
 				int []vec = model.GetWritableVertexArray();
 				
-				fixed (int* p = vec)
-				{
-					SWIGTYPE_p___int32 res = (new SWIGTYPE_p___int32(new IntPtr(p), false));
-					
-					return res;
-				}
+				pinnedVertexes = GCHandle.Alloc(vec, GCHandleType.Pinned);
+				SWIGTYPE_p___int32 res = (new SWIGTYPE_p___int32(pinnedVertexes.AddrOfPinnedObject(), false));
+
+				return res;
 			}
 			
 			public override void ProcessVertexArray()
 			{
+				if (pinnedVertexes.IsAllocated)
+					pinnedVertexes.Free();
 				model.ProcessVertexArray();
 			}
 			
@@ -993,16 +997,16 @@ namespace CALTALOR
 			{
 				int[] vec = model.GetWritableTexCoordsArray();
 				
-				fixed (int* p = vec)
-				{
-					SWIGTYPE_p___int32 res = (new SWIGTYPE_p___int32(new IntPtr(p), false));
-					
-					return res;
-				}
+				pinnedTexCoords = GCHandle.Alloc(vec, GCHandleType.Pinned);
+				SWIGTYPE_p___int32 res = (new SWIGTYPE_p___int32(pinnedTexCoords.AddrOfPinnedObject(), false));
+
+				return res;
 			}
 
 			public override void ProcessTexCoordsArray()
 			{
+				if (pinnedTexCoords.IsAllocated)
+					pinnedTexCoords.Free();
 				model.ProcessTexCoordsArray();
 			}
 
